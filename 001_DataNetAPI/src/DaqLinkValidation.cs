@@ -1,0 +1,67 @@
+using System;
+
+namespace DataNetAPI
+{
+    /// <summary>
+    /// Same contract as DataNetValidation, but every call goes to DaqLinkSoftwareInfo.
+    /// </summary>
+    public static class DaqLinkValidation
+    {
+        public static void StartTrial()
+        {
+            SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.StartTrial();
+        }
+
+        /// <summary>
+        /// A serial number that cannot be assigned throws with the returned message; only the
+        /// Register result is returned as a bool.
+        /// </summary>
+        public static bool Register(string SN)
+        {
+            string ErrorMessage;
+            if (!SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.AssignSerialNumber(SN, true, out ErrorMessage))
+                throw new Exception(ErrorMessage);
+
+            return SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.Register(out ErrorMessage);
+        }
+
+        /// <summary>
+        /// Stores the user details before registering so they are sent with the request.
+        /// </summary>
+        public static bool Register(string SN, string Company, string Name, string Email, string Phone, string Country, string State, string City, string Zip, string Street, string Industry, bool Subscribe, string Tag)
+        {
+            string ErrorMessage;
+            if (!SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.AssignSerialNumber(SN, true, out ErrorMessage))
+                throw new Exception(ErrorMessage);
+
+            SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.FillUserDetails(Company, Name, Email, Phone, Country, State, City, Zip, Street, Industry, Subscribe, Tag);
+            return SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.Register(out ErrorMessage);
+        }
+
+        /// <summary>
+        /// Assigns the serial number with the second argument false, then registers using the
+        /// supplied activation key.
+        /// </summary>
+        public static bool RegisterOffline(string SN, string ActivationKey)
+        {
+            string ErrorMessage;
+            if (!SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.AssignSerialNumber(SN, false, out ErrorMessage))
+                throw new Exception(ErrorMessage);
+
+            return SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.Register(ActivationKey);
+        }
+
+        public static bool Activated { get { return SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.Activated; } }
+        public static string Version { get { return SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.Version; } }
+        public static bool TrialExpired { get { return SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.TrialExpired; } }
+        public static int TrialDaysLeft { get { return SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.TrialDaysLeft; } }
+        public static bool TrialStarted { get { return SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.TrialStarted; } }
+        public static int TrialPeriodSpan { get { return SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.TrialDays; } }
+        /// <summary>
+        /// Exposes the OEMValidataWebPageURL property under another name.
+        /// </summary>
+        public static string ValidationURL { get { return SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.OEMValidataWebPageURL; } }
+        public static string ApplicationKey { get { return SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.Key8; } }
+        public static string FullName { get { return SettingsFile.DataNetAPISettings.DaqLinkSoftwareInfo.FullName; } }
+    }
+}

@@ -1,0 +1,7 @@
+namespace IxtaVex.Settings
+{
+    /// <summary>
+    /// Parameterless callback invoked to load settings.
+    /// </summary>
+    public delegate void LoadSettingsDelegate();
+}

@@ -1,0 +1,7 @@
+namespace IxtaVex.Settings
+{
+    /// <summary>
+    /// Parameterless callback invoked to save settings.
+    /// </summary>
+    public delegate void SaveSettingsDelegate();
+}

@@ -1,0 +1,9 @@
+namespace DataNetR3
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class OEMInitialization
+    {
+    }
+}

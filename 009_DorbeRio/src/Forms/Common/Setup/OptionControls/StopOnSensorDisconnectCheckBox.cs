@@ -1,0 +1,72 @@
+using System.Windows.Forms;
+using IxtaVex.Settings;
+using DorbeRio.Devices;
+
+namespace DorbeRio.Forms.Common.Setup.OptionControls
+{
+    /// <summary>
+    /// Option control for StopOnDisconnect. It is a plain checkbox with a localized caption and no
+    /// dependencies on other controls.
+    /// </summary>
+    public class StopOnSensorDisconnectCheckBox : CheckBox, IOptionControl
+    {
+        private IWin32Window parent;
+        public StopOnSensorDisconnectCheckBox()
+        {
+            this.Text = SettingsFile.BaseSettings.GetString("MSG1917");
+            this.Name = "StopOnSensorDisconnectCheckBox";
+            this.AutoSize = true;
+        }
+
+        #region IOptionControl Members
+        MicroXDevice.UnitFunctionalityEnum IOptionControl.Type
+        {
+            get { return MicroXDevice.UnitFunctionalityEnum.StopOnDisconnect; }
+        }
+        bool IOptionControl.Checked
+        {
+            get
+            {
+                return this.Checked;
+            }
+            set
+            {
+                this.Checked = value;
+            }
+        }
+        bool IOptionControl.Enabled
+        {
+            get
+            {
+                return this.Enabled;
+            }
+            set { this.Enabled = value; }
+        }
+
+        /// <summary>
+        /// Any state is accepted, and the error message is always empty.
+        /// </summary>
+        bool IOptionControl.Validate(out string errorMsg)
+        {
+            errorMsg = string.Empty;
+            return true;
+        }
+
+        /// <summary>
+        /// Only the parent is stored. The device is unused.
+        /// </summary>
+        void IOptionControl.Initialize(MicroXDevice device, IWin32Window parent)
+        {
+            this.parent = parent;
+        }
+        #endregion CheckBox
+
+        #region Component Designer generated code
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            this.ResumeLayout(false);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+
+namespace DorbeRio
+	{
+	#region Enums
+
+	/// <summary>
+	/// Stages a newly attached device passes through until it is identified.
+	/// </summary>
+	public enum IdentificationStages
+		{
+		NewDeviceFound,
+		PerformDownload,
+		Identified
+		}
+
+	#endregion
+
+	#region Delegates
+
+	/// <summary>
+	/// Maps a USB vendor and product ID to the device class that handles it.
+	/// </summary>
+	public delegate Type GetDeviceTypeDelegate(uint VID, uint PID);
+	public delegate void SortOutNewDeviceDelegate(Devices.MicroXDevice Device);
+
+	#endregion
+	}

@@ -1,0 +1,9 @@
+namespace DorbeRio.Testers.Generic
+{
+	using Definitions.General;
+
+	/// <summary>
+	/// A single hardware test step returning its outcome.
+	/// </summary>
+	public delegate ResultEnum TestMethodDelegate();
+}
