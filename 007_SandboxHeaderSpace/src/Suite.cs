@@ -16,6 +16,10 @@ namespace SandboxHeaderSpace
         NAME,
         CODE,
         NAME_CODE,
-        COMPANY
+        COMPANY,
+        ToolTip,
+        OEM,
+        FullName,
+        Detailed
     }
 }

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// DataNetStrings and VelmeRixStrings are internal; the tests read them directly.
+[assembly: InternalsVisibleTo("Tests")]
