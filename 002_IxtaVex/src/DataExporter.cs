@@ -6,10 +6,8 @@ using System.Threading;
 using System.Globalization;
 using System.IO;
 using IxtaVex.Sensors;
-using CFR.Defintions;
 using IxtaVex.Defintions;
 using IxtaVex.Settings;
-using CFR.Device;
 using IxtaVex.Devices;
 
 namespace IxtaVex

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
-using LocalizationHandler;
 using SoftwareSpace;
 
 namespace SysInfo

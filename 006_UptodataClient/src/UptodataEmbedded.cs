@@ -47,7 +47,7 @@ namespace UptodataClient {
                 InitializeComponent();
                 UptodataHeader.CmdUtilityFilePath = CopyMechanismFilePath;
                 this.SoftwareDescriptions = SoftwareDescriptions;
-                UptodataInfo = new UptodataClientAPI(SoftwareDescriptions.ToArray(), FTPAccount);
+                UptodataInfo = new UptodataClientAPI(SoftwareDescriptions.ToArray(), Properties.Settings.Default.UpdateAccount(FTPAccount));
                 this.SoftwareName = SoftwareName;
                 this.AppProcess = AppProcess;
                 this.autorun = Autorun;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
 using UptodataHeaderSpace;
-using Higgs;
 using SandboxHeaderSpace;
 using UptodataCmdLineUtility;
 

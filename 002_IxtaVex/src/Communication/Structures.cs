@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 
 using System.Runtime.InteropServices;
 using System.ComponentModel;
-using SystemManagement;
 using AuxiliaryLibrary;
 using IxtaVex.Devices;
 using IxtaVex.Settings;

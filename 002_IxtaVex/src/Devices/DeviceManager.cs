@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Runtime.Serialization;
 using IxtaVex.Defintions;
-using SoftwareSpace.Settings;
 using SoftwareSpace;
 
 namespace IxtaVex.Devices

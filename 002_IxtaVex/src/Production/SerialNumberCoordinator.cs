@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using AuxiliaryLibrary.Tools;
 using System.IO;
-using IxtaVex.Internals;
 using System.Windows.Forms;
 
 namespace IxtaVex.Production

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
-using IxtaVex.Internals;
 using System.Windows.Forms;
 
 namespace IxtaVex.SearchEngine

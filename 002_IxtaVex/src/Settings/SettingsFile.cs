@@ -16,8 +16,6 @@ using AuxiliaryLibrary.Tools;
 using SoftwareSpace;
 
 using IxtaVex.Communication;
-using IxtaVex.FirmwareSpace.PicoLiteRC;
-using IxtaVex.Friendly;
 using IxtaVex.Production;
 using IxtaVex.Sensors;
 using IxtaVex.Devices;
