@@ -14,7 +14,7 @@ namespace IxtaVex
         public bool APILog;
         public string InfoMessage;
 
-        public InfoMessageEventArgs(string InfoMessage, bool APILog)
+        public InfoMessageEventArgs(string InfoMessage, bool APILog = false)
         {
             this.InfoMessage = InfoMessage;
             this.APILog = APILog;

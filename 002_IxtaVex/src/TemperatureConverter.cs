@@ -51,6 +51,11 @@ namespace IxtaVex
         /// </summary>
         /// <param name="Celsius"></param>
         /// <returns></returns>
+        public static double CelsiusToFahrenheit(int Celsius)
+        {
+            return CelsiusToFahrenheit((double)Celsius);
+        }
+
         public static float CelsiusToFahrenheit(float Celsius)
         {
             // As with the double overload, NaN, infinity or out-of-range floats throw when cast to

@@ -10,7 +10,6 @@ using IxtaVex;
 using IxtaVex.Sensors;
 using IxtaVex.Settings;
 using IxtaVex.Devices;
-using mCoreLib.Logger.Exceptions;
 
 namespace DataNetR3
 {

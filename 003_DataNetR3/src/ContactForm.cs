@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 
 using AuxiliaryLibrary.Tools;
+using Validation = AuxiliaryLibrary.Tools.Validation;
 using IxtaVex;
 
 namespace DataNetR3

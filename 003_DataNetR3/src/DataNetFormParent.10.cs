@@ -5,34 +5,20 @@ using System.IO.Ports;
 using System.Linq;
 using System.Timers;
 using System.Windows.Forms;
-using ceTe.DynamicPDF;
-using ceTe.DynamicPDF.PageElements;
-using ceTe.DynamicPDF.PageElements.Text;
 using DataNetAPI;
 using IxtaVex;
 using IxtaVex.Devices;
 using IxtaVex.Forms;
 using IxtaVex.Settings;
 using DataNetR3.Dialogs;
-using DorbeRio.Exceptions;
-using DorbeRio.PDFReports;
-using DorbeRio.PDFReports.Formatters;
 using DorbeRio.Settings;
 using DorbeRio.OpCodes;
-using NationalInstruments.UI.WindowsForms;
 using AuxiliaryLibrary;
 using AuxiliaryLibrary.Security;
 using CFR;
 using IxtaVex.Production;
 using DorbeRio.Devices;
-using IxtaVex.Updates;
-using NationalInstruments.UI;
-using UptodataUpdateTool;
-using IxtaVex.Basics;
-using LocalizationLibrary;
 using DorbeRio.Forms.Common.Test;
-using WIN = AuxiliaryLibrary.NativeInterface.WIN;
-using GDI32 = AuxiliaryLibrary.NativeInterface.GDI32;
 
 namespace DataNetR3
 {

@@ -17,9 +17,7 @@ using Microsoft.Win32;
 using System.Reflection;
 using SoftwareSpace;
 using ValidataSpace;
-using Security;
 using System.Globalization;
-using DynamicCollectionSpace;
 using System.Collections.Generic;
 using DataNetR3.Properties;
 using System.Timers;
@@ -27,6 +25,7 @@ using System.ComponentModel;
 using UptodataClient;
 using UptodataRootSpace;
 using UptodataAPI;
+using SaveSettingsDelegate = UptodataClient.SaveSettingsDelegate;
 namespace DataNetR3
 {
 	public partial class DataNetFormParent : Form

@@ -5,27 +5,19 @@ using System.Threading;
 using Microsoft.Win32;
 using System.Windows;
 
-using Dart.PowerTCP.Mail;
 using System.Timers;
 
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
-using IxtaVex.Reports;
 using IxtaVex.Settings;
 using DataNetAPI;
-using IxtaVex.Database;
 
 using System.ServiceProcess;
 using DataNetR3;
-using Classes;
 using IxtaVex;
 using DorbeRio;
 using System.Reflection;
-using LocalizationLibrary;
 using Registration;
-using ASPL;
-using ClassesNET;
-using GraphMaker;
 
 namespace DataNetR3
 {

@@ -10,13 +10,10 @@ using CFR;
 using DataNetAPI;
 using IxtaVex;
 using IxtaVex.Devices;
-using IxtaVex.Programs;
 using IxtaVex.Settings;
-using Dart.PowerTCP.Mail;
 using LocalizationLibrary;
 using Microsoft.Win32;
 using DorbeRio.Devices;
-using Validata;
 
 namespace DataNetR3
 {

@@ -5,7 +5,6 @@ using IxtaVex.Settings;
 using IxtaVex.Devices;
 using System.Drawing;
 using System.IO;
-using IxtaVex.Network;
 using System.Net.Sockets;
 using System.Xml.Serialization;
 using System.Security.Cryptography;

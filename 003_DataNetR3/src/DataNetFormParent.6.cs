@@ -6,13 +6,11 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using IxtaVex;
-using IxtaVex.DataClasses;
 using DataNetAPI;
 using IxtaVex.Devices;
 
 using System.Security.Permissions;
 using Microsoft.Win32;
-using DataNetR3.LocalizedStrings;
 
 namespace DataNetR3
 {

@@ -8,29 +8,18 @@ using System.Windows.Forms;
 
 
 using DataNetAPI;
-using DataNetAPI.EventData;
 using DataNetAPI.Forms;
 using IxtaVex;
-using IxtaVex.Database;
 using IxtaVex.Devices;
-using IxtaVex.Drawing;
-using IxtaVex.Interfaces;
-using IxtaVex.Login;
-using IxtaVex.Network;
-using IxtaVex.Network.Bidirectional;
-using IxtaVex.Network.Bidirectional.Messages;
 using IxtaVex.Report;
 using IxtaVex.Settings;
-using IxtaVex.Validation;
+using static IxtaVex.Validation;
 
 using CFR;
 
 using DorbeRio;
 using DataNetR3.Properties;
-using DataNetR3.Forms;
-using Dart.PowerTCP.Mail;
 
-using edtFTPnet;
 
 
 namespace DataNetR3

@@ -8,20 +8,19 @@ using System.Collections.Generic;
 using IxtaVex.Settings;
 using Microsoft.VisualBasic;
 using Microsoft.Win32;
-using Validata;
 using SoftwareSpace;
-using Headers;
 using SandboxHeaderSpace;
 using UptodataCmdLineUtility;
 using IxtaVex.Devices;
 using IxtaVex.Report;
-using WindowsApplication1;
 using System.Diagnostics;
 using System.Timers;
 using System.Text;
 using System.Windows.Threading;
 using System.Threading;
 using AuxiliaryLibrary.Security;
+using DeviceDataArrivedEventHandler = DataNetAPI.DeviceDataArrivedEventHandler;
+using SensorAlarmStatusChangedEventHandler = DataNetAPI.SensorAlarmStatusChangedEventHandler;
 
 namespace DataNetR3
 {

@@ -6,9 +6,7 @@ using IxtaVex;
 using DataNetAPI;
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
-using IxtaVex.Devices.DataBuffers;
 using IxtaVex.Settings;
-using DataNetAlarms;
 
 namespace DataNetR3
 {

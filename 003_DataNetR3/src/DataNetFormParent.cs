@@ -7,26 +7,15 @@ using System.Windows.Forms;
 using AuxiliaryLibrary;
 using AuxiliaryLibrary.Security;
 using CFR;
-using DataNetARD;
 using IxtaVex;
 using IxtaVex.DeviceIconBox;
 using IxtaVex.Devices;
 using IxtaVex.Forms;
-using IxtaVex.GsmCommManger;
-using IxtaVex.GSM_Data_Protocol;
 using IxtaVex.Settings;
 using DataNetR3.Controls;
 using DataNetR3.Dialogs;
-using DataNetR3.LanguageTranslators;
-using DataNetR3.Myprivate;
 using DataNetR3.Properties;
 using UptodataClient;
-using mLabIUP;
-using Microsoft.Office.Interop.Excel;
-using mySerialTester;
-using ReportEngineAPI;
-using ceTe.DynamicPDF.ReportWriter;
-using Upgrade;
 
 namespace DataNetR3
 {

@@ -10,8 +10,6 @@ using Microsoft.Win32;
 using IxtaVex;
 using DataNetAPI;
 using DataNetR3.Controls;
-using AuxiliaryLibrary;
-using EDTHead;
 
 #pragma warning disable 618
 

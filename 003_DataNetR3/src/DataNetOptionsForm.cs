@@ -6,7 +6,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Dart.PowerTCP.Mail;
 using AuxiliaryLibrary;
 using CFR;
 using IxtaVex;

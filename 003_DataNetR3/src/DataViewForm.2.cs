@@ -15,7 +15,6 @@ using IxtaVex.Defintions;
 
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
-using NationalInstruments.Common;
 
 #endregion
 

@@ -8,7 +8,6 @@ using System.Runtime.Serialization;
 using IxtaVex;
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
-using IxtaVex.Header;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 namespace DataNetR3

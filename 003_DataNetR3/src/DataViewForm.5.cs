@@ -9,23 +9,15 @@ using System.Windows.Forms;
 using NationalInstruments;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
-using HtmlControl;
-using Dart.PowerTCP.Mail;
-using ceTe.DynamicPDF;
-using Headers;
 
-using UpdateClient;
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
 using IxtaVex.Report;
 using IxtaVex;
 
-using UpdataDataBase;
 
 using System.Resources;
 using DataNetAPI;
-using AuxiliaryLibrary;
-using ProductSettings;
 
 
 namespace DataNetR3

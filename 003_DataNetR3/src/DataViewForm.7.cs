@@ -12,7 +12,6 @@ using System.Timers;
 
 using System.Windows.Forms;
 
-using DataNet.DataCommunication.Devices;
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
 using IxtaVex.DeviceIconBox;
@@ -23,9 +22,6 @@ using IxtaVex;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 
-using UptodataLib;
-using UptodataLib.DataFile;
-using UptodataLib.GuiDataFile;
 using SettingsFile = IxtaVex.Settings.SettingsFile;
 using CFR;
 

@@ -20,10 +20,7 @@ using IxtaVex.Devices;
 using IxtaVex.Sensors;
 using IxtaVex.Settings;
 using DataNetAPI;
-using DataNetAPI.Devices;
-using Uptodata.Controls;
 using NationalInstruments;
-using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 
 using Microsoft.Office.Interop.Excel;

@@ -1,13 +1,8 @@
 namespace DataNetR3
 {
-    using Auxiliary;
-    using Data;
     using DataNetR3.Properties;
-    using Locations;
-    using Metadata;
     using NationalInstruments.UI;
     using NationalInstruments.UI.WindowsForms;
-    using SetUp;
     using System;
     using System.ComponentModel;
     using System.Drawing;

@@ -6,9 +6,7 @@
   using System.Text;
   using System.Windows.Forms;
 
-  using AuxiliaryLibrary.LogFile;
   using AuxiliaryLibrary.Tools;
-  using IxtaVex.Definitions;
   using IxtaVex.Devices;
   using IxtaVex.Sensors;
   using IxtaVex.Settings;

@@ -14,7 +14,6 @@ using IxtaVex.Settings;
 using SettingsFile = IxtaVex.Settings.SettingsFile;
 
 using Devices = IxtaVex.Devices;
-using Instruments = IxtaVex.Instruments;
 
 using DataNetR3.Controls;
 

@@ -16,6 +16,10 @@ namespace DataNetR3
         /// <summary>
         /// Contactos
         /// </summary>
-        Contacts = 2
+        Contacts = 2,
+        /// <summary>
+        /// E-Mail and SMS
+        /// </summary>
+        Both = 3
     }
 }

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using IxtaVex;
 
-using AuxiliaryLibrary.Tools;
 
 namespace DataNetR3
 {

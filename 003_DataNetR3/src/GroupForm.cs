@@ -4,6 +4,7 @@ using IxtaVex;
 using IxtaVex.Devices;
 
 using AuxiliaryLibrary.Tools;
+using Validation = AuxiliaryLibrary.Tools.Validation;
 
 namespace DataNetR3
 {

@@ -1,15 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
 
-using NationalInstruments.UI;
-using NationalInstruments.UI.WindowsForms;
-using CES;
-using CES.Resources;
-using DataNetR3.Measures.Dve;
-using DataNetR3.DataSave.Restart.SRdc;
-using DataNetR3.MeasureRef;
-using DataNetR3.SaveState;
-using DataNetR3.Measures.Dew;
 
 namespace DataNetR3
 {

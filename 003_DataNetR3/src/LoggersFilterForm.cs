@@ -1,6 +1,6 @@
 using System;
 using DataNetAPI;
-using SettingsFile;
+using static DataNetR3.SettingsFile;
 using IxtaVex;
 using System.Collections.Generic;
 using System.Windows.Forms;

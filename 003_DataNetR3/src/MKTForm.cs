@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using IxtaVex.Sensors;
 using IxtaVex.Devices;
 using IxtaVex;
-using SettingsFile;
+using static DataNetR3.SettingsFile;
 
 namespace DataNetR3
 {

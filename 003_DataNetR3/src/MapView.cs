@@ -10,8 +10,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Runtime.InteropServices;
 using System.Linq;
-using Uptodata.LinkLayerProtocol;
-using Uptodata;
 using DataNetAPI;
 using IxtaVex;
 using IxtaVex.Settings;
@@ -19,8 +17,6 @@ using IxtaVex.Devices;
 using IxtaVex.DeviceIconBox;
 using IxtaVex.Forms;
 using IxtaVex.Controls;
-using IxtaVex.CommandChain;
-using IxtaVex.CommandChain.Commands;
 
 
 namespace DataNetR3
@@ -551,7 +547,7 @@ namespace DataNetR3
         {
             try
             {
-                BackgroundpictureBox.SizeMode = IxtaVex.Settings.SettingsFile.DataNetSettings.MapViewBackgroundSizeMode;
+                BackgroundpictureBox.SizeMode = DataNetR3.SettingsFile.DataNetSettings.MapViewBackgroundSizeMode;
             }
             catch (Exception err)
             {
@@ -1258,7 +1254,7 @@ namespace DataNetR3
                 ImageFileInfo.Refresh();
                 if (ImageFileInfo.Exists)
                 {
-                    BackgroundpictureBox.SizeMode = IxtaVex.Settings.SettingsFile.DataNetSettings.MapViewBackgroundSizeMode;
+                    BackgroundpictureBox.SizeMode = DataNetR3.SettingsFile.DataNetSettings.MapViewBackgroundSizeMode;
                     try
                     {
                         // The stored image is first decoded into a temporary bitmap, then copied
@@ -1279,7 +1275,7 @@ namespace DataNetR3
                 if (BackgroundImagetemp == null)
                 {
                     BackgroundpictureBox.SizeMode = PictureBoxSizeMode.CenterImage;
-                    BackgroundImagetemp = new Bitmap(IxtaVex.Settings.SettingsFile.DataNetAPISettings.DataNetSoftwareInfo.Background);
+                    BackgroundImagetemp = new Bitmap(DataNetAPI.SettingsFile.DataNetAPISettings.DataNetSoftwareInfo.Background);
                 }
         
                 BackgroundpictureBox.Image = new Bitmap(BackgroundImagetemp);
@@ -1304,7 +1300,7 @@ namespace DataNetR3
             }
             //************ CFR ************
 
-            if (IxtaVex.Settings.SettingsFile.DataNetSettings.IsCopyActivated())
+            if (DataNetR3.SettingsFile.DataNetSettings.IsCopyActivated())
             {
                 LoadWallpaper();
             }
@@ -1388,13 +1384,13 @@ namespace DataNetR3
                     if (BackgroundImagetemp != null)
                     {
                         BackgroundpictureBox.Image = new Bitmap(BackgroundImagetemp);
-                        BackgroundpictureBox.SizeMode = IxtaVex.Settings.SettingsFile.DataNetSettings.MapViewBackgroundSizeMode;
+                        BackgroundpictureBox.SizeMode = DataNetR3.SettingsFile.DataNetSettings.MapViewBackgroundSizeMode;
                         BackgroundImagetemp.Dispose();
                     }
                     else
                     {
                         BackgroundpictureBox.SizeMode = PictureBoxSizeMode.CenterImage;
-                        BackgroundpictureBox.Image = new Bitmap(IxtaVex.Settings.SettingsFile.DataNetAPISettings.DataNetSoftwareInfo.Background);
+                        BackgroundpictureBox.Image = new Bitmap(DataNetAPI.SettingsFile.DataNetAPISettings.DataNetSoftwareInfo.Background);
                         System.Windows.Forms.MessageBox.Show(SettingsFile.BaseSettings.GetString("MSG651"), SettingsFile.BaseSettings.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
@@ -1526,7 +1522,7 @@ namespace DataNetR3
             //************ CFR ************
 
 
-            if (!IxtaVex.Settings.SettingsFile.DataNetSettings.IsCopyActivated())
+            if (!DataNetR3.SettingsFile.DataNetSettings.IsCopyActivated())
             {
                 ResetWallpaperMapViewToolStripMenuItem.Enabled = LoadWallpaperMapViewToolStripMenuItem.Enabled = false;
             }
@@ -1543,11 +1539,11 @@ namespace DataNetR3
         {
             if (DebugModeMapViewToolStripMenuItem.Checked)
             {
-                IxtaVex.Settings.SettingsFile.DataNetSettings.EnableLogFile = true;
+                DataNetR3.SettingsFile.DataNetSettings.EnableLogFile = true;
             }
             else
             {
-                IxtaVex.Settings.SettingsFile.DataNetSettings.EnableLogFile = false;
+                DataNetR3.SettingsFile.DataNetSettings.EnableLogFile = false;
             }
         }
 
@@ -1562,7 +1558,7 @@ namespace DataNetR3
             // The built-in background is shown with CenterImage. The copy is made so the temporary
             // bitmap can be disposed.
             BackgroundpictureBox.SizeMode = PictureBoxSizeMode.CenterImage;
-            Bitmap BackgroundImagetemp = new Bitmap(IxtaVex.Settings.SettingsFile.DataNetAPISettings.DataNetSoftwareInfo.Background);
+            Bitmap BackgroundImagetemp = new Bitmap(DataNetAPI.SettingsFile.DataNetAPISettings.DataNetSoftwareInfo.Background);
             BackgroundpictureBox.Image = new Bitmap(BackgroundImagetemp);
             BackgroundImagetemp.Dispose();
         }
@@ -3273,7 +3269,7 @@ namespace DataNetR3
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
         public void WriteToLog(string str)
         {
-            IxtaVex.Settings.SettingsFile.DataNetSettings.WriteToLog(str);
+            DataNetR3.SettingsFile.DataNetSettings.WriteToLog(str);
         }
 
         private void setReferenceDeviceToolStripMenuItem_Click(object sender, EventArgs e)

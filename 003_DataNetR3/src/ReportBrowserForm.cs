@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using CFR;
 
-using Microsoft.Office.Interop.Excel;
 using Excel=Microsoft.Office.Interop.Excel;
 using System.Diagnostics;
 using IxtaVex.Settings;

@@ -11,7 +11,6 @@ using AuxiliaryLibrary.Tools;
 using System.Windows.Forms;
 using DorbeRio;
 using DataNetAPI;
-using DataNetAPI.DataBase;
 using CFR;
 using IxtaVex;
 using IxtaVex.Settings;
@@ -19,7 +18,6 @@ using IxtaVex.Sensors;
 using IxtaVex.Report;
 using IxtaVex.Devices;
 using IxtaVex.Forms;
-using IxtaVex.Globalization;
 using System.Globalization;
 
 namespace DataNetR3

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using AuxiliaryLibrary.Tools;
+using Validation = AuxiliaryLibrary.Tools.Validation;
 
 using IxtaVex;
 

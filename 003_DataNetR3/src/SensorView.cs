@@ -9,15 +9,9 @@ using DataNetAPI;
 using IxtaVex;
 using IxtaVex.Controls;
 using IxtaVex.Devices;
-using IxtaVex.LanguageSettings;
 using IxtaVex.Sensors;
 using IxtaVex.Settings;
-using IxtaVex.Utility;
-using DataNetAPI.DT8880;
 
-using DataNetR3.ChildDialogs;
-using DataNetR3.DT8880;
-using DataNetAPI.DT9881;
 
 namespace DataNetR3
 {

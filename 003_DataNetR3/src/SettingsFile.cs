@@ -15,19 +15,8 @@ using DorbeRio.Settings;
 using SoftwareSpace;
 using System.Windows.Forms;
 using DataNetR3;
-using DataNetR3.Forms;
-using DataNetR3.Forms.ContactForms;
-using DataNetR3.ReadoutCampaign;
-using DataNetR3.Reports;
-using DataNetR3.Reports.ReportDesigner;
-using NationalInstruments.UI;
 using System.Threading;
-using Validata;
 using IxtaVex.Forms;
-using IxtaVex.ReportsClasses;
-using DataNetR3.Reports.REGAL;
-using DataNetR3.Reports.Genericities;
-using Switch;
 using System.Xml.Serialization;
 using Registration;
 
@@ -69,6 +58,10 @@ namespace DataNetR3
 
 		static public DataNetAPI.SettingsFile DataNetAPISettings { get { return DataNetAPI.SettingsFile.DataNetAPISettings; } }
 		static public DorbeRio.Settings.SettingsFile DorbeRioSettings { get { return DorbeRio.Settings.SettingsFile.DorbeRioSettings; } }
+		static public CFRDataBase CFRDB { get { return IxtaVex.Settings.SettingsFile.CFRDB; } set { IxtaVex.Settings.SettingsFile.CFRDB = value; } }
+		static public SoftwareSuite SoftwarePackage { get { return IxtaVex.Settings.SettingsFile.SoftwarePackage; } }
+		static public DeviceManager DeviceManager { get { return IxtaVex.Settings.SettingsFile.DeviceManager; } }
+		static public string AllUsersPath { get { return IxtaVex.Settings.SettingsFile.AllUsersPath; } }
 
 		static public SettingsFile DataNetSettings = new SettingsFile();
 		private readonly bool Subscribed;

@@ -5,8 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using IxtaVex.Devices;
-using Software;
-using IxtaVex.GraphData;
 using System.Drawing;
 using IxtaVex;
 using IxtaVex.Sensors;

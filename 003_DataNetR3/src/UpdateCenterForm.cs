@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using AuxiliaryLibrary;
 using CFR;
 using IxtaVex.Devices;
-using IxtaVex.Events;
 using IxtaVex.Settings;
 
 namespace DataNetR3

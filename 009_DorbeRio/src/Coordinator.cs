@@ -18,7 +18,6 @@ using IxtaVex.Devices;
 using IxtaVex.Defintions;
 using AuxiliaryLibrary;
 using SoftwareSpace;
-using IxtaVex.Data.DataVersions;
 using IxtaVex.SearchEngine;
 using DorbeRio.Settings;
 using DorbeRio.Communication;

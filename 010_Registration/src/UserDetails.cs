@@ -7,8 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Globalization;
 using SoftwareSpace;
-using Switch;
-using LocalizationsNameSpace;
 
 namespace Registration
 {

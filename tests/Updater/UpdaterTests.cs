@@ -17,7 +17,8 @@ namespace Tests.Updater
     /// </summary>
     public class UpdaterTests
     {
-        private static readonly string Bin = Path.GetDirectoryName(typeof(UpdaterTests).Assembly.Location);
+        // The program keeps its metafile, and installs Application files, beside the running executable.
+        private static readonly string ExeFolder = Path.GetDirectoryName(Application.ExecutablePath);
 
         private static SoftwareDescription Edition()
         {
@@ -27,11 +28,11 @@ namespace Tests.Updater
         private static UptodataEmbedded Open(string Password, List<bool> Checks)
         {
             Account account = new Account { Host = "127.0.0.1", Username = "uptodata", Password = Password };
-            UptodataEmbedded form = new UptodataEmbedded("Test", Path.Combine(Bin, SandboxHeader.AuxiliaryFile), new List<SoftwareDescription> { Edition() },
+            UptodataEmbedded form = new UptodataEmbedded("Test", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SandboxHeader.AuxiliaryFile), new List<SoftwareDescription> { Edition() },
                 Process.GetCurrentProcess(), false, account, () => { }, null);
             form.API.CheckingForUpdatesEvent += (ok, error) => Checks.Add(ok && error == "");
             form.Show();
-            Application.DoEvents();
+            for (int i = 0; i < 500 && form.Controls.Find("UpdateProcessControl", true).Length == 0; i++) Application.DoEvents();
             return form;
         }
 
@@ -40,8 +41,8 @@ namespace Tests.Updater
         // Clicks Next, then lets the window work until it reaches one of the given stages.
         private static StageEnum Next(Form form, params StageEnum[] until)
         {
-            Find<Button>(form, "Next").PerformClick();
             UpdateProcessControl process = Find<UpdateProcessControl>(form, "UpdateProcessControl");
+            Find<Button>(form, "Next").PerformClick();
             for (Stopwatch w = Stopwatch.StartNew(); until.Length > 0 && w.Elapsed.TotalSeconds < 60 && Array.IndexOf(until, process.Stage) < 0; Thread.Sleep(10))
                 Application.DoEvents();
             return process.Stage;
@@ -52,8 +53,8 @@ namespace Tests.Updater
         {
             UptodataRoot.Exceptions.Clear();
             string work = Path.Combine(Path.GetTempPath(), "updater-" + Guid.NewGuid());
-            string installed = Path.Combine(Bin, "updater-test.txt");
-            string local = Path.Combine(Bin, UptodataHeader.MetafileName);
+            string installed = Path.Combine(ExeFolder, "updater-test.txt");
+            string local = Path.Combine(ExeFolder, UptodataHeader.MetafileName);
             File.Delete(installed);
             File.Delete(local);
             try

@@ -14,7 +14,7 @@ namespace IxtaVex.Devices
     public delegate void ReportDeviceDelegate(GenericDevice DeviceInfo);
     public delegate void OnDeviceAddedToListDelegate(GenericDevice DeviceInfo);
     public delegate void OnDeviceReconnectedDelegate(GenericDevice DeviceInfo);
-    public delegate void OnDeviceOfflineStateChangeDelegate(GenericDevice DeviceInfo);
+    public delegate void OnDeviceOfflineStateChangeDelegate(object sender, bool Offline);
     public delegate IEnumerable<GenericDevice> GetDevicesDelegate();
     public delegate DeviceList<GenericDevice> GetDeviceListDelegate();
     public delegate String[] GetDeviceNameListDelegate();
@@ -33,6 +33,7 @@ namespace IxtaVex.Devices
     public delegate void SensorAlarmStatusChangedEventHandler(GenericLogger LoggerInfo, SensorIndexEnum SensorIndex, DateTime AlarmTime, AlarmStatusEnum AlarmStatus, float AlarmValue);
     public delegate void DeviceAlarmStatusChangedEventHandler(GenericLogger LoggerInfo, bool AlarmStatus);
     public delegate bool SendReportByEmailDelegate(BaseReportProfileInformation ReportProfile, GenericLogger LoggerInfo, out string ErrorSuccess);
+    public delegate void OnDeviceCalibratedDelegate(GenericDevice DeviceInfo, bool Success);
     public delegate void DeviceMenuEventHandler(object sender, DeviceMenuEventArgs e);
     public delegate object LoadDataDelegate(FileInfo DataFile);
     /// <summary>

@@ -52,7 +52,18 @@ namespace IxtaVex.Devices
             TreeViewImage,
             OnOnlineDeviceCountChange,
             LoadDebugView,
-            SendReportByEMail
+            SendReportByEMail,
+
+            // Names the device modules and the program use for the same subscriptions.
+            DeviceInfoListEnumerator = GetDevices, DeviceInfoList = GetDeviceList, OpenMultiSetup = OpenMultiSetupDialog,
+            ScanSubscribedModules = ScanForDevices, ScanSoftwares = ScanSubscribedModule, GetSoftwareInfo = ScanSubscribedModule,
+            TreeViewImages = TreeViewImage, GetTreeViewImages = TreeViewImage, ReportDevice = ReportNewDevice,
+            ForSaveSettingOnly = GetDeviceNameList, FirmwareData = GetDeviceNameList,
+            DoneScanDevices = FinishedScanningForDevices, DoneScanDevicesDelegate = FinishedScanningForDevices,
+            NotifyDeviceAdded = DeviceAdded, DeviceWasFound = DeviceAdded, NotifyDeviceRemoved = DeviceRemoved,
+            DeviceStatusChanged = UpdateToolTip, SendReportByEmail = SendReportByEMail,
+            Sensor = SensorAlarmStatusChanged, Device = DeviceAlarmStatusChanged,
+            UserInterface = DeviceManagerReady, Status = DeviceManagerReady, Root = DeviceManagerReady
         }
 
         #endregion
@@ -395,6 +406,7 @@ namespace IxtaVex.Devices
                     case SubscriptionType.DeviceAdded:
                         DeviceAdded = new GenericDeviceMethodDelegate((GenericDeviceMethodDelegate)DelegateFunction);
                         break;
+                    case SubscriptionType.RemoveDevice:
                     case SubscriptionType.DeviceRemoved:
                         DeviceRemoved = new GenericDeviceMethodDelegate((GenericDeviceMethodDelegate)DelegateFunction);
                         break;

@@ -244,7 +244,7 @@ namespace IxtaVex.Devices
     protected virtual short GetDigitalOffsetValue(SensorTypeEnum SensorType, Byte InputIndex, float Offset)
     {
       if (SensorType == SensorTypeEnum.InternalDigitalTemperature ||
-        SensorType == SensorTypeEnum.InternalNTC10K ||
+        SensorType == SensorTypeEnum.InternalNTC_MicroLiteI ||
         SensorType == SensorTypeEnum.InternalNTC_EC8xx ||
         SensorType == SensorTypeEnum.InternalNTC_EC800_16Bit ||
         SensorType == SensorTypeEnum.InternalNTC_MicroLiteII)

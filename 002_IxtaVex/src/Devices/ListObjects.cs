@@ -300,6 +300,11 @@ namespace IxtaVex.Devices
          }
       }
 
+      public TType[] ToDeviceArrayOfType<TType>()
+      {
+         return this.OfType<TType>().ToArray();
+      }
+
       public DeviceList<GenericDevice> ToGenericDevice()
       {
          return Get<GenericDevice>();

@@ -42,6 +42,16 @@ namespace IxtaVex.Devices
             info.AddValue("Items", base.ToArray(), typeof(T[]));
         }
 
+        public new SList<T> FindAll(Predicate<T> match)
+        {
+            return new SList<T>(base.FindAll(match));
+        }
+
+        public new SList<T> GetRange(int index, int count)
+        {
+            return new SList<T>(base.GetRange(index, count));
+        }
+
         public new void Add(T Item)
         {
             base.Add(Item);

@@ -83,7 +83,7 @@ namespace IxtaVex.Forms
         /// </summary>
         /// <param name="MessageText">The message displayed.</param>
         /// <param name="AutoCloseFormTimeout">Timeout to close window, if >0</param>
-        public static void ShowMessage(string MessageText, int AutoCloseFormTimeout)
+        public static void ShowMessage(string MessageText, int AutoCloseFormTimeout = 0)
         {
             try
             {

@@ -50,7 +50,7 @@ namespace IxtaVex.Sensors
         public string _SensorUnit = "";
 
         public SensorTypeEnum SensorType;
-        public int SensorInput;
+        public byte SensorInput;
         public bool SensorExists;
         public bool ActiveSensor;
         public bool UserDefinedSensor;
@@ -61,9 +61,9 @@ namespace IxtaVex.Sensors
         public float StepValue;
         public float SystemGain = 1;
         public float SystemOffset;
-        public float DefinedFirstValue;
-        public float DefinedSecondValue;
-        public int DefinedSensorDecimalPointLocation;
+        public ushort DefinedFirstValue;
+        public ushort DefinedSecondValue;
+        public byte DefinedSensorDecimalPointLocation;
         public float DisplayedLoggerFirstValue;
         public float DisplayedLoggerSecondValue;
         public float DisplayedUserDefinedFirstValue;
@@ -83,6 +83,8 @@ namespace IxtaVex.Sensors
         [NonSerialized]
         public AlarmDelayWorkerStateEnum AlarmDelayWorkerState = AlarmDelayWorkerStateEnum.None;
 
+        [NonSerialized]
+        public WorkerDelegate AlarmDelayWorker;
         public bool USBRunnable = true;
         public bool Supports3PointCalibration;
         public bool SensorSupportsUnitType;
@@ -109,9 +111,34 @@ namespace IxtaVex.Sensors
 
         public SensorInformation(int SensorInput)
         {
-            this.SensorInput = SensorInput;
+            this.SensorInput = (byte)SensorInput;
             ProcessedSampleTimeArray = new UTCProcessedList(this, "SampleTimeArray", GetUTCOffsetTotalMinutes);
             ProcessedSampleTimeArrayForReport = new UTCProcessedList(this, "SampleTimeArray", GetReportUTCOffsetTotalMinutes);
+        }
+
+        /// <summary>
+        /// A sensor set up as a setup record describes it.
+        /// </summary>
+        public SensorInformation(SensorSetupInformation SetupInfo) : this(SetupInfo.SensorInput)
+        {
+            SensorType = SetupInfo.SensorType;
+            SensorName = SetupInfo.SensorName;
+            SensorUnit = SetupInfo.SensorUnit;
+            ActiveSensor = SetupInfo.ActiveSensor;
+            HighAlarmValue = SetupInfo.HighAlarmValue;
+            LowAlarmValue = SetupInfo.LowAlarmValue;
+            HighWarningValue = SetupInfo.HighWarningValue;
+            LowWarningValue = SetupInfo.LowWarningValue;
+            ActiveHighAlarm = SetupInfo.ActiveHighAlarm;
+            ActiveLowAlarm = SetupInfo.ActiveLowAlarm;
+            ActiveHighWarning = SetupInfo.ActiveHighWarning;
+            ActiveLowWarning = SetupInfo.ActiveLowWarning;
+            UserDefinedSensor = SetupInfo.UserDefinedSensor;
+            StartValue = SetupInfo.StartValue;
+            StepValue = SetupInfo.StepValue;
+            DefinedSensorDecimalPointLocation = SetupInfo.DefinedSensorDecimalPointLocation;
+            DefinedFirstValue = SetupInfo.DefinedFirstValue;
+            DefinedSecondValue = SetupInfo.DefinedSecondValue;
         }
 
         public SensorInformation(int SensorInput, SensorTypeEnum SensorType) : this(SensorInput)
@@ -444,12 +471,12 @@ namespace IxtaVex.Sensors
         /// <summary>
         /// Sensor value of a raw value: Raw * SystemGain + SystemOffset.
         /// </summary>
-        public float GetSensorValueFromDigitalValue(double DigitalValue, bool WithFix, bool WithEventCheck)
+        public float GetSensorValueFromDigitalValue(double DigitalValue, bool WithFix = true, bool WithEventCheck = false)
         {
             return (float)(DigitalValue * SystemGain + SystemOffset);
         }
 
-        public UInt16 GetDigitalValueFromSensorValue(double SensorValue, bool WithFix, bool WithEventCheck)
+        public UInt16 GetDigitalValueFromSensorValue(double SensorValue, bool WithFix = true, bool WithEventCheck = false)
         {
             double Gain = SystemGain == 0 ? 1 : SystemGain;
             double Raw = Math.Round((SensorValue - SystemOffset) / Gain);
@@ -626,6 +653,23 @@ namespace IxtaVex.Sensors
         public static SensorInformation Create(SensorInformation SensorInfo)
         {
             return SensorInfo == null ? null : SensorInfo.Clone();
+        }
+
+        /// <summary>
+        /// A copy that starts with no samples and runs its alarm delays with the given worker.
+        /// </summary>
+        public static SensorInformation Create(SensorInformation SensorInfo, WorkerDelegate AlarmDelayWorker)
+        {
+            SensorInformation Copy = Create(SensorInfo);
+            if (Copy == null)
+                return null;
+            Copy.SampleTimeArray.Clear();
+            Copy.SampleValueArray.Clear();
+            Copy.TimeStampArray.Clear();
+            Copy.CalibrationTimeArray.Clear();
+            Copy.CalibrationValueArray.Clear();
+            Copy.AlarmDelayWorker = AlarmDelayWorker;
+            return Copy;
         }
 
         /// <summary>

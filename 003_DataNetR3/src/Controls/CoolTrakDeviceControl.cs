@@ -1,13 +1,7 @@
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System;
-using DataNetR3.Devices;
-using DataNetR3.UserControls;
-using AuxiliaryLibrary.Formats;
-using AuxiliaryLibrary;
-using DataNetR3.Geodesica.Connection;
 using System.Drawing;
-using DataNetR3.Control;
 using IxtaVex.Communication;
 
 namespace DataNetR3.Controls

@@ -3,7 +3,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using IxtaVex.SearchEngine;
-using DataNetR3.Common;
 
 #endregion using
 

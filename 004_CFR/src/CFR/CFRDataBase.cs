@@ -252,7 +252,7 @@ namespace CFR
                 }
                 CloseDBConnection();
                 
-                CurrentDB = (CFRSettingsFile.DatPassSettings.CFRDBPath == DBFile.DirectoryName + "\\") && (DataBaseName == DBFile.Name);
+                CurrentDB = (new FileInfo(CFRSettingsFile.DatPassSettings.CFRDBPath + DataBaseName).FullName == DBFile.FullName);
                 DataBaseConnectionString = "Provider=MSDASQL;Driver={Microsoft Access Driver (*.mdb)};Dbq=" + DBFile.FullName + ";Pwd=<database-password>;";
 
                 _DataBaseConnection = new OdbcConnection(DataBaseConnectionString);

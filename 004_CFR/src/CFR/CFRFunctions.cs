@@ -14,11 +14,6 @@ namespace CFR
     [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
     public delegate void SoftwareTimedOutDelegate(bool TimedOut);
 
-    /// <summary>
-    /// Parameterless callbacks for loading and saving settings.
-    /// </summary>
-    internal delegate void LoadSettingsDelegate();
-    internal delegate void SaveSettingsDelegate();
     #endregion
 
     #region DataEnums

@@ -8,7 +8,6 @@ using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.Drawing;
 using System.Windows.Forms;
-using AuxiliaryLibrary.CustomControls;
 using AuxiliaryLibrary;
 using AuxiliaryLibrary.Tools;
 using SoftwareSpace;	// Software, SoftwareSuite
@@ -34,10 +33,10 @@ namespace CFR
 
 		internal static SoftwareSuite DataSuiteSuite = SysInfo.OEMInfo.melvetiaDataSuiteSuite;
 		internal static SoftwareSuite DatPassSuite = SysInfo.OEMInfo.melvetiaDatPassSuite;
-		internal static Software DatPassSoftware = DatPassSuite.Get( Convert.ToByte(SysInfo.OEMInfo.Products.uExpressDatPass) );
+		internal static Software DatPassSoftware = DatPassSuite.Get( Convert.ToByte(SysInfo.OEMInfo.Products.DATPASS) );
 
 		internal static Software ClientSoftwareInfo = null;
-		internal static Software SoftwareInfo = DataSuiteSuite.Get( Convert.ToByte(SysInfo.OEMInfo.Products.uDatacapture) );
+		internal static Software SoftwareInfo = DataSuiteSuite.Get( Convert.ToByte(SysInfo.OEMInfo.Products.CFR) );
 
         internal static CFRDataBase CFRDB = null;
 

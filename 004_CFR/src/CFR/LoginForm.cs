@@ -191,7 +191,7 @@ namespace CFR
 
         private void SuspendTrialButton_Click(object sender, EventArgs e)
         {
-            CFRSettingsFile.OpenElroro();
+            CFRSettingsFile.OpenValidata();
         }
 
         #endregion

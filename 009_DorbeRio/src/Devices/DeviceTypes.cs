@@ -1,4 +1,3 @@
-using AuxiliaryLibrary.Devices;
 using System;
 using System.Collections.Generic;
 

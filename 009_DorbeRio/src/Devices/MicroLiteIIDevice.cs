@@ -3,9 +3,7 @@ using DorbeRio.OpCodes.EC8xx;
 using IxtaVex;
 using IxtaVex.Defintions;
 using IxtaVex.Devices;
-using IxtaVex.Exeptions;
 using IxtaVex.Sensors;
-using IxtaVex.StreamHelper;
 using UsbLibrary;
 using System;
 using System.Collections.Generic;
@@ -16,10 +14,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using DorbeRio.OpCodes;
 using DorbeRio.Settings;
-using DorbeRio.Exceptions;
 
-using DorbeRio.Reports;
-using IxtaVex.Statistics;
 
 namespace DorbeRio.Devices
 {

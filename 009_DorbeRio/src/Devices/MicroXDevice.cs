@@ -41,12 +41,8 @@ using DorbeRio.OpCodes.EC8xx;
 using DorbeRio.OpCodes.Generic;
 
 using DorbeRio.Sensors;
-using DorbeRio.SetupInformation.MicroLite2;
-using DorbeRio.SetupInformation.MicroLite3;
 
-using DorbeRio.SetupInformation.MicroXT;
 using IxtaVex.Report;
-using Software;
 
 namespace DorbeRio.Devices
 {

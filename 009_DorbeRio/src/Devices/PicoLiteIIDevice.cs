@@ -11,10 +11,8 @@ using IxtaVex.Sensors;
 using IxtaVex.Devices;
 using IxtaVex;
 using DorbeRio.OpCodes;
-using IxtaVex.Devices.Capabilities;
 using DorbeRio.Forms.Common.Setup;
 using DorbeRio.OpCodes.PicoLite2;
-using DorbeRio.Devices.Capabilities;
 
 using DorbeRio.Forms.PicoLite2;
 

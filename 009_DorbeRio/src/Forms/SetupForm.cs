@@ -1,8 +1,6 @@
 using IxtaVex;
-using IxtaVex.App;
 using IxtaVex.Settings;
 using DorbeRio.Devices;
-using OEM_Utilities;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using BaseSettings = DorbeRio.Settings.SettingsFile.BaseSettings;
+using static DorbeRio.Settings.SettingsFile;
 using SensorInfo = IxtaVex.Sensors.SensorInformation;
 using SensorType = IxtaVex.Sensors.SensorTypeEnum;
 using SensorController = DorbeRio.Devices.MicroXDevice;

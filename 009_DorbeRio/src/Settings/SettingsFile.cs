@@ -5,14 +5,12 @@ using System.Windows.Forms;
 using IxtaVex.Settings;
 using AuxiliaryLibrary.Tools;
 using IxtaVex.Devices;
-using IxtaVex.Firmware;
 using DorbeRio.Devices;
-using DorbeRio.Devices.DeviceTypes;
+using static DorbeRio.Devices.DeviceTypes;
 using IxtaVex.Forms;
 using DorbeRio.OpCodes;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
-using DorbeRio.Dummies;
 using System.Runtime.Serialization.Json;
 using System.Xml.Serialization;
 

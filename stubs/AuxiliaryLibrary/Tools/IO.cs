@@ -61,7 +61,7 @@ namespace AuxiliaryLibrary.Tools
 
                 if (!File.Exists(full))
                     return createFolder || Directory.Exists(Path.GetDirectoryName(full));
-                try { return Open(File.ReadAllBytes(full)) != null; }
+                try { return Open(File.ReadAllBytes(full), false) != null; }
                 catch (Exception) { return false; }
             }
         }
@@ -81,12 +81,20 @@ namespace AuxiliaryLibrary.Tools
             if (createFolder && !Directory.Exists(folder))
                 Directory.CreateDirectory(folder);
             // Written beside the file and then moved over it, so a failed write never leaves half a file.
-            string temp = full + ".tmp";
-            File.WriteAllBytes(temp, sealedData);
-            if (File.Exists(full))
-                File.Replace(temp, full, null);
-            else
-                File.Move(temp, full);
+            string temp = full + "." + Guid.NewGuid().ToString("N") + ".tmp";
+            try
+            {
+                File.WriteAllBytes(temp, sealedData);
+                if (File.Exists(full))
+                    File.Replace(temp, full, null);
+                else
+                    File.Move(temp, full);
+            }
+            finally
+            {
+                if (File.Exists(temp))
+                    File.Delete(temp);
+            }
         }
 
         /// <summary>
@@ -96,7 +104,7 @@ namespace AuxiliaryLibrary.Tools
         public T DecryptAndDeserialize<T>()
         {
             string full = Path.GetFullPath(fileName);
-            byte[] plain = Open(File.ReadAllBytes(full));
+            byte[] plain = Open(File.ReadAllBytes(full), true);
             if (plain == null)
             {
                 try { File.Copy(full, full + ".damaged", true); File.Delete(full); }
@@ -136,8 +144,11 @@ namespace AuxiliaryLibrary.Tools
             }
         }
 
-        /// <summary>Returns the plain bytes, or null when the data is not an intact file of this format.</summary>
-        static byte[] Open(byte[] data)
+        /// <summary>
+        /// Returns null when the data is not an intact file of this format; otherwise the plain bytes (or, when
+        /// Decrypt is false, the data itself).
+        /// </summary>
+        static byte[] Open(byte[] data, bool Decrypt)
         {
             int bodyLength = data.Length - MacLength;
             if (bodyLength < Magic.Length + IVLength + 16)
@@ -153,6 +164,8 @@ namespace AuxiliaryLibrary.Tools
                 diff |= mac[i] ^ data[bodyLength + i];
             if (diff != 0)
                 return null;
+            if (!Decrypt)
+                return data;
             using (Aes aes = Aes.Create())
             {
                 aes.Key = CipherKey;

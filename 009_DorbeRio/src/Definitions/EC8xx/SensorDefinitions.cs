@@ -1,6 +1,4 @@
-using AuxiliaryLibrary.Devices;
 using IxtaVex.Sensors;
-using IxtaVex.Streaming;
 using System;
 using System.Collections.Generic;
 

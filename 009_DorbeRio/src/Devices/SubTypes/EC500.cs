@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using AuxiliaryLibrary.Tools;
 using IxtaVex;
-using IxtaVex.Commands;
 using IxtaVex.Sensors;
 using DorbeRio.Forms.Common.Calibration;
 using DorbeRio.Settings;

@@ -2,10 +2,6 @@ using System;
 using System.Collections;
 using IxtaVex;
 using IxtaVex.Devices;
-using IxtaVex.Commands;
-using IxtaVex.Containers;
-using IxtaVex.Exceptions;
-using IxtaVex.Sensors.SubTypes;
 using AuxiliaryLibrary;
 
 

@@ -2,12 +2,7 @@ using System;
 using System.Collections;
 using IxtaVex;
 using IxtaVex.Devices;
-using IxtaVex.Commands;
-using IxtaVex.Containers;
-using IxtaVex.Exceptions;
 using IxtaVex.Sensors;
-using IxtaVex.Sensors.SubTypes;
-using IxtaVex.Tables;
 
 namespace DorbeRio.Devices.SubTypes {
     [Serializable()]

@@ -1,7 +1,6 @@
 using System;
 using AuxiliaryLibrary.Tools;
 using IxtaVex;
-using IxtaVex.Commands;
 using IxtaVex.Sensors;
 using DorbeRio.Forms.Common.Calibration;
 using DorbeRio.Settings;

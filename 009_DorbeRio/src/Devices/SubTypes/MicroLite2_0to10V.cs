@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using AuxiliaryLibrary.Tools;
 using IxtaVex;
-using IxtaVex.Commands;
 using IxtaVex.Sensors;
 using DorbeRio.Forms.Common.Calibration;
 using DorbeRio.Settings;

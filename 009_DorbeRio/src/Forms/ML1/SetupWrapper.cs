@@ -6,7 +6,6 @@ namespace DorbeRio.Forms.ML1
     using System.Windows.Forms;
 
     using AuxiliaryLibrary;
-    using AuxiliaryLibrary.Files;
     using DorbeRio.Devices;
 
     using DorbeRio.Forms.Common;
@@ -20,7 +19,6 @@ namespace DorbeRio.Forms.ML1
     using SetupPage = DorbeRio.Forms.Common.Setup.GenericSetupPage;
     using IxtaVex.Sensors;
     using DorbeRio.Settings;
-    using Desktop.Windows;
 
     /// <summary>
     /// The class implements the setup functionality Setup for ML1.

@@ -7,7 +7,6 @@ namespace DorbeRio.Forms.ML2
     using DorbeRio.Devices;
     using DorbeRio.OpCodes;
     using DorbeRio.Settings;
-    using SysInfo.Forms;
 
     /// <summary>
     /// A wrapper class for the ML2 setup settings.

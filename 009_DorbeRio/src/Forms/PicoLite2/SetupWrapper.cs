@@ -1,6 +1,5 @@
 using System;
 using Device = IxtaVex.Devices.GenericDevice;
-using BSettings = DorbeRio.Settings.SettingsFile.BaseSettings;
 using DorbeRio.Devices;
 using IxtaVex.Sensors;
 using PicoLite2OpCodes = DorbeRio.OpCodes.PicoLite2;
@@ -58,7 +57,7 @@ namespace DorbeRio.Forms.PicoLite2
                 PopulateSetup();
                 // The reset runs only after serial number and setup are written, and only in
                 // production mode with a single-device properties page that asks for deep sleep.
-                if (BSettings.ProductionMode && PropertiesTabPage != null && PropertiesTabPage.DeepSleepMode)
+                if (DorbeRio.Settings.SettingsFile.BaseSettings.ProductionMode && PropertiesTabPage != null && PropertiesTabPage.DeepSleepMode)
                 {
                     ((PicoLiteDevice)this.deviceInfo).Reset();
                 }
@@ -67,7 +66,7 @@ namespace DorbeRio.Forms.PicoLite2
         protected override void PopulateSerialNumber()
         {
             // Serial numbers are writable only in production or support mode.
-            if (!BSettings.ProductionMode && !BSettings.SupportMode) return;
+            if (!DorbeRio.Settings.SettingsFile.BaseSettings.ProductionMode && !DorbeRio.Settings.SettingsFile.BaseSettings.SupportMode) return;
             if (!this.isMultiSetup) this.OpCodex.SetSN.SerialNumber = this.PropertiesTabPage.SN;
         }
     }

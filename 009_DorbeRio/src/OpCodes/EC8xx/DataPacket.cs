@@ -4,8 +4,6 @@ using System.Linq;
 using AuxiliaryLibrary.MathLib;
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
-using DorbeRio.Intl;
-using DorbeRio.Log;
 using DorbeRio.Settings;
 using DorbeRio.Devices;
 

@@ -2,17 +2,11 @@
 using System;
 
 using AuxiliaryLibrary.Tools;
-using AuxiliaryLibrary.Forms;
-using DorbeRio.Common.OpCodes;
-using DorbeRio.Common.Sensors;
-using DorbeRio.Fingerprint;
 using DorbeRio.Definitions.EC8xx;
 using DorbeRio.Definitions.General;
 using DorbeRio.Devices;
 using DorbeRio.Settings;
-using IxtaVex.QueryableDevice;
 using IxtaVex.Sensors;
-using IxtaVex.Tools.Dates;
 #endregion  
 
 namespace DorbeRio.OpCodes.EC8xx
@@ -23,7 +17,7 @@ namespace DorbeRio.OpCodes.EC8xx
     /// and set subclasses decide whether each field is read or written.
     /// </summary>
     [Serializable()]
-    public abstract class Calibration : OpCodes.Generic.Calibration
+    public abstract class Calibration : DorbeRio.OpCodes.Generic.Calibration
     {
         public Calibration(MicroXDevice deviceInfo)
             : base(deviceInfo, deviceInfo.Protocol) { }
@@ -249,7 +243,7 @@ namespace DorbeRio.OpCodes.EC8xx
     #endregion
 
     [Serializable()]
-    public class SetDefinedSensor : OpCodes.Generic.SetDefinedSensor
+    public class SetDefinedSensor : DorbeRio.OpCodes.Generic.SetDefinedSensor
     {
         /// <summary>
         /// Byte widths of the name and custom unit fields handed to PopulateStringOut.

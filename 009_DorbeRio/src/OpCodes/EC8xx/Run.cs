@@ -1,10 +1,8 @@
 using System;
 using AuxiliaryLibrary.MathLib;
-using DorbeRio.Intl;
 using DorbeRio.OpCodes.Generic;
 using DorbeRio.Settings;
 using DorbeRio.Devices;
-using DorbeRio.Log;
 
 namespace DorbeRio.OpCodes.EC8xx
 {

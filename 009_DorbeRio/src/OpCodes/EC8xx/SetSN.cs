@@ -1,6 +1,5 @@
 using System;
 using AuxiliaryLibrary.MathLib;
-using DorbeRio.Intl;
 using DorbeRio.OpCodes.Generic;
 using DorbeRio.Settings;
 using DorbeRio.Devices;

@@ -2,7 +2,6 @@ using System;
 
 using DorbeRio.Devices;
 using DorbeRio.Definitions.EC8xx;
-using DorbeRio.Definitions.Generic;
 using DorbeRio.Settings;
 using DorbeRio.OpCodes.Generic;
 
@@ -10,7 +9,6 @@ using IxtaVex;
 using IxtaVex.Defintions;
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
-using IxtaVex.Sensors.Alarms;
 
 namespace DorbeRio.OpCodes.EC8xx
 {

@@ -1,7 +1,6 @@
 using System;
 
 using DorbeRio.Devices;
-using DorbeRio.Utils;
 
 namespace DorbeRio.OpCodes.EC8xx
 {

@@ -5,7 +5,7 @@ using IxtaVex.Defintions;
 using OpCode = DorbeRio.OpCodes.OpCode;
 using Device = IxtaVex.Devices.GenericDevice;
 using MicroXDevice = DorbeRio.Devices.MicroXDevice;
-using BaseSettings = DorbeRio.Settings.SettingsFile.BaseSettings;
+using static DorbeRio.Settings.SettingsFile;
 
 namespace DorbeRio.OpCodes.Generic
 {

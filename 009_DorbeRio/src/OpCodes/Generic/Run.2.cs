@@ -1,6 +1,5 @@
 using System;
 using DorbeRio.Devices;
-using DorbeRio.Log;
 
 namespace DorbeRio.OpCodes.Generic
 {

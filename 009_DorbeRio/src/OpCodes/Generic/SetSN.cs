@@ -1,7 +1,6 @@
 using System;
 using AuxiliaryLibrary.MathLib;
 using DorbeRio.Devices;
-using DorbeRio.Intl;
 using DorbeRio.Settings;
 
 namespace DorbeRio.OpCodes.Generic

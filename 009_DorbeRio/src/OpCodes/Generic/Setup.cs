@@ -4,11 +4,10 @@ using System;
 using IxtaVex.Defintions;
 using IxtaVex.Sensors;
 using DorbeRio.Devices;
-using DorbeRio.Devices.DeviceTypes;
+using static DorbeRio.Devices.DeviceTypes;
 using DorbeRio.Definitions.EC8xx;
 using DorbeRio.Settings;
 using IxtaVex.Devices;
-using IxtaVex.Ports;
 using AuxiliaryLibrary.MathLib;
 using DorbeRio.Definitions;
 

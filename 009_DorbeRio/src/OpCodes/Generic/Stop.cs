@@ -1,8 +1,6 @@
 using System;
 using AuxiliaryLibrary.MathLib;
-using DorbeRio.Intl;
 using DorbeRio.Properties;
-using IxtaVex.Communications;
 using System.Xml.Serialization;
 using DorbeRio.Settings;
 using DorbeRio.Devices;

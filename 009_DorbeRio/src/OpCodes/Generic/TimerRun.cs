@@ -2,7 +2,6 @@ using System;
 
 using DorbeRio.Devices;
 using DorbeRio.Settings;
-using DorbeRio.Definitions.Generic;
 
 namespace DorbeRio.OpCodes.Generic
 {

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using DorbeRio.Devices;
-using DorbeRio.Definitions.Generic;
 using DorbeRio.Definitions.EC8xx;
-using DorbeRio.Definitions.ML1;
 using DorbeRio.Settings;
 using DorbeRio.OpCodes.Generic;
 
 using IxtaVex;
-using IxtaVex.Miscellaneous;
 using IxtaVex.Sensors;
 
 namespace DorbeRio.OpCodes.ML1

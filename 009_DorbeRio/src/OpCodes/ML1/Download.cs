@@ -1,13 +1,9 @@
 using System;
 using DorbeRio.Devices;
-using DorbeRio.Utils;
 using DorbeRio.Settings;
-using DorbeRio.Definitions.Generic;
 using DorbeRio.Definitions.EC8xx;
-using DorbeRio.Definitions.ML1;
 using DorbeRio.OpCodes.Generic;
 
-using IxtaVex.Miscellaneous;
 using IxtaVex.Devices;
 
 namespace DorbeRio.OpCodes.ML1

@@ -1,10 +1,7 @@
 using System;
 
 using DorbeRio.Devices;
-using DorbeRio.Utils;
 using DorbeRio.Definitions.EC8xx;
-using DorbeRio.Definitions.Generic;
-using DorbeRio.Definitions.ML6;
 using DorbeRio.Settings;
 using DorbeRio.OpCodes.Generic;
 using AuxiliaryLibrary.MathLib;

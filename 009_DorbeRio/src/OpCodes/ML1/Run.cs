@@ -1,9 +1,7 @@
 using System;
 
 using DorbeRio.Devices;
-using DorbeRio.Utils;
 using DorbeRio.Settings;
-using DorbeRio.Definitions.Generic;
 
 namespace DorbeRio.OpCodes.ML1
 {

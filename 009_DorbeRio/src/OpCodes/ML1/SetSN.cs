@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using AuxiliaryLibrary.MathLib;
-using DorbeRio.Intl;
 using DorbeRio.OpCodes.Generic;
 using DorbeRio.Settings;
 using DorbeRio.Devices;

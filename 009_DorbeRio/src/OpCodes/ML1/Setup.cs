@@ -4,7 +4,6 @@ using AuxiliaryLibrary.MathLib;
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
 using DorbeRio.Devices;
-using DorbeRio.Intl;
 using DorbeRio.OpCodes.Generic;
 using DorbeRio.Properties;
 using DorbeRio.Settings;

@@ -1,7 +1,7 @@
 using System;
 using Generic = DorbeRio.OpCodes.Generic;
 using OpCodes = DorbeRio.OpCodes;
-using BaseSettings = DorbeRio.Settings.SettingsFile.BaseSettings;
+using static DorbeRio.Settings.SettingsFile;
 using IxtaVex.Defintions;
 using IxtaVex.Sensors;
 

@@ -1,7 +1,5 @@
 using System;
 using DorbeRio.OpCodes.PicoLite;
-using DorbeRio.OpCodes.PicoMicro;
-using DorbeRio.OpCodes.MicroLite;
 
 namespace DorbeRio.OpCodes.PicoLite
 {

@@ -7,7 +7,7 @@ namespace DorbeRio.OpCodes.PicoLite
     /// NotSupportedException.
     /// </summary>
     [Serializable]
-    public class SetDebugMode:OpCodes.Generic.DebugMode
+    public class SetDebugMode:DorbeRio.OpCodes.Generic.DebugMode
     {
         public SetDebugMode(Devices.MicroXDevice deviceInfo)
             : base(deviceInfo, Settings.ProtocolTypeEnum.PicoLite)

@@ -1,12 +1,11 @@
 using System;
 using DorbeRio.OpCodes;
-using AuxiliaryLibrary.ConversionLib;
 using DorbeRio.OpCodes.Generic;
 using IxtaVex.Sensors;
 using DorbeRio.Devices;
 using AuxiliaryLibrary.MathLib;
 using SysInfo;
-using DorbeRio.Devices.DeviceTypes;
+using static DorbeRio.Devices.DeviceTypes;
 using AuxiliaryLibrary.Tools;
 using System.Transactions;
 

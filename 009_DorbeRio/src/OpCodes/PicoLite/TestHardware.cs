@@ -8,7 +8,7 @@ namespace DorbeRio.OpCodes.PicoLite
     /// Asks the device to check its internal hardware and reports whether the checks passed
     /// </summary>
     [Serializable]
-    public class TestHardware : OpCodes.Generic.Test
+    public class TestHardware : DorbeRio.OpCodes.Generic.Test
     {
 
         public TestHardware(Devices.MicroXDevice deviceInfo)

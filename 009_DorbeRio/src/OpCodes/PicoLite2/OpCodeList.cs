@@ -4,7 +4,7 @@ namespace DorbeRio.OpCodes.PicoLite2
 {
 
 	[Serializable]
-	public class OpCodeList : OpCodes.PicoLite.OpCodeList
+	public class OpCodeList : DorbeRio.OpCodes.PicoLite.OpCodeList
 	{
 		#region Member Variables
 
@@ -25,7 +25,7 @@ namespace DorbeRio.OpCodes.PicoLite2
 
                 Status = new Status(deviceInfo);
                 Setup = new Setup(deviceInfo);
-                FirmwareUploadDone = new OpCodes.PicoLite.FirmwareUploadDone(deviceInfo);
+                FirmwareUploadDone = new DorbeRio.OpCodes.PicoLite.FirmwareUploadDone(deviceInfo);
 
                 DataPacket = new DataPacket(deviceInfo);
                 TimeStampPacket = new TimeStampPacket(deviceInfo);
@@ -102,7 +102,7 @@ namespace DorbeRio.OpCodes.PicoLite2
                 case OpCodeAckEnum.OnlineDataPacket:
 				    // Online data packets are routed through the overload that takes an EC8xx
 				    // opcode, using the value 38.
-				    return Analyze((OpCodes.EC8xx.OpCodeAckEnum)38, data, out errorCode);
+				    return Analyze((DorbeRio.OpCodes.EC8xx.OpCodeAckEnum)38, data, out errorCode);
 				case OpCodeAckEnum.TimeStampPacket:
                     try
 					{

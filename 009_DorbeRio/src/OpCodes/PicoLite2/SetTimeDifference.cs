@@ -1,7 +1,6 @@
 using System;
 using DorbeRio.Devices;
 using DorbeRio.Settings;
-using AuxiliaryLibrary.PackageTransmission;
 
 namespace DorbeRio.OpCodes.PicoLite2
 {

@@ -9,7 +9,6 @@ using System.Drawing.Drawing2D;
 using DorbeRio.Devices;
 using DorbeRio.Settings;
 using IxtaVex.Devices;
-using DorbeRio.Devices.MicroX;
 using System.Media;
 using DorbeRio.Properties;
 using UsbLibrary;

@@ -5,7 +5,6 @@ using DorbeRio.Devices;
 using DorbeRio.Settings;
 using IxtaVex.Settings;
 using IxtaVex.Devices;
-using DorbeRio.Devices.Capabilities;
 namespace DorbeRio.Forms.Common.Setup
 {
     public partial class GenericSetupPage : UserControl

@@ -6,17 +6,11 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using DorbeRio.Devices;
-using IxtaVex.Devices.PacketHandlers.Messages;
 using DorbeRio.Communication;
-using DorbeRio.Programs;
-using DorbeRio.Programs.TimeStamper;
 using IxtaVex.OpCodes;
-using IxtaVex.G4Engine;
-using DorbeRio.PacketHandling;
 using DorbeRio.Settings;
 
 namespace DorbeRio.Forms.Common.Setup {
-    public delegate MicroXDevice GetDeviceDelegate();
 
     public class MultiDetails : GenericSetupPage, ISetupControl {
         public event GetDeviceDelegate GetDevice;

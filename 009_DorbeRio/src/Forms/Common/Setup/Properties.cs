@@ -11,11 +11,6 @@ using IxtaVex.Devices;
 using System.Collections.Generic;
 using DorbeRio.Forms.Common.Setup.OptionControls;
 
-#region delegates
-public delegate void UpdateTemperatureUnitDelegate(bool IsFahrenheit);
-public delegate int GetNumberOfActiveSensorsDelegate();
-#endregion;
-
 namespace DorbeRio.Forms.Common.Setup
 {
     public partial class Properties : GenericSetupPage, ISetupControl
@@ -522,6 +517,12 @@ namespace DorbeRio.Forms.Common.Setup
                     ValidateAveraging() &&
                     ValidateOptions());
         }
+        // The page's own fields pass by default; the family pages override these with their
+        // limits.
+        protected virtual bool ValidateComment() { return true; }
+        protected virtual bool ValidateSN() { return true; }
+        protected virtual bool ValidateInterval() { return true; }
+        protected virtual bool ValidateAveraging() { return true; }
         protected virtual bool ValidateOptions() 
         {
             string errorMessage;

@@ -5,7 +5,6 @@ using DorbeRio.Devices;
 using DorbeRio.Forms.Common;
 using DorbeRio.Forms.Common.Setup;
 using DorbeRio.OpCodes;
-using OEM_Utilities;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,6 +1,6 @@
 using DorbeRio.Devices;
 using IxtaVex.Settings;
-using DorbeRio.OpCodes.Generic.Setup;
+using static DorbeRio.OpCodes.Generic.Setup;
 using DorbeRio.Forms.Common.Setup;
 using System.Windows.Forms;
 

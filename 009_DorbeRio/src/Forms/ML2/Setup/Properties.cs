@@ -4,7 +4,6 @@ using AuxiliaryLibrary.MathLib;
 using DorbeRio.OpCodes;
 using DorbeRio.Settings;
 using IxtaVex.Settings;
-using Dart.PowerTCP.Mail.ValueConverters;
 using DorbeRio.Devices;
 using DorbeRio.Forms.Common.Setup;
 using DorbeRio.Properties;

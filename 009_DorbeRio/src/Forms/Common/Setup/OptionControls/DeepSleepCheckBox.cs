@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
-using DorbeRio.DataHandling;
 using DorbeRio.Devices;
-using DorbeRio.Locale;
 using IxtaVex.Settings;
 
 namespace DorbeRio.Forms.Common.Setup.OptionControls

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using DorbeRio.DataHandling;
 using DorbeRio.Devices;
-using DorbeRio.Locale;
 using DorbeRio.Settings;
 using IxtaVex.Defintions;
 

@@ -4,7 +4,6 @@ using IxtaVex.Devices;
 using DorbeRio.Devices;
 using DorbeRio.OpCodes.PicoLite2;
 using IxtaVex;
-using DorbeRio.Devices.Capabilities;
 
 
 

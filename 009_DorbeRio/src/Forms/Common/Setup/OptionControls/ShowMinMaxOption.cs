@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using IxtaVex.Settings;
 using DorbeRio.Devices;
-using DorbeRio.Locale;
 
 namespace DorbeRio.Forms.Common.Setup.OptionControls
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using IxtaVex.Settings;
 using DorbeRio.Devices;
-using DorbeRio.Locale;
 
 namespace DorbeRio.Forms.Common.Setup.OptionControls
 {

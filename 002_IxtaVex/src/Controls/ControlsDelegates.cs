@@ -1,0 +1,6 @@
+using System;
+
+namespace IxtaVex.Controls
+{
+    public delegate void RemoveContactControlDelegate(ContactInformation ContactInfo);
+}

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests drive the internal forms and settings of CFR.
+[assembly: InternalsVisibleTo("Tests")]
