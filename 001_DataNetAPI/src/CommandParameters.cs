@@ -3,6 +3,7 @@ namespace DataNetAPI
     using System.Collections.Generic;
     using System.ComponentModel;
     using AuxiliaryLibrary.Tools;
+    using Validation = AuxiliaryLibrary.Tools.Validation;
     using IxtaVex;
     using IxtaVex.Devices;
     using IxtaVex.Sensors;

@@ -5,16 +5,10 @@ using IxtaVex.Devices;
 using IxtaVex.Sensors;
 using IxtaVex.Settings;
 using AuxiliaryLibrary;
-using AuxiliaryLibrary.Communication.Command;
-using AuxiliaryLibrary.Communication.IO.Ports;
-using AuxiliaryLibrary.Networking.Mail;
-using AuxiliaryLibrary.Networking.SMS;
-using AuxiliaryLibrary.Networking.FTP;
 using Microsoft.Win32;
 using System.Security.Cryptography;
 using SysInfo;
 using CFR;
-using AuxiliaryLibrary.Networking.WWW;
 
 namespace DataNetAPI
 {
@@ -338,11 +332,11 @@ namespace DataNetAPI
                 // line below prints it as a percentage.
                 DataNetDeviceInfo.BatteryLevel = DataMessage[DataMessagePtr++];
 
-                if (ah != null)
+                if (_BatteryLevelChangedEvent != null)
                 {
-                    // The ah listeners are raised after the new level is stored, so they see the
+                    // The BatteryLevelChangedEvent listeners are raised after the new level is stored, so they see the
                     // updated value.
-                    ah(this, new DataNetDeviceEventArgs(DataNetDeviceInfo));
+                    _BatteryLevelChangedEvent(this, new DataNetDeviceEventArgs(DataNetDeviceInfo));
                 }
 
                 if (DataNetDeviceInfo.DeviceIconBox != null)
@@ -460,9 +454,9 @@ namespace DataNetAPI
 				DataNetDeviceInfo.UpdateIconState();
                 DataNetDeviceInfo.OutputStatusClosed = DataMessage[DataMessagePtr++] == 1;
 
-                if (ai != null)
+                if (_OutputStatusChangedEvent != null)
                 {
-                    ai(this, new DataNetDeviceEventArgs(DataNetDeviceInfo));
+                    _OutputStatusChangedEvent(this, new DataNetDeviceEventArgs(DataNetDeviceInfo));
                 }
 
                 WriteToLog(DataNetDeviceInfo.GetLogInfoStampStr() + " *** ZigBeeOutputStatusChangedFunc\n");
@@ -544,9 +538,9 @@ namespace DataNetAPI
                         {
                             DataNetDeviceInfo.SensorInfoList[SensorNumber].AlarmStatus = (AlarmStatusEnum)DataMessage[DataMessagePtr++];
 
-                            if (ab != null)
+                            if (_SensorAlarmStatusChangedEvent != null)
                             {
-                                ab(
+                                _SensorAlarmStatusChangedEvent(
                                     DataNetDeviceInfo,
                                     (SensorIndexEnum)SensorNumber,
                                     DateTime.Now,
@@ -830,9 +824,9 @@ namespace DataNetAPI
                     TurnAllDevicesOff(false);
                 }
 
-                if (al != null)
+                if (_UpdateNetworkLockStatusEvent != null)
                 {
-                    al(this, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
+                    _UpdateNetworkLockStatusEvent(this, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
                 }
 
                 if (SettingsFile.BaseSettings.PrintDEBUGMessages && SettingsFile.BaseSettings.PrintDEBUGMessages)

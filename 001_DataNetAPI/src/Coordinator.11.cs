@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
-using CFR.States;
 using IxtaVex;
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
-using Generic;
-using Software.DataViewer.ZoomWindow;
-using Software.Graph;
 
 namespace DataNetAPI
 {

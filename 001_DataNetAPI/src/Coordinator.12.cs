@@ -7,13 +7,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml.Serialization;
 using System.Security.AccessControl;
-using Software.WLog;
-using Software.WSettings;
-using Software.WSettingsManagement;
-using Software.WFiles;
-using Software.WMath;
 using IxtaVex.Devices;
-using IxtaVex.Helpers;
 using IxtaVex.Sensors;
 
 

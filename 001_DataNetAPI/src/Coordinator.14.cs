@@ -4,20 +4,13 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Threading;
 using System.Globalization;
-using InTheHand;
 using AuxiliaryLibrary;
-using AuxiliaryLibrary.ArrayListEx;
 using AuxiliaryLibrary.Tools;
 using IxtaVex;
 using IxtaVex.Devices;
-using IxtaVex.Settings.BaseSettings;
-using DataNetAPI.Settings.APISettings;
-using IxtaVex.EmailSender;
 using IxtaVex.Sensors;
-using IxtaVex.Settings.BaseSettings.InfoTranslation;
 
 using SysInfo;
-using SettingsFile = DataNetAPI.Settings.APISettings.APISettings;
 
 namespace DataNetAPI
 {
@@ -415,7 +408,7 @@ namespace DataNetAPI
                     if (CurrentDevice is DataNetDevice)
                     {
                         DataNetDevice CurrenDataNetDeviceInfo = (DataNetDevice)CurrentDevice;
-                        if (CurrenDataNetDeviceInfo.MyCoordinator == this && CurrenDataNetDeviceInfo.DeviceType != DeviceTypeEnum.ZigBeeCoordinator && CurrenDataNetDeviceInfo.DeviceType != DeviceTypeEnum.Unknown && CurrenDataNetDeviceInfo.DeviceType != DeviceTypeEnum.DNR800 && !CurrenDataNetDeviceInfo.LeftNetwork && CurrenDataNetDeviceInfo.StatusRun && !CurrenDataNetDeviceInfo.UnknownDevice && CurrenDataNetDeviceInfo.AlarmStatus)
+                        if (CurrenDataNetDeviceInfo.MyCoordinator == this && CurrenDataNetDeviceInfo.DeviceType != DeviceTypeEnum.ZigBeeCoordinator && CurrenDataNetDeviceInfo.DeviceType != DeviceTypeEnum.ZigBeeRouter && CurrenDataNetDeviceInfo.DeviceType != DeviceTypeEnum.DNR800 && !CurrenDataNetDeviceInfo.LeftNetwork && CurrenDataNetDeviceInfo.StatusRun && !CurrenDataNetDeviceInfo.UnknownDevice && CurrenDataNetDeviceInfo.AlarmStatus)
                         {
                             NetworkAlarmStatus = true;
                             break;
@@ -423,17 +416,17 @@ namespace DataNetAPI
                     }
                 }
                 // Nothing happens unless the network-wide state actually changes. This keeps the
-                // external output and the am callback from firing again for the same state.
+                // external output and the NetworkAlarmStatusChangedEvent callback from firing again for the same state.
                 if (MinimumOneDeviceIsInAlarmOn == NetworkAlarmStatus)
                     return;
                 MinimumOneDeviceIsInAlarmOn = NetworkAlarmStatus;
                 // The external output follows the network state only when
-                // OnAlarmEnableCoordinatorsExternalOutput is set. The am callback fires either
+                // OnAlarmEnableCoordinatorsExternalOutput is set. The NetworkAlarmStatusChangedEvent callback fires either
                 // way.
                 if (OnAlarmEnableCoordinatorsExternalOutput)
                     ChangeExternalAlarmStatus(NetworkAlarmStatus);
-                if (am != null)
-                    am(NetworkAlarmStatus);
+                if (_NetworkAlarmStatusChangedEvent != null)
+                    _NetworkAlarmStatusChangedEvent(NetworkAlarmStatus);
             }
             catch (Exception Ex)
             {
@@ -448,8 +441,8 @@ namespace DataNetAPI
             try
             {
                 CurrentDataNetDeviceInfo.UpdateIconState();
-                if (x != null)
-                    x(CurrentDataNetDeviceInfo,AlarmStatus);
+                if (_DeviceAlarmStatusChangeEvent != null)
+                    _DeviceAlarmStatusChangeEvent(CurrentDataNetDeviceInfo,AlarmStatus);
                 // A full rescan is needed when a device clears its alarm, since other devices may
                 // still be in alarm. It is also needed when a new alarm differs from the network
                 // flag. A new alarm while the network is already in alarm changes nothing.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CriticalSection;
 using IxtaVex.Devices;
 using System.ComponentModel;
 
@@ -37,13 +36,13 @@ namespace DataNetAPI
             // Only three transitions are accepted: logger to coordinator (0), coordinator or
             // backup receiver to logger (1), and logger to backup receiver (2). Every other pair,
             // including a request for the current type, returns Error and queues nothing.
-            if (DataNetDeviceInfo.DeviceType == DeviceTypeEnum.Logger && NewDeviceType == DeviceTypeEnum.ZigBeeCoordinator)
+            if (DataNetDeviceInfo.DeviceType == DeviceTypeEnum.ZigBeeRouter && NewDeviceType == DeviceTypeEnum.ZigBeeCoordinator)
                 AddCommandToQueue(CreateDeviceUnitTypeCommand(DataNetDeviceInfo, 0));// Coordinator mode
             else if (
                         (DataNetDeviceInfo.DeviceType == DeviceTypeEnum.ZigBeeCoordinator ||
-                        DataNetDeviceInfo.DeviceType == DeviceTypeEnum.SubstituteReceiver) && NewDeviceType == DeviceTypeEnum.Logger)
+                        DataNetDeviceInfo.DeviceType == DeviceTypeEnum.SubstituteReceiver) && NewDeviceType == DeviceTypeEnum.ZigBeeRouter)
                 AddCommandToQueue(CreateDeviceUnitTypeCommand(DataNetDeviceInfo, 1));// Logger mode
-            else if (DataNetDeviceInfo.DeviceType == DeviceTypeEnum.Logger && NewDeviceType == DeviceTypeEnum.SubstituteReceiver)
+            else if (DataNetDeviceInfo.DeviceType == DeviceTypeEnum.ZigBeeRouter && NewDeviceType == DeviceTypeEnum.SubstituteReceiver)
                 AddCommandToQueue(CreateDeviceUnitTypeCommand(DataNetDeviceInfo, 2));// Backup Receiver mode
             else
                 return APIResult.Error;
@@ -208,7 +207,7 @@ namespace DataNetAPI
             // The tooltip text is cleared before the three test levels, 1 to 3, are queued in
             // ascending order.
             DataNetDeviceInfo.ExtraToolTipInfoString = "";
-            for (int i = 1; i <= 3; i++)
+            for (byte i = 1; i <= 3; i++)
                 AddCommandToQueue(CreateRepeaterTransmissionLevelTestCommand(DataNetDeviceInfo, i));
 
             return APIResult.Success; 

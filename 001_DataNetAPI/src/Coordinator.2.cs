@@ -5,16 +5,8 @@ using IxtaVex;
 using IxtaVex.Devices;
 using IxtaVex.Communication;
 using IxtaVex.Sensors;
-using SettingsFile;
-using MySensors;
-using EmailSettingsFile;
-using IxtaVex.Devices.Components;
-using DataNetAPI.Sensors;
-using DataNetAPI.SettingsFile;
-using IxtaVex.Analog;
+using static DataNetAPI.SettingsFile;
 using System.Reflection;
-using DataAnalysis;
-using Melvetia.CFR21;
 
 namespace DataNetAPI
 {
@@ -281,17 +273,17 @@ namespace DataNetAPI
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), System.ComponentModel.Browsable(false)]
         void MyDeviceCommandQueueEntitiesList_CheckDownloadedDataForAlarmEvent(object sender, DataNetDeviceEventArgs e)
         {
-            if (CheckDownloadedDataForAlarmEvent != null)
+            if (_CheckDownloadedDataForAlarmEvent != null)
             {
-                CheckDownloadedDataForAlarmEvent(sender, new GenericLoggerEventArgs(e.DataNetDeviceInfo));
+                _CheckDownloadedDataForAlarmEvent(sender, new GenericLoggerEventArgs(e.DataNetDeviceInfo));
             }
         }
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), System.ComponentModel.Browsable(false)]
         void MyDeviceCommandQueueEntitiesList_NetworkLockChangedEvent(object sender, EventArgs e)
         {
-            if (NetworkLockChangedEvent != null)
+            if (_UpdateNetworkLockStatusEvent != null)
             {
-                NetworkLockChangedEvent(sender, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
+                _UpdateNetworkLockStatusEvent(sender, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
             }
         }
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), System.ComponentModel.Browsable(false)]
@@ -337,9 +329,9 @@ namespace DataNetAPI
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), System.ComponentModel.Browsable(false)]
         void MyDeviceCommandQueueEntitiesList_UpdateQueueProgressEvent(object sender, DataNetDeviceEventArgs e)
         {
-            if (UpdateQueueProgressEvent != null)
+            if (_UpdateQueueProgressEvent != null)
             {
-                UpdateQueueProgressEvent(this, e);
+                _UpdateQueueProgressEvent(this, e);
             }
         }
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), System.ComponentModel.Browsable(false)]
@@ -539,9 +531,9 @@ namespace DataNetAPI
             {
                 SendConnectivityAlarmSMS(USBConnectedDeviceInfo);
             }
-            if (USBCommunicationWasEstablishedEvent != null)
+            if (_DeviceIsConnectedEvent != null)
             {
-                USBCommunicationWasEstablishedEvent(this, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
+                _DeviceIsConnectedEvent(this, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
             }
         }
 
@@ -586,9 +578,9 @@ namespace DataNetAPI
                         }
                     }
                 }
-                if (USBCommunicationWasLostEvent != null)
+                if (_DeviceIsDisconnectedEvent != null)
                 {
-                    USBCommunicationWasLostEvent(this, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
+                    _DeviceIsDisconnectedEvent(this, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
                 }
                 USBConnectedDeviceInfo = null;
             }
@@ -623,9 +615,9 @@ namespace DataNetAPI
                 // and the message's own APILog flag are set.
                 if (SettingsFile.BaseSettings.APILogMode == true && e.APILog == true)
                 {
-                    if (InfoMessageWasReceivedEvent != null)
+                    if (_InfoMessageEvent != null)
                     {
-                        InfoMessageWasReceivedEvent(sender, e);
+                        _InfoMessageEvent(sender, e);
                     }
                 }
                 if (myLogFileForm == null)
@@ -641,9 +633,9 @@ namespace DataNetAPI
         {
             try
             {
-                if (FinishedAutoConnectComPortEvent != null)
+                if (_FinishedScanningComPortCoordinatorEvent != null)
                 {
-                    FinishedAutoConnectComPortEvent(this, DataNetDeviceFound, SearchedPortName);
+                    _FinishedScanningComPortCoordinatorEvent(this, DataNetDeviceFound, SearchedPortName);
                 }
             }
             catch (Exception e)

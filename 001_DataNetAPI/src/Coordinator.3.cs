@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using IxtaVex.Devices;
-using Software;
 
 namespace DataNetAPI
 {
@@ -12,7 +11,7 @@ namespace DataNetAPI
         #region Events itself
 
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
-        public void DataNetDeviceIsOffline(Software.DataNetDevice DataNetDeviceInfo)
+        public void DataNetDeviceIsOffline(DataNetDevice DataNetDeviceInfo)
         {
             // i records the last step reached, so the error log and message box show where the
             // exception happened.
@@ -43,9 +42,9 @@ namespace DataNetAPI
                         i = 6;
                     }
                     i = 7;
-                    if (DataNetDeviceIsOfflineEvent != null)
+                    if (_DeviceOfflineEvent != null)
                     {
-                        DataNetDeviceIsOfflineEvent(DataNetDeviceInfo, new DataNetDeviceEventArgs(DataNetDeviceInfo));
+                        _DeviceOfflineEvent(DataNetDeviceInfo, new DataNetDeviceEventArgs(DataNetDeviceInfo));
                     }
                     i = 8;
                     UpdateNetworkAlarmStatus();
@@ -126,7 +125,7 @@ namespace DataNetAPI
         public void NetworkDiscoveryTimerProcess(Object stateInfo)
         {
             int i, j;
-            Software.DataNetDevice mydeviceinfo;
+            DataNetDevice mydeviceinfo;
 
             // The lock stops overlapping timer ticks from interleaving changes to the repeater and
             // children lists.
@@ -545,7 +544,7 @@ namespace DataNetAPI
 
                 i = 6;
                 // The queue is inactive
-                if (QueueListState == CommandQueueListStateEnum.Inactive)
+                if (QueueListState == CommandQueueListStateEnum.NoMoreCommands)
                 {
                     i = 7;
                     InSendCommandsTimer = false;
@@ -905,7 +904,7 @@ namespace DataNetAPI
 
         #region Functions to discover/add GMS, WiFi and Zigbee devices
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
-        public Software.DataNetDevice GetZigBeeDevice(UInt64 DeviceAddress)
+        public DataNetDevice GetZigBeeDevice(UInt64 DeviceAddress)
         {
             // Looks the device up in the shared settings list, not only among this coordinator's
             // devices.

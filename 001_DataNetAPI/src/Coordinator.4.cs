@@ -2,10 +2,8 @@ namespace DataNetAPI;
 
 using System;
 using System.Windows.Forms;
-using SPGeneral;
 using System.ComponentModel;
 using System.Collections.Generic;
-using SPCommunication;
 using IxtaVex.Sensors;
 
 public partial class Coordinator

@@ -52,7 +52,7 @@ namespace DataNetAPI
                     }
 
                 }
-                else if (CurrentDataNetDeviceInfo.DeviceType != DeviceTypeEnum.Zigbee1 &&
+                else if (CurrentDataNetDeviceInfo.DeviceType != DeviceTypeEnum.ZigBeeRouter &&
                     CurrentDataNetDeviceInfo.DeviceType != DeviceTypeEnum.DNR800 &&
                     CurrentDataNetDeviceInfo.DeviceType != DeviceTypeEnum.DNL808 &&
                     CurrentDataNetDeviceInfo.DeviceType != DeviceTypeEnum.DNL804)
@@ -365,11 +365,11 @@ namespace DataNetAPI
                         if (SettingsFile.BaseSettings.StrikeLog == true)
                             SaveMaintenanceLog("CoordinatorOnStrikeMSG");
 
-                        // v is raised before the acknowledgement state is reset and a new PC hello
+                        // CoordinatorStrikeEvent is raised before the acknowledgement state is reset and a new PC hello
                         // is queued. Subscribers see the strike while the old queue state is still
                         // in place.
-                        if(v!=null)
-                            v(this,new EventArgs());
+                        if(_CoordinatorStrikeEvent!=null)
+                            _CoordinatorStrikeEvent(this,new EventArgs());
 
                         // After the coordinator reports a strike, commands that were waiting for
                         // an acknowledgement are cleared, and the session is restarted with a PC
@@ -408,7 +408,7 @@ namespace DataNetAPI
                                 USBConnectedDeviceInfo.DeviceType == DeviceTypeEnum.DNL920 ||
                                 USBConnectedDeviceInfo.DeviceType == DeviceTypeEnum.DNL910PA ||
                                 USBConnectedDeviceInfo.DeviceType == DeviceTypeEnum.DNL920PA ||
-                                USBConnectedDeviceInfo.DeviceType == DeviceTypeEnum.Zigbee1)
+                                USBConnectedDeviceInfo.DeviceType == DeviceTypeEnum.ZigBeeRouter)
                             {
                                 // For these directly connected loggers, the byte after the
                                 // operation code in the ACK is copied into byte 4 of the shared
@@ -479,10 +479,10 @@ namespace DataNetAPI
 
                             DownloadDataPacketWasReceived(MyDataLogger, true);
 
-                            // z is raised only if a download start time was recorded, so packets
+                            // CheckDownloadedDataForAlarmEvent is raised only if a download start time was recorded, so packets
                             // arriving with no download in progress do not raise it.
-                            if (z != null && MyDataLogger.DownloadStartTime != DateTime.MinValue)
-                                z(this, new GenericLoggerEventArgs(MyDataLogger));
+                            if (_CheckDownloadedDataForAlarmEvent != null && MyDataLogger.DownloadStartTime != DateTime.MinValue)
+                                _CheckDownloadedDataForAlarmEvent(this, new GenericLoggerEventArgs(MyDataLogger));
 
                             // Only a device in the Downloading state is moved to Idle. Any other
                             // state set in the meantime is kept.
@@ -658,9 +658,9 @@ namespace DataNetAPI
                 if (MyDataLogger == null)
                 {
                     // When a route table names an address that is not in the device list, a
-                    // placeholder Zigbee1 device is created and added so later messages from that
+                    // placeholder ZigBeeRouter device is created and added so later messages from that
                     // address can be matched.
-                    MyDataLogger = new DataNetDevice(DeviceTypeEnum.Zigbee1,this);
+                    MyDataLogger = new DataNetDevice(DeviceTypeEnum.ZigBeeRouter,this);
                     MyDataLogger.Address = UniqueAddress;
                     // The 16-bit network ID follows the address at bytes 10 and 11, high byte
                     // first. For example, bytes 0x12 and 0x34 give 0x1234.

@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using DataNetAPI.UI;
 using IxtaVex;
 using IxtaVex.Settings;
 using IxtaVex.Devices;
-using DataNetAPI.UI.Devices;
 
 
 namespace DataNetAPI
@@ -219,8 +217,8 @@ namespace DataNetAPI
                 USBConnectedDeviceInfo = new DataNetReceiverDevice(this);
                 SettingsFile.DataNetAPISettings.DataNetDeviceInfoList.Add(USBConnectedDeviceInfo);
 
-                if (ae != null)
-                    ae(this, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
+                if (_NewDeviceWasFoundEvent != null)
+                    _NewDeviceWasFoundEvent(this, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
             }
             else
                 USBConnectedDeviceInfo.MyCoordinator = this;
@@ -254,8 +252,8 @@ namespace DataNetAPI
 
             USBConnectedDeviceInfo.Offline = false;
 
-            if (ae != null)
-                ae(this, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
+            if (_NewDeviceWasFoundEvent != null)
+                _NewDeviceWasFoundEvent(this, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
 
             USBConnectedDeviceInfo.DeviceState = DeviceStateEnum.Idle;
 
@@ -278,8 +276,8 @@ namespace DataNetAPI
             //0x09 opcode - DeviceTurnsOff_OpCode
             this.TurnAllDevicesOff(true);
 
-            if (ac != null)
-                ac(this, new DataNetDeviceEventArgs(null));
+            if (_DeviceIsConnectedEvent != null)
+                _DeviceIsConnectedEvent(this, new DataNetDeviceEventArgs(null));
         }
 
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
@@ -453,8 +451,8 @@ namespace DataNetAPI
                     SetDeviceSensors(USBConnectedDeviceInfo);
                     USBConnectedDeviceInfo.SetInternalSensorsTypes();
 
-                    if (ae != null)
-                        ae(this, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
+                    if (_NewDeviceWasFoundEvent != null)
+                        _NewDeviceWasFoundEvent(this, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
 
                     USBConnectedDeviceInfo.UpdateIconState();
                     USBConnectedDeviceInfo.UpdateAntennaState(USBConnectedDeviceInfo.Reception, true); // If the device is offline we want to show it as connected
@@ -491,8 +489,8 @@ namespace DataNetAPI
                         USBConnectedDeviceInfo.DeviceState = DeviceStateEnum.Idle;
                 }
 
-                if (ae != null)
-                    ae(this, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
+                if (_NewDeviceWasFoundEvent != null)
+                    _NewDeviceWasFoundEvent(this, new DataNetDeviceEventArgs(USBConnectedDeviceInfo));
                 {
                     string deviceInfoStr = "?";
                     if (USBConnectedDeviceInfo != null)
@@ -611,7 +609,7 @@ namespace DataNetAPI
             if (MessageReceived)
             {
                 // During a bootloader start the firmware may end up at the same version, so the
-                // device is not marked online here. Once the command finishes, w is raised so the
+                // device is not marked online here. Once the command finishes, RemoveFromSensorViewEvent is raised so the
                 // device can be asked to run.
                 if (CommandJustExecuted != CommandExecutedEnum.BootLoadWasInitiated) //during BootLoadWasInitiated the FW can be updated to the same version as the original
                 {
@@ -621,8 +619,8 @@ namespace DataNetAPI
                 else if (FinishedCommand != null)
                 {
                     //hack in the FW update, after the update is finished we need to ask the device to "run"
-                    if (w != null)
-                        w(this, new DataNetDeviceEventArgs(CurrentDataNetDeviceInfo));
+                    if (_RemoveFromSensorViewEvent != null)
+                        _RemoveFromSensorViewEvent(this, new DataNetDeviceEventArgs(CurrentDataNetDeviceInfo));
                 }
             }
             else

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.ComponentModel;
 using System.Collections.Generic;
-using Auxiliary.Strings_Conversions;
 
 namespace DataNetAPI
 {
@@ -144,7 +143,7 @@ namespace DataNetAPI
                     tempErrorCode = 114;
                     SettingsFile.DataNetAPISettings.DataNetDeviceInfoList.Add(CurrentDataNetDeviceInfo);
                     tempErrorCode = 115;
-                    ae?.Invoke(this, new DataNetDeviceEventArgs(CurrentDataNetDeviceInfo));
+                    _NewDeviceWasFoundEvent?.Invoke(this, new DataNetDeviceEventArgs(CurrentDataNetDeviceInfo));
                     tempErrorCode = 116;
                 }
                 else
@@ -191,7 +190,7 @@ namespace DataNetAPI
                         CurrentDataNetDeviceInfo.SetInternalSensorsTypes();
                     }
                     tempErrorCode = 6;
-                    ae?.Invoke(this, new DataNetDeviceEventArgs(CurrentDataNetDeviceInfo));
+                    _NewDeviceWasFoundEvent?.Invoke(this, new DataNetDeviceEventArgs(CurrentDataNetDeviceInfo));
                 }
                 tempErrorCode = 7;
                 SendAckAndSetRouteTableCommand(CurrentDataNetDeviceInfo);
@@ -407,7 +406,7 @@ namespace DataNetAPI
                             // Find on this list type is indexed with [0] and compared to null to
                             // test whether the repeater is already listed, so a repeater is added
                             // only once however many reports it sends.
-                            if (DiscoveredRepeatersList.Find(tempDataNetDeviceInfo => tempDataNetDeviceInfo == CurrentDataNetDeviceInfo)[0] == null)
+                            if (DiscoveredRepeatersList.Find<DataNetDevice>(tempDataNetDeviceInfo => tempDataNetDeviceInfo == CurrentDataNetDeviceInfo)[0] == null)
                             {
                                 tempErrorCode = 53;
                                 DiscoveredRepeatersList.Add(CurrentDataNetDeviceInfo);

@@ -6,9 +6,7 @@ using System.ComponentModel;
 using IxtaVex.Communication;
 
 using IxtaVex.Devices;
-using IxtaVex.Messaging;
 using IxtaVex.Sensors;
-using IxtaVex.StoredData;
 
 
 namespace DataNetAPI

@@ -2,24 +2,16 @@ using System;
 using System.ComponentModel;
 using IxtaVex;
 using IxtaVex.Devices;
-using IxtaVex.Devices.Sensor;
 using IxtaVex.Sensors;
 using IxtaVex.Communication;
 using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.Win32;
-using UsbLibrary;
-using CFR_DLL;
 
 namespace DataNetAPI
 {
     public partial class Coordinator
     {
-        public DataNetDevice[] Devices
-        {
-            get;
-        }
-
         private SensorAlarmStatusChangedEventHandler SensorAlarmStatusChanged;
 
         [Browsable(false),

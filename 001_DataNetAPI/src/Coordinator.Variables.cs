@@ -9,15 +9,9 @@ using System.Windows.Forms;
 using IxtaVex.Communication;
 using IxtaVex.Settings;
 using IxtaVex;
-using IxtaVex.SMS;
 using System.ComponentModel;
-using IxtaVex.Email;
-using EPocalipse.IFilter;
 using System.Reflection;
-using AuxiliaryLibrary.Convert;
-using AuxiliaryLibrary.FileHandling;
 using SysInfo;
-using IxtaVex.AlarmMessages;
 namespace DataNetAPI
 {
     public partial class Coordinator
@@ -757,12 +751,6 @@ namespace DataNetAPI
             }
         }
 
-        /// <summary>
-        /// Public backing field; writing it directly bypasses the setter and so skips the alarm
-        /// update.
-        /// </summary>
-        [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
-        public bool _OnAlarmEnableCoordinatorsExternalOutput = false;
         #endregion
         #region State
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
@@ -848,7 +836,7 @@ namespace DataNetAPI
         private CommandParameters CurrentCommand = null;
 
         [EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
-        private CommandQueueListStateEnum QueueListState = CommandQueueListStateEnum.Idle;
+        private CommandQueueListStateEnum QueueListState = CommandQueueListStateEnum.NoMoreCommands;
 
         [EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
         private System.Threading.Timer NetworkDiscoveryTimer;
@@ -905,8 +893,6 @@ namespace DataNetAPI
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
         public USBCOMDetectionClass USBCOMDetection = null;
 
-        [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
-        public bool _AutoFilterDevices = false;
         /// <summary>
         /// The getter reads the settings file and ignores _AutoFilterDevices, so a value set here
         /// is not returned by the getter.

@@ -4,12 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using IxtaVex;
 using IxtaVex.Devices;
-using IxtaVex.Neighbours;
 using IxtaVex.Sensors;
-using RawInputAPI;
-using STD_DLL_Import;
-using FirmwareResourcesNameSpace;
-using IxtaVex.Mapping;
 using AuxiliaryLibrary;
 
 namespace DataNetAPI
@@ -380,8 +375,8 @@ namespace DataNetAPI
                         {
                             dataNetDeviceInfo.NewDataWasAddedSinceLastSave = true;
 
-                            if (af != null)
-                                af(this, dataNetDeviceDataEventArgs);
+                            if (_DeviceDataArrivedEvent != null)
+                                _DeviceDataArrivedEvent(this, dataNetDeviceDataEventArgs);
                         }
 
                         // The drift correction runs only for live data, after all frames are
@@ -569,8 +564,8 @@ namespace DataNetAPI
                 dataNetDeviceInfo.Offline = false;
                 dataNetDeviceInfo.UpdateIconState();
 
-                if (ag != null)
-                    ag(this, new DataNetDeviceEventArgs(dataNetDeviceInfo));
+                if (_MarkOnScreenEvent != null)
+                    _MarkOnScreenEvent(this, new DataNetDeviceEventArgs(dataNetDeviceInfo));
 
                 WriteToLog(dataNetDeviceInfo.GetLogInfoStampStr() + " *** ZigBeeMarkDeviceOnScreenFunc\n");
             }

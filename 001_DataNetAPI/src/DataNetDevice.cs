@@ -9,12 +9,10 @@ using System.Drawing;
 using IxtaVex;
 using IxtaVex.Defintions;
 using IxtaVex.Devices;
-using IxtaVex.Messages;
 using IxtaVex.Sensors;
 using IxtaVex.Settings;
 using IxtaVex.LoggerStateResources;
 
-using Software.IO.Ports;
 
 using AuxiliaryLibrary;
 

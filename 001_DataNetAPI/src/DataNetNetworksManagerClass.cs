@@ -11,13 +11,8 @@ using IxtaVex;
 using IxtaVex.Settings;
 using IxtaVex.Communication;
 using IxtaVex.Devices;
-using IxtaVex.Settings.Email;
 using IxtaVex.Sensors;
-using IxtaVex.Software;
-using IxtaVex.LocalDB;
-using IxtaVex.LocalDB.CalibrationInfo;
 using IxtaVex.Defintions;
-using IxtaVex.Security.CFR;
 using IxtaVex.SearchEngine;
 using AuxiliaryLibrary;
 
@@ -478,7 +473,7 @@ namespace DataNetAPI
                         // A logger that is running is stopped first only when the new setup asks
                         // for running mode. The mode is read from the first command for every
                         // logger in the batch.
-                        if ((item.StatusRun) && (myDataNetSetupForm.CommandList[0].DataLoggerMode & (byte)ModeStateEnum.RUNNING) == (byte)ModeStateEnum.RUNNING)
+                        if ((item.StatusRun) && (myDataNetSetupForm.CommandList[0].DataLoggerMode & (byte)DataLoggerModeEnum.Run) == (byte)DataLoggerModeEnum.Run)
                             item.Stop(true);
 
                         // Each logger gets its own parameter set from the form. A failed setup

@@ -87,10 +87,14 @@ namespace DataNetAPI
         AckWasNotReceived,
     }
     
-    public enum ReceptionLevels : byte { High, Medium, Low };
+    public enum ReceptionLevels : byte { UnknownLevel, High, Medium, Low };
     public enum CommandExecutedEnum : byte { DeviceAlarmWasReset, BootLoadWasInitiated, NothingSpecial };
     [EditorBrowsable(EditorBrowsableState.Never)]
     [Browsable(false)]
     public enum AutoConnectStates : byte { ConnectToNextPort, DeviceWasNotFound, WaitForReply, DeviceWasFound };
-    
+
+    /// <summary>
+    /// GeneralUsedByte values of the ExtraDeveloppingActions op-code.
+    /// </summary>
+    public enum DevelopmentCommandValues : byte { LeaveNetworkAndTurnOff = 0xAA };
 }

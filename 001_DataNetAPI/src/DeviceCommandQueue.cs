@@ -7,7 +7,6 @@ using IxtaVex.Devices;
 using IxtaVex.Sensors;
 using IxtaVex.Settings;
 using CFR;
-using DataNetAPI.Commands;
 
 
 

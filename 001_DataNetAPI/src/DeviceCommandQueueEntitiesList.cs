@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using IxtaVex;
 using IxtaVex.Devices;
 using AuxiliaryLibrary;
-using CFR.Classes.Data.BindableEntities.Config;
-using CFR.Utils;
 
 namespace DataNetAPI
 {
@@ -868,10 +866,10 @@ namespace DataNetAPI
                                 q = 15;
                                 idx = 0;
                                 q = 16;
-                                // QueueState is never set to WaitingToBeSent anywhere in this
-                                // method, so this assignment has no effect on what the caller
-                                // receives.
-                                if (QueueState == CommandQueueListStateEnum.WaitingToBeSent)
+                                // SendCurrentCommand always returns at once, so QueueState is
+                                // never SendCurrentCommand here and this assignment has no effect
+                                // on what the caller receives.
+                                if (QueueState == CommandQueueListStateEnum.SendCurrentCommand)
                                 {
                                     QueueState = CommandQueueListStateEnum.NoMoreCommands;
                                 }

@@ -286,7 +286,7 @@ namespace DataNetAPI
         public void SendNACKCheckSum()
         {
             List<byte> CommandByteList = new List<byte>();
-            CommandByteList.Add((byte)CommunicationOpCodeMessageCommandsEnum.NACK_CHECKSUM);
+            CommandByteList.Add((byte)OpCodeEnum.NackMSGCheckSumError);
             CommandByteList.Add((byte)0);
             AddLengthAndCRC(CommandByteList);
             WriteData(CommandByteList);
@@ -295,7 +295,7 @@ namespace DataNetAPI
         public void SendNACKOpCode()
         {
             List<byte> CommandByteList = new List<byte>();
-            CommandByteList.Add((byte)CommunicationOpCodeMessageCommandsEnum.NACK_OPCODE);
+            CommandByteList.Add((byte)OpCodeEnum.NackMSGOpCodeError);
             CommandByteList.Add((byte)0);
             AddLengthAndCRC(CommandByteList);
             WriteData(CommandByteList);
@@ -304,7 +304,7 @@ namespace DataNetAPI
         public void SendACKOpCode()
         {
             List<byte> CommandByteList = new List<byte>();
-            CommandByteList.Add((byte)CommunicationOpCodeMessageCommandsEnum.ACK_OPCODE);
+            CommandByteList.Add((byte)OpCodeEnum.AckMSG);
             CommandByteList.Add((byte)0);
             AddLengthAndCRC(CommandByteList);
             WriteData(CommandByteList);
@@ -775,15 +775,15 @@ namespace DataNetAPI
             // to be enabled.
             if (DetectedDeviceType == DeviceTypeEnum.CoolTrak)
             {
-                return SettingsFile.BaseSettings.CoolTrakEnabled && (CoolTrakActivationState == Software.ValidationResult.Good || CoolTrakActivationState == Software.ValidationResult.Demo);
+                return SettingsFile.BaseSettings.CoolTrakEnabled && (CoolTrakActivationState == Software.ValidationResult.Activated || CoolTrakActivationState == Software.ValidationResult.Trial);
             }
             else if ((DetectedDeviceType == DeviceTypeEnum.USB910) || (DetectedDeviceType == DeviceTypeEnum.USB920))
             {
-                return (DaqLinkActivationState == Software.ValidationResult.Good || DaqLinkActivationState == Software.ValidationResult.Demo);
+                return (DaqLinkActivationState == Software.ValidationResult.Activated || DaqLinkActivationState == Software.ValidationResult.Trial);
             }
             else
             {
-                return (DataNetActivationState == Software.ValidationResult.Good || DataNetActivationState == Software.ValidationResult.Demo);
+                return (DataNetActivationState == Software.ValidationResult.Activated || DataNetActivationState == Software.ValidationResult.Trial);
             }
         }
 
@@ -1337,7 +1337,7 @@ namespace DataNetAPI
         public void SendPCHelloMSG()
         {
             List<byte> CommandByteList = new List<byte>();
-            CommandByteList.Add((byte)CommunicationOpCodeMessageCommandsEnum.PC_HELLO);
+            CommandByteList.Add((byte)OpCodeEnum.PCHelloMSG);
             CommandByteList.Add((byte)0);
             AddLengthAndCRC(CommandByteList);
             WriteData(CommandByteList);

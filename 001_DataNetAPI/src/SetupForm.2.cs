@@ -3,18 +3,10 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Text;
 using IxtaVex;
-using IxtaVex.Alarms;
-using IxtaVex.BluetoothDevices;
 using IxtaVex.Communication;
 using IxtaVex.Devices;
-using IxtaVex.Graphics;
-using IxtaVex.RegionalSettings;
 using IxtaVex.Sensors;
 using IxtaVex.LoggerStateResources;
-using DataNetAPI.VerifyFileUpdateForms;
-using IxtaVex.ZigBee;
-using SysInfo.Windows.UsbWinUsbDeviceHelp;
-using DataNetAPI.BluetoothPairingForms;
 
 namespace DataNetAPI
 {
@@ -109,7 +101,7 @@ namespace DataNetAPI
             {
                 foreach (DataNetDevice parInfo in DataNetDeviceInfoList)
                 {
-                    if (parInfo.DeviceType != DeviceTypeEnum.Router &&
+                    if (parInfo.DeviceType != DeviceTypeEnum.ZigBeeRouter &&
                         parInfo.DeviceType != DeviceTypeEnum.DNR800)
                     {
                         DataNetDeviceInfo = parInfo;
@@ -139,7 +131,7 @@ namespace DataNetAPI
             ReceptionLabel.Text = DataNetDeviceInfo.GetReceptionQualityString();
 
             // Logger Type
-            if (DataNetDeviceInfo.DeviceType == DeviceTypeEnum.Router || 
+            if (DataNetDeviceInfo.DeviceType == DeviceTypeEnum.ZigBeeRouter || 
                 DataNetDeviceInfo.DeviceType == DeviceTypeEnum.DNR800)
             {
                 // Routers and DNR800 units skip all sensor, timing and title setup. Only the

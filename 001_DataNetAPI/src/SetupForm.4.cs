@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Collections;
 using AuxiliaryLibrary;
 using SysInfo;
-using AuxiliaryLibrary.IOPorts.Serial;
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
 using AuxiliaryLibrary.Tools;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using IxtaVex;
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
-using Utils.Controls;
 
 namespace DataNetAPI {
     /// <summary>

@@ -4,13 +4,12 @@ using System.Text;
 using System.Windows.Forms;
 
 using IxtaVex;
-using IxtaVex.Data;
 using IxtaVex.Devices;
-using IxtaVex.EventArguments;
 using IxtaVex.Forms;
 using IxtaVex.Sensors;
 
 using AuxiliaryLibrary.Tools;
+using Validation = AuxiliaryLibrary.Tools.Validation;
 using DataNetAPI.Controls;
 using System.Linq;
 

@@ -197,7 +197,7 @@ namespace IxtaVex
                                 {
                                     ClassConversionDelegate ClassConversionEvent = (ClassConversionDelegate)delegateElement;
                                     object obj2 = (object)Target;
-                                    ClassConversionEvent((MemberInfo)Field, Source, ref obj2, Field.DeclaringType, this);
+                                    ClassConversionEvent(Field, Source, ref obj2, Field.DeclaringType, this);
                                     Target = (T)obj2;
                                 }
                             }

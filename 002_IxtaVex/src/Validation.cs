@@ -14,15 +14,15 @@ namespace IxtaVex
         {
             switch (SoftwareInfo.ActivationState)
             {
-                case Software.ValidationResult.VALID:
-                case Software.ValidationResult.REMAINING_DEMO:
+                case Software.ValidationResult.Activated:
+                case Software.ValidationResult.Trial:
                     return true;
-                case Software.ValidationResult.EXPIRED_DEMO:
+                case Software.ValidationResult.Expired:
                     return SoftwareInfo.OpenRegistrationDialog();
-                case Software.ValidationResult.VALID_DEMO:
+                case Software.ValidationResult.Free:
                     return true;
-                case Software.ValidationResult.INVALID_COMPANYNAME:
-                case Software.ValidationResult.INVALID_SERIAL:
+                case Software.ValidationResult.PreTrial:
+                case Software.ValidationResult.Suspended:
                     return SoftwareInfo.OpenRegistrationDialog();
             }
             // Any activation state not handled above throws instead of returning.

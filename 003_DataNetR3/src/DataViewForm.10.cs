@@ -20,6 +20,14 @@ namespace DataNetR3
 
         public delegate void InfoMessageEventHandler(object sender, InfoMessageEventArgs e);
 
+        /// <summary>
+        /// Log messages of the view. The view raises it under the names bv and
+        /// BackgroundWorkerMessageEventHandler.
+        /// </summary>
+        public event InfoMessageEventHandler InfoMessageEvent;
+        private InfoMessageEventHandler bv { get { return InfoMessageEvent; } }
+        private InfoMessageEventHandler BackgroundWorkerMessageEventHandler { get { return InfoMessageEvent; } }
+
         #endregion
 
 

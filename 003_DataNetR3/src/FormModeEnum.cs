@@ -18,8 +18,8 @@ namespace DataNetR3
         /// </summary>
         Contacts = 2,
         /// <summary>
-        /// E-Mail and SMS
+        /// E-Mail, under the name the form reads it
         /// </summary>
-        Both = 3
+        Both = EMail
     }
 }

@@ -22,6 +22,7 @@ using IxtaVex.SearchEngine;
 using DorbeRio.Settings;
 using DorbeRio.Communication;
 using DorbeRio.Devices;
+using SettingsFile = DorbeRio.Settings.SettingsFile;
 
 
 namespace DorbeRio
@@ -145,7 +146,7 @@ namespace DorbeRio
                 DeviceManager dmInstance;
 
                 // Event subscriptions
-                dmInstance = SettingsFile.DeviceManager;
+                dmInstance = IxtaVex.Settings.SettingsFile.DeviceManager;
                 // With only a subscription type, Subscribe returns the host's delegate, which is
                 // stored to call the host back.
                 this.FinishedScanningForDevices = ((DoneScanDevicesDelegate)dmInstance.Subscribe(DeviceManager.SubscriptionType.DoneScanDevices)).Invoke;

@@ -10,6 +10,9 @@ namespace DorbeRio
 	public enum IdentificationStages
 		{
 		NewDeviceFound,
+		// Until its status has identified it, a device is new (the devices name this stage both ways).
+		Unknown = NewDeviceFound,
+		NotIdentified = NewDeviceFound,
 		PerformDownload,
 		Identified
 		}

@@ -76,14 +76,14 @@ namespace DataNetAPI.Forms
             InitializeComponent();
             // Set after InitializeComponent so it replaces any icon the resources apply to the
             // form.
-            this.Icon = IxtaVex.SettingsFile.BaseSettings.GetIcon();
+            this.Icon = IxtaVex.Settings.SettingsFile.BaseSettings.GetIcon();
         }
         #endregion
 
         #region Control Events
         private void CoolTrakModemSettingsForm_Load(object sender, EventArgs e)
         {
-            IxtaVex.Communication.TCPToComDevice tempVar = IxtaVex.SettingsFile.BaseSettings.TCPToComDeviceList.GetTCPToComDevice(this.DataNetDeviceInfo.SerialNumber);
+            IxtaVex.Communication.TCPToComDevice tempVar = IxtaVex.Settings.SettingsFile.BaseSettings.TCPToComDeviceList.GetTCPToComDevice(this.DataNetDeviceInfo.SerialNumber);
             // The dialog closes unless a modem entry exists for the serial number, the device
             // supports GSM and is online, and it has a coordinator that is not itself connected
             // through GSM.
@@ -100,7 +100,7 @@ namespace DataNetAPI.Forms
         /// </summary>
         private void InitializeGSMSettings()
         {
-            IxtaVex.Communication.TCPToComDevice tempVar = IxtaVex.SettingsFile.BaseSettings.TCPToComDeviceList.GetTCPToComDevice(this.DataNetDeviceInfo.SerialNumber);
+            IxtaVex.Communication.TCPToComDevice tempVar = IxtaVex.Settings.SettingsFile.BaseSettings.TCPToComDeviceList.GetTCPToComDevice(this.DataNetDeviceInfo.SerialNumber);
             if (tempVar != null)
             {
                 GSMPort = tempVar.DevicePort;

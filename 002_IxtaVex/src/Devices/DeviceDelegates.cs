@@ -39,7 +39,7 @@ namespace IxtaVex.Devices
     /// <summary>
     /// Asked by Conversion when a field of the source class has no match in the target class.
     /// </summary>
-    public delegate void ClassConversionDelegate(System.Reflection.MemberInfo Field, object Source, ref object Target, Type DeclaringType, Conversion Sender);
+    public delegate void ClassConversionDelegate(System.Reflection.FieldInfo SrcField, object Source, ref object Target, Type SourceBaseType, Conversion OnGoingConversion);
 
     /// <summary>
     /// Carries the logger whose data arrived or must be checked for alarms.

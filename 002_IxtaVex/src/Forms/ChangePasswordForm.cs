@@ -97,7 +97,7 @@ namespace IxtaVex.Forms
                     return;
                 }
 
-                SettingsFile.CFRDB.AddActionToDataBase(DataBaseActions.ChangePassword, reasonForm.GetReason(), -1, "", "");
+                SettingsFile.CFRDB.AddActionToDataBase(DataBaseActions.ActionChangedSystemPassword, reasonForm.GetReason(), -1, "", "");
             }
 
             DialogResult = DialogResult.OK;

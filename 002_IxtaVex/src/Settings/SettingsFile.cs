@@ -42,15 +42,15 @@ namespace IxtaVex.Settings
 						
 			public static SoftwareSuite SoftwarePackage;
 
-			public readonly Software SoftwareInfo = SoftwarePackage.Get(Convert.ToByte(SysInfo.OEMInfo.Products.ZallanexIxtaVex));
+			public readonly Software SoftwareInfo = SoftwarePackage.Get(Convert.ToByte(SysInfo.OEMInfo.Products.MAIN));
 			public readonly string SPACE = " ";
 
 			public bool ProductionMode = true;
 
 			public bool Valid = true;
 
-			public Software CFR = SoftwarePackage.Get(Convert.ToByte(SysInfo.OEMInfo.Products.ZallanexDataCFR));
-			public Software CoolTrak = SoftwarePackage.Get(Convert.ToByte(SysInfo.OEMInfo.Products.ZallanexDataSuite));
+			public Software CFR = SoftwarePackage.Get(Convert.ToByte(SysInfo.OEMInfo.Products.CFR));
+			public Software CoolTrak = SoftwarePackage.Get(Convert.ToByte(SysInfo.OEMInfo.Products.COOLTRAK));
 
 			/// <summary>
 			/// Access to BaseSettings with in mind that more than one Thread is executing at the same time(Locking)
@@ -87,7 +87,7 @@ namespace IxtaVex.Settings
 				BaseSettings.PicoLiteEnabled = true;
 				if (!BaseSettings.PicoLiteEnabled)
 				{
-					SoftwarePackage.Remove(SoftwarePackage.Get(Convert.ToByte(SysInfo.OEMInfo.Products.ZallanexPicoLite)));
+					SoftwarePackage.Remove(SoftwarePackage.Get(Convert.ToByte(SysInfo.OEMInfo.Products.PICOLITE)));
 				}
 			}
 
@@ -104,7 +104,7 @@ namespace IxtaVex.Settings
 				// including RestoreDefault, adds another ConvertFrom subscription to Conversion.
 				if (!this.Subscribed)
 				{
-					Conversion.Subscribe(this.ConvertFrom);
+					Conversion.Subscribe(new ClassConversionDelegate(this.ConvertFrom));
 					this.Subscribed = true;
 				}
 			}

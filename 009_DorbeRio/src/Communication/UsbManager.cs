@@ -5,6 +5,7 @@ using UsbLibrary;
 using IxtaVex.Communication;
 using SoftwareSpace;
 using System.Collections.Generic;
+using DeviceEventArgs = UsbLibrary.DeviceEventArgs;
 
 namespace DorbeRio.Communication
 {

@@ -1294,7 +1294,7 @@ namespace DorbeRio.Devices
                 
                 // A device still being identified goes through SortOutNewDevice instead of the
                 // sensor, image and setup-change refresh.
-                if(IdentificationStage == DeviceIdentificationStage.NewDevice)
+                if(IdentificationStage == IdentificationStages.NewDeviceFound)
                 {
                     SortOutNewDevice(this);
                 }

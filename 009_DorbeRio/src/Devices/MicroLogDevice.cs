@@ -30,6 +30,7 @@ using System.Threading;
 using System.Globalization;
 using AuxiliaryLibrary.Tools;
 using EC8xx = DorbeRio.OpCodes.EC8xx;
+using FirmwareUploadDone = DorbeRio.OpCodes.EC8xx.FirmwareUploadDone;
 
 namespace DorbeRio.Devices
 {
@@ -71,7 +72,7 @@ namespace DorbeRio.Devices
                 }
             }
         }
-        public override bool SupportsYuvalV1
+        public override bool SupportsMivaraV1
         {
             get { return FirmwareVersion >= (float) 2.0f; }
         }
@@ -85,7 +86,7 @@ namespace DorbeRio.Devices
                     return new Version(0, 0);
             }
         }
-        public override bool SupportsYuvalV2
+        public override bool SupportsMivaraV2
         {
             get { return FirmwareVersion >= (float) 2.0f; }
         }

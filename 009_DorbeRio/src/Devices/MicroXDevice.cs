@@ -43,6 +43,8 @@ using DorbeRio.OpCodes.Generic;
 using DorbeRio.Sensors;
 
 using IxtaVex.Report;
+using SettingsFile = DorbeRio.Settings.SettingsFile;
+using Setup = DorbeRio.OpCodes.Generic.Setup;
 
 namespace DorbeRio.Devices
 {

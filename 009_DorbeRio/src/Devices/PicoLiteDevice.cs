@@ -47,7 +47,7 @@ namespace DorbeRio.Devices
             }
         }
 
-        public override bool SupportsYuvalV2
+        public override bool SupportsMivaraV2
         {
             get { return false; }
         }
@@ -811,7 +811,7 @@ namespace DorbeRio.Devices
             if (SettingsFile.BaseSettings.ProductionMode)
             {
                 DoThese.Add(DeviceCapabilitiesEnum.Timer);
-                if(OpCodes != null) DoThese.Add(DeviceCapabilitiesEnum.Debug, true, true, ((DorbeRio.OpCodes.Generic.GetDebugMode)OpCodes.GetDebugMode).State == DorbeRio.OpCodes.Generic.DebugMode.StateEnum.On);
+                if(OpCodes != null) DoThese.Add(DeviceCapabilitiesEnum.Debug, true, true, ((DorbeRio.OpCodes.PicoLite.GetDebugMode)OpCodes.GetDebugMode).State == DorbeRio.OpCodes.Generic.DebugMode.StateEnum.On);
                 bool CanSetAsTester = (ReferenceSetupFilePath != null && ReferenceDeviceExists);
                 // Setting this unit as the reference is offered only while it is not running, and
                 // only if no other unit is the reference. The last argument marks the option as
@@ -962,6 +962,10 @@ namespace DorbeRio.Devices
         }
 
         #region SensorDependentFunctions
+        /// <summary>The type of the built-in sensor, which sits at index 0 of the sensor list.</summary>
+        protected virtual SensorTypeEnum InternalSensorType { get { return SensorTypeEnum.PicoLiteTemperature; } }
+        protected SensorInformation InternalSensorInfo { get { return SensorInfoList[0]; } }
+
         protected override void AddInternalNTCSensor()
         {
             SensorInfoList[0] = SensorInformation.Create(SensorInformation.SystemSensorInfoList[InternalSensorType], AlarmDelayWorker_DoWork);

@@ -15,6 +15,7 @@ using DorbeRio.Forms.Common.Setup;
 using DorbeRio.OpCodes.PicoLite2;
 
 using DorbeRio.Forms.PicoLite2;
+using OpCodeList = DorbeRio.OpCodes.PicoLite2.OpCodeList;
 
 namespace DorbeRio.Devices
 {

@@ -221,6 +221,11 @@ namespace DorbeRio.OpCodes
 
         protected abstract System.Enum ParseAckOpCode(byte[] data);
         public abstract AnalysisResultEnum Analyze(byte[] data, out ErrorCodeEnum errorCode);
+        /// <summary>
+        /// Splits a received stream into the packets it holds and queues them; only families whose
+        /// replies arrive as a byte stream (ML1 serial) have one.
+        /// </summary>
+        protected virtual void SortOutIncomingDataStream(byte[] data) { throw new NotSupportedException(); }
 
         /// <summary>
         /// Worker loop: while the device is online and the list is not disposed, send the next

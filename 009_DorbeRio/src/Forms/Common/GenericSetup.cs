@@ -66,7 +66,7 @@ namespace DorbeRio.Forms.Common {
 		protected MultiDetails MultiDetailsTagPage;
 		protected ValvovikStyleSensors SensorsTabPage;
 		protected Display DisplayTabPage;
-		protected Boomerang BoomerangTabPage;
+		protected Setup.Boomerang BoomerangTabPage;
 		protected List<GenericSetupPage> SetupTabPages = new List<GenericSetupPage>();
 
 		public GenericSetup(string UID, MicroXDevice deviceInfo) {

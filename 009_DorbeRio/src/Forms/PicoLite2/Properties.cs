@@ -9,6 +9,8 @@ namespace DorbeRio.Forms.PicoLite2 {
 	using OpCodes;
 	using Common.Setup;
 	using Common.Setup.OptionControls;
+	using Time = DorbeRio.OpCodes.PicoLite2.Time;
+	using OpCodeList = DorbeRio.OpCodes.OpCodeList;
 
 	public class Properties : ML2.Setup.Properties {
 		public new Time RunDelayTime {

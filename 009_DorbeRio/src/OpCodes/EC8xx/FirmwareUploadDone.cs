@@ -17,7 +17,7 @@ namespace DorbeRio.OpCodes.EC8xx
 
         protected override void InitializeOpCodeSend()
         {
-            OpCodeSend = Send.FirmwareUploadDone;
+            OpCodeSend = OpCodes.Send.FirmwareUploadDone;
         }
 
         protected override void InitializeOpCodeAck()

@@ -30,7 +30,7 @@ namespace DorbeRio.OpCodes.EC8xx
 
         protected override void InitializeOpCodeSend()
         {
-            OpCodeSend = Send.Setup;
+            OpCodeSend = OpCodes.Send.Setup;
         }
 
         protected override void InitializeOpCodeAck()

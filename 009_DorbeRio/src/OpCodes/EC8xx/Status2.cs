@@ -71,7 +71,7 @@ namespace DorbeRio.OpCodes.EC8xx
 
         protected override void InitializeOpCodeAck()
         {
-            OpCodeAck = Ack.Status2;
+            OpCodeAck = OpCodes.Ack.Status2;
         }
 
         public override bool ParseAck(ref byte[] data)

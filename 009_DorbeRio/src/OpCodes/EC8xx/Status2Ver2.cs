@@ -28,7 +28,7 @@ namespace DorbeRio.OpCodes.EC8xx
 
         protected override void InitializeOpCodeAck()
         {
-            OpCodeAck = Ack.Status2;
+            OpCodeAck = OpCodes.Ack.Status2;
         }
 
         protected override void ParseAckAux(ref byte[] data, ref int Index)

@@ -23,7 +23,7 @@ namespace DorbeRio.OpCodes.Generic
         /// Outcome of parsing one packet: the last one, another one expected, or a bad packet.
         /// </summary>
         public enum Result { EndOfPackets, NextPacketAvailable, Error }
-        public enum TimeStampStateEnum { NoTimeStamp, IncludeTimeStamp, TimeStampAlone }
+        public enum TimeStampStateEnum { NoTimeStamp, IncludeTimeStamp, TimeStampAlone, DeltaTime = NoTimeStamp, DateTime = IncludeTimeStamp }
 
         public AddSensorReadingDelegate AddSensorReading;
         public AddTimeStampDelegate AddTimeStamp;

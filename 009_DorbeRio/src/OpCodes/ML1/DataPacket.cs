@@ -196,6 +196,12 @@ namespace DorbeRio.OpCodes.ML1
             }
         }
 
+        /// <summary>The whole stream is parsed at once; the index and first time are not used.</summary>
+        protected override Result ParseData(ref int Index, ref DateTime FirstPacketDateTime)
+        {
+            return ParseData();
+        }
+
         private bool CheckFurtherEntriesExist(int Index)
         {
             for (int i = Index; i < BytesPerEntry; i++)
@@ -210,7 +216,7 @@ namespace DorbeRio.OpCodes.ML1
         {
             throw new Exception("Illegal function call PopulateReport");
         }
-        protected override void ParseDataAux(ref int Index, Time StampTime, TimeStampStateEnum TimeStampState)
+        protected override void ParseDataAux(ref int Index, DorbeRio.OpCodes.Time StampTime, TimeStampStateEnum TimeStampState)
         {
             Index += 4;
 

@@ -41,6 +41,28 @@ namespace DorbeRio.OpCodes.ML1
 
             PopulateOpCodeSend(ref Index);
         }
+        public override void Anew()
+        {
+            Command = DownloadCommandEnum.Anew;
+            deviceInfo.Download();
+        }
+        public override void Next()
+        {
+            Command = DownloadCommandEnum.Next;
+            deviceInfo.Download();
+        }
+        /// <summary>
+        /// The logger answers a download with the data stream itself, without a download info
+        /// reply, so there is nothing of it to read.
+        /// </summary>
+        protected override void PopulateMessageType(ref int Index)
+        {
+            throw new NotSupportedException();
+        }
+        protected override void PopulateDownloadInfo(ref int Index)
+        {
+            throw new NotSupportedException();
+        }
         /// <summary>
         /// Nothing is sent to cancel.
         /// </summary>

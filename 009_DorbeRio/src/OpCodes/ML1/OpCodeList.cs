@@ -67,7 +67,7 @@ namespace DorbeRio.OpCodes.ML1
                         return this.Status;
                     case OpCodeAckEnum.DataPacket:
                         return this.DataPacket;
-                    case OpCodeAckEnum.ErrorCheckSum:
+                    case OpCodeAckEnum.ErrorWrongCheckSum:
                         return this.WrongCheckSum;
                     case OpCodeAckEnum.ErrorWrongData:
                         return this.WrongData;
@@ -368,7 +368,7 @@ namespace DorbeRio.OpCodes.ML1
 
                 // Error replies are only logged; they end no request timer and leave Downloading
                 // as it is.
-                case OpCodeAckEnum.ErrorCheckSum:
+                case OpCodeAckEnum.ErrorWrongCheckSum:
                     MicroLiteIDevice.WriteToLog("Checksum failed");
                     break;
                 case OpCodeAckEnum.ErrorWrongData:

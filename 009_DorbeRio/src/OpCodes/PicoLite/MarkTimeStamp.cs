@@ -18,7 +18,7 @@ namespace DorbeRio.OpCodes.PicoLite
 
         protected override void InitializeOpCodeSend()
         {
-            OpCodeSend = Send.MarkTimeStamp;
+            OpCodeSend = OpCodes.Send.MarkTimeStamp;
         }
 
         protected override void InitializeOpCodeAck()

@@ -12,6 +12,8 @@ namespace DorbeRio.OpCodes.PicoLite
     DownloadTimeStampInfo = 0x20,
 		DataPacket = 0x24,
 		TimeStampPacket = 0x25,
+		/// <summary>The logger asks for the next time stamp packet.</summary>
+		DownloadTimeStampNext = 0x26,
 		OpCodeAck = 0x28,
 		OnlineDataPacket = 0x29,
     OnlineTimeStamp = 0x30,

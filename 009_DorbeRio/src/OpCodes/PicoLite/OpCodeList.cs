@@ -27,16 +27,16 @@ namespace DorbeRio.OpCodes.PicoLite
                 Status = new Status(deviceInfo);
                 Setup = new Setup(deviceInfo);
                 FirmwareUploadDone = new FirmwareUploadDone(deviceInfo);
-                DataPacket = new Generic.DataPacket(deviceInfo);
-                TimeStampPacket = new Generic.TimeStampPacket(deviceInfo);
+                DataPacket = new DataPacket(deviceInfo);
+                TimeStampPacket = new TimeStampPacket(deviceInfo);
                 Download = new Download(deviceInfo);
                 DownloadTimeStamp = new DownloadTimeStamp(deviceInfo);
-                Reset = new Generic.Reset(deviceInfo);
-                OnlineDataPacket = new Generic.OnlineDataPacket(deviceInfo);
-                OnlineTimeStamp = new Generic.OnlineTimeStamp(deviceInfo);
-                SetDebugMode = new Generic.SetDebugMode(deviceInfo);
-                GetDebugMode = new Generic.GetDebugMode(deviceInfo);
-                MarkTimeStamp = new Generic.MarkTimeStamp(deviceInfo);
+                Reset = new Reset(deviceInfo);
+                OnlineDataPacket = new OnlineDataPacket(deviceInfo);
+                OnlineTimeStamp = new OnlineTimeStamp(deviceInfo);
+                SetDebugMode = new SetDebugMode(deviceInfo);
+                GetDebugMode = new GetDebugMode(deviceInfo);
+                MarkTimeStamp = new MarkTimeStamp(deviceInfo);
 
             }
             catch (Exception ex)

@@ -16,7 +16,7 @@ namespace DorbeRio.OpCodes.PicoLite
 
         protected override void InitializeOpCodeSend()
         {
-            OpCodeSend = Send.SetDebugMode;
+            OpCodeSend = OpCodes.Send.SetDebugMode;
         }
 
         protected override void InitializeOpCodeAck()

@@ -28,12 +28,12 @@ namespace DorbeRio.OpCodes.PicoLite
 
         protected override void InitializeOpCodeSend()
         {
-            OpCodeSend = Generic.OpCodes.Send.Status;
+            OpCodeSend = OpCodes.Send.Status;
         }
 
         protected override void InitializeOpCodeAck()
         {
-            OpCodeAck = DorbeRio.OpCodes.Generic.OpCodes.Ack.Status;
+            OpCodeAck = DorbeRio.OpCodes.PicoLite.OpCodes.Ack.Status;
         }
 
         /// <summary>

@@ -18,12 +18,12 @@ namespace DorbeRio.OpCodes.PicoLite
 
         protected override void InitializeOpCodeSend()
         {
-            OpCodeSend = Send.TestHardware;
+            OpCodeSend = OpCodes.Send.TestHardware;
         }
 
         protected override void InitializeOpCodeAck()
         {
-            OpCodeAck = Ack.TestHardware;
+            OpCodeAck = OpCodes.Ack.TestHardware;
         }
 
         public override bool ParseAck(ref byte[] data)

@@ -124,7 +124,7 @@ namespace DorbeRio.OpCodes.PicoLite
 
                         this.AddReading(ref Index, 
                                         Temperature, 
-                                        this.CurrentTime,
+                                        (Time)this.CurrentTime,
                                         true, TimeStampType);
                         counter++;                        
                     }

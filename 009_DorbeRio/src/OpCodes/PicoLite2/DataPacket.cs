@@ -195,7 +195,7 @@ namespace DorbeRio.OpCodes.PicoLite2
                                 // equals start.
                                 this.deviceInfo.QueueProgress = Convert.ToByte((100u * (CurrentAddress - this.deviceInfo.OpCodes.Download.StartAddress)) / (lastAddress - this.deviceInfo.OpCodes.Download.StartAddress));
                                 UInt16 digitalReading = GetDigitalReading(ref Index);
-                                AddReading( ref Index, digitalReading, CurrentTime, false, IxtaVex.Defintions.PicoLite2TimeStampTypeEnum.ReadingTime );
+                                AddReading( ref Index, digitalReading, (Time)CurrentTime, false, IxtaVex.Defintions.PicoLite2TimeStampTypeEnum.ReadingTime );
                                 CurrentTime.Increase(deviceInfo.TimeBetweenSamples);
                                 break;
                         }
@@ -290,7 +290,7 @@ namespace DorbeRio.OpCodes.PicoLite2
 		/// Sets the current time from the given time
 		/// </summary>
 		/// <param name="time"></param>
-		public override void InitializeTime(Time time)
+		public override void InitializeTime(DorbeRio.OpCodes.Time time)
 		{
 			// Copies the given time, so later increases during parsing do not change the caller's
 			// object.

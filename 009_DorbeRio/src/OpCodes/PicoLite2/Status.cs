@@ -90,7 +90,7 @@ namespace DorbeRio.OpCodes.PicoLite2
         #region Protected
         protected override void PopulateReport()
         {
-            DorbeRio.OpCodes.Generic.OpCode.InitializeArray(ref OutReport);
+            DorbeRio.OpCodes.OpCode.InitializeArray(ref OutReport);
             int index = OpCodes.StartByte;
             PopulateOpCodeSend(ref index);
 		}
@@ -182,7 +182,7 @@ namespace DorbeRio.OpCodes.PicoLite2
             PopulateAlarmsAux(ref Index, ref InternalTemperatureAlarm, 0,true);
         }
             
-        protected void PopulateAlarmsAux(ref int index, ref DorbeRio.OpCodes.Generic.Alarm alarmValue, int sensorIndex, bool isTemperatureSensor)
+        protected void PopulateAlarmsAux(ref int index, ref DorbeRio.OpCodes.Alarm alarmValue, int sensorIndex, bool isTemperatureSensor)
         {
             alarmValue.Fahrenheit = false;
             alarmValue.TemperatureSensor = isTemperatureSensor;
@@ -378,7 +378,7 @@ namespace DorbeRio.OpCodes.PicoLite2
         #region Protected
         protected override void PopulateReport()
         {
-            DorbeRio.OpCodes.Generic.OpCode.InitializeArray(ref OutReport);
+            DorbeRio.OpCodes.OpCode.InitializeArray(ref OutReport);
             int index = DorbeRio.OpCodes.PicoLite.OpCodes.StartByte;
             PopulateOpCodeSend(ref index);
         }

@@ -13,7 +13,7 @@ namespace DorbeRio.OpCodes.PicoLite2
 	/// Summary description for TimeStamp.
 	/// </summary>
 	[Serializable()]
-	public class TimeStampPacket : Generic.DataPacket
+	public class TimeStampPacket : DataPacket
 	{
 		#region Constants
 		/// <summary>

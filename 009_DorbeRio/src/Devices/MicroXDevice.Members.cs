@@ -1,0 +1,46 @@
+using System.Windows.Forms;
+using IxtaVex.Devices;
+using DorbeRio.OpCodes;
+using DorbeRio.Forms.Common.Setup;
+using SettingsFile = DorbeRio.Settings.SettingsFile;
+
+namespace DorbeRio.Devices
+{
+    /// <summary>Told when a calibration sent to the device was read back (success: it matches).</summary>
+    public delegate void OnDeviceCalibratedDelegate(GenericDevice device, bool success);
+
+    public abstract partial class MicroXDevice
+    {
+        // The same firmware features under the name part of the devices use.
+        public bool SupportsYuvalV1 { get { return SupportsMivaraV1; } }
+        public bool SupportsYuvalV2 { get { return SupportsMivaraV2; } }
+
+        /// <summary>
+        /// Opens the initial setup wizard: a setup file applied with the serial number typed in, or
+        /// the manual setup dialog. On OK the setup file chosen is handed back in setupPath and kept
+        /// as the last template.
+        /// </summary>
+        protected DialogResult StartInitialSetupWizard(ref string setupPath)
+        {
+            using (InitialSetup wizard = new InitialSetup(this))
+            {
+                wizard.ManualSetup = OpenSetupDialog;
+                wizard.SerialNumber = SerialNumber;
+                DialogResult result = wizard.ShowDialog(ParentForm);
+                if (result == DialogResult.OK && !string.IsNullOrEmpty(wizard.setupFilePath))
+                {
+                    setupPath = wizard.setupFilePath;
+                    SettingsFile.DorbeRioSettings.LastTemplateSetupFile = setupPath;
+                }
+                return result;
+            }
+        }
+
+        /// <summary>Sends the staged memory size (OpCodes.SetMemorySize); no reply is awaited.</summary>
+        public virtual APIResult SetMemorySize(OpCodeInvokerArgs args)
+        {
+            OpCodes.SetMemorySize.Run();
+            return APIResult.Success;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using IxtaVex.Defintions;
+
+namespace DorbeRio.OpCodes
+{
+    /// <summary>The opcode that sizes a logger's memory (EC8xx.SetMemorySize).</summary>
+    public interface ISetMemorySize
+    {
+        MemorySizeEnum MemorySize { get; set; }
+        bool MemorySizeBit { get; }
+    }
+}

@@ -1,0 +1,37 @@
+using CFR;
+using Xunit;
+
+namespace Tests.CFR
+{
+    public class FirstRunTests
+    {
+        /// <summary>
+        /// A new database has no user yet: the pending administrator is set up from the login form
+        /// (NewUserLoginForm), then logged in, and holds the administrator's privileges.
+        /// </summary>
+        [Fact]
+        public void FirstAdministratorIsCreatedThenLogsIn()
+        {
+            using (var session = new CfrSession())
+            {
+                session.Then("LoginForm", f => CfrSession.Click(f, "NewUserButton"))
+                       .Then("NewUserLoginForm", f =>
+                       {
+                           CfrSession.Set(f, "NewUserIDTextBox", "admin");
+                           CfrSession.Set(f, "ConfirmUserIDTextBox", "admin");
+                           CfrSession.Set(f, "NewPasswordTextBox", "secret1");
+                           CfrSession.Set(f, "ConfirmPasswordTextBox", "secret1");
+                           CfrSession.Click(f, "FormOKButton");
+                       });
+
+                Assert.True(session.Run(host => session.Db.Initialize()));
+
+                Assert.Equal("Administrator", session.Db.UsersName);
+                Assert.True(session.Db.UserHasPrivilege(DataBasePrivileges.PrivilegeUserAdmin));
+                Assert.Equal("admin", session.Scalar("SELECT UserID FROM UsersTable WHERE UserName = 'Administrator'"));
+                Assert.Equal(new[] { "Login successful" }, session.AuditActions());
+                Assert.Empty(session.MessageBoxes);
+            }
+        }
+    }
+}
