@@ -487,7 +487,7 @@ namespace DataNetAPI
 
                             if (SettingsFile.BaseSettings.CFRMode)
                             {
-                                SettingsFile.CFRDB.AddActionToDataBase(DataBaseActions.DeviceIdenficationWasRead,
+                                IxtaVex.Settings.SettingsFile.CFRDB.AddActionToDataBase(DataBaseActions.DeviceIdenficationWasRead,
                                     "",
                                     DataNetDeviceInfo.SerialNumber,
                                     "",

@@ -495,8 +495,8 @@ namespace DataNetAPI
                     string deviceInfoStr = "?";
                     if (USBConnectedDeviceInfo != null)
                         deviceInfoStr = USBConnectedDeviceInfo.GetLogInfoStampStr();
-                    SettingsFile.WriteToDisconnectionsLog("DeviceHelloMSGFunc " + deviceInfoStr);
-                    if (SettingsFile.BaseSettings.PrintDEBUGMessages && SettingsFile.LabProcessDataFilesSaveEveryMinute && SettingsFile.LabProcessDisconnectionEmails)
+                    IxtaVex.Settings.SettingsFile.WriteToDisconnectionsLog("DeviceHelloMSGFunc " + deviceInfoStr);
+                    if (SettingsFile.BaseSettings.PrintDEBUGMessages && IxtaVex.Settings.SettingsFile.LabProcessDataFilesSaveEveryMinute && IxtaVex.Settings.SettingsFile.LabProcessDisconnectionEmails)
                         SettingsFile.BaseSettings.EmailSettings.SendEmail("lab.alerts@example.com", "DeviceHelloMSGFunc " + deviceInfoStr, deviceInfoStr);
                 }
             }

@@ -333,7 +333,7 @@ namespace DataNetAPI
                                                 value = dataNetDeviceInfo.SensorInfoList[bSensorIndex].GetCompensatedHumidityValueFromDigitalAndTemperature(digitalValue, MiniDataNetTemperature);
 
                                             else
-                                                value = dataNetDeviceInfo.SensorInfoList[bSensorIndex].GetSensorValueFromDigitalValue((uint)digitalValue, calibratedValue: true, calibrationRunMode: dataNetDeviceInfo.CalibrationRunMode);
+                                                value = dataNetDeviceInfo.SensorInfoList[bSensorIndex].GetSensorValueFromDigitalValue((uint)digitalValue, !dataNetDeviceInfo.CalibrationRunMode);
 
                                             WriteToLog((char)(bSensorIndex + 48) + " = (0x" + digitalValue.ToString("X4") + ") " + value.ToString("f") + "\n");
 

@@ -214,7 +214,7 @@ namespace DataNetAPI
 
             #region Subscribe Device Manager
 
-            DeviceManager devmanager = SettingsFile.DeviceManager;
+            DeviceManager devmanager = IxtaVex.Settings.SettingsFile.DeviceManager;
 
             devmanager.Subscribe((GetDevicesDelegate)GetEnumerable, DeviceManager.SubscriptionType.DeviceInfoListEnumerator);
             devmanager.Subscribe((GetDeviceListDelegate)GetDeviceList, DeviceManager.SubscriptionType.DeviceInfoList);
@@ -466,7 +466,7 @@ namespace DataNetAPI
                     {
                         // One summary audit record is written for the batch, with serial number
                         // -1. Per-logger records follow only for loggers whose setup succeeded.
-                        SettingsFile.CFRDB.AddActionToDataBase(CFR.DataBaseActions.SetupLogger, Reason, -1, "", SettingsFile.BaseSettings.GetString("MSG1820"));
+                        IxtaVex.Settings.SettingsFile.CFRDB.AddActionToDataBase(CFR.DataBaseActions.SetupLogger, Reason, -1, "", SettingsFile.BaseSettings.GetString("MSG1820"));
                     }
                     foreach (DataNetDevice item in SelectedDeviceList)
                     {
@@ -482,7 +482,7 @@ namespace DataNetAPI
                         
                         if ((Result == APIResult.Success) && SettingsFile.BaseSettings.CFRMode)
                         {
-                            SettingsFile.CFRDB.AddActionToDataBase(CFR.DataBaseActions.SetupLogger, Reason, item.SerialNumber, "", item.DeviceNameInformationStringForDB);
+                            IxtaVex.Settings.SettingsFile.CFRDB.AddActionToDataBase(CFR.DataBaseActions.SetupLogger, Reason, item.SerialNumber, "", item.DeviceNameInformationStringForDB);
                         }    
                     }
                 }
@@ -1033,7 +1033,7 @@ namespace DataNetAPI
                 {
                     // Every coordinator is told about the disconnection. Each coordinator's own
                     // USBWasDisconnected decides whether the device was its own.
-                    SettingsFile.WriteToDisconnectionsLog("- DataNetNetworksManagerClass TCPIPWasDisconnected ");
+                    IxtaVex.Settings.SettingsFile.WriteToDisconnectionsLog("- DataNetNetworksManagerClass TCPIPWasDisconnected ");
                     TempCoordinator.USBWasDisconnected(TCPIPDevice);
                 }
             }
@@ -1064,7 +1064,7 @@ namespace DataNetAPI
             {
                 foreach (Coordinator TempCoordinator in DataNetNetworkList)
                 {
-                    SettingsFile.WriteToDisconnectionsLog("- DataNetNetworksManagerClass USBWasDisconnected " + PortName);
+                    IxtaVex.Settings.SettingsFile.WriteToDisconnectionsLog("- DataNetNetworksManagerClass USBWasDisconnected " + PortName);
                     // The port name is passed to every coordinator, so this class keeps no
                     // port-to-coordinator mapping of its own.
                     TempCoordinator.USBWasDisconnected(PortName);

@@ -48,9 +48,9 @@ namespace DataNetAPI
         #region Public variable section
         public DataNetNetworksManagerClass DataNetNetworksManager;
 
-        public readonly Software DataNetSoftwareInfo = IxtaVex.Settings.SettingsFile.SoftwarePackage.Get(Convert.ToByte(OEMInfo.Products.DataNet));
-        public readonly Software DaqLinkSoftwareInfo = IxtaVex.Settings.SettingsFile.SoftwarePackage.Get(Convert.ToByte(OEMInfo.Products.DaqLink));
-        public readonly Software CoolTrakSoftwareInfo = IxtaVex.Settings.SettingsFile.SoftwarePackage.Get(Convert.ToByte(OEMInfo.Products.CoolTrak));
+        public readonly Software DataNetSoftwareInfo = IxtaVex.Settings.SettingsFile.SoftwarePackage.Get(Convert.ToByte(OEMInfo.Products.DATANET));
+        public readonly Software DaqLinkSoftwareInfo = IxtaVex.Settings.SettingsFile.SoftwarePackage.Get(Convert.ToByte(OEMInfo.Products.DAQLINK));
+        public readonly Software CoolTrakSoftwareInfo = IxtaVex.Settings.SettingsFile.SoftwarePackage.Get(Convert.ToByte(OEMInfo.Products.COOLTRAK));
         public readonly byte MaximumNumberOfSamplesInDataPacket = 25;
         public bool FillMissingData = true;
         public double ProtocolVersion = 1.51;

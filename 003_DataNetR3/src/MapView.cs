@@ -2990,11 +2990,11 @@ namespace DataNetR3
                             }
                             else
                             {
-                                if (DataNetDeviceInfo.ReceptionLevel == ReceptionLevels.GreenReception)
+                                if (DataNetDeviceInfo.ReceptionLevel == ReceptionLevels.High)
                                 {
                                     PenTemp = new Pen(Color.Green, 4);
                                 }
-                                else if (DataNetDeviceInfo.ReceptionLevel == ReceptionLevels.YellowReception)
+                                else if (DataNetDeviceInfo.ReceptionLevel == ReceptionLevels.Medium)
                                 {
                                     PenTemp = new Pen(Color.Yellow, 4);
                                 }

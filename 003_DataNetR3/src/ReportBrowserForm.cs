@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using CFR;
 
-using Excel=Microsoft.Office.Interop.Excel;
 using System.Diagnostics;
 using IxtaVex.Settings;
 

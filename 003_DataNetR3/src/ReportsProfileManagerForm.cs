@@ -485,7 +485,7 @@ namespace DataNetR3
                 // Selected value is.
                 LoggersDataGridView.Rows[RowIndex].Cells[1].Value = CurrentUnit.Selected || AllUnitsCheckBox.Checked;
                 LoggersDataGridView.Rows[RowIndex].Cells[2].Value = CurrentUnit.SerialNumber.ToString();
-                MatchingLogger = DeviceInfoItemList.Find(GenericLoggerInfo => GenericLoggerInfo.SerialNumber == CurrentUnit.SerialNumber)[0];
+                MatchingLogger = DeviceInfoItemList.Find<GenericLogger>(GenericLoggerInfo => GenericLoggerInfo.SerialNumber == CurrentUnit.SerialNumber)[0];
                 if (MatchingLogger == null)
                     LoggersDataGridView.Rows[RowIndex].Cells[3].Value = "";
                 else

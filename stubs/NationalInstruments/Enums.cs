@@ -65,6 +65,8 @@ namespace NationalInstruments.UI
             this.format = format;
         }
 
+        internal bool IsTime { get { return mode == FormatStringMode.DateTime; } }
+
         internal string FormatValue(double value)
         {
             if (mode == FormatStringMode.DateTime)

@@ -229,8 +229,8 @@ namespace DorbeRio.Devices
         public override MemorySizeInfo[] AvailableMemorySizes
         {
             get { return new List<MemorySizeInfo>() {
-                new MemorySizeInfo(MemorySizeEnum.K8, MemorySizeEnum.K8.ToString(), (uint)MemorySizeEnum.K8),
-                new MemorySizeInfo(MemorySizeEnum.K32, MemorySizeEnum.K32.ToString(), (uint)MemorySizeEnum.K32)}.ToArray(); }
+                new MemorySizeInfo(MemorySizeEnum.K8, MemorySizeEnum.K8.ToString(), (int)MemorySizeEnum.K8),
+                new MemorySizeInfo(MemorySizeEnum.K32, MemorySizeEnum.K32.ToString(), (int)MemorySizeEnum.K32)}.ToArray(); }
         }
 
         public override System.Type GetOpCodeListClass { get { return typeof(DorbeRio.OpCodes.ML1.OpCodeList); } }

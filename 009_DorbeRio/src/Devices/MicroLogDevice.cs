@@ -313,7 +313,7 @@ namespace DorbeRio.Devices
             {
                 List<UnitFunctionalityEnum> functionalityEnumRetVal = new List<UnitFunctionalityEnum>
                                                                           {
-                                                                              UnitFunctionalityEnum.CyclicMode, 
+                                                                              UnitFunctionalityEnum.CyclicRun, 
                                                                               UnitFunctionalityEnum.PushToRun, 
                                                                               UnitFunctionalityEnum.StopOnKeyPress, 
                                                                               UnitFunctionalityEnum.TimerRun, 
@@ -1440,7 +1440,7 @@ namespace DorbeRio.Devices
         private void StartPDFEMailAutoGeneration()
         {
             Log(">> FOR DANA: In StartPDFEMailAutoGeneration");
-            int numberOfPackets = OpCodes.Download.NumberOfPackets;
+            int numberOfPackets = (int)OpCodes.Download.NumberOfPackets;
 
             // The report worker starts only once per connection and only with boomerang active.
             if (!PDFGeneratedOnConnection && BoomerangActive)

@@ -8,6 +8,7 @@ namespace DorbeRio.Devices
 	/// </summary>
 	public enum SampleCapacityKEnum : byte
 		{
+		None = 0,
 		K8 = 8,
 		K16 = 16,
 		K32 = 20,

@@ -36,6 +36,15 @@ namespace DorbeRio.Devices
             }
         }
 
+        /// <summary>Marks a time stamp on the next sample; families without the command answer MethodNotAvailable.</summary>
+        public virtual APIResult MarkTimeStamp(OpCodeInvokerArgs args)
+        {
+            if (OpCodes.MarkTimeStamp == null)
+                return APIResult.MethodNotAvailable;
+            OpCodes.MarkTimeStamp.Run();
+            return APIResult.Success;
+        }
+
         /// <summary>Sends the staged memory size (OpCodes.SetMemorySize); no reply is awaited.</summary>
         public virtual APIResult SetMemorySize(OpCodeInvokerArgs args)
         {

@@ -73,6 +73,12 @@ namespace DorbeRio.OpCodes
             Second = dateTime.Second;
         }
 
+        /// <summary>Sets the time from its text as the setup pages show it (current culture).</summary>
+        public void Set(string dateTime)
+        {
+            Set(DateTime.Parse(dateTime));
+        }
+
         /// <summary>Throws when the fields are no real date (an invalidated or unread time).</summary>
         public DateTime ToDateTime()
         {

@@ -15,7 +15,7 @@ namespace DorbeRio.Forms.Common {
 	/// Base for a device setup session. It holds the device, the setup pages and the form, and
 	/// subclasses fill the device opcodes from the pages before writing them.
 	/// </summary>
-	public abstract class GenericSetup {
+	public abstract partial class GenericSetup {
 		public delegate void WriteToConsoleDelegate(string Function, string data);
 		protected WriteToConsoleDelegate WriteToConsoleAux;
 

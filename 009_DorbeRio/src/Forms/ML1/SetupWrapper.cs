@@ -227,6 +227,27 @@ namespace DorbeRio.Forms.ML1
                     { ShowDialog(MultiSetupWrappers, Autorun, RunAfterSetup, null); }
 
         /// <summary>
+        /// Opens the setup form with the ML1 pages (properties, or shared properties and details in
+        /// a multi setup, and sensors), filled from the logger.
+        /// </summary>
+        public override void ShowDialog(GenericSetup[] MultiSetupWrappers, bool Autorun, bool RunAfterSetup, SensorInformation SensorInfo)
+        {
+            OpenSetupForm(MultiSetupWrappers, Autorun, RunAfterSetup, delegate
+            {
+                SensorsTabPage = new cf.Sensors();
+                if (MultiSetupWrappers != null)
+                {
+                    MultiPropertiesTabPage = new cf.Properties(true, EnableSetupAndRun, SensorsTabPage.GetNumberOfActiveSensors);
+                    MultiDetailsTagPage = new cf.MultiDetails();
+                }
+                else
+                    PropertiesTabPage = new cf.Properties(false, EnableSetupAndRun, SensorsTabPage.GetNumberOfActiveSensors);
+                InitializeTagPages();
+                if (SensorInfo != null) InitializeSensorSetup(SensorInfo);
+            });
+        }
+
+        /// <summary>
         /// Restores the default settings for ML-1.
         /// </summary>
         /// <param name="sender">The origin.</param>

@@ -102,7 +102,7 @@ namespace DorbeRio.OpCodes.PicoLite2
                 case OpCodeAckEnum.OnlineDataPacket:
 				    // Online data packets are routed through the overload that takes an EC8xx
 				    // opcode, using the value 38.
-				    return Analyze((DorbeRio.OpCodes.EC8xx.OpCodeAckEnum)38, data, out errorCode);
+				    return Analyze((DorbeRio.OpCodes.EC8xx.OpCodeAckEnum)38, data, ref errorCode);
 				case OpCodeAckEnum.TimeStampPacket:
                     try
 					{

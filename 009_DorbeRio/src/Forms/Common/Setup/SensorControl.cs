@@ -8,6 +8,7 @@ using IxtaVex.Sensors;
 using DorbeRio.Devices;
 using System.Globalization;
 using AuxiliaryLibrary.Tools;
+using Validation = AuxiliaryLibrary.Tools.Validation;
 
 namespace DorbeRio.Forms.Common.Setup
 {
