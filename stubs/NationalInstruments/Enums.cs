@@ -7,7 +7,7 @@ namespace NationalInstruments.UI
 {
     public enum YAxisPosition { Left, Right }
 
-    public enum LineStyle { Solid, None, Dash, Dot }
+    public enum LineStyle { Solid, None }
 
     public enum ColorPrecedence { UserColor }
 
@@ -35,7 +35,7 @@ namespace NationalInstruments.UI
 
     public enum AnnotationInteractionMode { None }
 
-    public enum ArrowStyle { None, SolidTriangle }
+    public enum ArrowStyle { SolidTriangle }
 
     public enum BoundsAlignment { Auto }
 

@@ -39,13 +39,12 @@ namespace Tests.CFR
                        .Then("UserAdministrationForm", f => CfrSession.Click(f, "AddUserButton"))
                        .Then("UserPropertiesForm", f =>
                        {
-                           System.Console.Error.WriteLine("DBG add idx " + CfrSession.Get<ComboBox>(f, "InactivityTimeoutComboBox").SelectedIndex + " settings " + CFRSettingsFile.DatPassSettings.InactivityTimeOutInMinutes + " groups " + CfrSession.Get<ComboBox>(f, "GroupComboBox").Items.Count + " idtext " + CfrSession.Get<Control>(f, "UserIDMinLengthTextBox").Text);
                            CfrSession.Set(f, "UserNameTextBox", "oper");
                            CfrSession.Get<ComboBox>(f, "GroupComboBox").SelectedItem = "Lab";
                            CfrSession.Click(f, "OKFormButton");
                        })
-                       .Then("UserAdministrationForm", f => { System.Console.Error.WriteLine("DBG after add: " + session.Scalar("SELECT InactivityTimeout FROM UsersTable WHERE UserName = 'NewNewNewoper'")); Select(f, "oper"); CfrSession.Click(f, "PropertiesButton"); })
-                       .Then("UserPropertiesForm", f => { System.Console.Error.WriteLine("DBG edit idx " + CfrSession.Get<ComboBox>(f, "InactivityTimeoutComboBox").SelectedIndex + " items " + CfrSession.Get<ComboBox>(f, "InactivityTimeoutComboBox").Items.Count + " ena " + CfrSession.Get<Control>(f, "UserNameTextBox").Enabled); CfrSession.Get<ComboBox>(f, "InactivityTimeoutComboBox").SelectedIndex = 0; CfrSession.Click(f, "OKFormButton"); })
+                       .Then("UserAdministrationForm", f => { Select(f, "oper"); CfrSession.Click(f, "PropertiesButton"); })
+                       .Then("UserPropertiesForm", f => { CfrSession.Get<ComboBox>(f, "InactivityTimeoutComboBox").SelectedIndex = 2; CfrSession.Click(f, "OKFormButton"); })
                        .Then("UserAdministrationForm", f => CfrSession.Click(f, "CloseFormButton"))
                        .Then("LoginForm", f => CfrSession.Click(f, "NewUserButton"))
                        .Then("NewUserLoginForm", f =>
@@ -75,7 +74,7 @@ namespace Tests.CFR
                 });
 
                 Assert.Equal(new[] { true, true, false }, operPrivileges);
-                Assert.Equal(0L, System.Convert.ToInt64(session.Scalar("SELECT InactivityTimeout FROM UsersTable WHERE UserName = 'oper'")));
+                Assert.Equal(15, session.Scalar("SELECT InactivityTimeout FROM UsersTable WHERE UserName = 'oper'"));
                 Assert.Equal(false, session.Scalar("SELECT IsActive FROM UsersTable WHERE UserName = 'oper'"));
                 Assert.Equal("User was Deactivated", session.Scalar("SELECT Reason FROM AuditTrailTable WHERE ActionIndex = 6"));
                 Assert.Equal(new[] { "Login successful", "Add group", "Add user", "Change user properties", "Log off", "Login successful", "Log off", "Login successful", "Deactivate user", "Log off", "Login failed", "Login successful" },

@@ -406,12 +406,12 @@ namespace NationalInstruments.UI.WindowsForms
                 using (SolidBrush fill = new SolidBrush(plot.FillToBaseColor))
                     g.FillPolygon(fill, shape.ToArray());
                 if (plot.FillMode == PlotFillMode.FillAndLines && plot.LineToBaseStyle != LineStyle.None)
-                    using (Pen toBase = MakePen(plot.LineToBaseColor, 1, plot.LineToBaseStyle))
+                    using (Pen toBase = new Pen(plot.LineToBaseColor, 1))
                         foreach (PointF p in points)
                             g.DrawLine(toBase, p.X, p.Y, p.X, baseY);
             }
             if (plot.LineStyle != LineStyle.None && points.Count > 1)
-                using (Pen pen = MakePen(plot.LineColor, Math.Max(1, plot.LineWidth), plot.LineStyle))
+                using (Pen pen = new Pen(plot.LineColor, Math.Max(1, plot.LineWidth)))
                     g.DrawLines(pen, points.ToArray());
             if (plot.PointStyle != PointStyle.None || (plot.LineStyle != LineStyle.None && points.Count == 1))
             {
@@ -430,14 +430,6 @@ namespace NationalInstruments.UI.WindowsForms
                     }
                 }
             }
-        }
-
-        private static Pen MakePen(Color color, float width, LineStyle style)
-        {
-            Pen pen = new Pen(color, width);
-            if (style == LineStyle.Dash) pen.DashStyle = DashStyle.Dash;
-            if (style == LineStyle.Dot) pen.DashStyle = DashStyle.Dot;
-            return pen;
         }
 
         private void DrawCursor(Graphics g, RectangleF area, XYCursor cursor)
