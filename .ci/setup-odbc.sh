@@ -33,6 +33,14 @@ EOF
 odbcinst -i -d -f "$entry" >/dev/null
 rm -f "$entry"
 
+# The template database where CFR looks first (AllUsersPath\melvetia\DatPass\, under Mono
+# ~/.local/share/melvetia/DatPass/), unless one is there already.
+dbdir="${XDG_DATA_HOME:-${HOME:-/root}/.local/share}/melvetia/DatPass"
+if [ ! -e "$dbdir/Current.mdb" ]; then
+    mkdir -p "$dbdir"
+    sqlite3 "$dbdir/Current.mdb" < 004_CFR/odbc/Current.sql
+fi
+
 # Mono's System.Data.Odbc loads odbc32.dll as libodbc.so.2 (dllmap in /etc/mono/config).
 ldconfig -p | grep -q 'libodbc\.so\.2 ' || { echo "setup-odbc: libodbc.so.2 missing" >&2; exit 1; }
-echo "setup-odbc: driver 'Microsoft Access Driver (*.mdb)' -> $libdir/libaccessdriver.so"
+echo "setup-odbc: driver 'Microsoft Access Driver (*.mdb)' -> $libdir/libaccessdriver.so; database $dbdir/Current.mdb"

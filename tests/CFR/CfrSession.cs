@@ -76,7 +76,7 @@ namespace Tests.CFR
                 Form seen = null;
                 timer.Tick += (s, e) =>
                 {
-                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != host && f.Visible);
+                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != host && f.Visible && !f.InvokeRequired);   // this thread's forms only
                     if (top == null || top != seen) { seen = top; return; }   // act from the second tick on: Load has run
                     seen = null;
                     if (top.GetType().Name.Contains("MessageBox"))
@@ -147,6 +147,9 @@ namespace Tests.CFR
                     // The inactivity timer outlives the database object; stop it as a log-off does.
                     typeof(CFRDataBase).GetMethod("EndInactivityCheck", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Db, null);
                     Db.Close();
+                    // The settings file keeps the database folder: give it back its default.
+                    Db.CFRDBPath = CFRSettingsFile.AllUsersPath;
+                    CFRSettingsFile.DatPassSettings.SaveSettings();
                 }
                 Directory.Delete(Folder, true);
             }

@@ -32,7 +32,8 @@ namespace Tests.Updater
                 Process.GetCurrentProcess(), false, account, () => { }, null);
             form.API.CheckingForUpdatesEvent += (ok, error) => Checks.Add(ok && error == "");
             form.Show();
-            for (int i = 0; i < 500 && form.Controls.Find("UpdateProcessControl", true).Length == 0; i++) Application.DoEvents();
+            for (Stopwatch w = Stopwatch.StartNew(); w.Elapsed.TotalSeconds < 20 && form.Controls.Find("UpdateProcessControl", true).Length == 0; Thread.Sleep(10))
+                Application.DoEvents();
             return form;
         }
 
