@@ -116,8 +116,9 @@ namespace IxtaVex
             FactorArray = new List<ushort>();
             ZeroArray = new List<Int16>();
 
-            // Every new instance starts with all 32 channels neutral: factor 32768, offset 0.
-            for (int iNum = 0; iNum < 32; iNum++)
+            // Every new instance starts with one neutral channel per sensor type value (0 to 255):
+            // factor 32768, offset 0.
+            for (int iNum = 0; iNum < 256; iNum++)
             {
                 FactorArray.Add(FactorMultiplier);
                 ZeroArray.Add(0);
@@ -163,9 +164,9 @@ namespace IxtaVex
         [System.Runtime.Serialization.OnDeserialized()]
         public void OnDeserialization(StreamingContext ctxt)
         {
-            // Files with fewer than 32 channels are padded with neutral values; the count is taken
+            // Files with fewer than 256 channels are padded with neutral values; the count is taken
             // from ZeroArray alone, so both lists must already be the same length.
-            for (int iNum = ZeroArray.Count; iNum < 32; iNum++)
+            for (int iNum = ZeroArray.Count; iNum < 256; iNum++)
             {
                 FactorArray.Add(FactorMultiplier);
                 ZeroArray.Add(0);

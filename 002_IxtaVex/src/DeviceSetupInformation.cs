@@ -799,6 +799,22 @@ namespace IxtaVex
         }
 
         /// <summary>
+        /// Column headers of this record in a setup report; each device family lays out its own.
+        /// </summary>
+        public virtual List<string> GetSensorSetupColumnHeaders()
+        {
+            return new List<string>();
+        }
+
+        /// <summary>
+        /// Column values of this record in a setup report, in the order of GetSensorSetupColumnHeaders.
+        /// </summary>
+        public virtual List<string> GetSensorSetupColumnStrings(string TimeZoneId, bool CelsiusMode)
+        {
+            return new List<string>();
+        }
+
+        /// <summary>
         /// Instantiate sensor setup information-record by setup-settings from a sensor.
         /// </summary>
         /// <param name="CommandSensorInfoParameters">Sensor settings.</param>

@@ -24,7 +24,6 @@ namespace DataNetR3
         /// Log messages of the view. The view raises it under the names bv and
         /// BackgroundWorkerMessageEventHandler.
         /// </summary>
-        public event InfoMessageEventHandler InfoMessageEvent;
         private InfoMessageEventHandler bv { get { return InfoMessageEvent; } }
         private InfoMessageEventHandler BackgroundWorkerMessageEventHandler { get { return InfoMessageEvent; } }
 

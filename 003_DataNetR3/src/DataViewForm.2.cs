@@ -12,6 +12,7 @@ using IxtaVex;
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
 using IxtaVex.Defintions;
+using DeviceIconBox = IxtaVex.DeviceIconBox;
 
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;

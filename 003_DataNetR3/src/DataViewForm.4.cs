@@ -65,7 +65,7 @@ namespace DataNetR3
             }
             catch (System.Exception x)
             {
-                if (bv != null && IxtaVex.SettingsFile.BaseSettings.PrintDEBUGMessages)
+                if (bv != null && IxtaVex.Settings.SettingsFile.BaseSettings.PrintDEBUGMessages)
                     bv(this, new IxtaVex.InfoMessageEventArgs("Error in CursorMode \n" + x.Message + "\n", false));
             }
         }
@@ -90,7 +90,7 @@ namespace DataNetR3
             }
             catch (System.Exception e)
             {
-                if (bv != null && IxtaVex.SettingsFile.BaseSettings.PrintDEBUGMessages)
+                if (bv != null && IxtaVex.Settings.SettingsFile.BaseSettings.PrintDEBUGMessages)
                     bv(this, new IxtaVex.InfoMessageEventArgs("Error in ShowCursor \n" + e.Message + "\n", false));
             }
         }
@@ -122,7 +122,7 @@ namespace DataNetR3
             }
             catch (System.Exception x)
             {
-                if (bv != null && IxtaVex.SettingsFile.BaseSettings.PrintDEBUGMessages)
+                if (bv != null && IxtaVex.Settings.SettingsFile.BaseSettings.PrintDEBUGMessages)
                     bv(this, new IxtaVex.InfoMessageEventArgs("Error in LocateCursorLocationInPlot \n" + x.Message + "\n", false));
             }
             return PointIndex;
@@ -223,7 +223,7 @@ namespace DataNetR3
             }
             catch (System.Exception x)
             {
-                if (bv != null && IxtaVex.SettingsFile.BaseSettings.PrintDEBUGMessages)
+                if (bv != null && IxtaVex.Settings.SettingsFile.BaseSettings.PrintDEBUGMessages)
                     bv(this, new IxtaVex.InfoMessageEventArgs("Error in LocateCursorLocationInPlot \n" + x.Message + "\n", false));
             }
             return false;
@@ -294,7 +294,7 @@ namespace DataNetR3
             }
             catch (System.Exception x)
             {
-                if (bv != null && IxtaVex.SettingsFile.BaseSettings.PrintDEBUGMessages)
+                if (bv != null && IxtaVex.Settings.SettingsFile.BaseSettings.PrintDEBUGMessages)
                     bv(this, new IxtaVex.InfoMessageEventArgs("Error in CancelAutoscale \n" + x.Message + "\n", false));
             }
         }
@@ -309,16 +309,16 @@ namespace DataNetR3
                 else
                     scatterGraph1.XAxes[0].Range = new NationalInstruments.UI.Range(PlotInfoArray[0].ScaleMinimum, PlotInfoArray[0].ScaleMaximum); 
                 // Zero or a negative value leaves the library's own tick interval unchanged.
-                if (IxtaVex.SettingsFile.DataNetSettings.XAxisNumberOfMajorTicks > 0)
-                    scatterGraph1.XAxes[0].MajorDivisions.Interval = Convert.ToDouble(IxtaVex.SettingsFile.DataNetSettings.XAxisNumberOfMajorTicks);
-                if (IxtaVex.SettingsFile.DataNetSettings.XAxisNumberOfMinorTicks > 0)
-                    scatterGraph1.XAxes[0].MinorDivisions.Interval = Convert.ToDouble(IxtaVex.SettingsFile.DataNetSettings.XAxisNumberOfMinorTicks);
-                scatterGraph1.XAxes[0].AutoSpacing = !IxtaVex.SettingsFile.DataNetSettings.XAxisManualTicksDevisions;
+                if (DataNetR3.SettingsFile.DataNetSettings.XAxisNumberOfMajorTicks > 0)
+                    scatterGraph1.XAxes[0].MajorDivisions.Interval = Convert.ToDouble(DataNetR3.SettingsFile.DataNetSettings.XAxisNumberOfMajorTicks);
+                if (DataNetR3.SettingsFile.DataNetSettings.XAxisNumberOfMinorTicks > 0)
+                    scatterGraph1.XAxes[0].MinorDivisions.Interval = Convert.ToDouble(DataNetR3.SettingsFile.DataNetSettings.XAxisNumberOfMinorTicks);
+                scatterGraph1.XAxes[0].AutoSpacing = !DataNetR3.SettingsFile.DataNetSettings.XAxisManualTicksDevisions;
                 scatterGraph1.XAxes[0].Visible = true;
             }
             catch (System.Exception x)
             {
-                if (bv != null && IxtaVex.SettingsFile.BaseSettings.PrintDEBUGMessages)
+                if (bv != null && IxtaVex.Settings.SettingsFile.BaseSettings.PrintDEBUGMessages)
                     bv(this, new IxtaVex.InfoMessageEventArgs("Error in  AutoscaleXAxis \n" + x.Message + "\n", false));
             }
         }
@@ -373,7 +373,7 @@ namespace DataNetR3
             catch (System.Exception x)
             {
                 this.inUpdateOnlineDataGraph = false;
-                if (bv != null && IxtaVex.SettingsFile.BaseSettings.PrintDEBUGMessages)
+                if (bv != null && IxtaVex.Settings.SettingsFile.BaseSettings.PrintDEBUGMessages)
                     bv(this, new IxtaVex.InfoMessageEventArgs("ERROR UpdateOnlineDataGraph \n" + x.Message + "\n", false));
             }
         }
@@ -394,7 +394,7 @@ namespace DataNetR3
             }
             catch (System.Exception x)
             {
-                if (bv != null && IxtaVex.SettingsFile.BaseSettings.PrintDEBUGMessages)
+                if (bv != null && IxtaVex.Settings.SettingsFile.BaseSettings.PrintDEBUGMessages)
                     bv(this, new IxtaVex.InfoMessageEventArgs("Error in ReDisplayDataOnGraph \n" + x.Message + "\n", false));
             }
         }
@@ -410,7 +410,7 @@ namespace DataNetR3
             }
             catch (System.Exception x)
             {
-                if (bv != null && IxtaVex.SettingsFile.BaseSettings.PrintDEBUGMessages)
+                if (bv != null && IxtaVex.Settings.SettingsFile.BaseSettings.PrintDEBUGMessages)
                     bv(this, new IxtaVex.InfoMessageEventArgs("Error in DisplayLoadedDataOnGraph \n" + x.Message + "\n", false));
             }
         }
@@ -449,7 +449,7 @@ namespace DataNetR3
             }
             catch (System.Exception x)
             {
-                if (bv != null && IxtaVex.SettingsFile.BaseSettings.PrintDEBUGMessages)
+                if (bv != null && IxtaVex.Settings.SettingsFile.BaseSettings.PrintDEBUGMessages)
                     bv(this, new IxtaVex.InfoMessageEventArgs("Error in PreGraphUpdate \n" + x.Message + "\n", false));
             }
         }
@@ -486,7 +486,7 @@ namespace DataNetR3
             }
             catch (System.Exception x)
             {
-                if (bv != null && IxtaVex.SettingsFile.BaseSettings.PrintDEBUGMessages)
+                if (bv != null && IxtaVex.Settings.SettingsFile.BaseSettings.PrintDEBUGMessages)
                     bv(this, new IxtaVex.InfoMessageEventArgs("ERROR AddPlotToGraph2\n" + x.Message + "\n", false));
                 MessageBox.Show("ERROR AddPlotToGraph2\n" + x.Message, SettingsFile.BaseSettings.ProductName);
             }

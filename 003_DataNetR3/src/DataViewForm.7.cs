@@ -27,7 +27,6 @@ using CFR;
 
 namespace DataNetR3
 {
-	[Serializable()]
 	public partial class DataViewForm : Form, IDeserializationCallback, System.Runtime.Serialization.ISerializable {
         /// <summary>
         /// Hides the grid on every per-plot Y axis, then shows it on the X axis and on one plot's Y

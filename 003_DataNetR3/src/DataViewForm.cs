@@ -1,6 +1,6 @@
 using NationalInstruments.UI;using NationalInstruments.UI.WindowsForms;using System;using System.Collections.Generic;using System.Globalization;using System.IO; using System.Windows.Forms;using NationalInstruments;using DataNetAPI;using IxtaVex;
 
-using CFR = IxtaVex.Settings.CFR;using cfrTableAdapters = IxtaVex.Settings.CFRTableAdapters;using System.Threading;using System.Collections;using System.Reflection;using System.Drawing; using IxtaVex.Settings;using DataNetAPI.Mapsys;using IxtaVex.Devices;using IxtaVex.Defintions;using IxtaVex.Sensors;using MicroLab;using MicroLab.Visuals;using Validata;using Microsoft.Win32;using System.Diagnostics;using System.Drawing.Printing;using System.Runtime.Serialization;using System.Text;using System.ComponentModel;using LocalizationLibrary;
+using System.Threading;using System.Collections;using System.Reflection;using System.Drawing; using IxtaVex.Settings;using IxtaVex.Devices;using IxtaVex.Defintions;using IxtaVex.Sensors;using Microsoft.Win32;using System.Diagnostics;using System.Drawing.Printing;using System.Runtime.Serialization;using System.Text;using System.ComponentModel;using LocalizationLibrary;
 using System.Threading.Tasks;using Excel = Microsoft.Office.Interop.Excel;
 
 namespace DataNetR3

@@ -6,6 +6,8 @@ namespace DataNetR3
     using System.Drawing;
     using System.Windows.Forms;
     using global::IxtaVex;
+    using DeviceIconBox = global::IxtaVex.DeviceIconBox;
+    using Sensors = global::IxtaVex.Sensors;
 
     /// <summary>
     /// Dialog for the chart's scaling and line style. Entry 0 of the plot list and of the scaling

@@ -201,7 +201,7 @@ namespace DorbeRio
                     this.SubscribeToEvent(new GetDeviceTypeDelegate(PicoLiteIIDevice.GetDeviceType));
                 }
 
-                SearchMechanism SearchForMarch = SettingsFile.BaseSettings.SearchMechanism;
+                Search SearchForMarch = SettingsFile.BaseSettings.SearchMechanism;
                 SearchForMarch.SubscribeClient(new SearchForDelegate(this.SearchFor));
                 
                 Initialized = true;

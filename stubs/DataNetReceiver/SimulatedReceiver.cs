@@ -4,7 +4,7 @@
 // status, calibration and data messages the commands ask for. The loggers' samples are what a run supplies.
 using System;
 using System.Collections.Generic;
-using System.IO.Ports;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
@@ -54,7 +54,7 @@ namespace DataNetReceiver
     {
         public static readonly byte[] Sync = { 0xa1, 0x2b, 0xc3, 0x4d };
         private const int MaxFrame = 95;
-        private readonly SerialPort port;
+        private readonly FileStream port;
         private readonly Thread reader;
         private readonly object writeLock = new object();
         private volatile bool stop;
@@ -72,9 +72,9 @@ namespace DataNetReceiver
         public SimulatedReceiver(string PortName, uint SerialNumber)
         {
             this.SerialNumber = SerialNumber;
-            port = new SerialPort(PortName, 115200, Parity.None, 8, StopBits.One);
-            port.ReadTimeout = 100;
-            port.Open();
+            // The pseudo-terminal is already raw (socat's "raw,echo=0"); it has no modem lines, which Mono's
+            // SerialPort insists on setting, so it is read and written as a file.
+            port = new FileStream(PortName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
             reader = new Thread(ReadLoop);
             reader.IsBackground = true;
             reader.Start();
@@ -101,8 +101,8 @@ namespace DataNetReceiver
             {
                 int n;
                 try { n = port.Read(chunk, 0, chunk.Length); }
-                catch (TimeoutException) { continue; }
                 catch (Exception) { if (stop) return; Thread.Sleep(20); continue; }
+                if (n <= 0) { if (stop) return; Thread.Sleep(10); continue; }
                 for (int i = 0; i < n; i++) buffer.Add(chunk[i]);
                 byte[] body;
                 while ((body = TakeFrame(buffer)) != null)
@@ -159,6 +159,7 @@ namespace DataNetReceiver
             lock (writeLock)
             {
                 port.Write(frame.ToArray(), 0, frame.Count);
+                port.Flush();
                 Thread.Sleep(15);
             }
         }

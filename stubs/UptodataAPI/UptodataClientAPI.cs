@@ -52,7 +52,7 @@ namespace UptodataAPI
             Root.MetafileFullPath = Root.DefaultMetafileFullPath;
             Root.RemoteMetafile = Root.DefaultRemoteName;
             Root.RemoteMetafileFolder = Root.DefaultRemoteFolder;
-            Root.FtpConnection = new FTP(FtpAccount) { ReportProgress = Delegates.ReportProgress };
+            Root.FtpConnection = new FTP(FtpAccount);
         }
 
         /// <summary>
@@ -68,6 +68,7 @@ namespace UptodataAPI
             try
             {
                 Root.LoadLocalMetafile(null);
+                ReportProgressThrough(Worker);
                 Root.FtpConnection.Connect();
                 Success = Root.FtpConnection.ChangeDir(UptodataHeader.RootApp)
                     && Root.DownloadMetafile(Worker, Root.FtpConnection, false);
@@ -116,6 +117,7 @@ namespace UptodataAPI
             foreach (UptodataComponent Component in Components)
                 if (!UnselectedComponents.Contains(Component.GUID)) Selected.Add(Component);
             Root.SetTransferSize(Selected.CompressedSize * 1024.0);
+            ReportProgressThrough(Worker);
             bool Success = Root.DownloadComponents(Selected, Worker, Root.FtpConnection, out UpdatedComponents)
                 && UpdatedComponents.Count == Selected.Count;
             if (!Success && FinishedUpdatingEvent != null) FinishedUpdatingEvent(false, "Not every component could be downloaded.");
@@ -129,6 +131,12 @@ namespace UptodataAPI
             if (Success) RecordInstalled();
             if (FinishedUpdatingEvent != null) FinishedUpdatingEvent(Success, Success ? string.Empty : "The components could not be installed.");
             return Success;
+        }
+
+        // Transfer progress reaches the window through the worker, on the window's own thread.
+        private void ReportProgressThrough(BackgroundWorker Worker)
+        {
+            Root.FtpConnection.ReportProgress = (Percentage, State) => Worker.ReportProgress(Percentage, State);
         }
 
         private void RecordInstalled()

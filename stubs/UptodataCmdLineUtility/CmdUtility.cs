@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 
 namespace UptodataCmdLineUtility
 {
@@ -107,9 +108,14 @@ namespace UptodataCmdLineUtility
             }
         }
 
+        // Polls, since the process is not a child of this one.
         private static void WaitForExit(int ProcessId)
         {
-            try { Process.GetProcessById(ProcessId).WaitForExit(); }
+            try
+            {
+                Process process = Process.GetProcessById(ProcessId);
+                while (!process.HasExited) { Thread.Sleep(200); process.Refresh(); }
+            }
             catch (ArgumentException) { } // already gone
         }
     }

@@ -27,6 +27,7 @@ namespace UsbLibrary
 
         public UsbHidPort()
         {
+            SimulatedLoggers.LoadFromEnvironment();
             foreach (IUsbDevice device in UsbBus.Connected)
                 seenOnBus.Add(device.UID);
             UsbBus.Changed += Bus_Changed;

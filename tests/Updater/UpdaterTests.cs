@@ -52,7 +52,6 @@ namespace Tests.Updater
         [Fact]
         public void NewerComponentIsInstalledThenUpToDate()
         {
-            UptodataRoot.Exceptions.Clear();
             string work = Path.Combine(Path.GetTempPath(), "updater-" + Guid.NewGuid());
             string installed = Path.Combine(ExeFolder, "updater-test.txt");
             string local = Path.Combine(ExeFolder, UptodataHeader.MetafileName);

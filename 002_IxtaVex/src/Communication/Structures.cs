@@ -23,11 +23,11 @@ namespace IxtaVex.Communication
 
         public enum DeviceEvent:int
         {
-            Arrival = 0x8000,
+            Arrival = 0x8000, DBT_DEVICEARRIVAL = Arrival,
             QueryRemove = 0x8001,
             QueryRemoveFailed = 0x8002,
             RemovePending = 0x8003,
-            RemoveComplete = 0x8004,
+            RemoveComplete = 0x8004, DBT_DEVICEREMOVECOMPLETE = RemoveComplete,
             Specific = 0x8005,
             Custom = 0x8006
         }
@@ -37,7 +37,7 @@ namespace IxtaVex.Communication
             OEM = 0x00,
             DeviceDevice = 0x01,
             Volume = 0x02,
-            Port = 0x03,
+            Port = 0x03, DBT_DEVTYP_PORT = Port,
             Net = 0x04
         }
 

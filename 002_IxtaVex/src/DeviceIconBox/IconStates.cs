@@ -12,11 +12,11 @@ namespace IxtaVex.DeviceIconBox
     public enum BatteryStatesEnum
     {
         NotInitialized, Unknown = NotInitialized,
-        BatteryLevelEmpty, Empty = BatteryLevelEmpty, Level_1_20 = BatteryLevelEmpty,
-        BatteryLevel1, Level_20_50 = BatteryLevel1,
-        BatteryLevel2, Level_50_80 = BatteryLevel2,
-        BatteryLevel3, Level_80_100 = BatteryLevel3,
-        BatteryLevel4,
+        BatteryLevelEmpty, Empty = BatteryLevelEmpty,
+        BatteryLevel1, Level_1_20 = BatteryLevel1,
+        BatteryLevel2, Level_20_50 = BatteryLevel2,
+        BatteryLevel3, Level_50_80 = BatteryLevel3,
+        BatteryLevel4, Level_80_100 = BatteryLevel4,
         AC, Level_100 = AC
     }
 

@@ -55,7 +55,7 @@ namespace IxtaVex.Devices
             this.LoggerInfo = LoggerInfo;
         }
 
-        public GenericDevice DeviceInfo
+        public GenericLogger DeviceInfo
         {
             get { return LoggerInfo; }
         }

@@ -1319,6 +1319,16 @@ namespace IxtaVex.Devices {
         }
 
         /// <summary>
+        /// Whether this <see cref="GenericDevice"/> can run its tests now; Message says why not,
+        /// or is null when it can.
+        /// </summary>
+        public virtual bool IsReadyToRunTest(out string Message)
+        {
+            Message = null;
+            return true;
+        }
+
+        /// <summary>
         /// Predisposes a <see cref="GenericDevice"/> before it is destroyed; invoked once.
         /// </summary>
         public virtual void Predispose()

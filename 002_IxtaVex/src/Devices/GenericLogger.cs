@@ -582,6 +582,15 @@ namespace IxtaVex.Devices
       return new DateTime(2007, 1, 1, AlarmDelay / 3600, (AlarmDelay % 3600) / 60, AlarmDelay % 60);
     }
 
+    /// <summary>
+    /// Number of sensor slots of this logger that SensorInfoList holds, active or not.
+    /// </summary>
+    [EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
+    public int LSB_NumberOfSensors
+    {
+      get { return Math.Min(GetMaximumNumberOfSensors(), SensorInfoList.Count); }
+    }
+
     [EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
     public virtual int GetNumberOfActiveSensors()
     {
@@ -718,6 +727,14 @@ namespace IxtaVex.Devices
     public virtual APIResult CancelDownload()
     {
       return CancelDownload(true);
+    }
+
+    /// <summary>
+    /// Sends the logger's setup again and starts a run; loggers that cannot do this refuse.
+    /// </summary>
+    public virtual APIResult ResendSetupAndRun()
+    {
+      return APIResult.MethodNotAvailable;
     }
     [EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
     public virtual APIResult CancelDownload(bool Prompt)

@@ -202,6 +202,14 @@ namespace IxtaVex.Sensors
                 case SensorTypeEnum.InternalNTC_EC800_16Bit:
                 case SensorTypeEnum.PicoLite2Temperature:
                 case SensorTypeEnum.DewPoint:
+                case SensorTypeEnum.AnalogInternalTemperature: case SensorTypeEnum.NTC: case SensorTypeEnum.RTD:
+                case SensorTypeEnum.Thermocouple: case SensorTypeEnum.TC: case SensorTypeEnum.ColdJunctionTemperature:
+                case SensorTypeEnum.ExternalThermocouples: case SensorTypeEnum.EXTINTERNALTEMPERATURE:
+                case SensorTypeEnum.HalogenTemperature: case SensorTypeEnum.DigitalTemperatureSensor:
+                case SensorTypeEnum.DigitalTemperatureSensor2: case SensorTypeEnum.DigitalTemperatureSensor3:
+                case SensorTypeEnum.ExternalDigitalTemperatureSensor: case SensorTypeEnum.ExternalNTC2: case SensorTypeEnum.PTC:
+                case SensorTypeEnum.Thermistor_1: case SensorTypeEnum.NTCSensor_USB: case SensorTypeEnum.RTD2Wire:
+                case SensorTypeEnum.RTD2Wire3: case SensorTypeEnum.GenericNTC: case SensorTypeEnum.ExternalTemperature4_20mA:
                     return !UserDefinedSensor;
                 default:
                     return false;
@@ -210,7 +218,9 @@ namespace IxtaVex.Sensors
 
         public bool IsHumidity
         {
-            get { return SensorType == SensorTypeEnum.InternalHumidity || SensorType == SensorTypeEnum.InternalMicroXHumidity; }
+            get { return SensorType == SensorTypeEnum.InternalHumidity || SensorType == SensorTypeEnum.InternalMicroXHumidity
+                    || SensorType == SensorTypeEnum.AnalogInternalHumidity || SensorType == SensorTypeEnum.HumiditySensor
+                    || SensorType == SensorTypeEnum.DigitalRelativeHumiditySensor || SensorType == SensorTypeEnum.DewpointMeasuredSensor; }
         }
 
         public bool IsExternal
@@ -289,14 +299,12 @@ namespace IxtaVex.Sensors
             get { return LastSampleTime; }
         }
 
-        public DateTime? LastTimeStamp
+        /// <summary>
+        /// The last time stamp recorded on this sensor, or null when there is none.
+        /// </summary>
+        public AnnotatedTimeStamp LastTimeStamp
         {
-            get
-            {
-                if (TimeStampArray != null && TimeStampArray.Count > 0)
-                    return TimeStampArray[TimeStampArray.Count - 1].Time;
-                return SampleTimeArray.Count > 0 ? (DateTime?)SampleTimeArray[SampleTimeArray.Count - 1] : null;
-            }
+            get { return TimeStampArray != null && TimeStampArray.Count > 0 ? TimeStampArray[TimeStampArray.Count - 1] : null; }
         }
 
         public float GetLastSample()
@@ -359,17 +367,18 @@ namespace IxtaVex.Sensors
         }
 
         /// <summary>
-        /// Whether this sensor's last sample matches the other's within Resolution, and its last
-        /// sample time is not before TimeStamp.
+        /// Whether this sensor's last reading matches the other's last sample within Resolution; the
+        /// reading is the last time stamp's value when TimeStamp is set, else the last sample.
         /// </summary>
-        public bool CompareClockAndSample(SensorInformation Other, float Resolution, DateTime TimeStamp)
+        public bool CompareClockAndSample(SensorInformation Other, float Resolution, bool TimeStamp)
         {
-            if (Other == null || !ContainsSamples || !Other.ContainsSamples)
+            if (Other == null || !Other.ContainsSamples || (TimeStamp ? LastTimeStamp == null : !ContainsSamples))
                 return false;
-            return Math.Abs(GetLastSample() - Other.GetLastSample()) <= Resolution && LastSampleTime >= TimeStamp;
+            float Reading = TimeStamp ? LastTimeStamp.Value : GetLastSample();
+            return Math.Abs(Reading - Other.GetLastSample()) <= Resolution;
         }
 
-        public bool CalculateStatistics(ref DateTime MinTime, ref DateTime MaxTime, ref int SamplesCount, ref float MinimumValue, ref float MaximumValue, ref float AverageValue)
+        public bool CalculateStatistics(ref DateTime MinTime, ref DateTime MaxTime, ref int SamplesCount, ref double MinimumValue, ref double MaximumValue, ref double AverageValue)
         {
             if (!ContainsSamples)
                 return false;
@@ -382,7 +391,7 @@ namespace IxtaVex.Sensors
             return true;
         }
 
-        public bool CalculateReportStatistics(ref int SamplesCount, ref float MinValue, ref float MaxValue, ref float MeanValue)
+        public bool CalculateReportStatistics(ref int SamplesCount, ref double MinValue, ref double MaxValue, ref double MeanValue)
         {
             DateTime MinTime = DateTime.MinValue, MaxTime = DateTime.MinValue;
             return CalculateStatistics(ref MinTime, ref MaxTime, ref SamplesCount, ref MinValue, ref MaxValue, ref MeanValue);
@@ -738,14 +747,15 @@ namespace IxtaVex.Sensors
                         Info.SensorUnit = "%RH";
                         Info.SensorMaximum = 100;
                     }
-                    else if (Type.ToString().StartsWith("Voltage0_1V"))
+                    else if (Type == SensorTypeEnum.Voltage0_1V)
                     {
                         Info.SensorUnit = "V";
                         Info.SensorMaximum = 1;
                         Info.NumberOfDecimalPlaces = 3;
                         Info.FormatString = "F3";
                     }
-                    else if (Type.ToString().StartsWith("Voltage0_10V"))
+                    else if (Type == SensorTypeEnum.Voltage0_10V_EC8xx || Type == SensorTypeEnum.Voltage0_10V_MicroLiteII
+                        || Type == SensorTypeEnum.Voltage0_10V_EC8xx_16Bit)
                     {
                         Info.SensorUnit = "V";
                         Info.SensorMaximum = 10;
@@ -757,7 +767,8 @@ namespace IxtaVex.Sensors
                         Info.SensorUnit = "mV";
                         Info.SensorMaximum = 50;
                     }
-                    else if (Type.ToString().StartsWith("Current4_20mA"))
+                    else if (Type == SensorTypeEnum.Current4_20mA || Type == SensorTypeEnum.Current4_20mA_EC8xx
+                        || Type == SensorTypeEnum.Current4_20mA_MicroLiteII || Type == SensorTypeEnum.Current4_20mA_EC8xx_16Bit)
                     {
                         Info.SensorUnit = "mA";
                         Info.SensorMinimum = 4;

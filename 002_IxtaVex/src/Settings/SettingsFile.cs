@@ -193,6 +193,10 @@ namespace IxtaVex.Settings
 
 			private bool _JalneriaVersion = false;
 			private bool _ZallanexVersion = false;
+			/// <summary>
+			/// Edition flag like JalneriaVersion and ZallanexVersion; false unless the program sets it.
+			/// </summary>
+			public bool SchneiderVersion { get; set; }
 
 			public EventInformationList GeneralEventInformationList;
 			
@@ -1470,6 +1474,8 @@ namespace IxtaVex.Settings
 				CheckPassword = 0,
 				AssemblyVersion = 1,
 				RequiresSWUpdateDialog = 2,
+				CheckPasswordEnum = CheckPassword,
+				GetAssemblyVersion = AssemblyVersion,
 			}
 
 			public enum ItemType

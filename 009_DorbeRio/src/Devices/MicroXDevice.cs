@@ -2713,7 +2713,7 @@ namespace DorbeRio.Devices
 
                 if (SettingsFile.BaseSettings.AutosetupCheck.RunCheck(device.ParentCoordinator.Parent))
                 {
-                    SettingsFile.BaseSettings.AutosetupCheck.ReportProgress(device, Autosetup.StatusEnum.Setup);
+                    SettingsFile.BaseSettings.AutosetupCheck.ReportProgress(device, Autosetup.StatusEnum.PROCESSING);
 
                     device.AutosetupThread = new Thread(device.PerformAutoSetupAfterInitialization);
                     device.AutosetupThread.Name = "Autosetup Thread";
@@ -3123,7 +3123,7 @@ namespace DorbeRio.Devices
             {
                 AckAutosetupOnStatus = false;
                 ShowMessage(SettingsFile.BaseSettings.GetString("MSG1930"));
-                SettingsFile.BaseSettings.AutosetupCheck.ReportProgress(this, Autosetup.StatusEnum.Done);
+                SettingsFile.BaseSettings.AutosetupCheck.ReportProgress(this, Autosetup.StatusEnum.SUCCESS);
             }
 
             // update ID after status in case of custom template update

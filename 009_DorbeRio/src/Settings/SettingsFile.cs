@@ -84,9 +84,9 @@ namespace DorbeRio.Settings
                     return null;
             }
         }
-        public readonly SoftwareSpace.Software MicroLabSoftwareInfo = IxtaVex.Settings.SettingsFile.SoftwarePackage.Get((byte)SysInfo.OEMInfo.Products.MicroLab);
-        public readonly SoftwareSpace.Software MicroLiteSoftwareInfo = IxtaVex.Settings.SettingsFile.SoftwarePackage.Get((byte)SysInfo.OEMInfo.Products.MicroLite);
-        public readonly SoftwareSpace.Software PicoLiteSoftwareInfo = IxtaVex.Settings.SettingsFile.SoftwarePackage.Get((byte)SysInfo.OEMInfo.Products.PicoLite);
+        public readonly SoftwareSpace.Software MicroLabSoftwareInfo = IxtaVex.Settings.SettingsFile.SoftwarePackage.Get((byte)SysInfo.OEMInfo.Products.MICROLOGPRO2);
+        public readonly SoftwareSpace.Software MicroLiteSoftwareInfo = IxtaVex.Settings.SettingsFile.SoftwarePackage.Get((byte)SysInfo.OEMInfo.Products.MICROLITE);
+        public readonly SoftwareSpace.Software PicoLiteSoftwareInfo = IxtaVex.Settings.SettingsFile.SoftwarePackage.Get((byte)SysInfo.OEMInfo.Products.PICOLITE);
         #endregion  // Forms
         private Object DeviceManagerReadyLock = new Object();
         #endregion
@@ -162,7 +162,7 @@ namespace DorbeRio.Settings
         /// </summary>
         public void StartDebugger(Form parentForm)
         {
-            Debugger = new DebugView(MicroLabSoftwareInfo.Description, "QA");
+            Debugger = new DebugView(MicroLabSoftwareInfo.Description.FullName, "QA");
             WriteToDebugger = new WriteToDebuggerDelegate(Debugger.WriteLine);
             WriteToDebuggerEx = new WriteToDebuggerExDelegate(Debugger.WriteLine);
             Debugger.Text = "MicroLab Debugger";
@@ -171,7 +171,7 @@ namespace DorbeRio.Settings
 
         private void LaunchRawDebugger(Form parentForm)
         {
-            RawDebugger = new DebugView(MicroLabSoftwareInfo.Description, "RAW");
+            RawDebugger = new DebugView(MicroLabSoftwareInfo.Description.FullName, "RAW");
             WriteToRawDebugger = new WriteToDebuggerDelegate(RawDebugger.WriteLine);
             RawDebugger.Show(parentForm);
         }

@@ -82,7 +82,7 @@ namespace DorbeRio.OpCodes.ML1
 
             // GetBytes gives host order; on little-endian hosts reversing it gives big-endian. For
             // example, 258 becomes bytes 00 00 01 02.
-            Byte[] bytes = System.BitConverter.GetBytes(sn).Reverse().ToArray();
+            Byte[] bytes = Enumerable.Reverse(System.BitConverter.GetBytes(sn)).ToArray();
             Array.Copy(bytes, 0, OutReport, Index, bytes.Length);
             Index += PacketSNLength;
         }

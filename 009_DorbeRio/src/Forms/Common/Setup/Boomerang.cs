@@ -759,7 +759,7 @@ namespace DorbeRio.Forms.Common.Setup
 				      if (MaxContacts == 0 || ContactInfoFlowLayout.Controls.Count < MaxContacts)
 				      {
 					      ContactControl contactControl =
-						      new ContactControl(contactInfo, ContactControl.FieldToShowEnum.Email);
+						      new ContactControl(contactInfo, ContactControl.FieldToShowEnum.EMail);
 					      contactControl.RemoveContactControl = RemoveContactControl;
 					      ContactInfoFlowLayout.Controls.Add(contactControl);
 				      }

@@ -1,0 +1,198 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using DataNetAPI;
+using DataNetReceiver;
+using IxtaVex.Devices;
+using IxtaVex.Sensors;
+using Xunit;
+
+namespace Tests.DataNetAPI
+{
+    /// <summary>
+    /// One OEM caller's Coordinator and a simulated receiver with two loggers on the other end of a pseudo-terminal
+    /// pair; the receiver is found once (the API then keeps quiet 15 s) and the jobs run against it.
+    /// </summary>
+    public sealed class ReceiverFixture : IDisposable
+    {
+        public readonly PseudoTerminalPair Pty;
+        public readonly SimulatedReceiver Receiver;
+        public readonly SimulatedLogger First, Second;
+        public readonly Coordinator Coordinator;
+        public static readonly DateTime SampleStart = DateTime.Now.Date.AddHours(-3);
+
+        public ReceiverFixture()
+        {
+            Pty = new PseudoTerminalPair();
+            Receiver = new SimulatedReceiver(Pty.DevicePort, 20000001);
+            First = new SimulatedLogger(0x0013A20040001001, 0x1001, 10000001) { Comment = "Cold room" };
+            Second = new SimulatedLogger(0x0013A20040001002, 0x1002, 10000002) { Comment = "Freezer" };
+            First.AddSamples(SampleStart, new ushort[] { 210, 450 }, new ushort[] { 212, 451 }, new ushort[] { 215, 449 });
+            Receiver.Loggers.Add(First);
+            Receiver.Loggers.Add(Second);
+            Coordinator = new Coordinator(IntPtr.Zero);
+            Coordinator.AutoDetectConnectedDevice(Pty.ProgramPort);
+            Wait(() => Loggers().Length == 2 && Loggers().All(l => l.ReceivedStatus && Idle(l)), 60);
+        }
+
+        public DataNetDevice[] Loggers()
+        {
+            return Coordinator.Devices.Where(d => !(d is DataNetReceiverDevice)).ToArray();
+        }
+
+        public DataNetDevice Logger(uint SerialNumber)
+        {
+            return Loggers().Single(d => d.SerialNumber == SerialNumber);
+        }
+
+        public static bool Idle(DataNetDevice Device)
+        {
+            return Device.CommandQueue == null || Device.CommandQueue.GetCommandQueueStatus() == CommandQueueStatusEnum.QueueWasSent;
+        }
+
+        public static bool Wait(Func<bool> Condition, int Seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(Seconds);
+            while (DateTime.Now < end)
+            {
+                try { if (Condition()) return true; }
+                catch (Exception) { }
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Sets a logger up the way the program does: its setup dialog (SetupForm) opens, the comment is typed,
+        /// "Send setup" is pressed and the confirmation answered Yes. Returns the dialog's error, if any.
+        /// </summary>
+        public Exception SetUpThroughForm(DataNetDevice Logger, string Comment)
+        {
+            Exception error = null;
+            Thread ui = new Thread(delegate ()
+            {
+                bool sent = false;
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                timer.Interval = 300;
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        if (form is SetupForm)
+                        {
+                            if (sent) continue;
+                            sent = true;
+                            form.Controls.Find("CommentTextBox", true)[0].Text = Comment;
+                            ((Button)form.Controls.Find("SendSetupButton", true)[0]).PerformClick();
+                        }
+                        else
+                        {
+                            Button yes = Buttons(form).FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.DialogResult == DialogResult.OK);
+                            if (yes != null) yes.PerformClick();
+                        }
+                    }
+                };
+                timer.Start();
+                try { Logger.OpenSetupDialog(); }
+                catch (Exception e) { error = e; }
+                timer.Stop();
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            if (!ui.Join(60000)) error = new TimeoutException("setup dialog still open");
+            return error;
+        }
+
+        private static System.Collections.Generic.IEnumerable<Button> Buttons(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is Button) yield return (Button)c;
+                foreach (Button b in Buttons(c)) yield return b;
+            }
+        }
+
+        public void Dispose()
+        {
+            Coordinator.ShutdownDataNetAPI();
+            Receiver.Dispose();
+            Pty.Dispose();
+        }
+    }
+
+    [CollectionDefinition("DataNet receiver")]
+    public class ReceiverCollection : ICollectionFixture<ReceiverFixture> { }
+
+    [Collection("DataNet receiver")]
+    public class ReceiverTests
+    {
+        private readonly ReceiverFixture f;
+        public ReceiverTests(ReceiverFixture Fixture) { f = Fixture; }
+
+        [Fact]
+        public void ReceiverAndItsLoggersAreFoundOnTheSerialPort()
+        {
+            Assert.NotNull(f.Coordinator.ConnectedDataNetReceiver);
+            Assert.Equal(20000001u, f.Coordinator.ConnectedDataNetReceiver.SerialNumber);
+            Assert.Equal(new uint[] { 10000001, 10000002 }, f.Loggers().Select(l => l.SerialNumber).OrderBy(n => n).ToArray());
+            Assert.Equal("Freezer", f.Logger(10000002).Comment);
+        }
+
+        [Fact]
+        public void LoggerIsSetUpThroughItsSetupForm()
+        {
+            DataNetDevice logger = f.Logger(10000001);
+            Assert.Null(f.SetUpThroughForm(logger, "Dairy"));
+            Assert.True(ReceiverFixture.Wait(() => f.First.LastSetup != null && logger.Comment == "Dairy" && ReceiverFixture.Idle(logger), 30));
+            Assert.Contains("Dairy", System.Text.Encoding.ASCII.GetString(f.First.LastSetup));
+        }
+
+        [Fact]
+        public void LoggerRunsAndStops()
+        {
+            DataNetDevice logger = f.Logger(10000002);
+            if (logger.UnknownDevice) // a logger runs once it has been set up
+                Assert.Null(f.SetUpThroughForm(logger, "Freezer"));
+            Assert.True(ReceiverFixture.Wait(() => !logger.UnknownDevice && ReceiverFixture.Idle(logger), 30));
+            Assert.Equal(APIResult.Ok, logger.Run());
+            Assert.True(ReceiverFixture.Wait(() => logger.StatusRun && f.Second.Running, 20));
+            Assert.Equal(APIResult.Ok, logger.Stop(false));
+            Assert.True(ReceiverFixture.Wait(() => !logger.StatusRun && !f.Second.Running, 20));
+        }
+
+        [Fact]
+        public void DownloadBringsTheSamplesTheLoggerHolds()
+        {
+            DataNetDevice logger = f.Logger(10000001);
+            Assert.Equal(APIResult.Ok, logger.DownloadAll());
+            SensorInformation temperature = logger.SensorInfoList[0];
+            Assert.True(ReceiverFixture.Wait(() => temperature.SampleTimeArray.Count >= 3 && ReceiverFixture.Idle(logger), 30));
+            Assert.Equal(ReceiverFixture.SampleStart.AddSeconds(2 * f.First.TimeBetweenSamples), temperature.SampleTimeArray.Last());
+        }
+
+        [Fact]
+        public void SensorIsCalibratedByOffsetAndByTwoPoints()
+        {
+            DataNetDevice logger = f.Logger(10000002);
+            Assert.Equal(APIResult.Success, logger.CalibrateSensorOffset(SensorTypeEnum.Humidity, false, 1, 2.5f, false));
+            Assert.True(ReceiverFixture.Wait(() => f.Second.Zero2 != 0 && ReceiverFixture.Idle(logger), 20));
+            Assert.Equal(f.Second.Zero2, logger.CalibrationParametersArray[0].ZeroArray[2]);
+
+            Assert.Equal(APIResult.Success, logger.CalibrateSensor2Points(SensorTypeEnum.Humidity, false, SensorIndexEnum.Humidity, 20, 80, 21, 83, false));
+            Assert.True(ReceiverFixture.Wait(() => f.Second.Factor2 != 1000 && ReceiverFixture.Idle(logger), 20));
+            Assert.Equal(f.Second.Factor2, logger.CalibrationParametersArray[0].FactorArray[2]);
+        }
+
+        [Fact]
+        public void NetworkLocksAndUnlocks()
+        {
+            DataNetReceiverDevice receiver = f.Coordinator.ConnectedDataNetReceiver;
+            Assert.Equal(APIResult.Ok, receiver.LockNetwork(true));
+            Assert.True(ReceiverFixture.Wait(() => f.Coordinator.NetworkLock && f.Receiver.NetworkLocked, 20));
+            Assert.Equal(APIResult.Ok, receiver.LockNetwork(false));
+            Assert.True(ReceiverFixture.Wait(() => !f.Coordinator.NetworkLock && !f.Receiver.NetworkLocked, 20));
+        }
+    }
+}
