@@ -833,21 +833,21 @@ namespace DataNetR3
             switch (ComboSensorInfo.SensorType)
             {
                 case SensorTypeEnum.AnalogInternalTemperature:
-                    MySetupCommandParameters.InternalTemperatureState = InternalTemperatureStateEnum.EnableMeasureAndSave;
+                    MySetupCommandParameters.InternalTemperatureState = InternalTemperatureStateEnum.InternalTemperatureOnSendData;
                     MySetupCommandParameters.DataLoggerMode = (byte)(MySetupCommandParameters.DataLoggerMode & ~16);  // disable digital temp channel
                     CurrentDataNetDeviceInfo.Setup(MySetupCommandParameters);
                     break;
 
                 case SensorTypeEnum.DigitalInternalTemperature:
-                    MySetupCommandParameters.InternalTemperatureState = InternalTemperatureStateEnum.EnableMeasureAndSave;
+                    MySetupCommandParameters.InternalTemperatureState = InternalTemperatureStateEnum.InternalTemperatureOnSendData;
                     MySetupCommandParameters.DataLoggerMode = (byte)(MySetupCommandParameters.DataLoggerMode | 16); // enable digital temp channel
                     CurrentDataNetDeviceInfo.Setup(MySetupCommandParameters);
                     break;
 
                 case SensorTypeEnum.AnalogInternalHumidity:
-                    MySetupCommandParameters.InternalTemperatureState = InternalTemperatureStateEnum.EnableMeasureAndSave;
+                    MySetupCommandParameters.InternalTemperatureState = InternalTemperatureStateEnum.InternalTemperatureOnSendData;
                     MySetupCommandParameters.DataLoggerMode = (byte)(MySetupCommandParameters.DataLoggerMode & ~16);   // disable Digital temperature
-                    MySetupCommandParameters.InternalHumidityState = InternalHumidityStateEnum.EnableMeasureAndSave;   // enable internal humidity channel
+                    MySetupCommandParameters.InternalHumidityState = InternalHumidityStateEnum.InternalHumidityOnSendData;   // enable internal humidity channel
                     CurrentDataNetDeviceInfo.Setup(MySetupCommandParameters);
                     break;
 

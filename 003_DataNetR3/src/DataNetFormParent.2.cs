@@ -47,8 +47,8 @@ namespace DataNetR3
 
                 TaskbarIcon.BalloonTipText = TaskbarIcon.BalloonTipTitle = TaskbarIcon.Text = SettingsFile.BaseSettings.SoftwareInfo.FullName;
 
-                SettingsFile.SoftwarePackage.RegisterForEvent(SoftwareSpace.SoftwareEventEnum.ValidataModuleRegistered, new RegisteredDelegate(this.onValidataModuleRegistered));
-                SettingsFile.SoftwarePackage.RegisterForEvent(SoftwareSpace.SoftwareEventEnum.ValidataTrialStarted, new ValidataSpace.TrialStartedDelegate(this.onValidataTrialStarted));
+                SettingsFile.SoftwarePackage.RegisterForEvent(SoftwareSpace.SoftwareEventEnum.ModuleRegistered, new RegisteredDelegate(this.onValidataModuleRegistered));
+                SettingsFile.SoftwarePackage.RegisterForEvent(SoftwareSpace.SoftwareEventEnum.TrialStarted, new ValidataSpace.TrialStartedDelegate(this.onValidataTrialStarted));
 
                 List<ToolStripMenuItem> HelpFilesMenuItemsList = new List<ToolStripMenuItem>();
                 foreach (SoftwareSpace.Software software in SettingsFile.SoftwarePackage)

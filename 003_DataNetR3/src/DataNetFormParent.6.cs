@@ -68,7 +68,7 @@ namespace DataNetR3
                         // SaveProject then throws, the trail still records the report as created.
                         if (SettingsFile.BaseSettings.CFRMode == true)
                         {
-                            SettingsFile.CFRDB.AddActionToDataBase(CFR.DataBaseActions.ReportCreated, "", -1, mySaveFileDialog.FileName);
+                            SettingsFile.CFRDB.AddActionToDataBase(CFR.DataBaseActions.ReportCreated, "", -1, mySaveFileDialog.FileName, "");
                         }
                         // The name is assigned before saving. A failed write still leaves later
                         // plain saves targeting this path.
@@ -81,7 +81,7 @@ namespace DataNetR3
                     // An overwrite of an existing project is audited as an edit, not a creation.
                     if (SettingsFile.BaseSettings.CFRMode == true)
                     {
-                        SettingsFile.CFRDB.AddActionToDataBase(CFR.DataBaseActions.ProjectFileEdited, "", -1, CurrentProjectFileName);
+                        SettingsFile.CFRDB.AddActionToDataBase(CFR.DataBaseActions.ProjectFileEdited, "", -1, CurrentProjectFileName, "");
                     }
                     OfflineViewChildForm.SaveProject(CurrentProjectFileName);
                 }
@@ -167,7 +167,7 @@ namespace DataNetR3
                     OfflineViewChildForm.RemoveAllDataFromControls();
                     if (SettingsFile.BaseSettings.CFRMode == true)
                     {
-                        SettingsFile.CFRDB.AddActionToDataBase(CFR.DataBaseActions.ProjectFileOpened, "", -1, myOpenFileDialog.FileName);
+                        SettingsFile.CFRDB.AddActionToDataBase(CFR.DataBaseActions.ProjectFileOpened, "", -1, myOpenFileDialog.FileName, "");
                     }
                     OfflineViewChildForm.LoadProject(myOpenFileDialog.FileName);
                     // Set only after LoadProject returns. A load that throws leaves the name empty

@@ -336,7 +336,7 @@ namespace DataNetR3
                     // The CFR audit entry is written before printing, so it is recorded even if
                     // Print then throws.
                     if (SettingsFile.BaseSettings.CFRMode)
-                        SettingsFile.CFRDB.AddActionToDataBase(CFR.DataBaseActions.Reports1, "");
+                        SettingsFile.CFRDB.AddActionToDataBase(CFR.DataBaseActions.Reports1, "", -1, "", "");
                     MapViewChildForm.Print();
                 }
             }

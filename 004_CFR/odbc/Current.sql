@@ -1,7 +1,7 @@
 -- Template of the CFR database (Current.mdb): the tables and columns CFRDataBase and the user and
 -- group forms read and write, at the 2004/11/09 version. On the first open, CFRDataBase.UpdateDataBase
 -- adds the later actions, the internal users ('Invalid user', ' '), the applications from
--- 'MicroLab Lite' on and the privileges of groups 1 to 3, then marks the file 2011/09/01.
+-- 'MicroLab Lite' on and the privileges of groups 1 to 3, then marks the file 2011/09/02.
 -- The first administrator waits as a pending account ("NewNewNew" + name), set up from the login form.
 -- Put in place with: sqlite3 <folder>/Current.mdb < 004_CFR/odbc/Current.sql
 

@@ -32,6 +32,7 @@ namespace Tests.CFR
                     AddActionToDataBaseDelegate add = session.Db.GetAddActionToDataBaseDelegate();
                     add(DataBaseActions.ActionAlarmOn, "", 1234, "", "High temperature");
                     add(DataBaseActions.ActionAlarmOn, "", 1235, "", "Low temperature");
+                    add(DataBaseActions.EnableAutoFirmwareUpdate, "", -1, "", "");   // an action added after Run All
                     List<AlarmEventInformation> alarms;
                     session.Db.FindUnexplainedAlarms(out alarms);
                     unexplained = alarms.Count;
@@ -52,7 +53,7 @@ namespace Tests.CFR
 
                 Assert.Equal(2, alarmEvents);
                 Assert.Equal(2, unexplained);
-                Assert.Equal(new[] { "Login successful", "Alarm on", "Alarm on", "Update alarm reason", "Update alarm reason" }, beforeRenewal);
+                Assert.Equal(new[] { "Login successful", "Alarm on", "Alarm on", "EnableAutoFirmwareUpdate", "Update alarm reason", "Update alarm reason" }, beforeRenewal);
                 Assert.Equal(beforeRenewal.Count, shown);
                 Assert.Single(Directory.GetFiles(session.Folder, "DatPass *.mdb"));
                 Assert.True(File.Exists(Path.Combine(moved, "Current.mdb")));

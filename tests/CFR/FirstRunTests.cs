@@ -28,6 +28,7 @@ namespace Tests.CFR
 
                 Assert.Equal("Administrator", session.Db.UsersName);
                 Assert.True(session.Db.UserHasPrivilege(DataBasePrivileges.PrivilegeUserAdmin));
+                Assert.True(session.Db.UserHasPrivilege(DataBasePrivileges.SaveProjectAutoDiscard));
                 Assert.Equal("admin", session.Scalar("SELECT UserID FROM UsersTable WHERE UserName = 'Administrator'"));
                 Assert.Equal(new[] { "Login successful" }, session.AuditActions());
                 Assert.Empty(session.MessageBoxes);

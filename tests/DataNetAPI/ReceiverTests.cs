@@ -32,6 +32,8 @@ namespace Tests.DataNetAPI
             First.AddSamples(SampleStart, new ushort[] { 210, 450 }, new ushort[] { 212, 451 }, new ushort[] { 215, 449 });
             Receiver.Loggers.Add(First);
             Receiver.Loggers.Add(Second);
+            // What the host program gives the API: the icon its windows show.
+            IxtaVex.Settings.SettingsFile.BaseSettings.GetIcon = () => global::DataNetAPI.SettingsFile.DataNetAPISettings.DataNetSoftwareInfo.Icon;
             Coordinator = new Coordinator(IntPtr.Zero);
             Coordinator.AutoDetectConnectedDevice(Pty.ProgramPort);
             Wait(() => Loggers().Length == 2 && Loggers().All(l => l.ReceivedStatus && Idle(l)), 60);
@@ -175,14 +177,19 @@ namespace Tests.DataNetAPI
         [Fact]
         public void SensorIsCalibratedByOffsetAndByTwoPoints()
         {
-            DataNetDevice logger = f.Logger(10000002);
+            // An offset is taken against the sensor's readings, so the logger's data comes first.
+            DataNetDevice logger = f.Logger(10000001);
+            if (logger.SensorInfoList[1].SampleValueArray.Count == 0)
+                logger.DownloadAll();
+            Assert.True(ReceiverFixture.Wait(() => logger.SensorInfoList[1].SampleValueArray.Count > 0 && ReceiverFixture.Idle(logger), 30));
+
             Assert.Equal(APIResult.Success, logger.CalibrateSensorOffset(SensorTypeEnum.Humidity, false, 1, 2.5f, false));
-            Assert.True(ReceiverFixture.Wait(() => f.Second.Zero2 != 0 && ReceiverFixture.Idle(logger), 20));
-            Assert.Equal(f.Second.Zero2, logger.CalibrationParametersArray[0].ZeroArray[2]);
+            Assert.True(ReceiverFixture.Wait(() => f.First.Zero2 != 0 && ReceiverFixture.Idle(logger), 20));
+            Assert.Equal(f.First.Zero2, logger.CalibrationParametersArray[0].ZeroArray[2]);
 
             Assert.Equal(APIResult.Success, logger.CalibrateSensor2Points(SensorTypeEnum.Humidity, false, SensorIndexEnum.Humidity, 20, 80, 21, 83, false));
-            Assert.True(ReceiverFixture.Wait(() => f.Second.Factor2 != 1000 && ReceiverFixture.Idle(logger), 20));
-            Assert.Equal(f.Second.Factor2, logger.CalibrationParametersArray[0].FactorArray[2]);
+            Assert.True(ReceiverFixture.Wait(() => f.First.Factor2 != 1000 && ReceiverFixture.Idle(logger), 20));
+            Assert.Equal(f.First.Factor2, logger.CalibrationParametersArray[0].FactorArray[2]);
         }
 
         [Fact]

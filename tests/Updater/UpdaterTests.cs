@@ -27,6 +27,8 @@ namespace Tests.Updater
 
         private static UptodataEmbedded Open(string Password, List<bool> Checks)
         {
+            // The window's background work reports back through this thread's message queue, which the test pumps.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Account account = new Account { Host = "127.0.0.1", Username = "uptodata", Password = Password };
             UptodataEmbedded form = new UptodataEmbedded("Test", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SandboxHeader.AuxiliaryFile), new List<SoftwareDescription> { Edition() },
                 Process.GetCurrentProcess(), false, account, () => { }, null);

@@ -1785,6 +1785,39 @@ namespace CFR
                 myOdbcCommand2 = new OdbcCommand(OdbcCommandString, DataBaseConnection);
                 myOdbcCommand2.ExecuteNonQuery();
             }
+
+            if (VersionDate.Date == new DateTime(2011, 9, 1))
+            {
+                // The actions after Run All get their rows under their member names; each row's ActionIndex is the member's value.
+                string[] NewActionNames = { nameof(DataBaseActions.AllSampleStorageReset), nameof(DataBaseActions.DeviceIdenficationWasRead),
+                    nameof(DataBaseActions.EnableAutoFirmwareUpdate), nameof(DataBaseActions.DisableAutoFirmwareUpdate), nameof(DataBaseActions.SensorsViewClickedResetSelectedValueOn_AllinOnechart) };
+                int[] NewActionTypeIndexes = { 2, 2, 3, 3, 2 };
+                for (int ActionNumber = 0; ActionNumber < NewActionNames.Length; ActionNumber++)
+                {
+                    OdbcCommand InsertCommand = new OdbcCommand("INSERT INTO ActionsTable (ActionIndex, ActionName, ActionTypeIndex) VALUES (?, ?, ?);", DataBaseConnection);
+                    InsertCommand.Parameters.AddWithValue("@p0", (int)Enum.Parse(typeof(DataBaseActions), NewActionNames[ActionNumber]));
+                    InsertCommand.Parameters.AddWithValue("@p1", NewActionNames[ActionNumber]);
+                    InsertCommand.Parameters.AddWithValue("@p2", NewActionTypeIndexes[ActionNumber]);
+                    InsertCommand.ExecuteNonQuery();
+                }
+
+                // The Administrator group gets the new privilege; the other groups get it from the group properties form.
+                OdbcDataReader GroupReader = new OdbcCommand("Select * From GroupTable where GroupIndex = 1", DataBaseConnection).ExecuteReader();
+                if (GroupReader.Read())
+                {
+                    char[] Privileges = ((string)GroupReader["Privileges"]).PadRight((int)DataBasePrivileges.SaveProjectAutoDiscard + 1, '0').ToCharArray();
+                    GroupReader.Close();
+                    Privileges[(int)DataBasePrivileges.SaveProjectAutoDiscard] = '1';
+                    OdbcCommand UpdateCommand = new OdbcCommand("Update GroupTable Set [Privileges] = ? Where GroupIndex = 1", DataBaseConnection);
+                    UpdateCommand.Parameters.AddWithValue("@p0", new string(Privileges));
+                    UpdateCommand.ExecuteNonQuery();
+                }
+
+                VersionDate = new DateTime(2011, 9, 2);
+                OdbcCommand VersionCommand = new OdbcCommand("Update VersionInfo Set [Date] = ? Where Version = 1", DataBaseConnection);
+                VersionCommand.Parameters.AddWithValue("@p0", VersionDate.ToString("yyyy/MM/dd HH:mm:ss"));
+                VersionCommand.ExecuteNonQuery();
+            }
         }
         #endregion Data base managment
         #endregion Data managment

@@ -75,7 +75,7 @@ namespace CFR
             // The privilege code is the index of the character in the Privileges string, not the
             // node's place in the tree. Nodes may be moved between groups freely. A code must
             // never be renumbered or reused, or every stored group would gain or lose rights.
-            // DataSuite codes run from 100 to 166.
+            // DataSuite codes run from 100 to 167.
             AddNewCheckBoxTreeNode(DataAcquisitionTreeNode, CFRSettingsFile.DatPassSettings.GetString("MSG1639"), 100 /*Privilege Code*/);
             AddNewCheckBoxTreeNode(DataAcquisitionTreeNode, CFRSettingsFile.DatPassSettings.GetString("MSG311"), 101);
             AddNewCheckBoxTreeNode(DataAcquisitionTreeNode, CFRSettingsFile.DatPassSettings.GetString("MSG1640"), 102);
@@ -84,6 +84,7 @@ namespace CFR
             AddNewCheckBoxTreeNode(DataAcquisitionTreeNode, CFRSettingsFile.DatPassSettings.GetString("MSG1513"), 105);
             AddNewCheckBoxTreeNode(DataAcquisitionTreeNode, CFRSettingsFile.DatPassSettings.GetString("MSG1643"), 106);
             AddNewCheckBoxTreeNode(DataAcquisitionTreeNode, CFRSettingsFile.DatPassSettings.GetString("MSG1644"), 107);
+            AddNewCheckBoxTreeNode(DataAcquisitionTreeNode, nameof(DataBasePrivileges.SaveProjectAutoDiscard), (byte)DataBasePrivileges.SaveProjectAutoDiscard);
 
             // Data Suite            
             TreeNode DataSuiteTreeNode2 = AddGroupTreeNode(DataSuiteTreeNode, CFRSettingsFile.DatPassSettings.GetString("MSG1886"), 3 /*Icon Index*/);

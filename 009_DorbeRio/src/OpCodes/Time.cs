@@ -16,9 +16,10 @@ namespace DorbeRio.OpCodes
         public byte Minute { get; set; }
         public int Second { get; set; }
 
+        /// <summary>A new time holds the host's clock; Invalidate clears it.</summary>
         protected Time()
         {
-            Invalidate();
+            Set(DateTime.Now);
         }
 
         protected Time(Time TimeObject)

@@ -73,7 +73,7 @@ namespace DataNetR3.Dialogs.InitialRegistration
                     case SoftwareSpace.Software.ValidationResult.Activated:
                     // A running trial counts as activated, alongside full activation and free
                     // modules.
-                    case SoftwareSpace.Software.ValidationResult.TrialShortened:
+                    case SoftwareSpace.Software.ValidationResult.Trial:
                     case SoftwareSpace.Software.ValidationResult.Free:
                         return true;
 
@@ -131,7 +131,7 @@ namespace DataNetR3.Dialogs.InitialRegistration
         {
             // On a suspended trial this button resumes it. Otherwise a trial starts only if the
             // pre-check accepts.
-            if (Module.ActivationState == SoftwareSpace.Software.ValidationResult.TrialSuspended)
+            if (Module.ActivationState == SoftwareSpace.Software.ValidationResult.Suspended)
                 Module.SuspendTrial(false);
             else
             {
@@ -160,17 +160,17 @@ namespace DataNetR3.Dialogs.InitialRegistration
                     setTrialButton(TrialStateEnum.INVISIBLE);
                     break;
 
-                case SoftwareSpace.Software.ValidationResult.TrialShortened:
+                case SoftwareSpace.Software.ValidationResult.Trial:
                     setActivationButton(ActivateStateEnum.ACTIVATE);
                     setTrialButton(TrialStateEnum.DAYS_LEFT);
                     break;
 
-                case SoftwareSpace.Software.ValidationResult.TrialInactive:
+                case SoftwareSpace.Software.ValidationResult.PreTrial:
                     setActivationButton(ActivateStateEnum.ACTIVATE);
                     setTrialButton(TrialStateEnum.START);
                     break;
 
-                case SoftwareSpace.Software.ValidationResult.TrialExpired:
+                case SoftwareSpace.Software.ValidationResult.Expired:
                     setActivationButton(ActivateStateEnum.ACTIVATE);
                     setTrialButton(TrialStateEnum.EXPIRED);
                     break;
@@ -180,7 +180,7 @@ namespace DataNetR3.Dialogs.InitialRegistration
                     setTrialButton(TrialStateEnum.INVISIBLE);
                     break;
 
-                case SoftwareSpace.Software.ValidationResult.TrialSuspended:
+                case SoftwareSpace.Software.ValidationResult.Suspended:
                     setActivationButton(ActivateStateEnum.ACTIVATE);
                     setTrialButton(TrialStateEnum.RESUME);
                     break;

@@ -205,7 +205,7 @@ namespace DorbeRio.Forms.EC8xx {
 			// boomerang is turned off.
 			this.OpCodex.SetBoomerang.Reset();
 			if (SettingsFile.BaseSettings.CFRMode && this.BoomerangTabPage.CFRActionInfo.Active) {
-				IxtaVex.Settings.SettingsFile.CFRDB.AddActionToDataBase(DataBaseActions.BoomerangActive, this.BoomerangTabPage.CFRActionInfo.CFRReason, this.deviceInfo.SerialNumber, "", deviceInfo.DeviceNameInformationStringForDB);
+				IxtaVex.Settings.SettingsFile.CFRDB.AddActionToDataBase(DataBaseActions.ActionModifiedBoomerangSetup, this.BoomerangTabPage.CFRActionInfo.CFRReason, this.deviceInfo.SerialNumber, "", deviceInfo.DeviceNameInformationStringForDB);
 			}
 			this.OpCodex.Setup.BoomerangActive = this.BoomerangTabPage.BoomerangActive;
 			if (this.OpCodex.Setup.BoomerangActive) {

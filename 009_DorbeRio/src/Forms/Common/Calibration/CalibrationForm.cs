@@ -351,7 +351,7 @@ namespace DorbeRio.Forms.Common.Calibration
 					case APIResult.OK:
 						if (SettingsFile.BaseSettings.CFRMode)
 						{
-							IxtaVex.Settings.SettingsFile.CFRDB.AddActionToDataBase(DataBaseActions.Calibrate2Points, reasonText, deviceInfo.SerialNumber, "", deviceInfo.DeviceNameInformationStringForDB); ;
+							IxtaVex.Settings.SettingsFile.CFRDB.AddActionToDataBase(DataBaseActions.ActionCalibrateDevice, reasonText, deviceInfo.SerialNumber, "", deviceInfo.DeviceNameInformationStringForDB); ;
 						}
 						break;
 				}
@@ -493,7 +493,7 @@ namespace DorbeRio.Forms.Common.Calibration
 					case APIResult.OK:
 						if (SettingsFile.BaseSettings.CFRMode)
 						{
-							IxtaVex.Settings.SettingsFile.CFRDB.AddActionToDataBase(DataBaseActions.ResetCalibrationCoefficients, reasonText, deviceInfo.SerialNumber, "", deviceInfo.DeviceNameInformationStringForDB); ;
+							IxtaVex.Settings.SettingsFile.CFRDB.AddActionToDataBase(DataBaseActions.ActionResetCalibration, reasonText, deviceInfo.SerialNumber, "", deviceInfo.DeviceNameInformationStringForDB); ;
 						}
 						break;
 				}

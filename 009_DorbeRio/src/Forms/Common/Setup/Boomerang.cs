@@ -477,7 +477,7 @@ namespace DorbeRio.Forms.Common.Setup
             this.Image = null;
             Text = Settings.SettingsFile.BaseSettings.GetString("MSG1362");
               // ParentForm is read inside the constructor, before the page is placed on any form.
-              CFRActionInfo = new ActionInformation(ParentForm, DataBaseActions.Boomerang);
+              CFRActionInfo = new ActionInformation(ParentForm, DataBaseActions.ActionModifiedBoomerangSetup);
 	      }
 	
 	      /// <summary>
