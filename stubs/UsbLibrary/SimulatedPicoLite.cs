@@ -232,8 +232,9 @@ namespace UsbLibrary
             r[12] = (byte)(IntervalUnitsValue >> 8);
             r[13] = AlarmHigh;
             r[14] = AlarmLow;
-            // Battery as two ADC values: level = low / high * 431.2
-            ushort high = 4312, low = (ushort)Math.Round(Battery * 10.0);
+            // Battery as two ADC values: level = low / high * 431.2, truncated; one count more keeps the
+            // quotient from falling just under a whole percent.
+            ushort high = 4312, low = (ushort)(Battery * 10 + 1);
             r[18] = (byte)(high >> 8); r[19] = (byte)high;
             r[20] = (byte)(low >> 8); r[21] = (byte)low;
             r[22] = (byte)(MemoryFull ? 0xAA : 0);

@@ -80,6 +80,8 @@ namespace Tests.DataNetAPI
                 timer.Interval = 300;
                 timer.Tick += delegate
                 {
+                    // Clicks are posted, not made inside the tick: a click that opens a message box would
+                    // otherwise hold the timer until the box is gone.
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                     {
                         if (form is SetupForm)
@@ -87,12 +89,14 @@ namespace Tests.DataNetAPI
                             if (sent) continue;
                             sent = true;
                             form.Controls.Find("CommentTextBox", true)[0].Text = Comment;
-                            ((Button)form.Controls.Find("SendSetupButton", true)[0]).PerformClick();
+                            Button send = (Button)form.Controls.Find("SendSetupButton", true)[0];
+                            form.BeginInvoke((MethodInvoker)delegate { send.PerformClick(); });
                         }
                         else
                         {
-                            Button yes = Buttons(form).FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.DialogResult == DialogResult.OK);
-                            if (yes != null) yes.PerformClick();
+                            // The confirmation: its first button is Yes.
+                            Button yes = Buttons(form).FirstOrDefault();
+                            if (yes != null) form.BeginInvoke((MethodInvoker)delegate { yes.PerformClick(); });
                         }
                     }
                 };

@@ -63,6 +63,17 @@ namespace DorbeRio.Forms.Common {
 		}
 
 		/// <summary>
+		/// Joins the sensors page to the properties page: a sensor control added follows the
+		/// temperature unit chosen there, and the logging time shown there follows the sensors.
+		/// </summary>
+		protected void JoinPages() {
+			Properties properties = this.MultiPropertiesTabPage ?? this.PropertiesTabPage;
+			if (this.SensorsTabPage == null || properties == null) return;
+			this.SensorsTabPage.RegisterForUnitChange = properties.RegisterForUnitChange;
+			this.SensorsTabPage.UpdateLoggingTime = properties.UpdateLoggingDuration;
+		}
+
+		/// <summary>
 		/// Writes the pages to the logger; in a multi setup each logger first gets its own serial
 		/// number and comment from the details page, then every logger its setup.
 		/// </summary>

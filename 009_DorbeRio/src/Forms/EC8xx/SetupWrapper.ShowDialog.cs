@@ -11,6 +11,7 @@ namespace DorbeRio.Forms.EC8xx {
 			this.multiSetupWrappers = MultiSetupWrappers;
 			this.OpenSetupForm(MultiSetupWrappers, Autorun, RunAfterSetup, delegate {
 				this.InitializeSetupPages();
+				this.JoinPages();
 				this.InitializeTagPages();
 				if (SensorInfo != null) {
 					this.InitializeSensorSetup(SensorInfo);

@@ -242,6 +242,7 @@ namespace DorbeRio.Forms.ML1
                 }
                 else
                     PropertiesTabPage = new cf.Properties(false, EnableSetupAndRun, SensorsTabPage.GetNumberOfActiveSensors);
+                JoinPages();
                 InitializeTagPages();
                 if (SensorInfo != null) InitializeSensorSetup(SensorInfo);
             });
