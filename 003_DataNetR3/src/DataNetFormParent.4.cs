@@ -366,12 +366,14 @@ namespace DataNetR3
             try
             {
                 SensorViewChildForm.Size = ViewSize;
+                // Checked before Activate, so the child activation it raises finds the buttons
+                // in step and does not click the sensor view button again.
+                MainToolStripSensorViewButton.Checked = true;
                 SensorViewChildForm.Activate();
                 if (!SensorViewChildForm.Visible)
                 {
                     SensorViewChildForm.Visible = true;
                 }
-                MainToolStripSensorViewButton.Checked = true;
                 
                 MapViewChildForm.CloseDeviceToolTip();
                 MapViewChildForm.Size = new System.Drawing.Size(0, 0);
@@ -465,9 +467,8 @@ namespace DataNetR3
                     OfflineViewChildForm.Visible = true;
                 }
                 OfflineViewChildForm.Size = ViewSize;
-                OfflineViewChildForm.Activate();
-
                 MainToolStripOfflineViewButton.Checked = true;
+                OfflineViewChildForm.Activate();
 
                 MapViewChildForm.CloseDeviceToolTip();
                 SensorViewChildForm.CloseToolTip();

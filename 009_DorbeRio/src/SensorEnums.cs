@@ -19,14 +19,16 @@ namespace DorbeRio
     }
 
     /// <summary>
-    /// Input a sensor is read from: the built-in ones first, then the external input (Analog1);
-    /// the dew point is computed and numbered after them.
+    /// Input a sensor is read from, which is also its slot in the logger's sensor list (the setup
+    /// pages find a sensor's control by it): the built-in ones first, then the analog inputs from
+    /// Analog1 on; the dew point is computed and numbered after them. A one-sensor logger (PicoLite)
+    /// has its single input, External, in the first slot.
     /// </summary>
     public enum SensorInputEnum : byte
     {
-        Internal = 0,
+        Internal = 0, External = Internal,
         InternalHumidity = 1,
-        External = 2, Analog1 = External,
+        Analog1 = 2,
         DewPoint = 3
     }
 }

@@ -24,8 +24,11 @@ namespace DataNetReceiver
         public byte SamplesBetweenTransmissions = 1;
         public byte Battery = 90;
         public string Comment = "";
-        /// <summary>Calibration as the last SetMiniDataNetCalibration left it: factor and zero of channels 1 and 2.</summary>
-        public ushort Factor1 = 1000, Factor2 = 1000;
+        /// <summary>
+        /// Calibration as the last SetMiniDataNetCalibration left it: factor (32768 is a gain of 1) and zero of
+        /// channels 1 and 2.
+        /// </summary>
+        public ushort Factor1 = 32768, Factor2 = 32768;
         public short Zero1, Zero2;
         /// <summary>Samples the logger holds: the time, then one raw value per active sensor (temperature, humidity).</summary>
         public readonly List<KeyValuePair<DateTime, ushort[]>> Samples = new List<KeyValuePair<DateTime, ushort[]>>();
@@ -206,7 +209,12 @@ namespace DataNetReceiver
                 case 0x43: SendStatus(logger); break;
                 case 0x49: logger.Running = true; break;
                 case 0x48: logger.Running = false; break;
-                case 0x41: logger.LastSetup = parameters; ApplySetup(logger, parameters); break;
+                case 0x41: case 0xB2: case 0xB3: case 0xC1: // logger setup (a run is a setup with the run bit)
+                    // Parameters: time (4 bytes), mode (bit 0 runs), interval (2 bytes), ...
+                    logger.LastSetup = parameters;
+                    logger.Running = (parameters[4] & 0x01) != 0;
+                    logger.TimeBetweenSamples = (ushort)(parameters[5] * 256 + parameters[6]);
+                    break;
                 case 0x61: lock (logger.Samples) logger.Unsent = 0; break;
                 case 0x62: SendData(logger); break;
                 case 0xB9: // factor and zero of channels 1 and 2
@@ -321,12 +329,6 @@ namespace DataNetReceiver
             }
         }
 
-        /// <summary>Takes the interval and the comment out of a logger setup command (the layout SendDataLoggerSetupCommand writes).</summary>
-        private static void ApplySetup(SimulatedLogger l, byte[] p)
-        {
-            if (p.Length >= 3)
-                l.TimeBetweenSamples = (ushort)(p[1] * 256 + p[2]);
-        }
         #endregion
 
         #region Encodings

@@ -23,7 +23,8 @@ namespace UsbLibrary
         // Send opcodes
         const byte Reset = 0x09, Setup = 0x11, Status = 0x12, Run = 0x13, Stop = 0x14, Download = 0x15, SetSN = 0x16,
             SetCalibration = 0x17, DownloadTimeStamp = 0x18, TimerRun = 0x19, FirmwareUpload = 0x31,
-            FirmwareUploadDone = 0x33, TestHardware = 0x42, MarkTimeStamp = 0x50, SetDebugMode = 0x90, GetDebugMode = 0x91;
+            FirmwareUploadDone = 0x33, TestHardware = 0x42, GetBoomerang = 0x43, SetBoomerang = 0x44, MarkTimeStamp = 0x50,
+            SetDebugMode = 0x90, GetDebugMode = 0x91;
         // Reply opcodes
         const byte AckDownloadTimeStampInfo = 0x20, AckStatus = 0x21, AckDownloadInfo = 0x23, AckDataPacket = 0x24,
             AckTimeStampPacket = 0x25, AckOpCode = 0x28, AckFirmwareSegment = 0x32, AckTestHardware = 0x41;
@@ -67,6 +68,9 @@ namespace UsbLibrary
         private readonly List<DateTime> timeStamps = new List<DateTime>();
         private int downloadAddress;
         private int timeStampIndex;
+
+        // Boomerang: the two address banks and the info record, as the program wrote them
+        private readonly byte[][] boomerang = { new byte[61], new byte[61], new byte[61] };
 
         // Firmware
         public readonly List<byte[]> FirmwareSegments = new List<byte[]>();
@@ -160,8 +164,21 @@ namespace UsbLibrary
                     case MarkTimeStamp: timeStamps.Add(Clock); reply(Ack(opcode)); break;
                     case Reset: DoReset(); reply(Ack(opcode)); break;
                     case SetDebugMode: DebugMode = report[2] != 0; reply(Ack(opcode)); break;
-                    case GetDebugMode: { byte[] r = New(GetDebugMode); r[2] = (byte)(DebugMode ? 1 : 0); reply(r); } break;
-                    case TestHardware: { byte[] r = New(AckTestHardware); r[2] = 1; reply(r); } break;
+                    case GetDebugMode: { byte[] r = New(GetDebugMode); r[2] = (byte)(DebugMode ? 1 : 0); reply(r); reply(Ack(opcode)); } break;
+                    case TestHardware: { byte[] r = New(AckTestHardware); r[2] = 1; reply(r); reply(Ack(opcode)); } break;
+                    case SetBoomerang:
+                        if (report[2] < boomerang.Length)
+                            Array.Copy(report, 3, boomerang[report[2]], 0, boomerang[report[2]].Length);
+                        reply(Ack(opcode)); break;
+                    case GetBoomerang:
+                        if (report[2] < boomerang.Length)
+                        {
+                            byte[] r = New(GetBoomerang);
+                            r[2] = report[2];
+                            Array.Copy(boomerang[report[2]], 0, r, 3, boomerang[report[2]].Length);
+                            reply(r);
+                        }
+                        reply(Ack(opcode)); break;
                     case FirmwareUpload: FirmwareSegment(report, reply); break;
                     case FirmwareUploadDone: FirmwareDoneState = report[2]; reply(Ack(opcode)); break;
                     default: break; // a real logger ignores what it does not know

@@ -7,6 +7,8 @@ using DataNetAPI;
 using DataNetReceiver;
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
+using SoftwareSpace;
+using ValidataSpace;
 using Xunit;
 
 namespace Tests.DataNetAPI
@@ -187,13 +189,15 @@ namespace Tests.DataNetAPI
                 logger.DownloadAll();
             Assert.True(ReceiverFixture.Wait(() => logger.SensorInfoList[1].SampleValueArray.Count > 0 && ReceiverFixture.Idle(logger), 30));
 
-            Assert.Equal(APIResult.Success, logger.CalibrateSensorOffset(SensorTypeEnum.Humidity, false, 1, 2.5f, false));
-            Assert.True(ReceiverFixture.Wait(() => f.First.Zero2 != 0 && ReceiverFixture.Idle(logger), 20));
-            Assert.Equal(f.First.Zero2, logger.CalibrationParametersArray[0].ZeroArray[2]);
-
+            // Two points (a humidity sensor takes them only while uncalibrated): gain 60/62, offset 20 - 21*60/62.
             Assert.Equal(APIResult.Success, logger.CalibrateSensor2Points(SensorTypeEnum.Humidity, false, SensorIndexEnum.Humidity, 20, 80, 21, 83, false));
-            Assert.True(ReceiverFixture.Wait(() => f.First.Factor2 != 1000 && ReceiverFixture.Idle(logger), 20));
-            Assert.Equal(f.First.Factor2, logger.CalibrationParametersArray[0].FactorArray[2]);
+            // The logger takes the new factor and the API reads it back.
+            Assert.True(ReceiverFixture.Wait(() => f.First.Factor2 != 32768 && logger.CalibrationParametersArray[0].FactorArray[2] == f.First.Factor2, 20));
+            Assert.Equal((ushort)Math.Round(32768 * 60.0 / 62), f.First.Factor2);
+
+            short zero = f.First.Zero2;
+            Assert.Equal(APIResult.Success, logger.CalibrateSensorOffset(SensorTypeEnum.Humidity, false, 1, 2.5f, false));
+            Assert.True(ReceiverFixture.Wait(() => f.First.Zero2 != zero && logger.CalibrationParametersArray[0].ZeroArray[2] == f.First.Zero2, 20));
         }
 
         [Fact]
@@ -204,6 +208,56 @@ namespace Tests.DataNetAPI
             Assert.True(ReceiverFixture.Wait(() => f.Coordinator.NetworkLock && f.Receiver.NetworkLocked, 20));
             Assert.Equal(APIResult.Ok, receiver.LockNetwork(false));
             Assert.True(ReceiverFixture.Wait(() => !f.Coordinator.NetworkLock && !f.Receiver.NetworkLocked, 20));
+        }
+
+        [Fact]
+        public void OemStartRunsInTheTrialAndIsRefusedOnceTheTrialHasExpired()
+        {
+            // The fixture's Coordinator was made as an OEM caller makes it, which started the trial.
+            Software module = global::DataNetAPI.SettingsFile.DataNetAPISettings.DataNetSoftwareInfo;
+            Assert.True(DataNetValidation.TrialStarted);
+            Assert.False(DataNetValidation.TrialExpired);
+            string file = Directory.GetFiles(ValidataClass.DataFolder, "*.trial")
+                .Single(p => Path.GetFileName(p).Contains(" " + module.Description.Module.FullName + " "));
+            string kept = File.ReadAllText(file);
+            try
+            {
+                File.WriteAllText(file, "Start=" + DateTime.UtcNow.AddDays(-30.5).ToString("o"));
+                Assert.ThrowsAny<Exception>(() => new Coordinator(IntPtr.Zero));
+                Assert.True(DataNetValidation.TrialExpired);
+            }
+            finally
+            {
+                File.WriteAllText(file, kept);
+            }
+        }
+
+        [Fact]
+        public void RegistrationAndActivationKeysAreRefused()
+        {
+            Assert.ThrowsAny<Exception>(() => DataNetValidation.Register("123AAAAAA"));
+            Assert.ThrowsAny<Exception>(() => DataNetValidation.RegisterOffline("123AAAAAA", "ABCD-EFGH-IJKL"));
+            Assert.ThrowsAny<Exception>(() => DaqLinkValidation.Register("123AAAAAA"));
+            Assert.ThrowsAny<Exception>(() => DaqLinkValidation.RegisterOffline("123AAAAAA", "ABCD-EFGH-IJKL"));
+            Assert.False(DataNetValidation.Activated);
+            Assert.False(DaqLinkValidation.Activated);
+        }
+
+        [Fact]
+        public void ShutdownTellsTheReceiverAndClosesThePort()
+        {
+            using (PseudoTerminalPair pty = new PseudoTerminalPair())
+            using (SimulatedReceiver receiver = new SimulatedReceiver(pty.DevicePort, 20000002) { Address = 0x0013A20040000002 })
+            {
+                Coordinator coordinator = new Coordinator(IntPtr.Zero);
+                coordinator.AutoDetectConnectedDevice(pty.ProgramPort);
+                Assert.True(ReceiverFixture.Wait(() => coordinator.ConnectedDataNetReceiver != null, 20));
+                Assert.Equal(APIResult.Ok, coordinator.ShutdownDataNetAPI());
+                Assert.True(ReceiverFixture.Wait(() => receiver.ReceivedOpCodes().Contains(0x15), 5));
+                int count = receiver.ReceivedOpCodes().Count;
+                Thread.Sleep(1500);
+                Assert.Equal(count, receiver.ReceivedOpCodes().Count);
+            }
         }
     }
 }

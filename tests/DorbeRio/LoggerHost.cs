@@ -33,6 +33,11 @@ namespace Tests.DorbeRio
             {
                 try
                 {
+                    // As the program's settings start-up (SettingsFile.InitializeSettings) leaves them.
+                    BaseSettingsFile.BaseSettings.ProductionMode = false;
+                    BaseSettingsFile.BaseSettings.PrintDEBUGMessages = false;
+                    BaseSettingsFile.BaseSettings.MicroLiteIEnabled = true;
+                    BaseSettingsFile.BaseSettings.UTC0 = false;
                     IxtaVex.Sensors.SensorInformation.InitSystemSensorInfoList();
                     BaseSettingsFile.BaseSettings.InitializeDelegate(new IxtaVex.Settings.StringMethodDelegate(() => "3.0.0.0"),
                         BaseSettingsFile.DelegateEnum.GetAssemblyVersion);

@@ -123,5 +123,44 @@ namespace Tests.DorbeRio
             }
             finally { UsbBus.Unplug(logger.UID); }
         }
-    }
+            /// <summary>Run starts the logger, Stop stops it; the program's state follows the logger's.</summary>
+        [Fact]
+        public void RunStartsAndStopStopsTheLogger()
+        {
+            SimulatedPicoLite logger = new SimulatedPicoLite("run-1") { SerialNumber = "10000501" };
+            UsbBus.Plug(logger);
+            try
+            {
+                MicroXDevice device = host.WaitForDevice(10000501);
+                device.Run();
+                LoggerHost.WaitFor(() => logger.Running && device.Running);
+                device.Stop();
+                LoggerHost.WaitFor(() => !logger.Running && !device.Running);
+            }
+            finally { UsbBus.Unplug(logger.UID); }
+        }
+
+        /// <summary>The samples a logger holds (read from a run's logger file) are downloaded with their times.</summary>
+        [Fact]
+        public void DownloadBringsTheLoggersSamples()
+        {
+            IUsbDevice logger = SimulatedLoggers.Parse(new[]
+            {
+                "logger download-1 PicoLite sn=10000601 interval=15",
+                "samples download-1 2024-05-01T10:00:00 4.5 5 -12.5 20"
+            })[0];
+            UsbBus.Plug(logger);
+            try
+            {
+                MicroXDevice device = host.WaitForDevice(10000601);
+                device.DownloadAnew();
+                LoggerHost.WaitFor(() => device.SensorInfoList[0].SampleValueArray.Count >= 4 && !device.Downloading);
+                Assert.Equal(new[] { 4.5f, 5f, -12.5f, 20f }, device.SensorInfoList[0].SampleValueArray.ToArray());
+                DateTime first = new DateTime(2024, 5, 1, 10, 0, 0);
+                Assert.Equal(new[] { first, first.AddMinutes(15), first.AddMinutes(30), first.AddMinutes(45) },
+                    device.SensorInfoList[0].SampleTimeArray.ToArray());
+            }
+            finally { UsbBus.Unplug(logger.UID); }
+        }
+}
 }

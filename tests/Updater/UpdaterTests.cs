@@ -20,34 +20,48 @@ namespace Tests.Updater
         // The program keeps its metafile, and installs Application files, beside the running executable.
         private static readonly string ExeFolder = Path.GetDirectoryName(Application.ExecutablePath);
 
+        // Stands for the program's message loop: what the window's background work posts back is run on the
+        // test's thread. (Mono's WindowsFormsSynchronizationContext posts to the first thread that made one.)
+        private sealed class Pump : SynchronizationContext
+        {
+            private readonly Queue<Action> Posted = new Queue<Action>();
+            public override void Post(SendOrPostCallback d, object state) { lock (Posted) Posted.Enqueue(() => d(state)); }
+            public void Run()
+            {
+                Application.DoEvents();
+                for (Action a; (a = Take()) != null; ) a();
+            }
+            private Action Take() { lock (Posted) return Posted.Count > 0 ? Posted.Dequeue() : null; }
+        }
+        private readonly Pump Loop = new Pump();
+
         private static SoftwareDescription Edition()
         {
             return new SoftwareDescription { OEM = new ItemDescription("T", "Test", "T"), Product = new ItemDescription("U", "Updater", "U"), Module = new ItemDescription("M", "Module", "M"), Checked = true };
         }
 
-        private static UptodataEmbedded Open(string Password, List<bool> Checks)
+        private UptodataEmbedded Open(string Password, List<bool> Checks)
         {
-            // The window's background work reports back through this thread's message queue, which the test pumps.
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Account account = new Account { Host = "127.0.0.1", Username = "uptodata", Password = Password };
             UptodataEmbedded form = new UptodataEmbedded("Test", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SandboxHeader.AuxiliaryFile), new List<SoftwareDescription> { Edition() },
                 Process.GetCurrentProcess(), false, account, () => { }, null);
             form.API.CheckingForUpdatesEvent += (ok, error) => Checks.Add(ok && error == "");
             form.Show();
             for (Stopwatch w = Stopwatch.StartNew(); w.Elapsed.TotalSeconds < 20 && form.Controls.Find("UpdateProcessControl", true).Length == 0; Thread.Sleep(10))
-                Application.DoEvents();
+                Loop.Run();
             return form;
         }
 
         private static T Find<T>(Form form, string name) where T : Control { return (T)form.Controls.Find(name, true)[0]; }
 
         // Clicks Next, then lets the window work until it reaches one of the given stages.
-        private static StageEnum Next(Form form, params StageEnum[] until)
+        private StageEnum Next(Form form, params StageEnum[] until)
         {
             UpdateProcessControl process = Find<UpdateProcessControl>(form, "UpdateProcessControl");
+            SynchronizationContext.SetSynchronizationContext(Loop); // after WinForms has put in its own
             Find<Button>(form, "Next").PerformClick();
             for (Stopwatch w = Stopwatch.StartNew(); until.Length > 0 && w.Elapsed.TotalSeconds < 60 && Array.IndexOf(until, process.Stage) < 0; Thread.Sleep(10))
-                Application.DoEvents();
+                Loop.Run();
             return process.Stage;
         }
 
