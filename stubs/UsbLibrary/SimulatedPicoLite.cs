@@ -53,7 +53,8 @@ namespace UsbLibrary
         public int TimerSeconds;
         public bool TimerEnabled;
         public ushort AlarmDelay = 0xFFFF;
-        public ushort Gain = 0x8000;
+        /// <summary>Calibration: gain in thousandths (1000 leaves readings as they are), offset in half units.</summary>
+        public ushort Gain = 1000;
         public short Offset;
         public bool DebugMode;
         /// <summary>The temperature (°C) a running logger measures now.</summary>
@@ -319,9 +320,7 @@ namespace UsbLibrary
             reply(Ack(Download));
             switch (command)
             {
-                case 1: // Anew
-                case 3: // GetDownloadInfo
-                    downloadAddress = MemoryStart;
+                case 3: // GetDownloadInfo: the addresses the samples fill and the first sample's time
                     byte[] info = New(AckDownloadInfo);
                     ushort start = MemoryStart, end = (ushort)(MemoryStart + readings.Count), absEnd = (ushort)(MemoryStart + MemorySize);
                     BitConverter.GetBytes(start).CopyTo(info, 2);
@@ -330,18 +329,12 @@ namespace UsbLibrary
                     PutTime(info, 8, LogStart);
                     reply(info);
                     break;
+                case 1: // Anew: the first packet
+                    downloadAddress = MemoryStart;
+                    SendPacket(reply);
+                    break;
                 case 0: // Next
-                    if (downloadAddress >= MemoryStart + readings.Count)
-                        break;
-                    byte[] packet = New(AckDataPacket);
-                    BitConverter.GetBytes((ushort)downloadAddress).CopyTo(packet, 2);
-                    for (int i = 0; i < ReadingsPerPacket; i++)
-                    {
-                        int n = downloadAddress - MemoryStart + i;
-                        packet[4 + i] = n < readings.Count ? readings[n] : (byte)0xE0;
-                    }
-                    downloadAddress += ReadingsPerPacket;
-                    reply(packet);
+                    SendPacket(reply);
                     break;
                 default: // Cancel
                     downloadAddress = MemoryStart + readings.Count;
@@ -349,12 +342,26 @@ namespace UsbLibrary
             }
         }
 
+        private void SendPacket(Action<byte[]> reply)
+        {
+            if (downloadAddress >= MemoryStart + readings.Count)
+                return;
+            byte[] packet = New(AckDataPacket);
+            BitConverter.GetBytes((ushort)downloadAddress).CopyTo(packet, 2);
+            for (int i = 0; i < ReadingsPerPacket; i++)
+            {
+                int n = downloadAddress - MemoryStart + i;
+                packet[4 + i] = n < readings.Count ? readings[n] : (byte)0xE0;
+            }
+            downloadAddress += ReadingsPerPacket;
+            reply(packet);
+        }
+
         private void TimeStampCommand(byte command, Action<byte[]> reply)
         {
             reply(Ack(DownloadTimeStamp));
             switch (command)
             {
-                case 1:
                 case 3:
                     timeStampIndex = 0;
                     byte[] info = New(AckDownloadTimeStampInfo);
@@ -364,6 +371,9 @@ namespace UsbLibrary
                     PutTime(info, 8, LogStart);
                     reply(info);
                     break;
+                case 1:
+                    timeStampIndex = 0;
+                    goto case 0;
                 case 0:
                     if (timeStampIndex >= timeStamps.Count)
                         break;

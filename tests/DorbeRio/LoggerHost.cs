@@ -121,6 +121,16 @@ namespace Tests.DorbeRio
             return OnUi(() => { R result = read(form); if (!form.IsDisposed) form.Close(); return result; });
         }
 
+        /// <summary>Answers the question box the program put up (MessageBox) with the button giving answer.</summary>
+        public void Answer(DialogResult answer, int seconds = 30)
+        {
+            Button button = null;
+            WaitFor(() => (button = OnUi(() => Application.OpenForms.Cast<Form>()
+                .SelectMany(f => f.Controls.Cast<Control>()).OfType<Button>()
+                .FirstOrDefault(b => (b.DialogResult == answer || b.Text.Replace("&", "") == answer.ToString()) && b.FindForm().GetType().Name.Contains("MessageBox")))) != null, seconds);
+            OnUi(() => { button.PerformClick(); return true; });
+        }
+
         public static Control Find(Control root, string name)
         {
             return root.Controls.Find(name, true).FirstOrDefault();

@@ -81,6 +81,7 @@ namespace Tests.DorbeRio
         public void ChangedSetupIsWrittenAndReadBack()
         {
             SimulatedPicoLite logger = new SimulatedPicoLite("setup-1") { SerialNumber = "10000301", Comment = "Old", IntervalUnitsValue = 1 };
+            logger.Clock = DateTime.Now.AddHours(-3);
             UsbBus.Plug(logger);
             try
             {
@@ -95,6 +96,7 @@ namespace Tests.DorbeRio
                 });
                 LoggerHost.WaitFor(() => logger.Comment == "Dairy" && device.Comment == "Dairy");
                 Assert.Equal(10, logger.IntervalUnitsValue);
+                Assert.True(Math.Abs((logger.Clock - DateTime.Now).TotalMinutes) < 1, "the setup sets the logger's clock");
                 LoggerHost.WaitFor(() => device.OpCodes.Status.Interval == 600);
             }
             finally { UsbBus.Unplug(logger.UID); }
@@ -132,7 +134,8 @@ namespace Tests.DorbeRio
             try
             {
                 MicroXDevice device = host.WaitForDevice(10000501);
-                device.Run();
+                host.Window.BeginInvoke(new Func<IxtaVex.Devices.APIResult>(device.Run));
+                host.Answer(DialogResult.Yes);
                 LoggerHost.WaitFor(() => logger.Running && device.Running);
                 device.Stop();
                 LoggerHost.WaitFor(() => !logger.Running && !device.Running);
@@ -159,6 +162,27 @@ namespace Tests.DorbeRio
                 DateTime first = new DateTime(2024, 5, 1, 10, 0, 0);
                 Assert.Equal(new[] { first, first.AddMinutes(15), first.AddMinutes(30), first.AddMinutes(45) },
                     device.SensorInfoList[0].SampleTimeArray.ToArray());
+            }
+            finally { UsbBus.Unplug(logger.UID); }
+        }
+        /// <summary>A time stamp marked is taken by the logger; a reset (once confirmed) stops it and clears its memory.</summary>
+        [Fact]
+        public void MarkTimeStampAndResetReachTheLogger()
+        {
+            SimulatedPicoLite logger = new SimulatedPicoLite("reset-1") { SerialNumber = "10000701", Ambient = 7.5 };
+            UsbBus.Plug(logger);
+            try
+            {
+                MicroXDevice device = host.WaitForDevice(10000701);
+                host.Window.BeginInvoke(new Func<IxtaVex.Devices.APIResult>(device.Run));
+                host.Answer(DialogResult.Yes);
+                LoggerHost.WaitFor(() => logger.Running);
+                device.MarkTimeStamp();
+                LoggerHost.WaitFor(() => logger.TimeStamps.Length == 1);
+                Assert.Equal(new[] { 7.5 }, logger.Samples);
+                host.Window.BeginInvoke(new Func<bool, IxtaVex.Devices.APIResult>(device.Reset), true);
+                host.Answer(DialogResult.Yes);
+                LoggerHost.WaitFor(() => !logger.Running && logger.Samples.Length == 0 && logger.TimeStamps.Length == 0);
             }
             finally { UsbBus.Unplug(logger.UID); }
         }

@@ -114,6 +114,7 @@ namespace IxtaVex.Sensors
             this.SensorInput = (byte)SensorInput;
             ProcessedSampleTimeArray = new UTCProcessedList(this, "SampleTimeArray", GetUTCOffsetTotalMinutes);
             ProcessedSampleTimeArrayForReport = new UTCProcessedList(this, "SampleTimeArray", GetReportUTCOffsetTotalMinutes);
+            CalibrationInfo = CalibrationInformation.Create(this);
         }
 
         /// <summary>
@@ -788,6 +789,13 @@ namespace IxtaVex.Sensors
                         Info.SensorMaximum = 1;
                         Info.NumberOfDecimalPlaces = 0;
                         Info.FormatString = "F0";
+                    }
+                    if (Type == SensorTypeEnum.PicoLiteTemperature)
+                    {
+                        // One byte per reading, 0..160 (0xA0), in half degrees from -40.
+                        Info.SystemGain = 0.5f;
+                        Info.SystemOffset = -40;
+                        Info.SensorMaximum = 40;
                     }
                     Info.MinimumRangeToDisplay = (Info.SensorMaximum - Info.SensorMinimum) / 100.0;
                     SystemSensorInfoList.Add(Info);

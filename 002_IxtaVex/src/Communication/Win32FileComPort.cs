@@ -1,4 +1,4 @@
-// The serial port class the loggers on a USB-to-UART bridge (MicroLite I) are read through; callers name it in
+// The serial port class the loggers on a USB-to-UART bridge (MicroLite I) and the DataNet receiver are read through; callers name it in
 // IxtaVex.Communication (DorbeRio's SerialPortList and MicroLiteIDevice, DataNetAPI's SerialPortManager) and no
 // file held it. Written over System.IO.Ports.SerialPort: 8 data bits, no parity, one stop bit, no handshake.
 using System;
@@ -12,6 +12,11 @@ namespace IxtaVex.Communication
     public class Win32FileComPort
     {
         private SerialPort port;
+        // A device without modem lines (a pseudo-terminal): System.IO.Ports can't open it, so it is read and
+        // written as a file, a background thread keeping what arrives.
+        private FileStream terminal;
+        private readonly List<byte> received = new List<byte>();
+        private System.Threading.Thread terminalReader;
         private int baudRate = 9600;
 
         public string PortName { get; set; }
@@ -46,7 +51,15 @@ namespace IxtaVex.Communication
                 port.Handshake = Handshake.None;
                 port.ReadTimeout = 500;
                 port.WriteTimeout = 2000;
-                port.Open();
+                try
+                {
+                    port.Open();
+                }
+                catch (IOException)
+                {
+                    port = null;
+                    OpenTerminal();
+                }
                 Fault = string.Empty;
                 return true;
             }
@@ -60,7 +73,27 @@ namespace IxtaVex.Communication
 
         public bool IsOpen()
         {
-            return port != null && port.IsOpen;
+            return (port != null && port.IsOpen) || terminal != null;
+        }
+
+        private void OpenTerminal()
+        {
+            FileStream stream = new FileStream(PortName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+            terminal = stream;
+            lock (received) received.Clear();
+            terminalReader = new System.Threading.Thread(delegate ()
+            {
+                byte[] chunk = new byte[256];
+                try
+                {
+                    int n;
+                    while ((n = stream.Read(chunk, 0, chunk.Length)) > 0)
+                        lock (received) for (int i = 0; i < n; i++) received.Add(chunk[i]);
+                }
+                catch (Exception) { }
+            });
+            terminalReader.IsBackground = true;
+            terminalReader.Start();
         }
 
         public void Close()
@@ -69,19 +102,22 @@ namespace IxtaVex.Communication
             {
                 if (port != null)
                     port.Close();
+                if (terminal != null)
+                    terminal.Close();
             }
             catch (Exception e)
             {
                 Fault = e.Message;
             }
             port = null;
+            terminal = null;
         }
 
         /// <summary>Changes the baud rate; false when an open port refuses it.</summary>
         public bool SetSettings(int BaudRate)
         {
             baudRate = BaudRate;
-            if (!IsOpen())
+            if (!IsOpen() || port == null)
                 return true;
             try
             {
@@ -100,6 +136,8 @@ namespace IxtaVex.Communication
         {
             try
             {
+                if (terminal != null)
+                    lock (received) return (uint)received.Count;
                 return IsOpen() ? (uint)port.BytesToRead : 0;
             }
             catch (Exception e)
@@ -118,6 +156,17 @@ namespace IxtaVex.Communication
             try
             {
                 int count = (int)Math.Min(Count, (uint)Buffer.Length);
+                if (terminal != null)
+                {
+                    lock (received)
+                    {
+                        int n = Math.Min(count, received.Count);
+                        received.CopyTo(0, Buffer, 0, n);
+                        received.RemoveRange(0, n);
+                        BytesRead = (uint)n;
+                    }
+                    return BytesRead == count;
+                }
                 while (BytesRead < count)
                 {
                     int n = port.Read(Buffer, (int)BytesRead, count - (int)BytesRead);
@@ -154,6 +203,13 @@ namespace IxtaVex.Communication
             }
             try
             {
+                if (terminal != null)
+                {
+                    terminal.Write(Data, 0, (int)Count);
+                    terminal.Flush();
+                    BytesSent = Count;
+                    return true;
+                }
                 port.Write(Data, 0, (int)Count);
                 BytesSent = Count;
                 return true;
