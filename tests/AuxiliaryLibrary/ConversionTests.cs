@@ -3,7 +3,7 @@ using AuxiliaryLibrary.MathLib;
 using AuxiliaryLibrary.Tools;
 using Xunit;
 
-namespace Tests.AuxiliaryLibrary
+namespace Tests.AuxiliaryLibraryTests
 {
     public class ConversionTests
     {

@@ -5,7 +5,7 @@ using AuxiliaryLibrary;
 using AuxiliaryLibrary.Tools;
 using Xunit;
 
-namespace Tests.AuxiliaryLibrary
+namespace Tests.AuxiliaryLibraryTests
 {
     [Serializable]
     public class SampleSettings

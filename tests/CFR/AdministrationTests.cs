@@ -4,7 +4,7 @@ using CFR;
 using DatPass;
 using Xunit;
 
-namespace Tests.CFR
+namespace Tests.CFRTests
 {
     public class AdministrationTests
     {

@@ -8,7 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using CFR;
 
-namespace Tests.CFR
+namespace Tests.CFRTests
 {
     /// <summary>
     /// A CFR database made from the shipped template (Current.sql) in a folder of its own, opened

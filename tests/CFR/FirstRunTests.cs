@@ -1,7 +1,7 @@
 using CFR;
 using Xunit;
 
-namespace Tests.CFR
+namespace Tests.CFRTests
 {
     public class FirstRunTests
     {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using CFR;
 using Xunit;
 
-namespace Tests.CFR
+namespace Tests.CFRTests
 {
     public class LoginTests
     {

@@ -11,7 +11,7 @@ using SoftwareSpace;
 using ValidataSpace;
 using Xunit;
 
-namespace Tests.DataNetAPI
+namespace Tests.DataNetAPITests
 {
     /// <summary>
     /// One OEM caller's Coordinator and a simulated receiver with two loggers on the other end of a pseudo-terminal

@@ -71,7 +71,7 @@ namespace Tests.DorbeRio
                 throw new InvalidOperationException("The logger host did not start", failure);
         }
 
-        private static bool NoMail(IxtaVex.Report.BaseReportProfileInformation report, GenericLogger logger, out string result)
+        private static bool NoMail(global::IxtaVex.Report.BaseReportProfileInformation report, GenericLogger logger, out string result)
         {
             result = "no mail server in the tests";
             return false;

@@ -6,7 +6,7 @@ using IxtaVex.Communication;
 using IxtaVex.Settings;
 using Xunit;
 
-namespace Tests.IxtaVex
+namespace Tests.IxtaVexTests
 {
     /// <summary>
     /// Needs the SMTP server that .ci/setup-smtp.sh starts on 127.0.0.1:587 (STARTTLS), which

@@ -7,7 +7,7 @@ using IxtaVex.Sensors;
 using IxtaVex.Settings;
 using Xunit;
 
-namespace Tests.IxtaVex
+namespace Tests.IxtaVexTests
 {
     public class ExportTests
     {

@@ -4,7 +4,7 @@ using IxtaVex.SearchEngine;
 using IxtaVex.Settings;
 using Xunit;
 
-namespace Tests.IxtaVex
+namespace Tests.IxtaVexTests
 {
     public class SearchTests
     {

@@ -1,7 +1,7 @@
 using IxtaVex;
 using Xunit;
 
-namespace Tests.IxtaVex
+namespace Tests.IxtaVexTests
 {
     public class TemperatureTests
     {

@@ -7,7 +7,7 @@ using IxtaVex.Defintions;
 using IxtaVex.Devices;
 using SoftwareSpace;
 
-namespace Tests.IxtaVex
+namespace Tests.IxtaVexTests
 {
     /// <summary>
     /// Stand-in logger for the tests: the device side does nothing; the sensors and data live in

@@ -10,7 +10,7 @@ using SoftwareSpace;
 using ValidataSpace;
 using Xunit;
 
-namespace Tests.Registration
+namespace Tests.RegistrationTests
 {
     /// <summary>
     /// The activation window as the program opens it: Software.OpenRegistrationDialog calls the
