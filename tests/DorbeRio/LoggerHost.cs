@@ -36,13 +36,14 @@ namespace Tests.DorbeRio
                     // As the program's settings start-up (SettingsFile.InitializeSettings) leaves them.
                     BaseSettingsFile.BaseSettings.ProductionMode = false;
                     BaseSettingsFile.BaseSettings.PrintDEBUGMessages = false;
+                    BaseSettingsFile.BaseSettings.PromptLocateFolder = true;
                     BaseSettingsFile.BaseSettings.MicroLiteIEnabled = true;
                     BaseSettingsFile.BaseSettings.UTC0 = false;
                     IxtaVex.Sensors.SensorInformation.InitSystemSensorInfoList();
                     BaseSettingsFile.BaseSettings.InitializeDelegate(new IxtaVex.Settings.StringMethodDelegate(() => "3.0.0.0"),
                         BaseSettingsFile.DelegateEnum.GetAssemblyVersion);
                     DeviceManager manager = BaseSettingsFile.DeviceManager;
-                    manager.InitializeDelegates(new GenericDeviceMethodDelegate(d => { lock (shown) shown.Add(d); }), DeviceManager.SubscriptionType.DeviceWasFound);
+                    manager.InitializeDelegates(new GenericDeviceMethodDelegate(d => { ShowOnMap(d); lock (shown) shown.Add(d); }), DeviceManager.SubscriptionType.DeviceWasFound);
                     manager.InitializeDelegates(new GenericDeviceMethodDelegate(d => { lock (shown) shown.Remove(d); }), DeviceManager.SubscriptionType.RemoveDevice);
                     manager.InitializeDelegates(new GenericDeviceMethodDelegate(d => { }), DeviceManager.SubscriptionType.DeviceStatusChanged);
                     manager.InitializeDelegates(new SendReportByEmailDelegate(NoMail), DeviceManager.SubscriptionType.SendReportByEmail);
@@ -69,6 +70,17 @@ namespace Tests.DorbeRio
             ready.WaitOne();
             if (failure != null)
                 throw new InvalidOperationException("The logger host did not start", failure);
+        }
+
+        /// <summary>Gives a device found its icon on the window, as the program's map view does (MapView.DeviceWasFound).</summary>
+        private void ShowOnMap(GenericDevice d)
+        {
+            Window.Invoke(new MethodInvoker(() =>
+            {
+                if (d.DeviceIconBox == null)
+                    d.DeviceIconBox = new IxtaVex.DeviceIconBox.DeviceBox(d.UpdateImage, d.GetDeviceBoxSize(), d.Comment, d);
+                Window.Controls.Add(d.DeviceIconBox);
+            }));
         }
 
         private static bool NoMail(global::IxtaVex.Report.BaseReportProfileInformation report, GenericLogger logger, out string result)
@@ -113,12 +125,12 @@ namespace Tests.DorbeRio
             }
         }
 
-        /// <summary>Waits for a form of type T the program opened, then runs read on the UI thread and closes it.</summary>
-        public R ReadOpenForm<T, R>(Func<T, R> read, int seconds = 30) where T : Form
+        /// <summary>Waits for a form of type T the program opened, then runs read on the UI thread and (unless told not to) closes it.</summary>
+        public R ReadOpenForm<T, R>(Func<T, R> read, int seconds = 30, bool close = true) where T : Form
         {
             T form = null;
             WaitFor(() => (form = OnUi(() => Application.OpenForms.OfType<T>().FirstOrDefault())) != null, seconds);
-            return OnUi(() => { R result = read(form); if (!form.IsDisposed) form.Close(); return result; });
+            return OnUi(() => { R result = read(form); if (close && !form.IsDisposed) form.Close(); return result; });
         }
 
         /// <summary>Answers the question box the program put up (MessageBox) with the button giving answer.</summary>
@@ -129,6 +141,31 @@ namespace Tests.DorbeRio
                 .SelectMany(f => f.Controls.Cast<Control>()).OfType<Button>()
                 .FirstOrDefault(b => (b.DialogResult == answer || b.Text.Replace("&", "") == answer.ToString()) && b.FindForm().GetType().Name.Contains("MessageBox")))) != null, seconds);
             OnUi(() => { button.PerformClick(); return true; });
+        }
+
+        /// <summary>Answers each question box the program puts up with answer until done holds.</summary>
+        public void AnswerUntil(DialogResult answer, Func<bool> done, int seconds = 30)
+        {
+            WaitFor(() =>
+            {
+                try { Answer(answer, 1); } catch (TimeoutException) { }
+                return done();
+            }, seconds);
+        }
+
+        /// <summary>Types path into the file dialog the program opened (Mono's own dialog form) and confirms it.</summary>
+        public void AnswerFileDialog(string path, int seconds = 30)
+        {
+            const System.Reflection.BindingFlags Any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            Form form = null;
+            WaitFor(() => (form = OnUi(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.EndsWith("CommonDialog+DialogForm") && f.Visible))) != null, seconds);
+            OnUi(() =>
+            {
+                object dialog = form.GetType().GetField("owner", Any).GetValue(form);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog)).Text = path;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(dialog)).PerformClick();
+                return true;
+            });
         }
 
         public static Control Find(Control root, string name)

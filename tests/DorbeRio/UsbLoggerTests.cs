@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using DorbeRio.Devices;
 using DorbeRio.Forms;
@@ -162,6 +163,13 @@ namespace Tests.DorbeRio
                 DateTime first = new DateTime(2024, 5, 1, 10, 0, 0);
                 Assert.Equal(new[] { first, first.AddMinutes(15), first.AddMinutes(30), first.AddMinutes(45) },
                     device.SensorInfoList[0].SampleTimeArray.ToArray());
+                // The program's save timer stores the new data in the data folder, one file for the samples' day.
+                string stored = IxtaVex.Devices.GenericLogger.GetFileNameAux(10000601, first);
+                if (System.IO.File.Exists(stored)) System.IO.File.Delete(stored);
+                foreach (IxtaVex.Devices.GenericDevice d in IxtaVex.Settings.SettingsFile.BaseSettings.DeviceInfoList)
+                    if (d.NewDataWasAddedSinceLastSave)
+                        d.SaveDataFile();
+                Assert.True(System.IO.File.Exists(stored));
             }
             finally { UsbBus.Unplug(logger.UID); }
         }
@@ -186,5 +194,154 @@ namespace Tests.DorbeRio
             }
             finally { UsbBus.Unplug(logger.UID); }
         }
-}
+
+        /// <summary>A setup saved from one logger to a file is loaded into another, which keeps its own serial number.</summary>
+        [Fact]
+        public void SetupSavedToAFileIsLoadedIntoAnotherLogger()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".MXSetup");
+            SimulatedPicoLite source = new SimulatedPicoLite("file-1") { SerialNumber = "10000801", Comment = "Freezer 2", IntervalUnitsValue = 7 };
+            SimulatedPicoLite target = new SimulatedPicoLite("file-2") { SerialNumber = "10000802", Comment = "Other", IntervalUnitsValue = 2 };
+            UsbBus.Plug(source);
+            UsbBus.Plug(target);
+            try
+            {
+                MicroXDevice a = host.WaitForDevice(10000801), b = host.WaitForDevice(10000802);
+                host.Window.BeginInvoke(new MethodInvoker(a.SaveDeviceConfiguration));
+                host.AnswerFileDialog(file);
+                LoggerHost.WaitFor(() => System.IO.File.Exists(file));
+                host.Window.BeginInvoke(new MethodInvoker(b.LoadDeviceConfiguration));
+                host.AnswerFileDialog(file);
+                LoggerHost.WaitFor(() => target.Comment == "Freezer 2" && target.IntervalUnitsValue == 7);
+                Assert.Equal("10000802", target.SerialNumber);
+                Assert.Equal("Freezer 2", source.Comment);
+            }
+            finally { UsbBus.Unplug(source.UID); UsbBus.Unplug(target.UID); System.IO.File.Delete(file); }
+        }
+
+        /// <summary>With an autosetup file chosen, a logger plugged in later gets its setup (and runs, as asked) keeping its serial number.</summary>
+        [Fact]
+        public void AutosetupFileIsAppliedToANewlyConnectedLogger()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".MXSetup");
+            SimulatedPicoLite source = new SimulatedPicoLite("auto-1") { SerialNumber = "10000901", Comment = "Dock 4", IntervalUnitsValue = 12 };
+            SimulatedPicoLite fresh = new SimulatedPicoLite("auto-2") { SerialNumber = "10000902", Comment = "New" };
+            IxtaVex.Settings.Autosetup check = IxtaVex.Settings.SettingsFile.BaseSettings.AutosetupCheck;
+            var reports = new System.Collections.Generic.List<string>();
+            UsbBus.Plug(source);
+            try
+            {
+                MicroXDevice a = host.WaitForDevice(10000901);
+                host.Window.BeginInvoke(new MethodInvoker(a.SaveDeviceConfiguration));
+                host.AnswerFileDialog(file);
+                LoggerHost.WaitFor(() => System.IO.File.Exists(file));
+                UsbBus.Unplug(source.UID);
+                global::DorbeRio.OpCodes.OpCodeList list;
+                MicroXDevice.LoadSetup(file, out list);
+                check.Assign(new IxtaVex.Production.AutosetupFileInfo(file, list));
+                check.AssignReportProgressDelegate((d, status, isNew) => { lock (reports) reports.Add(d.SerialNumber + " " + status); });
+                UsbBus.Plug(fresh);
+                host.ReadOpenForm<DataNetR3.Controls.CheckedMessageBox, bool>(f =>
+                {
+                    f.Controls.OfType<CheckBox>().First(c => c.Text == "Run after setup").Checked = true;
+                    ((Button)f.AcceptButton).PerformClick();
+                    return true;
+                });
+                LoggerHost.WaitFor(() => { lock (reports) return reports.Contains("10000902 SUCCESS"); });
+                Assert.Equal(new object[] { "Dock 4", (ushort)12, "10000902" }, new object[] { fresh.Comment, fresh.IntervalUnitsValue, fresh.SerialNumber });
+                host.Answer(DialogResult.Yes);
+                LoggerHost.WaitFor(() => fresh.Running);
+            }
+            finally { check.Initialize(); UsbBus.Unplug(source.UID); UsbBus.Unplug(fresh.UID); System.IO.File.Delete(file); }
+        }
+
+        /// <summary>Run all and stop all (each listed device run, once confirmed, then stopped) reach every logger connected.</summary>
+        [Fact]
+        public void RunAllAndStopAllReachEveryLogger()
+        {
+            SimulatedPicoLite first = new SimulatedPicoLite("all-1") { SerialNumber = "10001001" };
+            SimulatedPicoLite second = new SimulatedPicoLite("all-2") { SerialNumber = "10001002" };
+            UsbBus.Plug(first);
+            UsbBus.Plug(second);
+            try
+            {
+                MicroXDevice a = host.WaitForDevice(10001001), b = host.WaitForDevice(10001002);
+                var all = IxtaVex.Settings.SettingsFile.BaseSettings.DeviceInfoList.ToDeviceList();
+                bool asked = false;
+                host.Window.BeginInvoke(new MethodInvoker(() => { foreach (IxtaVex.Devices.GenericDevice d in all) d.Run(); asked = true; }));
+                host.AnswerUntil(DialogResult.Yes, () => asked && first.Running && second.Running && a.Running && b.Running);
+                foreach (IxtaVex.Devices.GenericDevice d in all)
+                    d.Stop(true);
+                LoggerHost.WaitFor(() => !first.Running && !second.Running && !a.Running && !b.Running);
+            }
+            finally { UsbBus.Unplug(first.UID); UsbBus.Unplug(second.UID); }
+        }
+
+        /// <summary>A download cancelled while its first packet comes in asks the logger for no more packets.</summary>
+        [Fact]
+        public void CancelledDownloadStopsAfterThePacketInHand()
+        {
+            double[] values = Enumerable.Range(0, 150).Select(i => i * 0.5).ToArray();
+            SimulatedPicoLite logger = new SimulatedPicoLite("cancel-1") { SerialNumber = "10001101" };
+            logger.Load(new DateTime(2024, 6, 1, 8, 0, 0), values);
+            UsbBus.Plug(logger);
+            try
+            {
+                MicroXDevice device = host.WaitForDevice(10001101);
+                bool cancelled = false;
+                IxtaVex.Settings.SettingsFile.DeviceManager.Subscribe(new IxtaVex.Devices.DeviceDataArrivedEventHandler((s, e) =>
+                {
+                    if (!cancelled && s == null && e.LoggerInfo == device && device.SensorInfoList[0].SampleValueArray.Count > 0)
+                    {
+                        cancelled = true;
+                        device.CancelDownload();
+                    }
+                }), IxtaVex.Devices.DeviceManager.SubscriptionType.DeviceDataArrived);
+                device.DownloadAnew();
+                LoggerHost.WaitFor(() => cancelled && !device.Downloading);
+                System.Threading.Thread.Sleep(1000);
+                Assert.Equal(values.Take(61).Select(v => (float)v), device.SensorInfoList[0].SampleValueArray);
+                Assert.DoesNotContain(logger.Received, r => r[1] == 0x15 && r[2] == 0);
+            }
+            finally { UsbBus.Unplug(logger.UID); }
+        }
+
+        /// <summary>
+        /// Two points entered in the calibration form give the logger a new gain and offset (the line through them);
+        /// the form's reset writes the factory values back.
+        /// </summary>
+        [Fact]
+        public void TwoPointCalibrationIsWrittenAndResetRestoresTheFactoryValues()
+        {
+            SimulatedPicoLite logger = new SimulatedPicoLite("calibrate-1") { SerialNumber = "10001201", Gain = 1000, Offset = 0 };
+            UsbBus.Plug(logger);
+            try
+            {
+                MicroXDevice device = host.WaitForDevice(10001201);
+                host.Window.BeginInvoke(new MethodInvoker(device.OpenCalibrationDialog));
+                host.Answer(DialogResult.Yes);
+                host.ReadOpenForm<global::DorbeRio.Forms.Common.Calibration.CalibrationForm, bool>(form =>
+                {
+                    LoggerHost.Find(form, "Point1RefTextBox").Text = "0";
+                    LoggerHost.Find(form, "Point1LoggerTextBox").Text = "1";
+                    LoggerHost.Find(form, "Point2RefTextBox").Text = "40";
+                    LoggerHost.Find(form, "Point2LoggerTextBox").Text = "39";
+                    ((Button)LoggerHost.Find(form, "SendButton")).PerformClick();
+                    return true;
+                }, close: false);
+                // corrected = measured * gain + offset through (1, 0) and (39, 40); gain in thousandths, offset in half degrees
+                float gain = (0f - 40f) / (1f - 39f);
+                ushort expectedGain = Convert.ToUInt16(1000 * gain);
+                short expectedOffset = (short)(int)((0 - gain * 1) * 2f);
+                LoggerHost.WaitFor(() => logger.Gain == expectedGain && logger.Offset == expectedOffset);
+                host.ReadOpenForm<global::DorbeRio.Forms.Common.Calibration.CalibrationForm, bool>(form =>
+                {
+                    ((Button)LoggerHost.Find(form, "ResetCalibrationButton")).PerformClick();
+                    return true;
+                });
+                LoggerHost.WaitFor(() => logger.Gain == 1000 && logger.Offset == 0 && device.SensorInfoList[0].CalibrationInfo.Gain == 1000);
+            }
+            finally { UsbBus.Unplug(logger.UID); }
+        }
+    }
 }

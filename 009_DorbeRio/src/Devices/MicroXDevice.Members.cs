@@ -11,6 +11,9 @@ namespace DorbeRio.Devices
 
     public abstract partial class MicroXDevice
     {
+        /// <summary>Takes the devices off the autosetup queue (processAutosetupQueue); started by the first one queued.</summary>
+        static System.Threading.Thread autosetupQueueThread;
+
         // The same firmware features under the name part of the devices use.
         public bool SupportsYuvalV1 { get { return SupportsMivaraV1; } }
         public bool SupportsYuvalV2 { get { return SupportsMivaraV2; } }
@@ -22,6 +25,20 @@ namespace DorbeRio.Devices
         /// </summary>
         protected DialogResult StartInitialSetupWizard(ref string setupPath)
         {
+            // A logger the autosetup file fits is handed to the autosetup queue instead.
+            if (SettingsFile.BaseSettings.AutosetupCheck.IsActive(this))
+            {
+                lock (autosetupQueue)
+                {
+                    autosetupQueue.Enqueue(this);
+                    if (autosetupQueueThread == null)
+                    {
+                        autosetupQueueThread = new System.Threading.Thread(processAutosetupQueue) { IsBackground = true, Name = "Autosetup Queue" };
+                        autosetupQueueThread.Start();
+                    }
+                }
+                return DialogResult.None;
+            }
             using (InitialSetup wizard = new InitialSetup(this))
             {
                 wizard.ManualSetup = OpenSetupDialog;

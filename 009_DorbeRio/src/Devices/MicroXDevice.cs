@@ -1202,9 +1202,10 @@ namespace DorbeRio.Devices
 
                     break;
 
-                // These two types go straight to the line formula with no equal-readings check.
+                // These types (the PicoLite sensor too) go straight to the line formula with no equal-readings check.
                 // Equal readings make the float division give infinity or NaN rather than throw.
                 case SensorTypeEnum.NTCSensor_USB:
+                case SensorTypeEnum.PicoLiteTemperature:
                 case SensorTypeEnum.SWIP:
                     newGain = (float)((Ref1 - Ref2) / (Measured1 - Measured2));
                     newOffset = (float)(Ref1 - newGain * Measured1);
@@ -1288,6 +1289,7 @@ namespace DorbeRio.Devices
                 {
                     #region NTCSensor_USB,SWIP
                     case SensorTypeEnum.NTCSensor_USB:
+                    case SensorTypeEnum.PicoLiteTemperature:
                     case SensorTypeEnum.SWIP:
                         if (onePointsCalibration)
                         {
