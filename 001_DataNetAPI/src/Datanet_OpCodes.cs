@@ -30,7 +30,18 @@ namespace DataNetAPI
         CoolTrak = 211,
 
         SubstituteReceiver = 240,
-        ZigBeeCoordinator = 255
+        ZigBeeCoordinator = 255,
+
+        // Names the program's views use for the radio roles above.
+        Coordinator = ZigBeeCoordinator,
+        SubstituteCoordinator = SubstituteReceiver,
+        Repeater = ZigBeeRouter,
+
+        // Device types and modes the program names that no DataNet op-code reply carries.
+        Logger = 20, Minilogger = 21, Minilogger2 = 22, Minilogger3 = 23, Minilogger4 = 24, Data2Go = 25,
+        AirConditioner = 26, Wireless = 27, DataSppVin = 28, DT8870 = 29, DataNetOLD = 30, Type10C = 31, Type11C = 32,
+        DNR900 = 40, DNR500 = 41, DNR500WithDigital = 42, Undefined = 43, Reserved6 = 46, Reserved9 = 49,
+        UpLoadedData = 250, UnknownDevice = 254
     };
 
     [Browsable(false)]
