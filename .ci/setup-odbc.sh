@@ -42,5 +42,5 @@ if [ ! -e "$dbdir/Current.mdb" ]; then
 fi
 
 # Mono's System.Data.Odbc loads odbc32.dll as libodbc.so.2 (dllmap in /etc/mono/config).
-ldconfig -p | grep -q 'libodbc\.so\.2 ' || { echo "setup-odbc: libodbc.so.2 missing" >&2; exit 1; }
+ldconfig -p | grep 'libodbc\.so\.2 ' >/dev/null || { echo "setup-odbc: libodbc.so.2 missing" >&2; exit 1; }
 echo "setup-odbc: driver 'Microsoft Access Driver (*.mdb)' -> $libdir/libaccessdriver.so; database $dbdir/Current.mdb"

@@ -2,6 +2,9 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
+// The tests (tests/Reports) run the report engine and the data view, which are internal.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
+
 namespace DataNetR3
 {
     /// <summary>

@@ -1,7 +1,8 @@
 // Stands in for the mCore .NET SMS library (a GSM modem on a serial port). It speaks the modem's AT commands in text
 // mode over System.IO.Ports: connect (AT, PIN, AT+CMGF=1), send (AT+CMGS), read and clear the inbox (AT+CMGL,
 // AT+CMGD) and report new messages the modem announces (+CMTI). Port names "COMn" that are not device paths are taken
-// as /dev/ttySn-1 on Unix.
+// as /dev/ttySn-1 on Unix. A port a run has plugged a SimulatedModem into (SimulatedModem.cs) is answered by it
+// instead of a serial device.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -96,6 +97,7 @@ namespace mCore
         public event NewMessageReceivedEventHandler NewMessageReceived;
 
         private SerialPort Port_;
+        private SimulatedModem Simulated_;
         private readonly License License_ = new License();
         private readonly Queue Queue_ = new Queue();
         private readonly Inbox Inbox_;
@@ -146,13 +148,16 @@ namespace mCore
 
         public bool IsConnected
         {
-            get { return Port_ != null && Port_.IsOpen; }
+            get { return Simulated_ != null || (Port_ != null && Port_.IsOpen); }
         }
 
         /// <summary>Opens the port and readies the modem: it must answer AT, accept the PIN if one is asked and switch to text mode.</summary>
         public bool Connect()
         {
             Disconnect();
+            Simulated_ = SimulatedModem.On(this.Port, this);
+            if (Simulated_ != null)
+                return Ready();
             SerialPort Port = new SerialPort(PortPath(this.Port), (int)BaudRate, Parity == Parity.Odd ? System.IO.Ports.Parity.Odd : Parity == Parity.Even ? System.IO.Ports.Parity.Even : System.IO.Ports.Parity.None,
                 (int)DataBits, StopBits == StopBits.Two ? System.IO.Ports.StopBits.Two : System.IO.Ports.StopBits.One);
             Port.Handshake = FlowControl == FlowControl.RTS_CTS ? Handshake.RequestToSend : Handshake.None;
@@ -160,6 +165,11 @@ namespace mCore
             Port.Open();
             Port.DataReceived += Port_DataReceived;
             Port_ = Port;
+            return Ready();
+        }
+
+        private bool Ready()
+        {
             try
             {
                 Command("ATE0", Math.Min(Timeout, 5000));
@@ -182,6 +192,9 @@ namespace mCore
 
         public void Disconnect()
         {
+            if (Simulated_ != null)
+                Simulated_.Detach(this);
+            Simulated_ = null;
             SerialPort Port = Port_;
             Port_ = null;
             if (Port != null)
@@ -240,11 +253,15 @@ namespace mCore
         private string Exchange(string Text, string Terminator, int Wait)
         {
             SerialPort Port = Port_;
-            if (Port == null)
+            SimulatedModem Simulated = Simulated_;
+            if (Port == null && Simulated == null)
                 throw new GeneralException("The modem is not connected.");
             lock (Received)
                 Received.Length = 0;
-            Port.Write(Text);
+            if (Simulated != null)
+                Simulated.Write(Text);
+            else
+                Port.Write(Text);
             DateTime End = DateTime.Now.AddMilliseconds(Wait > 0 ? Wait : 20000);
             while (DateTime.Now < End)
             {
@@ -266,6 +283,11 @@ namespace mCore
             string Data;
             try { Data = Port.ReadExisting(); }
             catch (Exception) { return; }
+            Receive(Data);
+        }
+
+        internal void Receive(string Data)
+        {
             lock (Received)
                 Received.Append(Data);
             // A new message stored by the modem: +CMTI: "SM",<index>

@@ -37,6 +37,7 @@ namespace Tests.DorbeRio
                     BaseSettingsFile.BaseSettings.ProductionMode = false;
                     BaseSettingsFile.BaseSettings.PrintDEBUGMessages = false;
                     BaseSettingsFile.BaseSettings.PromptLocateFolder = true;
+                    BaseSettingsFile.BaseSettings.GetIcon = () => BaseSettingsFile.BaseSettings.SoftwareInfo.Icon;
                     BaseSettingsFile.BaseSettings.MicroLiteIEnabled = true;
                     BaseSettingsFile.BaseSettings.UTC0 = false;
                     IxtaVex.Sensors.SensorInformation.InitSystemSensorInfoList();

@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DataNetR3;
+using DataNetR3.Controls;
+using IxtaVex;
+using IxtaVex.Communication;
+using Tests.DorbeRio;
+using Xunit;
+using BaseSettingsFile = IxtaVex.Settings.SettingsFile;
+
+namespace Tests.AlarmsTests
+{
+    /// <summary>Runs the program's alarm and notification forms on the logger host's window thread.</summary>
+    public class AlarmsTests
+    {
+        private static readonly LoggerHost host = LoggerHost.Instance;
+
+        private static Control Find(Control root, string name) { return LoggerHost.Find(root, name); }
+
+        private static void Click(Control root, string button)
+        {
+            host.Window.BeginInvoke(new MethodInvoker(((Button)Find(root, button)).PerformClick));
+        }
+
+        private static string WaitForMail(string to)
+        {
+            string received = null;
+            LoggerHost.WaitFor(() => (received = Directory.GetFiles("/var/mail/ixtavex-smtp/new").Select(File.ReadAllText)
+                .FirstOrDefault(m => m.Contains(to))) != null, 30);
+            return received;
+        }
+
+        /// <summary>E1: a contact added through the contacts form is listed, an empty name is refused by the form's check, and the contact is deleted again.</summary>
+        [Fact]
+        public void ContactIsAddedAfterEmptyNameIsRefusedAndIsRemoved()
+        {
+            string name = "Dana " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            NotificationsSetupForm form = host.OnUi(() => { var f = new NotificationsSetupForm(FormModeEnum.Contacts); f.Show(); return f; });
+            try
+            {
+                Click(form, "AddContactButton");
+                ContactForm contact = null;
+                LoggerHost.WaitFor(() => (contact = host.OnUi(() => Application.OpenForms.OfType<ContactForm>().FirstOrDefault())) != null);
+                Click(contact, "FormOKButton");
+                host.Answer(DialogResult.OK);
+                Assert.True(host.OnUi(() => contact.Visible));
+                host.OnUi(() => { Find(contact, "NameTextBox").Text = name; Find(contact, "EMailTextBox").Text = "dana@localhost"; return 0; });
+                Click(contact, "FormOKButton");
+                LoggerHost.WaitFor(() => BaseSettingsFile.BaseSettings.ContactsInfoList.Any(c => c.Name == name));
+
+                host.OnUi(() =>
+                {
+                    DataGridView grid = (DataGridView)Find(form, "ContactsDataGridView");
+                    grid.ClearSelection();
+                    grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == name).Selected = true;
+                    return 0;
+                });
+                Click(form, "RemoveContactButton");
+                host.Answer(DialogResult.Yes);
+                LoggerHost.WaitFor(() => !BaseSettingsFile.BaseSettings.ContactsInfoList.Any(c => c.Name == name));
+            }
+            finally { host.OnUi(() => { form.Close(); return 0; }); }
+        }
+
+        /// <summary>E4: the e-mail profile control's test button sends a test e-mail that the local SMTP server receives.</summary>
+        [Fact]
+        public void ProfileTestEmailReachesTheSmtpServer()
+        {
+            string to = "alarm-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@localhost";
+            EmailProfileInformation profile = new EmailProfileInformation("local")
+            {
+                Server = "127.0.0.1", Port = 587, SSL = true, RequiresAuthentication = true,
+                Username = "logger", Password = "secret", From = "logger@localhost"
+            };
+            profile.Reload();
+            Form window = host.OnUi(() => { var f = new Form(); f.Controls.Add(new EmailProfileControl(profile)); f.Show(); return f; });
+            try
+            {
+                Click(window, "TestEmailButton");
+                TestEmailSMSContactInformationForm ask = null;
+                LoggerHost.WaitFor(() => (ask = host.OnUi(() => Application.OpenForms.OfType<TestEmailSMSContactInformationForm>().FirstOrDefault())) != null);
+                host.OnUi(() =>
+                {
+                    ((RadioButton)Find(ask, "EmailAddressPhoneNumberRadioButton")).Checked = true;
+                    Find(ask, "EmailAddressPhoneNumberTextBox").Text = to;
+                    return 0;
+                });
+                Click(ask, "FormOKButton");
+                Assert.Contains("Subject: " + BaseSettingsFile.BaseSettings.GetString("MSG776"), WaitForMail(to));
+            }
+            finally { host.OnUi(() => { window.Close(); return 0; }); }
+        }
+
+        /// <summary>E5: a test SMS goes out through the modem on the configured port.</summary>
+        [Fact]
+        public void TestSmsIsSentThroughTheModem()
+        {
+            mCore.SimulatedModem modem = mCore.SimulatedModem.Plug("COM57", new mCore.SimulatedModem());
+            GsmCommManager gsm = host.OnUi(() => new GsmCommManager());
+            bool? connected = null;
+            gsm.GSMConnectionStatusChangedEvent += (s, e) => connected = e.Connected;
+            try
+            {
+                host.OnUi(() => { gsm.InitializeGSM(new GSMInformation(true, 57, 9600, 20)); return 0; });
+                Assert.True(connected);
+                gsm.SendTestSMS(new ContactInformation { Name = "Ops", PhoneNumber = "+15550100" });
+                LoggerHost.WaitFor(() => modem.Sent.Count > 0);
+                Assert.Equal("+15550100", modem.Sent[0].Key);
+                Assert.StartsWith(string.Format(BaseSettingsFile.BaseSettings.GetString("MSG778"), BaseSettingsFile.BaseSettings.ProductName), modem.Sent[0].Value);
+            }
+            finally { gsm.CloseGSM(); mCore.SimulatedModem.Unplug("COM57"); }
+        }
+    }
+}
