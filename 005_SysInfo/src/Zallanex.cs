@@ -53,6 +53,9 @@ namespace SysInfo
             software.FirmwareFileName = "Firmware.dfw";
             software.InitializeValidata();
             software.Icon = ZallanexIcon;
+            // The suite has no pictures of its own: the maker's logo and background stand for it.
+            software.Logo = Properties.Resources.melvetiaLogo;
+            software.Background = Properties.Resources.melvetiaDataSuiteBackground;
             software.DisplayOEMHeader = false;
         }
 

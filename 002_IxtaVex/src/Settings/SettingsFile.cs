@@ -813,6 +813,19 @@ namespace IxtaVex.Settings
 				private bool requiresSWUpdateDialog_OPENED = false;
 
 				/// <summary>
+				/// The Windows user running the program. Mono has no Windows user (WindowsIdentity.User is not
+				/// implemented there), so the Unix user stands in as S-1-22-1-uid.
+				/// </summary>
+				private static SecurityIdentifier CurrentUser()
+				{
+					try { return WindowsIdentity.GetCurrent().User; }
+					catch (NotImplementedException) { return new SecurityIdentifier("S-1-22-1-" + getuid()); }
+				}
+
+				[System.Runtime.InteropServices.DllImport("libc")]
+				private static extern uint getuid();
+
+				/// <summary>
 				/// With UAC on, the first user is registered only if the settings file does not yet
 				/// exist or the all-users folder is writable. After that, only the same user or an
 				/// elevated process passes. With UAC off, any user passes, and the first one seen
@@ -828,7 +841,7 @@ namespace IxtaVex.Settings
                                 {
                                     // The registration is kept in memory only; it is persisted by
                                     // GetObjectData on the next SaveSettings.
-                                    this.UACRegisteredUser = WindowsIdentity.GetCurrent().User;
+                                    this.UACRegisteredUser = CurrentUser();
                                     return true;
                                 }
                                 else
@@ -839,7 +852,7 @@ namespace IxtaVex.Settings
                             }
                             else
                             {
-                                if (this.UACRegisteredUser.Equals(WindowsIdentity.GetCurrent().User) == true || Privileges.ProcessElevated == true)
+                                if (this.UACRegisteredUser.Equals(CurrentUser()) == true || Privileges.ProcessElevated == true)
                                 {
                                     return true;
                                 }
@@ -854,7 +867,7 @@ namespace IxtaVex.Settings
                         {
                             if (this.UACRegisteredUser == null)
                             {
-                                this.UACRegisteredUser = WindowsIdentity.GetCurrent().User;
+                                this.UACRegisteredUser = CurrentUser();
                                 return true;
                             }
                             else
