@@ -3,14 +3,12 @@ using System.Windows.Forms;
 using IxtaVex.Communication;
 using IxtaVex.Settings;
 using System.IO.Ports;
-using AuxiliaryLibrary.IO;
 using IxtaVex.Devices;
 using IxtaVex;
 using IxtaVex.Email;
 using IxtaVex.SMS;
 using IxtaVex.AlarmMessages;
 using SysInfo;
-using AuxiliaryLibrary.FileHandling;
 namespace DataNetAPI
 {
     public partial class Coordinator

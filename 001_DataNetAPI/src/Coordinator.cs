@@ -16,8 +16,6 @@ using IxtaVex.SMS;
 using Microsoft.Win32;
 using System.Reflection;
 using EPocalipse.IFilter;
-using AuxiliaryLibrary.Convert;
-using AuxiliaryLibrary.FileHandling;
 
 
 namespace DataNetAPI
