@@ -38,28 +38,46 @@ namespace Tests.AlarmsTests
         {
             string name = "Dana " + Guid.NewGuid().ToString("N").Substring(0, 6);
             NotificationsSetupForm form = host.OnUi(() => { var f = new NotificationsSetupForm(FormModeEnum.Contacts); f.Show(); return f; });
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "39\n");
             try
             {
                 Click(form, "AddContactButton");
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "42\n");
                 ContactForm contact = null;
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "43\n");
                 LoggerHost.WaitFor(() => (contact = host.OnUi(() => Application.OpenForms.OfType<ContactForm>().FirstOrDefault())) != null);
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "44\n");
                 Click(contact, "FormOKButton");
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "45\n");
                 host.Answer(DialogResult.OK);
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "46\n");
                 Assert.True(host.OnUi(() => contact.Visible));
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "47\n");
                 host.OnUi(() => { Find(contact, "NameTextBox").Text = name; Find(contact, "EMailTextBox").Text = "dana@localhost"; return 0; });
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "48\n");
                 Click(contact, "FormOKButton");
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "49\n");
                 LoggerHost.WaitFor(() => BaseSettingsFile.BaseSettings.ContactsInfoList.Any(c => c.Name == name));
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "50\n");
 
                 host.OnUi(() =>
                 {
                     DataGridView grid = (DataGridView)Find(form, "ContactsDataGridView");
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "54\n");
                     grid.ClearSelection();
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "55\n");
                     grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == name).Selected = true;
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "56\n");
                     return 0;
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "57\n");
                 });
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "58\n");
                 Click(form, "RemoveContactButton");
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "59\n");
                 host.Answer(DialogResult.Yes);
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "60\n");
                 LoggerHost.WaitFor(() => !BaseSettingsFile.BaseSettings.ContactsInfoList.Any(c => c.Name == name));
+System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "61\n");
             }
             finally { host.OnUi(() => { form.Close(); return 0; }); }
         }
@@ -101,16 +119,19 @@ namespace Tests.AlarmsTests
             GsmCommManager gsm = host.OnUi(() => new GsmCommManager());
             bool? connected = null;
             gsm.GSMConnectionStatusChangedEvent += (s, e) => connected = e.Connected;
+            GSMInformation was = BaseSettingsFile.BaseSettings.GSMInfo;
             try
             {
-                host.OnUi(() => { gsm.InitializeGSM(new GSMInformation(true, 57, 9600, 20)); return 0; });
+                // As the options dialog leaves the settings before the modem is (re)started.
+                BaseSettingsFile.BaseSettings.GSMInfo = new GSMInformation(true, 57, 9600, 20);
+                host.OnUi(() => { gsm.InitializeGSM(BaseSettingsFile.BaseSettings.GSMInfo); return 0; });
                 Assert.True(connected);
                 gsm.SendTestSMS(new ContactInformation { Name = "Ops", PhoneNumber = "+15550100" });
                 LoggerHost.WaitFor(() => modem.Sent.Count > 0);
                 Assert.Equal("+15550100", modem.Sent[0].Key);
                 Assert.StartsWith(string.Format(BaseSettingsFile.BaseSettings.GetString("MSG778"), BaseSettingsFile.BaseSettings.ProductName), modem.Sent[0].Value);
             }
-            finally { gsm.CloseGSM(); mCore.SimulatedModem.Unplug("COM57"); }
+            finally { BaseSettingsFile.BaseSettings.GSMInfo = was; gsm.CloseGSM(); mCore.SimulatedModem.Unplug("COM57"); }
         }
     }
 }

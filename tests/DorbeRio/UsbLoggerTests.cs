@@ -320,6 +320,10 @@ namespace Tests.DorbeRio
                 MicroXDevice device = host.WaitForDevice(10001201);
                 host.Window.BeginInvoke(new MethodInvoker(device.OpenCalibrationDialog));
                 host.Answer(DialogResult.Yes);
+                // The form sets the logger running for live readings; the points are typed once it runs.
+                host.ReadOpenForm<global::DorbeRio.Forms.Common.Calibration.CalibrationForm, bool>(form => true, close: false);
+                LoggerHost.WaitFor(() => device.Running && device.OpCodes.OpCodeQueue.Count == 0);
+                System.Threading.Thread.Sleep(500);
                 host.ReadOpenForm<global::DorbeRio.Forms.Common.Calibration.CalibrationForm, bool>(form =>
                 {
                     LoggerHost.Find(form, "Point1RefTextBox").Text = "0";

@@ -4,27 +4,38 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DataNetR3;
+using Tests.DataNetR3Tests;
+using Xunit;
 
 namespace Tests.HiddenTests
 {
-    /// <summary>The main window (built once, as Program.Main builds it) and a way to answer the dialogs its handlers open.</summary>
+    /// <summary>The program as Program.Main runs it (the main window tests' AppSession), for the hidden jobs.</summary>
+    [CollectionDefinition("Hidden jobs", DisableParallelization = true)]
+    public class HiddenJobsCollection : ICollectionFixture<HiddenJobsFixture> { }
+
+    public sealed class HiddenJobsFixture : IDisposable
+    {
+        internal readonly AppSession App = new AppSession();
+        public HiddenJobsFixture() { Ui.Parent = App.Main; }
+        public void Dispose() { App.Dispose(); }
+
+        /// <summary>Runs a test's body on the program's UI thread; what it throws is thrown here.</summary>
+        internal void OnUi(Action body)
+        {
+            Exception error = null;
+            App.Run(m => { try { body(); } catch (Exception x) { error = x; } return 0; });
+            if (error != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
+        }
+    }
+
+    /// <summary>Calls into the main window and answers the dialogs its handlers open.</summary>
     static class Ui
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
-        static DataNetFormParent parent;
+        static Exception Failure;
 
-        public static DataNetFormParent Parent
-        {
-            get
-            {
-                if (parent == null)
-                {
-                    parent = new DataNetFormParent();
-                    DataNetR3.SettingsFile.ParentForm = parent;
-                }
-                return parent;
-            }
-        }
+        /// <summary>The main window of the running program (the collection's session).</summary>
+        public static DataNetFormParent Parent;
 
         public static T Get<T>(object owner, string name)
         {
@@ -63,15 +74,21 @@ namespace Tests.HiddenTests
                     if (f.Visible && seen.Add(f))
                     {
                         Form form = f;
-                        form.BeginInvoke(new Action(() => answer(form)));
+                        form.BeginInvoke(new Action(() =>
+                        {
+                            try { answer(form); }
+                            catch (Exception ex) { Failure = Failure ?? ex; if (form.Modal) form.Close(); }
+                        }));
                     }
                     else if (DateTime.Now > end && f.Visible && f.Modal)
                         f.Close();
                 }
             };
+            Failure = null;
             timer.Start();
             try { open(); }
             finally { timer.Stop(); timer.Dispose(); }
+            if (Failure != null) throw new Exception("While answering a dialog", Failure);
         }
 
         /// <summary>Types a path into Mono's file dialog form and confirms it.</summary>

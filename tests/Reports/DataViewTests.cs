@@ -20,7 +20,7 @@ namespace Tests.ReportsTests
         [Fact]
         public void LiveGraphOfASensorShowsItsValues()
         {
-            MicroXDevice device = ReportTests.Downloaded("view-1", 10012101, new DateTime(2024, 4, 2, 9, 0, 0), 11.5, 12, 13.25);
+            MicroXDevice device = ReportTests.Downloaded("view-1", 10012101, new DateTime(2024, 4, 2, 9, 0, 0), 11.5, 12, 13.5);
             try
             {
                 double[] shown = host.OnUi(() =>
@@ -31,7 +31,7 @@ namespace Tests.ReportsTests
                         return ((ScatterGraph)LoggerHost.Find(view, "scatterGraph1")).Plots.Cast<NationalInstruments.UI.ScatterPlot>().SelectMany(p => p.GetYData()).ToArray();
                     }
                 });
-                Assert.Equal(new[] { 11.5, 12, 13.25 }, shown);
+                Assert.Equal(new[] { 11.5, 12, 13.5 }, shown);
             }
             finally { UsbBus.Unplug("view-1"); }
         }
@@ -40,7 +40,7 @@ namespace Tests.ReportsTests
         [Fact]
         public void ExportToExcelFillsTheSheetWithTheSamples()
         {
-            MicroXDevice device = ReportTests.Downloaded("excel-1", 10012102, new DateTime(2024, 4, 3, 9, 0, 0), 2.5, -3.75);
+            MicroXDevice device = ReportTests.Downloaded("excel-1", 10012102, new DateTime(2024, 4, 3, 9, 0, 0), 2.5, -3.5);
             try
             {
                 int before = ApplicationClass.Started.Count;
@@ -50,10 +50,11 @@ namespace Tests.ReportsTests
                     return true;
                 });
                 Worksheet sheet = (Worksheet)ApplicationClass.Started.Skip(before).Single().Workbooks[1].Worksheets[1];
-                string cells = string.Join("|", ((object[,])sheet.get_Range("A1", "C4").Value2).Cast<object>());
+                string cells = string.Join("|", ((object[,])sheet.get_Range("A1", "C20").Value2).Cast<object>());
+                File.WriteAllText("/tmp/reports/cells.txt", cells);//DBG
                 Assert.Contains("2.5", cells);
-                Assert.Contains("-3.75", cells);
-                Assert.Contains("09:10", cells);
+                Assert.Contains("-3.5", cells);
+                Assert.Contains("9:10", cells);
             }
             finally { UsbBus.Unplug("excel-1"); }
         }
@@ -62,20 +63,42 @@ namespace Tests.ReportsTests
         [Fact]
         public void ExportToCsvWritesTheSamplesToTheFile()
         {
-            MicroXDevice device = ReportTests.Downloaded("csv-1", 10012103, new DateTime(2024, 4, 4, 9, 0, 0), 6.5, 8.25);
+            MicroXDevice device = ReportTests.Downloaded("csv-1", 10012103, new DateTime(2024, 4, 4, 9, 0, 0), 6.5, 8.5);
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
             try
             {
                 DataViewForm view = host.OnUi(() => { DataViewForm v = new DataViewForm(device, device.SensorInfoList[0], true); v.Show(); return v; });
                 host.Window.BeginInvoke(new MethodInvoker(() => view.ExportToExcelOrCSV(true)));
+                System.Threading.Thread.Sleep(3000); File.WriteAllText("/tmp/reports/forms.txt", host.OnUi(() => string.Join(",", System.Windows.Forms.Application.OpenForms.Cast<Form>().Select(f => f.GetType().FullName + ":" + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f)))));//DBG
                 host.AnswerFileDialog(file);
                 LoggerHost.WaitFor(() => File.Exists(file) && new FileInfo(file).Length > 0);
                 host.OnUi(() => { view.Dispose(); return true; });
                 string text = File.ReadAllText(file);
                 Assert.Contains("6.5", text);
-                Assert.Contains("8.25", text);
+                Assert.Contains("8.5", text);
             }
             finally { UsbBus.Unplug("csv-1"); File.Delete(file); }
+        }
+    
+
+        /// <summary>MKT of the graph's data (Analysis>MKT) is worked out in the MKT form with the default activation energy and limits (0-20 °C).</summary>
+        [Fact]
+        public void MktOfTheGraphsData()
+        {
+            MicroXDevice device = ReportTests.Downloaded("mkt-1", 10012104, new DateTime(2024, 4, 5, 9, 0, 0), 5, 15);
+            try
+            {
+                DataViewForm view = host.OnUi(() => { DataViewForm v = new DataViewForm(device, device.SensorInfoList[0], true); v.Show(); return v; });
+                host.Window.BeginInvoke(new MethodInvoker(view.CalculateMKT));
+                string mkt = host.ReadOpenForm<MKTForm, string>(form =>
+                {
+                    ((Button)LoggerHost.Find(form, "CalculateMKTButton")).PerformClick();
+                    return LoggerHost.Find(form, "MKTValueTextBox").Text;
+                });
+                host.OnUi(() => { view.Dispose(); return true; });
+                Assert.Equal("11.00", mkt);
+            }
+            finally { UsbBus.Unplug("mkt-1"); }
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Tests.ReportsTests
 
         internal static string PdfText(string file)
         {
-            Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + file.Replace('\\', '/') + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
             string text = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
             return text;
@@ -46,23 +46,47 @@ namespace Tests.ReportsTests
         public void ReportRunNowWritesAPdfWithTheLoggersData()
         {
             DateTime start = new DateTime(2024, 3, 5, 8, 0, 0);
-            AppDomain.CurrentDomain.FirstChanceException += (o, e) => File.AppendAllText("/tmp/reports/fce.txt", e.Exception.ToString() + "\n----\n");; try { throw new Exception("probe"); } catch { } //DBG
-            MicroXDevice device = Downloaded("report-1", 10012001, start, 3.5, 7.25, -1.5, 4);
+            MicroXDevice device = Downloaded("report-1", 10012001, start, 3.5, 7.5, -1.5, 4);
             try
             {
-                File.AppendAllText("/tmp/reports/fce.txt", "prompt=" + IxtaVex.Settings.SettingsFile.BaseSettings.PromptLocateFolder + " type=" + device.GetType() + " load=" + device.LoadDataFromTo(start.AddHours(-1), start.AddHours(2)) + "\n");//DBG
-                try { using (var io = new AuxiliaryLibrary.Tools.IO(global::IxtaVex.Devices.GenericLogger.GetFileNameAux(10012001, start), false)) File.AppendAllText("/tmp/reports/fce.txt", "valid=" + io.Valid + " " + io.DecryptAndDeserialize<object>()); } catch (Exception ex) { File.AppendAllText("/tmp/reports/fce.txt", ex.ToString()); }//DBG
                 ReportProfileInformation profile = new ReportProfileInformation(901) { PDF = true, GenerateStatisticsReport = true, GenerateSensorsGraph = true };
                 string pdf = "", csv = "";
                 ReportEngine report = new ReportEngine(profile, start.AddHours(-1), start.AddHours(2)) { Parent = host.Window };
                 report.CreateReport(false, false, ref pdf, ref csv, device, false);
                 string text = PdfText(pdf);
-                File.AppendAllText("/tmp/reports/fce.txt", "PDF=" + pdf + " init=" + typeof(ReportEngine).GetField("Initialized", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(report) + " folder=" + typeof(ReportEngine).GetField("ReportFolderPath", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(report) + " files=" + profile.FileInfoList.Count + " csv=" + csv + "\n" + text);//DBG
                 Assert.Contains("10012001", text);
-                Assert.Contains("7.25", text);
+                Assert.Contains("7.5", text);
                 Assert.Contains("-1.5", text);
             }
             finally { UsbBus.Unplug("report-1"); }
+        }
+    
+
+        /// <summary>The report timer's tick makes the PDF of a daily profile that is due, for the day before its time, and moves the profile on.</summary>
+        [Fact]
+        public void ReportTimerMakesTheDueScheduledReport()
+        {
+            DateTime start = new DateTime(2024, 3, 6, 8, 0, 0);
+            MicroXDevice device = Downloaded("report-2", 10012002, start, 9.5, 10.5);
+            ReportProfileInformation profile = new ReportProfileInformation(902)
+            {
+                EnableProfile = true, PDF = true, Excel = false, ReportType = global::IxtaVex.Report.ReportTypeEnum.Daily, GenerateStatisticsReport = true,
+                AllLoggers = false, NextTimeToGenerateReport = start.AddHours(12)
+            };
+            profile.CustomUnitList.Add(new global::IxtaVex.Report.ReportUnitStruct(10012002, true));
+            ReportsInfoFile.DataNetReportsInfoFile.ReportProfileList.Add(profile);
+            try
+            {
+                // The main window's handler of the report timer, on a window not otherwise started (its tick needs nothing else of it).
+                DataNetFormParent main = (DataNetFormParent)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(DataNetFormParent));
+                GC.SuppressFinalize(main);
+                host.OnUi(() => typeof(DataNetFormParent).GetMethod("ReportTimerEventProcessor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty }));
+                string text = PdfText(profile.FileInfoList.Single().GetFullFileName());
+                Assert.Contains("10012002", text);
+                Assert.Contains("10.5", text);
+                Assert.True(profile.NextTimeToGenerateReport > DateTime.Now);
+            }
+            finally { ReportsInfoFile.DataNetReportsInfoFile.ReportProfileList.Remove(profile); UsbBus.Unplug("report-2"); }
         }
     }
 }

@@ -243,11 +243,13 @@ namespace DataNetR3.Dialogs
 		}
 
 		/// <summary>
-		/// Reparses on leaving the box, so invalid text is replaced by 0 in both Port and the box.
+		/// Reparses on leaving the box, so invalid text is replaced by 0 in both Port and the box;
+		/// the device list then connects on that port.
 		/// </summary>
 		private void PortTextBox_Leave(object sender, EventArgs e)
 		{
 			PortName = PortTextBox.Text;
+			SettingsFile.BaseSettings.TCPToComDeviceList.Port = Port;
 		}
 
 		private void StatusTimer_Tick(object sender, EventArgs e)

@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DataNetR3;
+
+namespace Tests.DataNetR3Tests
+{
+    /// <summary>
+    /// The program's main window, made and shown as Program.Main makes it, on a UI thread of its own
+    /// whose dialogs a script answers: each step waits for a form of its type to be on top and then acts
+    /// on it; message boxes are counted and answered with Yes or OK.
+    /// </summary>
+    internal sealed class AppSession : IDisposable
+    {
+        internal DataNetFormParent Main;
+        internal readonly List<string> MessageBoxes = new List<string>();
+        private readonly Queue<KeyValuePair<string, Action<Form>>> Steps = new Queue<KeyValuePair<string, Action<Form>>>();
+        private readonly Thread UI;
+        private readonly ManualResetEvent Loaded = new ManualResetEvent(false);
+        private Exception Error;
+
+        internal AppSession()
+        {
+            UI = new Thread(() =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                Form seen = null;
+                timer.Tick += (s, e) =>
+                {
+                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                    if (top == null || top != seen) { seen = top; return; }   // act from the second tick on: Load has run
+                    seen = null;
+                    if (top.GetType().Name.Contains("MessageBox"))
+                    {
+                        var text = top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        MessageBoxes.Add(text == null ? top.Text : (string)text.GetValue(top));
+                        Button yes = top.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes" || b.Text.Replace("&", "") == "OK");
+                        if (yes != null) yes.PerformClick(); else top.Close();
+                    }
+                    else if (Steps.Count > 0 && Steps.Peek().Key == top.GetType().Name)
+                    {
+                        Action<Form> answer = Steps.Dequeue().Value;
+                        top.BeginInvoke((MethodInvoker)(() => answer(top)));
+                    }
+                };
+                try
+                {
+                    Main = new DataNetFormParent();
+                    Main.Shown += (s, e) => Loaded.Set();
+                    timer.Start();
+                    Application.Run(Main);
+                }
+                catch (Exception x) { Error = x; Loaded.Set(); }
+                finally { timer.Stop(); }
+            });
+            UI.SetApartmentState(ApartmentState.STA);
+            UI.Start();
+            if (!Loaded.WaitOne(120000) || Error != null)
+                throw new Exception("The main window did not open", Error);
+        }
+
+        /// <summary>The next dialog of this type (by class name) gets this answer.</summary>
+        internal AppSession Then(string formType, Action<Form> answer)
+        {
+            Steps.Enqueue(new KeyValuePair<string, Action<Form>>(formType, answer));
+            return this;
+        }
+
+        /// <summary>Runs the job on the UI thread while the steps answer the dialogs it opens.</summary>
+        internal T Run<T>(Func<DataNetFormParent, T> job)
+        {
+            IAsyncResult call = Main.BeginInvoke(job, Main);
+            if (!call.AsyncWaitHandle.WaitOne(90000))
+                throw new TimeoutException("UI steps left: " + string.Join(", ", Steps.Select(s => s.Key)) + "; messages: " + string.Join(" | ", MessageBoxes));
+            return (T)Main.EndInvoke(call);
+        }
+
+        /// <summary>Calls a handler of the main window (a menu item's or button's Click) as the control would.</summary>
+        internal void Click(string handler)
+        {
+            Run(m => typeof(DataNetFormParent).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m, new object[] { m, EventArgs.Empty }));
+        }
+
+        internal T Field<T>(string name)
+        {
+            return Run(m => (T)typeof(DataNetFormParent).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(m));
+        }
+
+        internal static T Get<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).First();
+        }
+
+        internal static void Click(Form form, string name) { Get<Button>(form, name).PerformClick(); }
+
+        /// <summary>Pumps until the condition holds (or 20 s pass).</summary>
+        internal static void WaitFor(Func<bool> condition)
+        {
+            for (var clock = Stopwatch.StartNew(); !condition() && clock.Elapsed.TotalSeconds < 20; Thread.Sleep(20))
+                Application.DoEvents();
+        }
+
+        /// <summary>Closes the main window as File>Exit does and waits for the safe shutdown to end.</summary>
+        internal bool Exit()
+        {
+            if (!UI.IsAlive)
+                return true;
+            Main.BeginInvoke((MethodInvoker)(() => Main.Close()));
+            return UI.Join(90000);
+        }
+
+        public void Dispose()
+        {
+            Exit();
+        }
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DataNetR3;
+using System.Collections.Generic;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+namespace Tests.DataNetR3Tests
+{
+    [CollectionDefinition("DataNetR3 main window", DisableParallelization = true)]
+    public class MainWindowCollection : ICollectionFixture<MainWindowFixture> { }
+
+    public sealed class MainWindowFixture : IDisposable
+    {
+        internal readonly AppSession App = new AppSession();
+        public void Dispose() { App.Dispose(); }
+    }
+
+    [Collection("DataNetR3 main window")]
+    [TestCaseOrderer("Tests.DataNetR3Tests.ExitLast", "Tests")]
+    public partial class MainWindowTests
+    {
+        private readonly AppSession App;
+        public MainWindowTests(MainWindowFixture fixture) { App = fixture.App; }
+
+        // C1/C2: the main window opens on the map view; the tool bar switches to the sensor view and back,
+        // the view in use taking the whole view area and the other shrunk to nothing.
+        [Fact]
+        public void TheMapAndSensorViewsTakeTurnsInTheViewArea()
+        {
+            Size view = App.Field<Size>("ViewSize");
+            Form map = App.Field<Form>("MapViewChildForm"), sensors = App.Field<Form>("SensorViewChildForm");
+            Assert.True(App.Run(m => map.Visible && map.MdiParent == m));
+            Assert.Equal(view, App.Run(m => map.Size));
+
+            App.Click("MainToolStripSensorViewButton_Click");
+            Assert.Equal(view, App.Run(m => sensors.Size));
+            Assert.True(App.Run(m => map.Width * map.Height) < 10);
+            Assert.True(App.Field<ToolStripButton>("MainToolStripSensorViewButton").Checked);
+
+            App.Click("MainToolStripMapViewButton_Click");
+            Assert.Equal(view, App.Run(m => map.Size));
+            Assert.True(App.Run(m => sensors.Width * sensors.Height) < 10);
+        }
+
+        // C10: the unit buttons switch between Celsius and Fahrenheit and always show the unit in use.
+        [Fact]
+        public void TheUnitButtonsSwitchBetweenCelsiusAndFahrenheit()
+        {
+            bool before = SettingsFile.BaseSettings.CelsiusMode;
+            App.Click("MainToolStripFahrenheitButton_Click");
+            Assert.Equal(!before, SettingsFile.BaseSettings.CelsiusMode);
+            Assert.Equal(!before, App.Field<ToolStripButton>("MainToolStripCelsiusButton").Checked);
+            Assert.Equal(before, App.Field<ToolStripButton>("MainToolStripFahrenheitButton").Checked);
+            App.Click("MainToolStripCelsiusButton_Click");
+            Assert.Equal(before, SettingsFile.BaseSettings.CelsiusMode);
+        }
+
+        // A11: the about box turns support mode on for ten minutes.
+        [Fact]
+        public void TheAboutBoxTurnsSupportModeOnForTenMinutes()
+        {
+            App.Then("AboutBoxTalvelia", f =>
+            {
+                f.Controls.OfType<CheckBox>().Last().Checked = true;
+                f.Controls.OfType<Button>().Single().PerformClick();
+            });
+            App.Click("aboutToolStripMenuItem_Click");
+            Assert.True(SettingsFile.BaseSettings.SupportMode);
+            TimeSpan left = App.Field<DateTime>("SupportModeTimeout") - DateTime.Now;
+            Assert.InRange(left.TotalMinutes, 9, 10);
+        }
+
+        // A12: File>Exit asks, then shuts down safely: the settings are written and the window closes.
+        // Runs last (see ExitLast): it ends the shared main window.
+        [Fact]
+        public void ExitSavesTheSettingsAndCloses()
+        {
+            string file = SettingsFile.SettingsFileName.Replace('\\', Path.DirectorySeparatorChar);
+            DateTime before = DateTime.Now.AddSeconds(-1);
+            Assert.True(App.Exit());
+            Assert.True(DataNetFormParent.ExitNow);
+            Assert.Equal(SettingsFile.BaseSettings.GetString("MSG673"), App.MessageBoxes.Last());
+            Assert.True(File.GetLastWriteTime(file) >= before);
+        }
+    }
+
+    /// <summary>Runs the tests of a class in name order, the one that exits the program last.</summary>
+    public class ExitLast : ITestCaseOrderer
+    {
+        public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
+        {
+            return testCases.OrderBy(c => c.TestMethod.Method.Name.StartsWith("Exit")).ThenBy(c => c.TestMethod.Method.Name);
+        }
+    }
+
+    [CollectionDefinition("DataNetR3 wizard", DisableParallelization = true)]
+    public class WizardCollection { }
+}
