@@ -225,13 +225,14 @@ namespace DataNetR3
 
         /// <summary>
         /// Works out the country from the prefix of the phone text, selects it, and rewrites the
-        /// text as that dialing code plus the rest. A null country throws here. TextChanged
-        /// swallows that exception, but Load does not.
+        /// text as that dialing code plus the rest. A number with no known dialing code (a new
+        /// contact's empty one too) is left as it is.
         /// </summary>
         private void UpdateCountryComboBox()
         {
             string number = this.PhoneNumberTextBox.Text;
             Defintions.CountryInfo country = Defintions.CountryInfo.RemoveDialingCode(this.PhoneNumberTextBox.Text, out number);
+            if (country == null) return;
             this.CountryCodeComboBox.SelectedItem = country;
             this.PhoneNumberTextBox.Text = country.DialingCode + number; ;
         }

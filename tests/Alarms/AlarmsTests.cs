@@ -6,6 +6,8 @@ using DataNetR3;
 using DataNetR3.Controls;
 using IxtaVex;
 using IxtaVex.Communication;
+using IxtaVex.Devices;
+using IxtaVex.Sensors;
 using Tests.DorbeRio;
 using Xunit;
 using BaseSettingsFile = IxtaVex.Settings.SettingsFile;
@@ -36,48 +38,30 @@ namespace Tests.AlarmsTests
         [Fact]
         public void ContactIsAddedAfterEmptyNameIsRefusedAndIsRemoved()
         {
-            string name = "Dana " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string name = "Dana" + Guid.NewGuid().ToString("N").Substring(0, 6);
             NotificationsSetupForm form = host.OnUi(() => { var f = new NotificationsSetupForm(FormModeEnum.Contacts); f.Show(); return f; });
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "39\n");
             try
             {
                 Click(form, "AddContactButton");
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "42\n");
                 ContactForm contact = null;
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "43\n");
                 LoggerHost.WaitFor(() => (contact = host.OnUi(() => Application.OpenForms.OfType<ContactForm>().FirstOrDefault())) != null);
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "44\n");
                 Click(contact, "FormOKButton");
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "45\n");
                 host.Answer(DialogResult.OK);
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "46\n");
                 Assert.True(host.OnUi(() => contact.Visible));
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "47\n");
                 host.OnUi(() => { Find(contact, "NameTextBox").Text = name; Find(contact, "EMailTextBox").Text = "dana@localhost"; return 0; });
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "48\n");
                 Click(contact, "FormOKButton");
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "49\n");
                 LoggerHost.WaitFor(() => BaseSettingsFile.BaseSettings.ContactsInfoList.Any(c => c.Name == name));
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "50\n");
 
                 host.OnUi(() =>
                 {
                     DataGridView grid = (DataGridView)Find(form, "ContactsDataGridView");
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "54\n");
                     grid.ClearSelection();
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "55\n");
                     grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == name).Selected = true;
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "56\n");
                     return 0;
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "57\n");
                 });
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "58\n");
                 Click(form, "RemoveContactButton");
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "59\n");
                 host.Answer(DialogResult.Yes);
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "60\n");
                 LoggerHost.WaitFor(() => !BaseSettingsFile.BaseSettings.ContactsInfoList.Any(c => c.Name == name));
-System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "61\n");
             }
             finally { host.OnUi(() => { form.Close(); return 0; }); }
         }
@@ -122,7 +106,8 @@ System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "61\n");
             GSMInformation was = BaseSettingsFile.BaseSettings.GSMInfo;
             try
             {
-                // As the options dialog leaves the settings before the modem is (re)started.
+                // As the main window's start loads the event log and the options dialog leaves the settings before the modem is started.
+                IxtaVex.EventInformationList.LoadGeneralEventList(DateTime.Now);
                 BaseSettingsFile.BaseSettings.GSMInfo = new GSMInformation(true, 57, 9600, 20);
                 host.OnUi(() => { gsm.InitializeGSM(BaseSettingsFile.BaseSettings.GSMInfo); return 0; });
                 Assert.True(connected);
@@ -132,6 +117,24 @@ System.IO.File.AppendAllText("/tmp/alarms/stage.txt", "61\n");
                 Assert.StartsWith(string.Format(BaseSettingsFile.BaseSettings.GetString("MSG778"), BaseSettingsFile.BaseSettings.ProductName), modem.Sent[0].Value);
             }
             finally { BaseSettingsFile.BaseSettings.GSMInfo = was; gsm.CloseGSM(); mCore.SimulatedModem.Unplug("COM57"); }
+        }
+
+        /// <summary>E6: an alarm whose e-mail is still pending is kept in the alarm store and read back at the next start, message and all.</summary>
+        [Fact]
+        public void PendingAlarmEmailIsKeptInTheAlarmStore()
+        {
+            ulong address = 0xA1A2000000UL + (ulong)new Random().Next(1000000);
+            SList<ContactInformation> to = new SList<ContactInformation>();
+            to.Add(new ContactInformation { Name = "Ops", Email = "ops@localhost" });
+            AlarmInformation alarm = new AlarmInformation(DateTime.Now, SensorIndexEnum.Temperature, AlarmStatusEnum.InHighAlarm, 31.5f);
+            alarm.EMailMessageInfo = new EMailMessageInformation(null, to, "Freezer high alarm", "31.5", null, null);
+            Assert.True(AlarmDB.DataNetAlarmDB.AddNewAlarm(address, alarm));
+            AlarmDB.SaveAlarmDB();
+            AlarmDB.LoadAlarmDB();
+            AlarmInformation kept = AlarmDB.DataNetAlarmDB.GetDeviceAlarmInfo(address).AlarmInfoArray.Single();
+            Assert.Equal(AlarmStatusEnum.InHighAlarm, kept.AlarmStatus);
+            Assert.Equal("Freezer high alarm", kept.EMailMessageInfo.Subject);
+            Assert.Equal("ops@localhost", kept.EMailMessageInfo.ContactList[0].Email);
         }
     }
 }

@@ -306,6 +306,13 @@ namespace Tests.DorbeRio
             finally { UsbBus.Unplug(logger.UID); }
         }
 
+        /// <summary>As an operator would, waits until the logger runs again and no command is pending.</summary>
+        private static void WaitUntilIdle(MicroXDevice device, Func<bool> also)
+        {
+            LoggerHost.WaitFor(() => also() && device.Running && device.OpCodes.OpCodeQueue.Count == 0);
+            System.Threading.Thread.Sleep(500);
+        }
+
         /// <summary>
         /// Two points entered in the calibration form give the logger a new gain and offset (the line through them);
         /// the form's reset writes the factory values back.
@@ -322,8 +329,7 @@ namespace Tests.DorbeRio
                 host.Answer(DialogResult.Yes);
                 // The form sets the logger running for live readings; the points are typed once it runs.
                 host.ReadOpenForm<global::DorbeRio.Forms.Common.Calibration.CalibrationForm, bool>(form => true, close: false);
-                LoggerHost.WaitFor(() => device.Running && device.OpCodes.OpCodeQueue.Count == 0);
-                System.Threading.Thread.Sleep(500);
+                WaitUntilIdle(device, () => true);
                 host.ReadOpenForm<global::DorbeRio.Forms.Common.Calibration.CalibrationForm, bool>(form =>
                 {
                     LoggerHost.Find(form, "Point1RefTextBox").Text = "0";
@@ -338,12 +344,17 @@ namespace Tests.DorbeRio
                 ushort expectedGain = Convert.ToUInt16(1000 * gain);
                 short expectedOffset = (short)(int)((0 - gain * 1) * 2f);
                 LoggerHost.WaitFor(() => logger.Gain == expectedGain && logger.Offset == expectedOffset);
+                WaitUntilIdle(device, () => device.SensorInfoList[0].CalibrationInfo.Gain == expectedGain);
                 host.ReadOpenForm<global::DorbeRio.Forms.Common.Calibration.CalibrationForm, bool>(form =>
                 {
                     ((Button)LoggerHost.Find(form, "ResetCalibrationButton")).PerformClick();
                     return true;
-                });
+                }, close: false);
                 LoggerHost.WaitFor(() => logger.Gain == 1000 && logger.Offset == 0 && device.SensorInfoList[0].CalibrationInfo.Gain == 1000);
+                // Closing the form puts the setup back; the program then asks whether to run the logger.
+                WaitUntilIdle(device, () => true);
+                host.ReadOpenForm<global::DorbeRio.Forms.Common.Calibration.CalibrationForm, bool>(form => true);
+                host.Answer(DialogResult.No);
             }
             finally { UsbBus.Unplug(logger.UID); }
         }

@@ -67,7 +67,7 @@ namespace Tests.HiddenTests
                 Ui.Call(dialog, "DisconnectAllButton_Click", dialog, EventArgs.Empty);
                 Assert.True(Pump(() => !device.Connected, 20));
                 // Removed again (the question is answered Yes), so the saved settings keep no test device.
-                Ui.Call(control, "RemoveButton_Click", control, EventArgs.Empty);
+                Ui.Call(control, "RemoveMenuItem_Click", control, EventArgs.Empty);
                 Ui.Call(dialog, "CancelButton_Click", dialog, EventArgs.Empty);
                 Assert.False(list.Contains("00004321"));
                 });

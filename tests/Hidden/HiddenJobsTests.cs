@@ -60,6 +60,8 @@ namespace Tests.HiddenTests
                     MapView map = Field<MapView>(parent, "MapViewChildForm");
                     ToolStripMenuItem root = Field<ContextMenuStrip>(map, "LoggerContextMenuStrip").Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Custom Debug Menus");
                     Assert.Contains(root.DropDownItems.Cast<ToolStripItem>(), i => i.Text == name);
+                    DataNetR3.SettingsFile.DataNetSettings.DebugButtonsFile.DebugButtonInfoList.RemoveAll(b => b.Name == name);
+                    DebugButtonsFileClass.SaveDebugButtonsFile(DataNetR3.SettingsFile.DataNetSettings.DebugButtonsFile);
                 });
             });
         }

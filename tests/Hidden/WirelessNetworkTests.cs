@@ -34,7 +34,6 @@ namespace Tests.HiddenTests
 
         void Menu(GenericDevice device, MenuCommandEnum command)
         {
-            Console.WriteLine("MENU " + command + " " + DateTime.Now.ToString("HH:mm:ss"));
             Session.OnUi(() => Ui.Call(Ui.Parent, "DeviceMenuEvent", Ui.Parent, new DeviceMenuEventArgs(device, command)));
         }
 
@@ -71,7 +70,13 @@ namespace Tests.HiddenTests
 
                 Menu(found, MenuCommandEnum.RefreshConnection);
                 Assert.True(Wait(() => receiver.ReceivedOpCodes().Contains(0x95), 20));
-                Menu(found, MenuCommandEnum.AddNewLoggers);
+                // Forming a new network asks for the calibration password (and then Yes, which the session answers).
+                Session.OnUi(() => Ui.Drive(() => Ui.Call(Ui.Parent, "DeviceMenuEvent", Ui.Parent, new DeviceMenuEventArgs(found, MenuCommandEnum.AddNewLoggers)), form =>
+                {
+                    if (!(form is PasswordForm)) return;
+                    Ui.Get<TextBox>(form, "PasswordTextBox").Text = DataNetR3.SettingsFile.DataNetSettings.CalibrationPassword;
+                    Ui.Call(form, "FormOKButton_Click", form, EventArgs.Empty);
+                }));
                 Assert.True(Wait(() => receiver.ReceivedOpCodes().Contains(0x14), 20));
                 Menu(joined, MenuCommandEnum.TransmissionSignalTest);
                 Assert.True(Wait(() => receiver.ReceivedOpCodes().Contains(0xBB), 20));

@@ -30,11 +30,21 @@ namespace IxtaVex.Devices
         public SList(IEnumerable<T> collection) : base(collection) { }
         public SList(ArrayList collection) : base(collection.Cast<T>()) { }
 
+        [NonSerialized]
+        private T[] ItemsRead;
+
         public SList(SerializationInfo info, StreamingContext ctxt) : base()
         {
-            T[] Items = (T[])info.GetValue("Items", typeof(T[]));
-            if (Items != null)
-                base.AddRange(Items);
+            // The items may not be read in full yet: they join the list once the whole file is read.
+            ItemsRead = (T[])info.GetValue("Items", typeof(T[]));
+        }
+
+        [OnDeserialized]
+        private void AddItemsRead(StreamingContext ctxt)
+        {
+            if (ItemsRead != null)
+                base.AddRange(ItemsRead);
+            ItemsRead = null;
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext ctxt)
