@@ -1,6 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DataNetR3;
 using IxtaVex.DeviceIconBox;
@@ -11,23 +11,79 @@ namespace Tests.DataNetR3Tests
 {
     public partial class MainWindowTests
     {
-        static void Log(string s) { File.AppendAllText("/tmp/main-progress.txt", DateTime.Now.ToString("HH:mm:ss ") + s + "\n"); }
+        private DeviceBox Detect(SimulatedPicoLite logger)
+        {
+            UsbBus.Plug(logger);
+            MapView map = App.Field<MapView>("MapViewChildForm");
+            App.Click("DetectDeviceToolStripMenuItem_Click");
+            DeviceBox box = null;
+            AppSession.WaitFor(() => (box = App.Run(m => map.Controls.OfType<DeviceBox>().FirstOrDefault(b => b.DeviceInfo.SerialNumber.ToString() == logger.SerialNumber))) != null);
+            return box;
+        }
+
+        /// <summary>Picks an item of the logger's context menu on the map, as a right-click on its icon does.</summary>
+        private void MapMenu(DeviceBox box, string handler)
+        {
+            MapView map = App.Field<MapView>("MapViewChildForm");
+            App.Run(m =>
+            {
+                map.ContextMenuOnDeviceInfo = box.DeviceInfo;
+                return typeof(MapView).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(map, new object[] { map, EventArgs.Empty });
+            });
+        }
 
         // B1: Device>Detect finds a logger on the USB bus and puts its icon, labelled with its comment, on the map.
         [Fact]
         public void DetectPutsTheLoggerOnTheMap()
         {
-            Log("start");
-            UsbBus.Plug(new SimulatedPicoLite("map-1") { SerialNumber = "10000301", Comment = "Freezer" });
-            Form map = App.Field<Form>("MapViewChildForm");
-            Log("map");
-            App.Click("DetectDeviceToolStripMenuItem_Click");
-            Log("clicked");
-            DeviceBox box = null;
-            AppSession.WaitFor(() => (box = App.Run(m => map.Controls.OfType<DeviceBox>().FirstOrDefault())) != null);
-            Log("box " + (box != null));
-            Assert.Equal("Freezer", App.Run(m => box.DeviceLabel.Text));
-            Log("end");
+            var logger = new SimulatedPicoLite("map-1") { SerialNumber = "10000301", Comment = "Freezer" };
+            try
+            {
+                DeviceBox box = Detect(logger);
+                Assert.NotNull(box);
+                Assert.Equal("Freezer", App.Run(m => box.DeviceLabel.Text));
+            }
+            finally { UsbBus.Unplug(logger.UID); }
+        }
+
+        // B5, B7: the logger's map menu runs and stops it, and removes it from the map.
+        [Fact]
+        public void TheMapMenuRunsStopsAndRemovesTheLogger()
+        {
+            var logger = new SimulatedPicoLite("map-2") { SerialNumber = "10000302", Comment = "Van" };
+            try
+            {
+                DeviceBox box = Detect(logger);
+                MapMenu(box, "RunLoggerToolStripMenuItem_Click");
+                AppSession.WaitFor(() => logger.Running);
+                Assert.True(logger.Running);
+                MapMenu(box, "StopLoggerToolStripMenuItem_Click");
+                AppSession.WaitFor(() => !logger.Running);
+                Assert.False(logger.Running);
+                MapMenu(box, "RemoveLoggerToolStripMenuItem_Click");
+                MapView map = App.Field<MapView>("MapViewChildForm");
+                Assert.DoesNotContain(box, App.Run(m => map.Controls.OfType<DeviceBox>().ToList()));
+            }
+            finally { UsbBus.Unplug(logger.UID); }
+        }
+    
+        // B6: the map menu's Download brings the samples the logger holds into the program.
+        [Fact]
+        public void TheMapMenuDownloadsTheLoggersSamples()
+        {
+            var logger = (SimulatedPicoLite)SimulatedLoggers.Parse(new[]
+            {
+                "logger map-3 PicoLite sn=10000303 interval=15",
+                "samples map-3 2024-05-01T10:00:00 4.5 5 -12.5"
+            })[0];
+            try
+            {
+                var device = (global::DorbeRio.Devices.MicroXDevice)Detect(logger).DeviceInfo;
+                MapMenu(device.DeviceIconBox, "DownloadDataLoggerToolStripMenuItem_Click");
+                AppSession.WaitFor(() => device.SensorInfoList[0].SampleValueArray.Count >= 3 && !device.Downloading);
+                Assert.Equal(new[] { 4.5f, 5f, -12.5f }, device.SensorInfoList[0].SampleValueArray.ToArray());
+            }
+            finally { UsbBus.Unplug(logger.UID); }
         }
     }
 }

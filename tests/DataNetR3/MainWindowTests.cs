@@ -82,7 +82,7 @@ namespace Tests.DataNetR3Tests
         {
             string file = SettingsFile.SettingsFileName.Replace('\\', Path.DirectorySeparatorChar);
             DateTime before = DateTime.Now.AddSeconds(-1);
-            MainWindowTests.Log("exit"); Assert.True(App.Exit()); MainWindowTests.Log("exited");
+            Assert.True(App.Exit());
             Assert.True(DataNetFormParent.ExitNow);
             Assert.Equal(SettingsFile.BaseSettings.GetString("MSG673"), App.MessageBoxes.Last());
             Assert.True(File.GetLastWriteTime(file) >= before);

@@ -351,12 +351,37 @@ namespace Tests.DorbeRio
                     return true;
                 }, close: false);
                 LoggerHost.WaitFor(() => logger.Gain == 1000 && logger.Offset == 0 && device.SensorInfoList[0].CalibrationInfo.Gain == 1000);
-                // Closing the form puts the setup back; the program then asks whether to run the logger.
                 WaitUntilIdle(device, () => true);
                 host.ReadOpenForm<global::DorbeRio.Forms.Common.Calibration.CalibrationForm, bool>(form => true);
-                host.Answer(DialogResult.No);
             }
             finally { UsbBus.Unplug(logger.UID); }
+        }
+
+        /// <summary>The firmware of a wrapper file next to the program is sent to the logger packet by packet, and the upload ends as done.</summary>
+        [Fact]
+        public void FirmwareFromTheWrapperFileIsUploadedToTheLogger()
+        {
+            byte[] image = Enumerable.Range(0, 96).Select(i => (byte)(i * 7 + 3)).ToArray();
+            var wrapper = new AuxiliaryLibrary.FirmwareWrapperFile(new[] { "PicoLite" });
+            var entry = wrapper.DeviceFirmwareList["PicoLite"];
+            entry.FirmwareByteArray = image;
+            entry.FirmwareVersion = 1.5f;
+            entry.FirmwareFirstMemoryAddress = 0x1200;
+            string file = IxtaVex.Settings.SettingsFile.BaseSettings.FirmwareFilePath;
+            wrapper.SaveFirmwareWrapperFile(file);
+            DbgLog.On(); SimulatedPicoLite logger = new SimulatedPicoLite("firmware-1") { SerialNumber = "10001301" };
+            UsbBus.Plug(logger);
+            try
+            {
+                MicroXDevice device = host.WaitForDevice(10001301);
+                Assert.True(device.UploadFirmware(true));
+                try { LoggerHost.WaitFor(() => logger.FirmwareDoneState == 2 && !device.UpdatingFirmware, 8); } finally { Console.Error.WriteLine("DBG ops " + string.Join(",", logger.Received.Select(r => r[1].ToString("X2"))) + " state " + device.DeviceState + " done " + logger.FirmwareDoneState); }
+                // Each packet is the address (high byte first) and 32 bytes of the image from there.
+                var packets = logger.FirmwareSegments;
+                Assert.Equal(new[] { 0x1200, 0x1220, 0x1240 }, packets.Select(p => p[0] << 8 | p[1]));
+                Assert.Equal(image, packets.SelectMany(p => p.Skip(2).Take(32)));
+            }
+            finally { UsbBus.Unplug(logger.UID); System.IO.File.Delete(file); }
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Tests.ReportsTests
         }
 
         /// <summary>The samples stored for the range chosen in File>Open (and only those) are shown on the offline view's graph.</summary>
-        [Fact(Skip = ReportTests.StoredDataGap)]
+        [Fact]
         public void OpenDataForADateRangeShowsTheSamplesInIt()
         {
             DateTime start = new DateTime(2024, 5, 6, 8, 0, 0);
@@ -50,7 +50,7 @@ namespace Tests.ReportsTests
         }
 
         /// <summary>A project saved from the offline view opens again with the same data on the graph.</summary>
-        [Fact(Skip = ReportTests.StoredDataGap)]
+        [Fact]
         public void SavedProjectOpensWithItsData()
         {
             DateTime start = new DateTime(2024, 5, 7, 8, 0, 0);

@@ -14,11 +14,6 @@ namespace Tests.ReportsTests
     {
         private static readonly LoggerHost host = LoggerHost.Instance;
 
-        /// <summary>
-        /// Jobs that read the stored day files back (GenericLogger.LoadDataFromTo) wait for 002_IxtaVex's SList to take its items
-        /// once they are deserialized (in its deserialization constructor they are still null); set to null once it does.
-        /// </summary>
-        internal const string StoredDataGap = "SList (002_IxtaVex) takes its items while they are still null, so no stored day file loads";
 
         static ReportTests()
         {
@@ -50,7 +45,7 @@ namespace Tests.ReportsTests
         }
 
         /// <summary>A report profile run now for a downloaded logger writes a PDF whose text holds its serial number and statistics, and the CSV beside it.</summary>
-        [Fact(Skip = StoredDataGap)]
+        [Fact]
         public void ReportRunNowWritesAPdfWithTheLoggersData()
         {
             DateTime start = new DateTime(2024, 3, 5, 8, 0, 0);
@@ -71,7 +66,7 @@ namespace Tests.ReportsTests
         }
 
         /// <summary>The report timer's tick makes the PDF of a daily profile that is due, for the day before its time, and moves the profile on.</summary>
-        [Fact(Skip = StoredDataGap)]
+        [Fact]
         public void ReportTimerMakesTheDueScheduledReport()
         {
             DateTime start = new DateTime(2024, 3, 6, 8, 0, 0);
