@@ -1,7 +1,7 @@
 // Part of the UsbLibrary stand-in: puts the simulated loggers a run names on the simulated USB bus. The file
 // (named by the environment variable USBLIBRARY_LOGGERS, or passed to Load) has one line per logger and one
 // per sample series:
-//   logger  <uid> PicoLite sn=<serial> comment=<text> interval=<minutes> battery=<%> fw=<major.minor> ambient=<°C> running=<0|1>
+//   logger  <uid> PicoLite sn=<serial> comment=<text> interval=<minutes> battery=<%> fw=<major.minor> ambient=<°C> running=<0|1> hardware=<0|1>
 //   samples <uid> <first sample time, ISO 8601> <°C> <°C> ...
 // Blank lines and lines starting with # are skipped; comments may not hold spaces (use _ for a space).
 using System;
@@ -87,6 +87,7 @@ namespace UsbLibrary
                 case "battery": logger.Battery = int.Parse(value, c); break;
                 case "ambient": logger.Ambient = double.Parse(value, c); break;
                 case "running": logger.Running = value == "1"; break;
+                case "hardware": logger.HardwareOK = value == "1"; break;
                 case "fw":
                     string[] v = value.Split('.');
                     logger.FirmwareMajor = byte.Parse(v[0], c);

@@ -27,7 +27,7 @@ namespace UsbLibrary
             SetDebugMode = 0x90, GetDebugMode = 0x91;
         // Reply opcodes
         const byte AckDownloadTimeStampInfo = 0x20, AckStatus = 0x21, AckDownloadInfo = 0x23, AckDataPacket = 0x24,
-            AckTimeStampPacket = 0x25, AckOpCode = 0x28, AckFirmwareSegment = 0x32, AckTestHardware = 0x41;
+            AckTimeStampPacket = 0x25, AckOpCode = 0x28, AckOnlineTimeStamp = 0x30, AckFirmwareSegment = 0x32, AckTestHardware = 0x41;
 
         private readonly object sync = new object();
 
@@ -57,6 +57,8 @@ namespace UsbLibrary
         public ushort Gain = 1000;
         public short Offset;
         public bool DebugMode;
+        /// <summary>What the logger's own hardware test finds.</summary>
+        public bool HardwareOK = true;
         /// <summary>The temperature (°C) a running logger measures now.</summary>
         public double Ambient = 20.0;
 
@@ -79,6 +81,8 @@ namespace UsbLibrary
 
         /// <summary>Every report the logger received, oldest first (for a run's report).</summary>
         public readonly List<byte[]> Received = new List<byte[]>();
+        /// <summary>Where the logger sends what it reports on its own: the handle that wrote to it last.</summary>
+        private Action<byte[]> host;
 
         public SimulatedPicoLite(string UID)
         {
@@ -144,6 +148,7 @@ namespace UsbLibrary
             lock (sync)
             {
                 Received.Add((byte[])report.Clone());
+                host = reply;
                 TakeDueSamples();
                 if (report.Length < 2)
                     return;
@@ -166,7 +171,7 @@ namespace UsbLibrary
                     case Reset: DoReset(); reply(Ack(opcode)); break;
                     case SetDebugMode: DebugMode = report[2] != 0; reply(Ack(opcode)); break;
                     case GetDebugMode: { byte[] r = New(GetDebugMode); r[2] = (byte)(DebugMode ? 1 : 0); reply(r); reply(Ack(opcode)); } break;
-                    case TestHardware: { byte[] r = New(AckTestHardware); r[2] = 1; reply(r); reply(Ack(opcode)); } break;
+                    case TestHardware: { byte[] r = New(AckTestHardware); r[2] = (byte)(HardwareOK ? 1 : 0); reply(r); reply(Ack(opcode)); } break;
                     case SetBoomerang:
                         if (report[2] < boomerang.Length)
                             Array.Copy(report, 3, boomerang[report[2]], 0, boomerang[report[2]].Length);
@@ -185,6 +190,29 @@ namespace UsbLibrary
                     default: break; // a real logger ignores what it does not know
                 }
             }
+        }
+
+        /// <summary>
+        /// The head button: a running logger marks a time stamp and at once sends it, with the reading it takes
+        /// then, to the program (an online time stamp report: the time in BCD, then the reading).
+        /// </summary>
+        public void PressButton()
+        {
+            Action<byte[]> to;
+            byte[] packet;
+            lock (sync)
+            {
+                if (!Running || host == null)
+                    return;
+                TakeDueSamples();
+                DateTime now = Clock;
+                timeStamps.Add(now);
+                packet = New(AckOnlineTimeStamp);
+                PutTime(packet, 2, now);
+                packet[8] = ToReading(Ambient);
+                to = host;
+            }
+            to(packet);
         }
 
         private static byte[] New(byte opcode)

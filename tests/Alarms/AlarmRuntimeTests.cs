@@ -15,21 +15,12 @@ using BaseSettingsFile = IxtaVex.Settings.SettingsFile;
 
 namespace Tests.AlarmsTests
 {
-    [CollectionDefinition("Alarms main window", DisableParallelization = true)]
-    public class AlarmsWindowCollection : ICollectionFixture<AlarmsWindowFixture> { }
-
-    public sealed class AlarmsWindowFixture : IDisposable
-    {
-        internal readonly AppSession App = new AppSession();
-        public void Dispose() { App.Dispose(); }
-    }
-
-    /// <summary>The alarm handlers of the program's main window, called as the device manager and the tool bar call them.</summary>
-    [Collection("Alarms main window")]
+    /// <summary>The alarm handlers of the main window the main window tests open, called as the device manager and the tool bar call them.</summary>
+    [Collection("DataNetR3 main window")]
     public class AlarmRuntimeTests
     {
         private readonly AppSession App;
-        public AlarmRuntimeTests(AlarmsWindowFixture fixture) { App = fixture.App; }
+        public AlarmRuntimeTests(MainWindowFixture fixture) { App = fixture.App; }
 
         private object Call(string handler, params object[] args)
         {

@@ -85,5 +85,23 @@ namespace Tests.DataNetR3Tests
             }
             finally { UsbBus.Unplug(logger.UID); }
         }
+    
+        // C11: typing in the tool bar's search box lists the logger whose comment matches.
+        [Fact]
+        public void TheSearchBoxFindsTheLoggerByItsComment()
+        {
+            var logger = new SimulatedPicoLite("map-4") { SerialNumber = "10000304", Comment = "Cellar" };
+            try
+            {
+                Detect(logger);
+                var search = (DataNetR3.Controls.SearchComponent)App.Field<ToolStripControlHost>("SearchControl").Control;
+                App.Run(m => search.Controls.Find("SearchText", true)[0].Text = "Cellar");
+                int found = 0;
+                AppSession.WaitFor(() => (found = App.Run(m => Application.OpenForms.OfType<DataNetR3.Dialogs.SearchResults>().Select(r => r.NumberOfMatchesFound).FirstOrDefault())) > 0);
+                Assert.Equal(1, found);
+                App.Run(m => { Application.OpenForms.OfType<DataNetR3.Dialogs.SearchResults>().First().Close(); return 0; });
+            }
+            finally { UsbBus.Unplug(logger.UID); }
+        }
     }
 }

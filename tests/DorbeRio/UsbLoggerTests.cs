@@ -367,21 +367,26 @@ namespace Tests.DorbeRio
             entry.FirmwareByteArray = image;
             entry.FirmwareVersion = 1.5f;
             entry.FirmwareFirstMemoryAddress = 0x1200;
+            // The program reads the wrapper file next to its executable, under the product's firmware file name.
+            var product = IxtaVex.Settings.SettingsFile.BaseSettings.SoftwareInfo;
+            string name = product.FirmwareFileName;
+            product.FirmwareFileName = "Firmware-" + Guid.NewGuid().ToString("N") + ".dfw";
             string file = IxtaVex.Settings.SettingsFile.BaseSettings.FirmwareFilePath;
             wrapper.SaveFirmwareWrapperFile(file);
-            DbgLog.On(); SimulatedPicoLite logger = new SimulatedPicoLite("firmware-1") { SerialNumber = "10001301" };
+            SimulatedPicoLite logger = new SimulatedPicoLite("firmware-1") { SerialNumber = "10001301" };
             UsbBus.Plug(logger);
             try
             {
                 MicroXDevice device = host.WaitForDevice(10001301);
                 Assert.True(device.UploadFirmware(true));
-                try { LoggerHost.WaitFor(() => logger.FirmwareDoneState == 2 && !device.UpdatingFirmware, 8); } finally { Console.Error.WriteLine("DBG ops " + string.Join(",", logger.Received.Select(r => r[1].ToString("X2"))) + " state " + device.DeviceState + " done " + logger.FirmwareDoneState); }
+                // Done: the logger was told the upload finished and the program's device is back at rest.
+                LoggerHost.WaitFor(() => logger.FirmwareDoneState == 2 && device.DeviceState == IxtaVex.Devices.DeviceStateEnum.Idle);
                 // Each packet is the address (high byte first) and 32 bytes of the image from there.
                 var packets = logger.FirmwareSegments;
                 Assert.Equal(new[] { 0x1200, 0x1220, 0x1240 }, packets.Select(p => p[0] << 8 | p[1]));
                 Assert.Equal(image, packets.SelectMany(p => p.Skip(2).Take(32)));
             }
-            finally { UsbBus.Unplug(logger.UID); System.IO.File.Delete(file); }
+            finally { UsbBus.Unplug(logger.UID); System.IO.File.Delete(file); product.FirmwareFileName = name; }
         }
     }
 }

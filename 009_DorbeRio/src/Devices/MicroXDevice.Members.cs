@@ -39,6 +39,14 @@ namespace DorbeRio.Devices
                 }
                 return DialogResult.None;
             }
+            // The wizard is a window of the program's own thread; a caller on another thread waits for it there.
+            if (ParentForm != null && ParentForm.InvokeRequired)
+            {
+                string path = setupPath;
+                DialogResult shown = (DialogResult)ParentForm.Invoke(new System.Func<DialogResult>(() => StartInitialSetupWizard(ref path)));
+                setupPath = path;
+                return shown;
+            }
             using (InitialSetup wizard = new InitialSetup(this))
             {
                 wizard.ManualSetup = OpenSetupDialog;

@@ -730,12 +730,12 @@ namespace DorbeRio.Devices
                     DeviceState == DeviceStateEnum.FirmwareUploadInitiate ||
                     DeviceState == DeviceStateEnum.PerformingFirmwareUpload;
             }
-            // Only false has an effect, and it puts the device back into the Normal state.
+            // Only false has an effect, and it puts the device back into the resting (Idle) state.
             // Assigning true does nothing.
             protected set
             {
                 if (!value)
-                    DeviceState = DeviceStateEnum.Normal;
+                    DeviceState = DeviceStateEnum.Idle;
             }
         }
 
@@ -2098,9 +2098,9 @@ namespace DorbeRio.Devices
             {
                 try
                 {
-                    // A firmware upload is started only from the Normal state. The method still
+                    // A firmware upload is started only from the resting (Idle) state. The method still
                     // returns true when no upload was started.
-                    if (DeviceState == DeviceStateEnum.Normal)
+                    if (DeviceState == DeviceStateEnum.Idle)
                     {
                         StartAutoFirmwareUpload(false, false);
                     }
