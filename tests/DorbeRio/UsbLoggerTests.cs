@@ -388,5 +388,87 @@ namespace Tests.DorbeRio
             }
             finally { UsbBus.Unplug(logger.UID); System.IO.File.Delete(file); product.FirmwareFileName = name; }
         }
+
+        /// <summary>
+        /// The production test of a PicoLite against a reference unit: each step's result follows from the loggers
+        /// (firmware as in the wrapper, serial number written, battery over the minimum, its time stamp reading within
+        /// the resolution of the reference's, hardware test, reset), and the report is saved beside the setup file.
+        /// </summary>
+        [Fact]
+        public void ProductionTestOfAPicoLiteIsRunAndReported()
+        {
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(folder);
+            string setup = System.IO.Path.Combine(folder, "line.MXSetup");
+            var settings = IxtaVex.Settings.SettingsFile.BaseSettings;
+            var product = settings.SoftwareInfo;
+            string firmwareName = product.FirmwareFileName;
+            SimulatedPicoLite reference = new SimulatedPicoLite("test-ref") { SerialNumber = "10001401", Ambient = 21.5 };
+            SimulatedPicoLite unit = new SimulatedPicoLite("test-unit") { SerialNumber = "10001402", Ambient = 21, Battery = 95 };
+            UsbBus.Plug(reference);
+            UsbBus.Plug(unit);
+            try
+            {
+                MicroXDevice r = host.WaitForDevice(10001401), u = host.WaitForDevice(10001402);
+                host.Window.BeginInvoke(new MethodInvoker(r.SaveDeviceConfiguration));
+                host.AnswerFileDialog(setup);
+                LoggerHost.WaitFor(() => System.IO.File.Exists(setup));
+                var wrapper = new AuxiliaryLibrary.FirmwareWrapperFile(new[] { "PicoLite" });
+                wrapper.DeviceFirmwareList["PicoLite"].FirmwareByteArray = new byte[32];
+                wrapper.DeviceFirmwareList["PicoLite"].FirmwareVersion = u.FirmwareVersion;
+                product.FirmwareFileName = "Firmware-" + Guid.NewGuid().ToString("N") + ".dfw";
+                wrapper.SaveFirmwareWrapperFile(settings.FirmwareFilePath);
+                // Set as reference: the wizard takes the line's setup file; the reference then runs.
+                host.Window.BeginInvoke(new MethodInvoker(r.ToggleReferenceDevice));
+                host.ReadOpenForm<global::DorbeRio.Forms.Common.Setup.InitialSetup, bool>(f =>
+                {
+                    LoggerHost.Find(f, "SetupFilePath").Text = setup;
+                    ((CheckBox)LoggerHost.Find(f, "RunDeviceCheckBox")).Checked = false;
+                    ((Button)LoggerHost.Find(f, "SetupButton")).PerformClick();
+                    return true;
+                }, close: false);
+                host.Answer(DialogResult.Yes);
+                LoggerHost.WaitFor(() => reference.Running && r.Running);
+                reference.PressButton();
+                LoggerHost.WaitFor(() => r.SensorInfoList[0].SampleValueArray.Count > 0);
+                settings.ProductionMode = true;
+                host.Window.BeginInvoke(new MethodInvoker(u.RunTests));
+                Func<string> instructions = () => host.OnUi(() => LoggerHost.Find(Application.OpenForms.OfType<global::DorbeRio.Forms.Common.Test.AutoSetupAndTest>().First(), "instructionTextBox").Text);
+                host.ReadOpenForm<global::DorbeRio.Forms.Common.Test.AutoSetupAndTest, bool>(f =>
+                {
+                    LoggerHost.Find(f, "SNTextBox").Text = "10001403";
+                    LoggerHost.Find(f, "temperatureResolutionTextBox").Text = "1";
+                    LoggerHost.Find(f, "minimumBatteryVolTextBox").Text = "2.7";
+                    ((Button)LoggerHost.Find(f, "setupButton")).PerformClick();
+                    return true;
+                }, close: false);
+                host.AnswerUntil(DialogResult.Yes, () => unit.Running && instructions().Contains("head button"));
+                unit.PressButton();
+                LoggerHost.WaitFor(() => instructions().Contains("REMOVE THE DEVICE"));
+                UsbBus.Unplug(unit.UID);
+                Button yes = null;
+                LoggerHost.WaitFor(() => (yes = host.OnUi(() => Application.OpenForms.OfType<global::DorbeRio.Forms.Common.Test.AutoSetupAndTest>().First()
+                    .Controls.Find("ManualOKButton", true).Cast<Button>().FirstOrDefault(b => b.Visible && b.Enabled))) != null);
+                host.OnUi(() => { yes.PerformClick(); return true; });
+                string report = null;
+                LoggerHost.WaitFor(() => (report = System.IO.Directory.GetFiles(folder, "*.MXTest").FirstOrDefault()) != null);
+                host.ReadOpenForm<global::DorbeRio.Forms.Common.Test.AutoSetupAndTest, bool>(f => true);
+                // The report as the program's report viewer loads it.
+                var tester = global::DorbeRio.Testers.Generic.Tester.Load(report);
+                Assert.Equal("PicoLite: 10001403", tester.Description.Name);
+                var results = tester.GetTesters().ToDictionary(t => t.Text, t => t.Passed);
+                foreach (string step in new[] { "Firmware Version", "Battery Level", "Time Stamp", "Hardware Test", "Reset" })
+                    Assert.Equal(global::DorbeRio.Definitions.General.ResultEnum.OK, results[step]);
+                Assert.Contains("Battery voltage: 2.85", tester.Details["Battery Level"]);
+            }
+            finally
+            {
+                settings.ProductionMode = false;
+                UsbBus.Unplug(reference.UID);
+                UsbBus.Unplug(unit.UID);
+                System.IO.File.Delete(settings.FirmwareFilePath);
+                product.FirmwareFileName = firmwareName;
+            }
+        }
     }
 }

@@ -3448,6 +3448,11 @@ namespace DorbeRio.Devices
         /// </summary>
         public bool PreRun()
         {
+            // The question is a window of the program's thread; a caller on another thread (a reply being
+            // handled) asks it there, so two questions are never drawn on two threads at once (Mono).
+            if (ParentForm != null && ParentForm.InvokeRequired)
+                return (bool)ParentForm.Invoke(new Func<bool>(PreRun));
+
             // The UI culture is set on the calling thread before the question appears, so the
             // prompt is shown in the configured language.
             if (IxtaVex.Properties.Settings.Default.Language > 0)
