@@ -100,7 +100,7 @@ namespace Tests.Updater
                     Assert.Equal(StageEnum.PRESENT_UPDATES, Next(form, StageEnum.PRESENT_UPDATES, StageEnum.NO_UPDATES, StageEnum.ERROR));
                     Assert.True(Find<TreeView>(form, "ComponentTreeView").Nodes.ContainsKey(component.GUID));
                     Assert.Equal(StageEnum.DONE, Next(form, StageEnum.DONE, StageEnum.ERROR));
-                    for (int i = 0; i < 500 && !File.Exists(installed); i++) Thread.Sleep(20);
+                    for (int i = 0; i < 500 && (!File.Exists(installed) || new FileInfo(installed).Length == 0); i++) Thread.Sleep(20);
                     Assert.Equal("revision 2", File.ReadAllText(installed));
                     Next(form);
                 }
