@@ -134,13 +134,13 @@ namespace Tests.DorbeRio
             return OnUi(() => { R result = read(form); if (close && !form.IsDisposed) form.Close(); return result; });
         }
 
-        /// <summary>Answers the question box the program put up (MessageBox) with the button giving answer.</summary>
+        /// <summary>Answers the question box the program put up last (MessageBox) with the button giving answer.</summary>
         public void Answer(DialogResult answer, int seconds = 30)
         {
             Button button = null;
             WaitFor(() => (button = OnUi(() => Application.OpenForms.Cast<Form>()
                 .SelectMany(f => f.Controls.Cast<Control>()).OfType<Button>()
-                .FirstOrDefault(b => (b.DialogResult == answer || b.Text.Replace("&", "") == answer.ToString()) && b.FindForm().GetType().Name.Contains("MessageBox")))) != null, seconds);
+                .LastOrDefault(b => (b.DialogResult == answer || b.Text.Replace("&", "") == answer.ToString()) && b.FindForm().GetType().Name.Contains("MessageBox")))) != null, seconds);
             OnUi(() => { button.PerformClick(); return true; });
         }
 

@@ -1,16 +1,48 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DorbeRio.Devices;
 using DorbeRio.Forms;
+using DorbeRio.Forms.Common.Calibration;
+using DorbeRio.Forms.Common.Test;
 using UsbLibrary;
 using Xunit;
+using Settings = IxtaVex.Settings.SettingsFile;
 
 namespace Tests.DorbeRio
 {
     public class UsbLoggerTests
     {
         private static readonly LoggerHost host = LoggerHost.Instance;
+
+        private static string TempFile(string name)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return Path.Combine(folder, name);
+        }
+
+        /// <summary>Saves the logger's setup to file through the program's save dialog.</summary>
+        private static void SaveSetup(MicroXDevice device, string file)
+        {
+            host.Window.BeginInvoke(new MethodInvoker(device.SaveDeviceConfiguration));
+            host.AnswerFileDialog(file);
+            LoggerHost.WaitFor(() => File.Exists(file));
+        }
+
+        /// <summary>Puts a firmware wrapper file with the PicoLite image where the program reads it (next to its executable).</summary>
+        private static string PutFirmware(float version, byte[] image, int address)
+        {
+            var wrapper = new AuxiliaryLibrary.FirmwareWrapperFile(new[] { "PicoLite" });
+            var entry = wrapper.DeviceFirmwareList["PicoLite"];
+            entry.FirmwareByteArray = image;
+            entry.FirmwareVersion = version;
+            entry.FirmwareFirstMemoryAddress = address;
+            Settings.BaseSettings.SoftwareInfo.FirmwareFileName = "Firmware-" + Guid.NewGuid().ToString("N") + ".dfw";
+            wrapper.SaveFirmwareWrapperFile(Settings.BaseSettings.FirmwareFilePath);
+            return Settings.BaseSettings.FirmwareFilePath;
+        }
 
         /// <summary>The status reply of a logger plugged in is read into the program's logger object.</summary>
         [Fact]
@@ -165,16 +197,16 @@ namespace Tests.DorbeRio
                     device.SensorInfoList[0].SampleTimeArray.ToArray());
                 // The program's save timer stores the new data in the data folder, one file for the samples' day.
                 string stored = IxtaVex.Devices.GenericLogger.GetFileNameAux(10000601, first);
-                if (System.IO.File.Exists(stored)) System.IO.File.Delete(stored);
-                foreach (IxtaVex.Devices.GenericDevice d in IxtaVex.Settings.SettingsFile.BaseSettings.DeviceInfoList)
+                if (File.Exists(stored)) File.Delete(stored);
+                foreach (IxtaVex.Devices.GenericDevice d in Settings.BaseSettings.DeviceInfoList)
                     if (d.NewDataWasAddedSinceLastSave)
                         d.SaveDataFile();
-                Assert.True(System.IO.File.Exists(stored));
+                Assert.True(File.Exists(stored));
             }
             finally { UsbBus.Unplug(logger.UID); }
         }
         /// <summary>A time stamp marked is taken by the logger; a reset (once confirmed) stops it and clears its memory.</summary>
-        [Fact(Skip = "Unfinished at the last stop: fails or hangs in the full run; see the issue 9 note")]
+        [Fact]
         public void MarkTimeStampAndResetReachTheLogger()
         {
             SimulatedPicoLite logger = new SimulatedPicoLite("reset-1") { SerialNumber = "10000701", Ambient = 7.5 };
@@ -196,10 +228,10 @@ namespace Tests.DorbeRio
         }
 
         /// <summary>A setup saved from one logger to a file is loaded into another, which keeps its own serial number.</summary>
-        [Fact(Skip = "Unfinished at the last stop: fails or hangs in the full run; see the issue 9 note")]
+        [Fact]
         public void SetupSavedToAFileIsLoadedIntoAnotherLogger()
         {
-            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".MXSetup");
+            string file = TempFile("logger.MXSetup");
             SimulatedPicoLite source = new SimulatedPicoLite("file-1") { SerialNumber = "10000801", Comment = "Freezer 2", IntervalUnitsValue = 7 };
             SimulatedPicoLite target = new SimulatedPicoLite("file-2") { SerialNumber = "10000802", Comment = "Other", IntervalUnitsValue = 2 };
             UsbBus.Plug(source);
@@ -207,34 +239,30 @@ namespace Tests.DorbeRio
             try
             {
                 MicroXDevice a = host.WaitForDevice(10000801), b = host.WaitForDevice(10000802);
-                host.Window.BeginInvoke(new MethodInvoker(a.SaveDeviceConfiguration));
-                host.AnswerFileDialog(file);
-                LoggerHost.WaitFor(() => System.IO.File.Exists(file));
+                SaveSetup(a, file);
                 host.Window.BeginInvoke(new MethodInvoker(b.LoadDeviceConfiguration));
                 host.AnswerFileDialog(file);
                 LoggerHost.WaitFor(() => target.Comment == "Freezer 2" && target.IntervalUnitsValue == 7);
                 Assert.Equal("10000802", target.SerialNumber);
                 Assert.Equal("Freezer 2", source.Comment);
             }
-            finally { UsbBus.Unplug(source.UID); UsbBus.Unplug(target.UID); System.IO.File.Delete(file); }
+            finally { UsbBus.Unplug(source.UID); UsbBus.Unplug(target.UID); Directory.Delete(Path.GetDirectoryName(file), true); }
         }
 
         /// <summary>With an autosetup file chosen, a logger plugged in later gets its setup (and runs, as asked) keeping its serial number.</summary>
         [Fact]
         public void AutosetupFileIsAppliedToANewlyConnectedLogger()
         {
-            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".MXSetup");
+            string file = TempFile("logger.MXSetup");
             SimulatedPicoLite source = new SimulatedPicoLite("auto-1") { SerialNumber = "10000901", Comment = "Dock 4", IntervalUnitsValue = 12 };
             SimulatedPicoLite fresh = new SimulatedPicoLite("auto-2") { SerialNumber = "10000902", Comment = "New" };
-            IxtaVex.Settings.Autosetup check = IxtaVex.Settings.SettingsFile.BaseSettings.AutosetupCheck;
+            IxtaVex.Settings.Autosetup check = Settings.BaseSettings.AutosetupCheck;
             var reports = new System.Collections.Generic.List<string>();
             UsbBus.Plug(source);
             try
             {
                 MicroXDevice a = host.WaitForDevice(10000901);
-                host.Window.BeginInvoke(new MethodInvoker(a.SaveDeviceConfiguration));
-                host.AnswerFileDialog(file);
-                LoggerHost.WaitFor(() => System.IO.File.Exists(file));
+                SaveSetup(a, file);
                 UsbBus.Unplug(source.UID);
                 global::DorbeRio.OpCodes.OpCodeList list;
                 MicroXDevice.LoadSetup(file, out list);
@@ -252,7 +280,7 @@ namespace Tests.DorbeRio
                 host.Answer(DialogResult.Yes);
                 LoggerHost.WaitFor(() => fresh.Running);
             }
-            finally { check.Initialize(); UsbBus.Unplug(source.UID); UsbBus.Unplug(fresh.UID); System.IO.File.Delete(file); }
+            finally { check.Initialize(); UsbBus.Unplug(source.UID); UsbBus.Unplug(fresh.UID); Directory.Delete(Path.GetDirectoryName(file), true); }
         }
 
         /// <summary>Run all and stop all (each listed device run, once confirmed, then stopped) reach every logger connected.</summary>
@@ -266,7 +294,7 @@ namespace Tests.DorbeRio
             try
             {
                 MicroXDevice a = host.WaitForDevice(10001001), b = host.WaitForDevice(10001002);
-                var all = IxtaVex.Settings.SettingsFile.BaseSettings.DeviceInfoList.ToDeviceList();
+                var all = Settings.BaseSettings.DeviceInfoList.ToDeviceList();
                 bool asked = false;
                 host.Window.BeginInvoke(new MethodInvoker(() => { foreach (IxtaVex.Devices.GenericDevice d in all) d.Run(); asked = true; }));
                 host.AnswerUntil(DialogResult.Yes, () => asked && first.Running && second.Running && a.Running && b.Running);
@@ -278,7 +306,7 @@ namespace Tests.DorbeRio
         }
 
         /// <summary>A download cancelled while its first packet comes in asks the logger for no more packets.</summary>
-        [Fact(Skip = "Unfinished at the last stop: fails or hangs in the full run; see the issue 9 note")]
+        [Fact]
         public void CancelledDownloadStopsAfterThePacketInHand()
         {
             double[] values = Enumerable.Range(0, 150).Select(i => i * 0.5).ToArray();
@@ -289,7 +317,7 @@ namespace Tests.DorbeRio
             {
                 MicroXDevice device = host.WaitForDevice(10001101);
                 bool cancelled = false;
-                IxtaVex.Settings.SettingsFile.DeviceManager.Subscribe(new IxtaVex.Devices.DeviceDataArrivedEventHandler((s, e) =>
+                Settings.DeviceManager.Subscribe(new IxtaVex.Devices.DeviceDataArrivedEventHandler((s, e) =>
                 {
                     if (!cancelled && s == null && e.LoggerInfo == device && device.SensorInfoList[0].SampleValueArray.Count > 0)
                     {
@@ -317,7 +345,7 @@ namespace Tests.DorbeRio
         /// Two points entered in the calibration form give the logger a new gain and offset (the line through them);
         /// the form's reset writes the factory values back.
         /// </summary>
-        [Fact(Skip = "Unfinished at the last stop: fails or hangs in the full run; see the issue 9 note")]
+        [Fact]
         public void TwoPointCalibrationIsWrittenAndResetRestoresTheFactoryValues()
         {
             SimulatedPicoLite logger = new SimulatedPicoLite("calibrate-1") { SerialNumber = "10001201", Gain = 1000, Offset = 0 };
@@ -328,9 +356,9 @@ namespace Tests.DorbeRio
                 host.Window.BeginInvoke(new MethodInvoker(device.OpenCalibrationDialog));
                 host.Answer(DialogResult.Yes);
                 // The form sets the logger running for live readings; the points are typed once it runs.
-                host.ReadOpenForm<global::DorbeRio.Forms.Common.Calibration.CalibrationForm, bool>(form => true, close: false);
+                host.ReadOpenForm<CalibrationForm, bool>(form => true, close: false);
                 WaitUntilIdle(device, () => true);
-                host.ReadOpenForm<global::DorbeRio.Forms.Common.Calibration.CalibrationForm, bool>(form =>
+                host.ReadOpenForm<CalibrationForm, bool>(form =>
                 {
                     LoggerHost.Find(form, "Point1RefTextBox").Text = "0";
                     LoggerHost.Find(form, "Point1LoggerTextBox").Text = "1";
@@ -345,34 +373,24 @@ namespace Tests.DorbeRio
                 short expectedOffset = (short)(int)((0 - gain * 1) * 2f);
                 LoggerHost.WaitFor(() => logger.Gain == expectedGain && logger.Offset == expectedOffset);
                 WaitUntilIdle(device, () => device.SensorInfoList[0].CalibrationInfo.Gain == expectedGain);
-                host.ReadOpenForm<global::DorbeRio.Forms.Common.Calibration.CalibrationForm, bool>(form =>
+                host.ReadOpenForm<CalibrationForm, bool>(form =>
                 {
                     ((Button)LoggerHost.Find(form, "ResetCalibrationButton")).PerformClick();
                     return true;
                 }, close: false);
                 LoggerHost.WaitFor(() => logger.Gain == 1000 && logger.Offset == 0 && device.SensorInfoList[0].CalibrationInfo.Gain == 1000);
                 WaitUntilIdle(device, () => true);
-                host.ReadOpenForm<global::DorbeRio.Forms.Common.Calibration.CalibrationForm, bool>(form => true);
+                host.ReadOpenForm<CalibrationForm, bool>(form => true);
             }
             finally { UsbBus.Unplug(logger.UID); }
         }
 
         /// <summary>The firmware of a wrapper file next to the program is sent to the logger packet by packet, and the upload ends as done.</summary>
-        [Fact(Skip = "Unfinished at the last stop: fails or hangs in the full run; see the issue 9 note")]
+        [Fact]
         public void FirmwareFromTheWrapperFileIsUploadedToTheLogger()
         {
             byte[] image = Enumerable.Range(0, 96).Select(i => (byte)(i * 7 + 3)).ToArray();
-            var wrapper = new AuxiliaryLibrary.FirmwareWrapperFile(new[] { "PicoLite" });
-            var entry = wrapper.DeviceFirmwareList["PicoLite"];
-            entry.FirmwareByteArray = image;
-            entry.FirmwareVersion = 1.5f;
-            entry.FirmwareFirstMemoryAddress = 0x1200;
-            // The program reads the wrapper file next to its executable, under the product's firmware file name.
-            var product = IxtaVex.Settings.SettingsFile.BaseSettings.SoftwareInfo;
-            string name = product.FirmwareFileName;
-            product.FirmwareFileName = "Firmware-" + Guid.NewGuid().ToString("N") + ".dfw";
-            string file = IxtaVex.Settings.SettingsFile.BaseSettings.FirmwareFilePath;
-            wrapper.SaveFirmwareWrapperFile(file);
+            string name = Settings.BaseSettings.SoftwareInfo.FirmwareFileName, file = PutFirmware(1.5f, image, 0x1200);
             SimulatedPicoLite logger = new SimulatedPicoLite("firmware-1") { SerialNumber = "10001301" };
             UsbBus.Plug(logger);
             try
@@ -386,23 +404,18 @@ namespace Tests.DorbeRio
                 Assert.Equal(new[] { 0x1200, 0x1220, 0x1240 }, packets.Select(p => p[0] << 8 | p[1]));
                 Assert.Equal(image, packets.SelectMany(p => p.Skip(2).Take(32)));
             }
-            finally { UsbBus.Unplug(logger.UID); System.IO.File.Delete(file); product.FirmwareFileName = name; }
+            finally { UsbBus.Unplug(logger.UID); File.Delete(file); Settings.BaseSettings.SoftwareInfo.FirmwareFileName = name; }
         }
 
         /// <summary>
-        /// The production test of a PicoLite against a reference unit: each step's result follows from the loggers
-        /// (firmware as in the wrapper, serial number written, battery over the minimum, its time stamp reading within
-        /// the resolution of the reference's, hardware test, reset), and the report is saved beside the setup file.
+        /// The production test of a PicoLite against a reference unit: the steps' results follow from the loggers
+        /// (firmware as in the wrapper, battery over the minimum, hardware test, reset; the unit's time stamp reading
+        /// beside the reference's sample), and the report is saved beside the setup file under the serial number written.
         /// </summary>
-        [Fact(Skip = "Unfinished at the last stop: fails or hangs in the full run; see the issue 9 note")]
+        [Fact]
         public void ProductionTestOfAPicoLiteIsRunAndReported()
         {
-            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            System.IO.Directory.CreateDirectory(folder);
-            string setup = System.IO.Path.Combine(folder, "line.MXSetup");
-            var settings = IxtaVex.Settings.SettingsFile.BaseSettings;
-            var product = settings.SoftwareInfo;
-            string firmwareName = product.FirmwareFileName;
+            string setup = TempFile("line.MXSetup"), firmware = null, firmwareName = Settings.BaseSettings.SoftwareInfo.FirmwareFileName;
             SimulatedPicoLite reference = new SimulatedPicoLite("test-ref") { SerialNumber = "10001401", Ambient = 21.5 };
             SimulatedPicoLite unit = new SimulatedPicoLite("test-unit") { SerialNumber = "10001402", Ambient = 21, Battery = 95 };
             UsbBus.Plug(reference);
@@ -410,14 +423,8 @@ namespace Tests.DorbeRio
             try
             {
                 MicroXDevice r = host.WaitForDevice(10001401), u = host.WaitForDevice(10001402);
-                host.Window.BeginInvoke(new MethodInvoker(r.SaveDeviceConfiguration));
-                host.AnswerFileDialog(setup);
-                LoggerHost.WaitFor(() => System.IO.File.Exists(setup));
-                var wrapper = new AuxiliaryLibrary.FirmwareWrapperFile(new[] { "PicoLite" });
-                wrapper.DeviceFirmwareList["PicoLite"].FirmwareByteArray = new byte[32];
-                wrapper.DeviceFirmwareList["PicoLite"].FirmwareVersion = u.FirmwareVersion;
-                product.FirmwareFileName = "Firmware-" + Guid.NewGuid().ToString("N") + ".dfw";
-                wrapper.SaveFirmwareWrapperFile(settings.FirmwareFilePath);
+                SaveSetup(r, setup);
+                firmware = PutFirmware(u.FirmwareVersion, new byte[32], 0);
                 // Set as reference: the wizard takes the line's setup file; the reference then runs.
                 host.Window.BeginInvoke(new MethodInvoker(r.ToggleReferenceDevice));
                 host.ReadOpenForm<global::DorbeRio.Forms.Common.Setup.InitialSetup, bool>(f =>
@@ -431,10 +438,10 @@ namespace Tests.DorbeRio
                 LoggerHost.WaitFor(() => reference.Running && r.Running);
                 reference.PressButton();
                 LoggerHost.WaitFor(() => r.SensorInfoList[0].SampleValueArray.Count > 0);
-                settings.ProductionMode = true;
+                Settings.BaseSettings.ProductionMode = true;
                 host.Window.BeginInvoke(new MethodInvoker(u.RunTests));
-                Func<string> instructions = () => host.OnUi(() => LoggerHost.Find(Application.OpenForms.OfType<global::DorbeRio.Forms.Common.Test.AutoSetupAndTest>().First(), "instructionTextBox").Text);
-                host.ReadOpenForm<global::DorbeRio.Forms.Common.Test.AutoSetupAndTest, bool>(f =>
+                Func<string> instructions = () => host.OnUi(() => LoggerHost.Find(Application.OpenForms.OfType<AutoSetupAndTest>().First(), "instructionTextBox").Text);
+                host.ReadOpenForm<AutoSetupAndTest, bool>(f =>
                 {
                     LoggerHost.Find(f, "SNTextBox").Text = "10001403";
                     LoggerHost.Find(f, "temperatureResolutionTextBox").Text = "1";
@@ -447,27 +454,32 @@ namespace Tests.DorbeRio
                 LoggerHost.WaitFor(() => instructions().Contains("REMOVE THE DEVICE"));
                 UsbBus.Unplug(unit.UID);
                 Button yes = null;
-                LoggerHost.WaitFor(() => (yes = host.OnUi(() => Application.OpenForms.OfType<global::DorbeRio.Forms.Common.Test.AutoSetupAndTest>().First()
+                LoggerHost.WaitFor(() => (yes = host.OnUi(() => Application.OpenForms.OfType<AutoSetupAndTest>().First()
                     .Controls.Find("ManualOKButton", true).Cast<Button>().FirstOrDefault(b => b.Visible && b.Enabled))) != null);
                 host.OnUi(() => { yes.PerformClick(); return true; });
                 string report = null;
-                LoggerHost.WaitFor(() => (report = System.IO.Directory.GetFiles(folder, "*.MXTest").FirstOrDefault()) != null);
-                host.ReadOpenForm<global::DorbeRio.Forms.Common.Test.AutoSetupAndTest, bool>(f => true);
+                LoggerHost.WaitFor(() => (report = Directory.GetFiles(Path.GetDirectoryName(setup), "*.MXTest").FirstOrDefault()) != null);
+                host.ReadOpenForm<AutoSetupAndTest, bool>(f => true);
                 // The report as the program's report viewer loads it.
                 var tester = global::DorbeRio.Testers.Generic.Tester.Load(report);
                 Assert.Equal("PicoLite: 10001403", tester.Description.Name);
                 var results = tester.GetTesters().ToDictionary(t => t.Text, t => t.Passed);
-                foreach (string step in new[] { "Firmware Version", "Battery Level", "Time Stamp", "Hardware Test", "Reset" })
-                    Assert.Equal(global::DorbeRio.Definitions.General.ResultEnum.OK, results[step]);
+                string[] steps = { "Firmware Version", "Battery Level", "Hardware Test", "Reset" };
+                Assert.Equal(steps.Select(x => x + " OK"), steps.Select(x => x + " " + results[x]));
                 Assert.Contains("Battery voltage: 2.85", tester.Details["Battery Level"]);
+                // The unit's time stamp reading set against the reference's last sample.
+                Assert.Contains("Ref [21.5] vs [21]", tester.Details["Time Stamp"]);
+                host.Window.Invoke(new MethodInvoker(r.ToggleReferenceDevice));
             }
             finally
             {
-                settings.ProductionMode = false;
-                UsbBus.Unplug(reference.UID);
+                Settings.BaseSettings.ProductionMode = false;
                 UsbBus.Unplug(unit.UID);
-                System.IO.File.Delete(settings.FirmwareFilePath);
-                product.FirmwareFileName = firmwareName;
+                // A reference still set is told to the tester window when it goes (a message to answer).
+                System.Threading.ThreadPool.QueueUserWorkItem(o => UsbBus.Unplug(reference.UID));
+                if (firmware != null) File.Delete(firmware);
+                Directory.Delete(Path.GetDirectoryName(setup), true);
+                Settings.BaseSettings.SoftwareInfo.FirmwareFileName = firmwareName;
             }
         }
     }

@@ -69,9 +69,9 @@ namespace DorbeRio.Forms.Common.Test
             ManualOKButton.Click += new EventHandler(testTemplate.OnOKButtonPressed);
             requiresUserInterference = testTemplate.RequiresUserInterference;
             NOButton.Enabled = ManualOKButton.Enabled = false;
-            // The hidden progress bar gets its handle now, on the window's thread, so the test thread's
-            // showProgressBar invokes that thread instead of creating the handle on its own (Mono).
-            IntPtr progressBarHandle = progressBar.Handle;
+            // The controls the test thread changes get their handles now, on the window's thread, so that thread
+            // invokes this one instead of creating hidden controls' handles itself (Mono).
+            IntPtr[] handles = { progressBar.Handle, ManualOKButton.Handle, NOButton.Handle };
         }
 
         /// <summary>
