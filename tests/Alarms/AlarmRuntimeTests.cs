@@ -28,20 +28,34 @@ namespace Tests.AlarmsTests
                 args.Select(a => a.GetType()).ToArray(), null).Invoke(m, args));
         }
 
-        /// <summary>E6: a sensor going into high alarm mails its subscribed contact through the SMTP server and the alarm is kept in AlarmDB with its e-mail.</summary>
-        [Fact]
-        public void SensorHighAlarmIsMailedAndKept()
+        /// <summary>The local SMTP server's account, as the e-mail profile manager keeps it.</summary>
+        internal static EmailProfileInformationManager LocalProfile()
         {
-            string to = "ops-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@localhost";
             EmailProfileInformation profile = new EmailProfileInformation("local")
             {
                 Server = "127.0.0.1", Port = 587, SSL = true, RequiresAuthentication = true,
                 Username = "logger", Password = "secret", From = "logger@localhost"
             };
             profile.Reload();
+            EmailProfileInformationManager manager = new EmailProfileInformationManager();
+            manager.Add(profile);
+            return manager;
+        }
+
+        internal static string WaitForMail(string to)
+        {
+            string mail = null;
+            Tests.DorbeRio.LoggerHost.WaitFor(() => (mail = Directory.GetFiles("/var/mail/ixtavex-smtp/new").Select(File.ReadAllText).FirstOrDefault(m => m.Contains(to))) != null);
+            return mail;
+        }
+
+        /// <summary>E6: a sensor going into high alarm mails its subscribed contact through the SMTP server and the alarm is kept in AlarmDB with its e-mail.</summary>
+        [Fact]
+        public void SensorHighAlarmIsMailedAndKept()
+        {
+            string to = "ops-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@localhost";
             EmailProfileInformationManager was = BaseSettingsFile.BaseSettings.EmailSettings;
-            BaseSettingsFile.BaseSettings.EmailSettings = new EmailProfileInformationManager();
-            BaseSettingsFile.BaseSettings.EmailSettings.Add(profile);
+            BaseSettingsFile.BaseSettings.EmailSettings = LocalProfile();
             try
             {
                 TestLogger logger = new TestLogger { Comment = "Freezer", SerialNumber = 4004, Address = 0xB1B2000000UL + (ulong)new Random().Next(1000000) };
@@ -53,14 +67,89 @@ namespace Tests.AlarmsTests
 
                 Call("SensorAlarmStatusChangedEvent", logger, SensorIndexEnum.Temperature, DateTime.Now, AlarmStatusEnum.InHighAlarm, 31.5f);
 
-                string mail = null;
-                Tests.DorbeRio.LoggerHost.WaitFor(() => (mail = Directory.GetFiles("/var/mail/ixtavex-smtp/new").Select(File.ReadAllText).FirstOrDefault(m => m.Contains(to))) != null);
-                Assert.Contains(BaseSettingsFile.BaseSettings.GetString("MSG108"), mail);
+                Assert.Contains(BaseSettingsFile.BaseSettings.GetString("MSG108"), WaitForMail(to));
                 AlarmInformation kept = AlarmDB.DataNetAlarmDB.GetDeviceAlarmInfo(logger.Address).AlarmInfoArray.Single();
                 Assert.Equal(AlarmStatusEnum.InHighAlarm, kept.AlarmStatus);
                 Assert.Equal(to, kept.EMailMessageInfo.ContactList[0].Email);
             }
             finally { BaseSettingsFile.BaseSettings.EmailSettings = was; }
+        }
+
+        /// <summary>
+        /// E2: in the e-mail notification form (the Tools menu's handler) a DataNet logger's temperature high alarm is
+        /// ticked and a contact chosen for it; closing stores both on the logger, and its next high alarm mails that contact.
+        /// </summary>
+        [Fact]
+        public void EmailNotificationSetInTheFormMailsTheChosenContact()
+        {
+            ContactInformation contact = new ContactInformation { Name = "Quality", Email = "qa-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@localhost" };
+            BaseSettingsFile.BaseSettings.ContactsInfoList.Add(contact);
+            EmailProfileInformationManager was = BaseSettingsFile.BaseSettings.EmailSettings;
+            using (DataNetLogger logger = new DataNetLogger("Dairy"))
+            try
+            {
+                SetUpInTheForm("EmailAlarmNotification", "EMailTab", logger.Device, contact);
+                NotificationInformation stored = logger.Device.SensorSettingsList[0].EMailNotificationInfo;
+                Assert.True(stored.HighAlarm);
+                Assert.Equal(contact.ContactID, stored.ContactList.Single().ContactID);
+
+                BaseSettingsFile.BaseSettings.EmailSettings = LocalProfile();
+                Call("SensorAlarmStatusChangedEvent", logger.Device, SensorIndexEnum.Temperature, DateTime.Now, AlarmStatusEnum.InHighAlarm, 31.5f);
+                Assert.Contains("Dairy", WaitForMail(contact.Email));
+            }
+            finally { BaseSettingsFile.BaseSettings.EmailSettings = was; BaseSettingsFile.BaseSettings.ContactsInfoList.Remove(contact); }
+        }
+
+        /// <summary>
+        /// E3: the SMS notification form (hidden in this edition; its handler) ticks the logger's temperature high alarm
+        /// and a contact for it; closing stores both, and the next high alarm texts that contact through the modem.
+        /// </summary>
+        [Fact]
+        public void SmsNotificationSetInTheFormTextsTheChosenContact()
+        {
+            ContactInformation contact = new ContactInformation { Name = "Night", PhoneNumber = "+1555" + new Random().Next(1000000, 9999999) };
+            BaseSettingsFile.BaseSettings.ContactsInfoList.Add(contact);
+            mCore.SimulatedModem modem = mCore.SimulatedModem.Plug("COM58", new mCore.SimulatedModem());
+            GsmCommManager gsm = App.Field<GsmCommManager>("GSMManager");
+            GSMInformation was = BaseSettingsFile.BaseSettings.GSMInfo;
+            using (DataNetLogger logger = new DataNetLogger("Bakery"))
+            try
+            {
+                BaseSettingsFile.BaseSettings.GSMInfo = new GSMInformation(true, 58, 9600, 20);
+                App.Run(m => { gsm.InitializeGSM(BaseSettingsFile.BaseSettings.GSMInfo); return 0; });
+                SetUpInTheForm("SMSAlarmNotification", "SMSTab", logger.Device, contact);
+                NotificationInformation stored = logger.Device.SensorSettingsList[0].SMSNotificationInfo;
+                Assert.True(stored.HighAlarm);
+                Assert.Equal(contact.ContactID, stored.ContactList.Single().ContactID);
+
+                Call("SensorAlarmStatusChangedEvent", logger.Device, SensorIndexEnum.Temperature, DateTime.Now, AlarmStatusEnum.InHighAlarm, 31.5f);
+                Tests.DorbeRio.LoggerHost.WaitFor(() => modem.Sent.Any(m => m.Key == contact.PhoneNumber && m.Value.Contains(BaseSettingsFile.BaseSettings.GetString("MSG108"))));
+            }
+            finally
+            {
+                BaseSettingsFile.BaseSettings.GSMInfo = was;
+                App.Run(m => { gsm.CloseGSM(); return 0; });
+                mCore.SimulatedModem.Unplug("COM58");
+                BaseSettingsFile.BaseSettings.ContactsInfoList.Remove(contact);
+            }
+        }
+
+        /// <summary>Opens the notification form through the main window's handler, ticks the logger's temperature high alarm on the tab and chooses the contact for it, then closes the form.</summary>
+        private void SetUpInTheForm(string handler, string tab, IxtaVex.Devices.GenericLogger logger, ContactInformation contact)
+        {
+            App.Then("NotificationsSetupForm", f =>
+            {
+                AppSession.Get<TreeView>(f, "DeviceTreeView").SelectedNode = logger.DeviceTreeNode;
+                AppSession.Get<CheckBox>(f, tab + "TemperatureHighAlarmCheckBox").Checked = true;
+                AppSession.Click(f, tab + "InternalTempContactsButton");
+                AppSession.Click(f, "CloseButton");
+            }).Then("SelectContactsForm", f =>
+            {
+                CheckedListBox list = AppSession.Get<CheckedListBox>(f, "ContactsCheckedListBox");
+                list.SetItemChecked(list.Items.Cast<BaseContactInformation>().ToList().FindIndex(c => c.ContactID == contact.ContactID), true);
+                AppSession.Click(f, "FormOKButton");
+            });
+            App.Click(handler);
         }
 
         /// <summary>E7: the tool bar's mute button (CFR off) stops the alarm sound that an alarm started and stays checked.</summary>
