@@ -35,6 +35,7 @@ namespace Tests.AlarmsTests
                 Coordinator.AutoDetectConnectedDevice(Pty.ProgramPort);
                 Tests.DorbeRio.LoggerHost.WaitFor(() => (found = Coordinator.Devices.FirstOrDefault(d => d.SerialNumber == SerialNumber && d.ReceivedStatus)) != null, 60);
             }
+            catch (TimeoutException) { Close(); throw; }
             finally { IxtaVex.Settings.SettingsFile.DisableDataNet = off; }
             Device = found;
             Device.UnknownDevice = false;
@@ -43,11 +44,16 @@ namespace Tests.AlarmsTests
             temperature.HighAlarmValue = 25;
         }
 
-        public void Dispose()
+        private void Close()
         {
             Coordinator.ShutdownDataNetAPI();
             Receiver.Dispose();
             Pty.Dispose();
+        }
+
+        public void Dispose()
+        {
+            Close();
             // Not kept in the settings for later runs.
             DataNetAPI.SettingsFile.DataNetAPISettings.DataNetDeviceInfoList.RemoveAll(d => d.SerialNumber == Device.SerialNumber || d.SerialNumber == Device.SerialNumber - 1);
         }
