@@ -46,6 +46,8 @@ namespace DataNetR3
             float Width = Bounds.Width - Margins.Left - Margins.Right;
             Font CellFont = TheDataGridView.Font;
             float RowHeight = CellFont.GetHeight(g) + 6;
+            // Cell texts are trimmed to their cell but not clipped, as the other table printers draw them.
+            StringFormat CellFormat = new StringFormat { Trimming = StringTrimming.EllipsisCharacter, FormatFlags = StringFormatFlags.NoWrap | StringFormatFlags.NoClip };
 
             float TableWidth = 0;
             foreach (DataGridViewColumn Column in TheDataGridView.Columns)
@@ -81,7 +83,7 @@ namespace DataNetR3
                 RectangleF Cell = new RectangleF(x, Top, Column.Width * Scale, RowHeight);
                 g.FillRectangle(Brushes.LightGray, Cell);
                 g.DrawRectangle(Pens.Black, Cell.X, Cell.Y, Cell.Width, Cell.Height);
-                g.DrawString(Column.HeaderText, CellFont, Brushes.Black, Cell);
+                g.DrawString(Column.HeaderText, CellFont, Brushes.Black, Cell, CellFormat);
                 x += Cell.Width;
             }
             Top += RowHeight;
@@ -104,7 +106,7 @@ namespace DataNetR3
                     RectangleF Cell = new RectangleF(x, Top, Column.Width * Scale, RowHeight);
                     g.DrawRectangle(Pens.Black, Cell.X, Cell.Y, Cell.Width, Cell.Height);
                     object Value = Row.Cells[Column.Index].FormattedValue;
-                    g.DrawString(Value == null ? "" : Value.ToString(), CellFont, Brushes.Black, Cell);
+                    g.DrawString(Value == null ? "" : Value.ToString(), CellFont, Brushes.Black, Cell, CellFormat);
                     x += Cell.Width;
                 }
                 Top += RowHeight;

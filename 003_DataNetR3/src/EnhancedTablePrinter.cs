@@ -160,7 +160,7 @@ namespace DataNetR3
 
                     if (isHeaderColumn)
                     {//for first column
-                        tmpSize = g.MeasureString(TheDataGridView.TopLeftHeaderCell.FormattedValue + "R", tmpFont);
+                        tmpSize = g.MeasureString(TheDataGridView.TopLeftHeaderCell.Value + "R", tmpFont);
                     }
                     else
                     {
@@ -463,7 +463,7 @@ namespace DataNetR3
                 isHeaderColumn = (i == 0);
                 if (isHeaderColumn)
                 {
-                    g.DrawString((string)TheDataGridView.TopLeftHeaderCell.FormattedValue, aFont2,
+                    g.DrawString((string)TheDataGridView.TopLeftHeaderCell.Value, aFont2,
                     TheForeColorBrush, CellRect, tmpFormat2);
                 }
                 else
@@ -489,7 +489,7 @@ namespace DataNetR3
             StringFormat aFormat = new StringFormat();
             aFormat.Trimming = StringTrimming.Word;
             
-            aFormat.FormatFlags = StringFormatFlags.NoWrap | StringFormatFlags.LineLimit;
+            aFormat.FormatFlags = StringFormatFlags.NoWrap | StringFormatFlags.LineLimit | StringFormatFlags.NoClip;
             
             while (CurrentRow < NumberOfRows)
             {

@@ -28,7 +28,7 @@ namespace DataNetR3
         /// chosen by the user is copied here, so one shared wallpaper survives restarts and is the
         /// same for all users.
         /// </summary>
-        private static String BackgroundImageName = IxtaVex.Settings.SettingsFile.AllUsersPath + "\\BackgroundImage1";
+        private static String BackgroundImageName = new System.IO.FileInfo(IxtaVex.Settings.SettingsFile.AllUsersPath + "\\BackgroundImage1").FullName;
 
         /// <summary>
         /// Static and reassigned by LoadWallpaper. All MapView instances share this instance.
