@@ -135,6 +135,46 @@ namespace Tests.DorbeRio
             finally { UsbBus.Unplug(logger.UID); }
         }
 
+        /// <summary>
+        /// A logger's alarm shows in the setup form as it holds it (off: the full range); limits set there are
+        /// written and read back, and an alarm switched off there is off in the logger again.
+        /// </summary>
+        [Fact]
+        public void AlarmSetOrSwitchedOffInTheFormIsWrittenAndReadBack()
+        {
+            SimulatedPicoLite logger = new SimulatedPicoLite("alarm-1") { SerialNumber = "10000303" };
+            UsbBus.Plug(logger);
+            try
+            {
+                MicroXDevice device = host.WaitForDevice(10000303);
+                Func<bool, string, string, bool> setAlarm = (on, low, high) =>
+                {
+                    host.Window.BeginInvoke(new MethodInvoker(device.OpenSetupDialog));
+                    // As an operator would, edits the form once the reads it started are answered; the e-mailed report is left off.
+                    host.ReadOpenForm<SetupForm, bool>(form => true, close: false);
+                    LoggerHost.WaitFor(() => device.OpCodes.OpCodeQueue.Count == 0);
+                    return host.ReadOpenForm<SetupForm, bool>(form =>
+                    {
+                        CheckBox alarm = (CheckBox)LoggerHost.Find(form, "AlarmCheckBox");
+                        bool shown = alarm.Checked;
+                        alarm.Checked = on;
+                        ((CheckBox)LoggerHost.Find(form, "IncludeBoomerangCheckBox")).Checked = false;
+                        if (on) { LoggerHost.Find(form, "AlarmLowBox").Text = low; LoggerHost.Find(form, "AlarmHighBox").Text = high; }
+                        ((Button)LoggerHost.Find(form, "SetupBtn")).PerformClick();
+                        return shown;
+                    });
+                };
+                Assert.False(setAlarm(true, "2", "8"), "a logger with the full range has no alarm");
+                LoggerHost.WaitFor(() => logger.AlarmLow == 84 && logger.AlarmHigh == 96);
+                LoggerHost.WaitFor(() => device.SensorInfoList[0].AlarmEnabled && device.SensorInfoList[0].HighAlarmValue == 8);
+                Assert.True(setAlarm(false, null, null));
+                LoggerHost.WaitFor(() => logger.AlarmHigh != 96);
+                LoggerHost.WaitFor(() => device.OpCodes.Status.InternalTemperatureAlarm.High.ToFloat() != 8);
+                Assert.False(device.SensorInfoList[0].AlarmEnabled);
+            }
+            finally { UsbBus.Unplug(logger.UID); }
+        }
+
         /// <summary>An interval below the logger's minimum is refused by the form and nothing is written.</summary>
         [Fact]
         public void IntervalBelowTheMinimumIsRefused()
@@ -385,6 +425,25 @@ namespace Tests.DorbeRio
             finally { UsbBus.Unplug(logger.UID); }
         }
 
+        /// <summary>
+        /// Reset calibration from the device menu (as the main window calls it) writes the factory values back: a
+        /// PicoLite keeps no stored factory calibration (no such command in its opcode set), so that is its default.
+        /// </summary>
+        [Fact]
+        public void ResetCalibrationWritesTheFactoryValues()
+        {
+            SimulatedPicoLite logger = new SimulatedPicoLite("calibrate-2") { SerialNumber = "10001202", Gain = 1100, Offset = 6 };
+            UsbBus.Plug(logger);
+            try
+            {
+                MicroXDevice device = host.WaitForDevice(10001202);
+                LoggerHost.WaitFor(() => device.SensorInfoList[0].CalibrationInfo.Gain == 1100);
+                device.ResetCalibration();
+                LoggerHost.WaitFor(() => logger.Gain == 1000 && logger.Offset == 0 && device.SensorInfoList[0].CalibrationInfo.Gain == 1000);
+            }
+            finally { UsbBus.Unplug(logger.UID); }
+        }
+
         /// <summary>The firmware of a wrapper file next to the program is sent to the logger packet by packet, and the upload ends as done.</summary>
         [Fact]
         public void FirmwareFromTheWrapperFileIsUploadedToTheLogger()
@@ -403,6 +462,27 @@ namespace Tests.DorbeRio
                 var packets = logger.FirmwareSegments;
                 Assert.Equal(new[] { 0x1200, 0x1220, 0x1240 }, packets.Select(p => p[0] << 8 | p[1]));
                 Assert.Equal(image, packets.SelectMany(p => p.Skip(2).Take(32)));
+            }
+            finally { UsbBus.Unplug(logger.UID); File.Delete(file); Settings.BaseSettings.SoftwareInfo.FirmwareFileName = name; }
+        }
+
+        /// <summary>While an upload is under way the program offers to cancel it; cancelled, it ends before the image does.</summary>
+        [Fact]
+        public void FirmwareUploadUnderWayCanBeCancelled()
+        {
+            string name = Settings.BaseSettings.SoftwareInfo.FirmwareFileName, file = PutFirmware(1.5f, new byte[32 * 400], 0);
+            SimulatedPicoLite logger = new SimulatedPicoLite("firmware-2") { SerialNumber = "10001302" };
+            UsbBus.Plug(logger);
+            try
+            {
+                MicroXDevice device = host.WaitForDevice(10001302);
+                Assert.True(device.UploadFirmware(true));
+                LoggerHost.WaitFor(() => logger.FirmwareSegments.Count > 2);
+                Assert.True(device.UpdatingFirmware && device.WhatCanDeviceDo()[IxtaVex.Devices.DeviceCapabilitiesEnum.CancelFirmwareUpdate].Enabled);
+                Assert.Equal(IxtaVex.Devices.APIResult.Success, device.CancelFirmwareUpdate());
+                LoggerHost.WaitFor(() => !device.UpdatingFirmware && device.DeviceState == IxtaVex.Devices.DeviceStateEnum.Idle);
+                System.Threading.Thread.Sleep(500);
+                Assert.True(logger.FirmwareSegments.Count < 400 && logger.FirmwareDoneState != 2);
             }
             finally { UsbBus.Unplug(logger.UID); File.Delete(file); Settings.BaseSettings.SoftwareInfo.FirmwareFileName = name; }
         }
@@ -464,7 +544,7 @@ namespace Tests.DorbeRio
                 var tester = global::DorbeRio.Testers.Generic.Tester.Load(report);
                 Assert.Equal("PicoLite: 10001403", tester.Description.Name);
                 var results = tester.GetTesters().ToDictionary(t => t.Text, t => t.Passed);
-                string[] steps = { "Firmware Version", "Battery Level", "Hardware Test", "Reset" };
+                string[] steps = { "Firmware Version", "Battery Level", "Hardware Test", "Reset", "Time Stamp" };
                 Assert.Equal(steps.Select(x => x + " OK"), steps.Select(x => x + " " + results[x]));
                 Assert.Contains("Battery voltage: 2.85", tester.Details["Battery Level"]);
                 // The unit's time stamp reading set against the reference's last sample.

@@ -369,12 +369,14 @@ namespace IxtaVex.Sensors
 
         /// <summary>
         /// Whether this sensor's last reading matches the other's last sample within Resolution; the
-        /// reading is the last time stamp's value when TimeStamp is set, else the last sample.
+        /// reading is the last time stamp's value when TimeStamp is set, else the last sample. A sensor slot
+        /// with nothing on either side (a sensor the logger does not have) matches.
         /// </summary>
         public bool CompareClockAndSample(SensorInformation Other, float Resolution, bool TimeStamp)
         {
-            if (Other == null || !Other.ContainsSamples || (TimeStamp ? LastTimeStamp == null : !ContainsSamples))
-                return false;
+            bool Mine = TimeStamp ? LastTimeStamp != null : ContainsSamples, Theirs = Other != null && Other.ContainsSamples;
+            if (!Mine || !Theirs)
+                return Mine == Theirs;
             float Reading = TimeStamp ? LastTimeStamp.Value : GetLastSample();
             return Math.Abs(Reading - Other.GetLastSample()) <= Resolution;
         }
@@ -436,20 +438,13 @@ namespace IxtaVex.Sensors
         }
 
         /// <summary>
-        /// True when the alarm levels are in order: low alarm below low warning below high warning
-        /// below high alarm, for the levels that are active.
+        /// Whether the alarm limits (as a logger with no alarm switch holds them) set an alarm: both within the
+        /// sensor's range, low below high, and not the whole range (the limits of an alarm that is off).
         /// </summary>
         public bool CheckAlarmConsistency()
         {
-            List<float> Levels = new List<float>();
-            if (ActiveLowAlarm) Levels.Add(LowAlarmValue);
-            if (ActiveLowWarning) Levels.Add(LowWarningValue);
-            if (ActiveHighWarning) Levels.Add(HighWarningValue);
-            if (ActiveHighAlarm) Levels.Add(HighAlarmValue);
-            for (int i = 1; i < Levels.Count; i++)
-                if (Levels[i] <= Levels[i - 1])
-                    return false;
-            return true;
+            return LowAlarmValue >= SensorMinimum && HighAlarmValue <= SensorMaximum && LowAlarmValue < HighAlarmValue
+                && HighAlarmValue - LowAlarmValue != SensorMaximum - SensorMinimum;
         }
 
         public bool VerifyHighAlarm(string Value)

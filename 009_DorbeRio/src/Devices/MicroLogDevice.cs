@@ -690,7 +690,7 @@ namespace DorbeRio.Devices
             try
             {
                 FirmwareUpdatePendingCancellation = false;
-                DeviceState = DeviceStateEnum.Updating;
+                DeviceState = DeviceStateEnum.FirmwareUploadInitiate;
                 ParentCoordinator.LogFirmwareUpdate(this);
                 // All three upload opcodes are reset before handlers are attached so that a new
                 // upload starts from the first segment.
@@ -1189,7 +1189,7 @@ namespace DorbeRio.Devices
             FirmwareUploadAckReceived = true;
             // Progress state is not changed once cancellation is pending.
             if (!FirmwareUpdatePendingCancellation)
-                DeviceState = DeviceStateEnum.Uploading;
+                DeviceState = DeviceStateEnum.PerformingFirmwareUpload;
             return APIResult.Success;
         }
         public APIResult FirmwareUploadDone(OpCodeInvokerArgs args)

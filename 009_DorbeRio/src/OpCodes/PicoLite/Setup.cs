@@ -154,12 +154,12 @@ namespace DorbeRio.OpCodes.PicoLite
 				throw new Exception("Fractional part of AlarmValue exceeds expected value");
 			float value_high = alarmValue.CorrectedHigh.ToFloat();
 			float value_low = alarmValue.CorrectedLow.ToFloat();
-			// Only the low byte of each converted digital value is sent, so values above 255 are
-			// cut down to that byte. The high limit goes before the low limit.
+			// One byte per limit, a value beyond it (an alarm switched off lies beyond the sensor's
+			// range) sent as 0xFF. The high limit goes before the low limit.
 			byte[] alarm_high_bytes = BitConverter.GetBytes(deviceInfo.SensorInfoList[sensorIndex].GetDigitalValueFromSensorValue(value_high, true, false));
-			OutReport[index++] = alarm_high_bytes[0];
+			OutReport[index++] = alarm_high_bytes[1] == 0 ? alarm_high_bytes[0] : (byte)0xFF;
 			byte[] alarm_low_bytes = BitConverter.GetBytes(deviceInfo.SensorInfoList[sensorIndex].GetDigitalValueFromSensorValue(value_low, true, false));
-			OutReport[index++] = alarm_low_bytes[0];
+			OutReport[index++] = alarm_low_bytes[1] == 0 ? alarm_low_bytes[0] : (byte)0xFF;
         }
         
 		/// <summary>
