@@ -154,7 +154,7 @@ namespace DataNetR3
             {
                 // Same cap as in SaveOldSelectionSettings; the combo was just filled with
                 // MAX_SIG_DIGIT + 1 entries.
-                this.SelectedDecimalPlacesComboBoxValue = (byte)Math.Min(MAX_SIG_DIGIT, SettingsFile.BaseSettings.SensorSettingsArray[this.LastSelectedIndex].DecimalPlaces);
+                this.SelectedDecimalPlacesComboBoxValue = (byte)Math.Min(MAX_SIG_DIGIT, SettingsFile.BaseSettings.SensorSettingsArray[this.SensorSettingsIndex(List[this.LastSelectedIndex])].DecimalPlaces);
             }
             // Setting DataSource raises SelectedIndexChanged and so SaveOldSelectionSettings.
             // LastSelectedIndex and the decimal combo must already be set before this line.
@@ -289,12 +289,12 @@ namespace DataNetR3
             {
                 // Only a real change marks the settings dirty and rewrites format strings. For
                 // example, 2 decimal places gives the format "f2".
-                if (SettingsFile.BaseSettings.SensorSettingsArray[this.LastSelectedIndex].DecimalPlaces != this.SelectedDecimalPlacesComboBoxValue)
+                if (SettingsFile.BaseSettings.SensorSettingsArray[this.SensorSettingsIndex(this.SystemSensorComboBox.Items[this.LastSelectedIndex])].DecimalPlaces != this.SelectedDecimalPlacesComboBoxValue)
                 {
                     this.DecimalPlacesSettingsWereChanged = true;
-                    SettingsFile.BaseSettings.SensorSettingsArray[this.LastSelectedIndex].DecimalPlaces = this.SelectedDecimalPlacesComboBoxValue;
-                    // LastSelectedIndex is used both into SensorSettingsArray and into the combo's
-                    // items, so the two lists are assumed to share the same order.
+                    SettingsFile.BaseSettings.SensorSettingsArray[this.SensorSettingsIndex(this.SystemSensorComboBox.Items[this.LastSelectedIndex])].DecimalPlaces = this.SelectedDecimalPlacesComboBoxValue;
+                    // LastSelectedIndex indexes the combo's items; the combo may list only some
+                    // system sensors, so the settings slot is looked up from the sensor itself.
                     SystemSensorInformation SelectedSensor = (SystemSensorInformation)this.SystemSensorComboBox.Items[this.LastSelectedIndex];
                     SelectedSensor.FormatString = "f" + this.SelectedDecimalPlacesComboBoxValue.ToString();
                     // The new format is pushed to every live logger sensor and system sensor of
@@ -306,8 +306,16 @@ namespace DataNetR3
                 this.LastSelectedIndex = this.SystemSensorComboBox.SelectedIndex;
                 // Display is capped at MAX_SIG_DIGIT, because the combo only holds entries 0 to
                 // MAX_SIG_DIGIT and a larger index would be out of range.
-                this.SelectedDecimalPlacesComboBoxValue = (byte)Math.Min(MAX_SIG_DIGIT, SettingsFile.BaseSettings.SensorSettingsArray[this.LastSelectedIndex].DecimalPlaces);
+                this.SelectedDecimalPlacesComboBoxValue = (byte)Math.Min(MAX_SIG_DIGIT, SettingsFile.BaseSettings.SensorSettingsArray[this.SensorSettingsIndex(this.SystemSensorComboBox.Items[this.LastSelectedIndex])].DecimalPlaces);
             }
+        }
+
+        /// <summary>
+        /// SensorSettingsArray keeps one slot per entry of SystemSensorInfoList, in its order.
+        /// </summary>
+        private int SensorSettingsIndex(object Sensor)
+        {
+            return SensorInformation.SystemSensorInfoList.IndexOf((SystemSensorInformation)Sensor);
         }
 
         private void UpdateFormatString(SensorTypeEnum SensorType, string NewFormatString)

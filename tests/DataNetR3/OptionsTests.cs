@@ -1,0 +1,37 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using DataNetR3;
+using IxtaVex.Sensors;
+using Xunit;
+
+namespace Tests.DataNetR3Tests
+{
+    public partial class MainWindowTests
+    {
+        // A9: Tools>Options: the decimal places chosen for the sensor shown are used for that sensor's
+        // values at once, saved with the settings, and read back when the settings are loaded again.
+        [Fact]
+        public void OptionsDecimalPlacesAreUsedSavedAndReloaded()
+        {
+            SystemSensorInformation sensor = null;
+            int chosen = 0;
+            App.Then("DataNetOptionsForm", f =>
+            {
+                sensor = (SystemSensorInformation)AppSession.Get<ComboBox>(f, "SystemSensorComboBox").SelectedItem;
+                var decimals = AppSession.Get<ComboBox>(f, "DecimalPlacesComboBox");
+                decimals.SelectedIndex = chosen = decimals.SelectedIndex == 3 ? 1 : 3;
+                AppSession.Click(f, "FormOKButton");
+            });
+            App.Click("optionsToolStripMenuItem_Click");
+            Assert.NotNull(sensor);
+            Assert.Equal((12.34567).ToString("f" + chosen), (12.34567).ToString(SensorInformation.SystemSensorInfoList.Single(s => s.SensorType == sensor.SensorType).FormatString));
+
+            // Saved as the save timer does, changed in memory, then loaded again from the file.
+            App.Run(m => { SettingsFile.DataNetSettings.SaveSettings(); return 0; });
+            SettingsFile.BaseSettings.SensorSettingsArray.Single(s => s.SensorType == sensor.SensorType).DecimalPlaces = 0;
+            App.Run(m => { SettingsFile.BaseSettings.LoadSettings(); return 0; });
+            Assert.Equal(chosen, SettingsFile.BaseSettings.SensorSettingsArray.Single(s => s.SensorType == sensor.SensorType).DecimalPlaces);
+        }
+    }
+}
