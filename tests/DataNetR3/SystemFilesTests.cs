@@ -22,11 +22,13 @@ namespace Tests.DataNetR3Tests
 
         /// <summary>Does what the form's Folder button does once a folder is picked: the form goes into its
         /// processing state and the form's own method starts the worker on that folder. The form is closed
-        /// when the worker reports its end.</summary>
-        private static void PickFolder(Form f, string worker, string method, string folder, Action<RunWorkerCompletedEventArgs> completed)
+        /// once the worker's work (the form's DoWork handler) has ended, with its result. (The worker's own
+        /// completed event is posted through Mono's WindowsFormsSynchronizationContext, which hands every post
+        /// to the thread that first used it; in a test process another UI thread may have been first.)</summary>
+        private static void PickFolder(Form f, string worker, string method, string folder, Action<object> done)
         {
             const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-            ((BackgroundWorker)f.GetType().GetField(worker, Private).GetValue(f)).RunWorkerCompleted += (s, e) => { completed(e); f.Close(); };
+            ((BackgroundWorker)f.GetType().GetField(worker, Private).GetValue(f)).DoWork += (s, e) => { done(e.Result); f.BeginInvoke((MethodInvoker)f.Close); };
             Type state = f.GetType().GetNestedType("ProgressState", BindingFlags.NonPublic);
             f.GetType().GetMethod("ToggleProcessingMode", Private, null, new[] { state }, null).Invoke(f, new[] { Enum.Parse(state, "Processing") });
             f.GetType().GetMethod(method, Private).Invoke(f, new object[] { folder });
@@ -39,13 +41,13 @@ namespace Tests.DataNetR3Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), "backup-" + Guid.NewGuid().ToString("N")), marker = Path.Combine(DataFolder, "backup-marker");
             File.WriteAllText(marker, "kept");
-            Exception error = new Exception("not ended");
+            bool ended = false;
             App.Then("PasswordForm", EnterPassword)
-               .Then("BackUpRestoreSystemFilesForm", f => PickFolder(f, "BackupWorker", "BackupTo", folder, e => error = e.Error));
+               .Then("BackUpRestoreSystemFilesForm", f => PickFolder(f, "BackupWorker", "BackupTo", folder, r => ended = true));
             try
             {
                 App.Click("BackupToolStripMenuItem_Click");
-                Assert.Null(error);
+                Assert.True(ended);
                 new Unpacking(Path.Combine(folder, "out"), Directory.GetFiles(folder, "*.BackUp").Single()).UnpackFolder();
                 Assert.Equal("kept", File.ReadAllText(Path.Combine(folder, "out", Path.GetFileName(DataFolder), "backup-marker")));
             }
@@ -67,7 +69,7 @@ namespace Tests.DataNetR3Tests
             object result = null;
             int listed = 0;
             App.Then("PasswordForm", EnterPassword)
-               .Then("BackUpRestoreSystemFilesForm", f => PickFolder(f, "RestoreWorker", "RestoreFrom", folder, e => result = e.Error ?? e.Result))
+               .Then("BackUpRestoreSystemFilesForm", f => PickFolder(f, "RestoreWorker", "RestoreFrom", folder, r => result = r))
                .Then("RestorePointsForm", f =>
                {
                    var list = AppSession.Get<ListBox>(f, "RestorePointsListBox");
@@ -81,10 +83,10 @@ namespace Tests.DataNetR3Tests
                 App.Click("RestoreToolStripMenuItem_Click");
                 Assert.Equal(1, listed);
                 Assert.Equal(true, result);
-                settings.Reload();
-                Assert.True(settings.RestorePending);
-                Assert.Equal(DataFolder, settings.RestoreDestinationPath.Replace('\\', '/'));
-                Assert.Equal("restored", File.ReadAllText(Path.Combine(settings.RestoreSourcePath.Replace('\\', '/'), "restore-marker")));
+                var saved = new DataNetR3.Properties.Settings();   // read from the settings file, as the next start reads it
+                Assert.True(saved.RestorePending);
+                Assert.Equal(DataFolder, saved.RestoreDestinationPath.Replace('\\', '/'));
+                Assert.Equal("restored", File.ReadAllText(Path.Combine(saved.RestoreSourcePath.Replace('\\', '/'), "restore-marker")));
             }
             finally
             {
