@@ -11,9 +11,17 @@ namespace Tests.DataNetR3Tests
     {
         // A9: Tools>Options: the decimal places chosen for the sensor shown are used for that sensor's
         // values at once, saved with the settings, and read back when the settings are loaded again.
+        // The settings loaded first come from a run that knew fewer sensors.
         [Fact]
         public void OptionsDecimalPlacesAreUsedSavedAndReloaded()
         {
+            App.Run(m =>
+            {
+                SettingsFile.BaseSettings.SensorSettingsArray.RemoveRange(1, SettingsFile.BaseSettings.SensorSettingsArray.Count - 1);
+                SettingsFile.BaseSettings.SaveSettings();
+                SettingsFile.BaseSettings.LoadSettings();
+                return 0;
+            });
             SystemSensorInformation sensor = null;
             int chosen = 0;
             App.Then("DataNetOptionsForm", f =>

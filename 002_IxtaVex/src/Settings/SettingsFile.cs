@@ -1392,6 +1392,8 @@ namespace IxtaVex.Settings
 							lock(typeof(SettingsFile))
 							{
 								FileIO.DecryptAndDeserialize<SettingsFile>();
+								// A file from a run that knew fewer sensors holds fewer sensor settings.
+								BaseSettings.InitializeSensorSettingsArray();
 								++BaseSettings.RunNumber;
 							}
 							// Subscribers run outside the lock. With no subscribers
