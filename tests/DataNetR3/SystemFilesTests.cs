@@ -21,7 +21,8 @@ namespace Tests.DataNetR3Tests
         }
 
         /// <summary>Does what the form's Folder button does once a folder is picked: the form goes into its
-        /// processing state and the form's own method starts the worker on that folder. The form is closed
+        /// processing state (which shows the progress bar, so its window is made on the UI thread before the
+        /// worker updates it) and the form's own method starts the worker on that folder. The form is closed
         /// once the worker's work (the form's DoWork handler) has ended, with its result. (The worker's own
         /// completed event is posted through Mono's WindowsFormsSynchronizationContext, which hands every post
         /// to the thread that first used it; in a test process another UI thread may have been first.)</summary>
