@@ -10,7 +10,7 @@ namespace Tests.DataNetR3Tests
     public partial class MainWindowTests
     {
         // A9: Tools>Options: the decimal places chosen for the sensor shown are used for that sensor's
-        // values at once, saved with the settings, and read back when the settings are loaded again.
+        // values at once, saved with the settings, and read back and used when the settings are loaded again as at the start.
         // The settings loaded first come from a run that knew fewer sensors.
         [Fact]
         public void OptionsDecimalPlacesAreUsedSavedAndReloaded()
@@ -38,8 +38,9 @@ namespace Tests.DataNetR3Tests
             // Saved as the save timer does, changed in memory, then loaded again from the file.
             App.Run(m => { SettingsFile.DataNetSettings.SaveSettings(); return 0; });
             SettingsFile.BaseSettings.SensorSettingsArray.Single(s => s.SensorType == sensor.SensorType).DecimalPlaces = 0;
-            App.Run(m => { SettingsFile.BaseSettings.LoadSettings(); return 0; });
+            App.Run(m => { SettingsFile.DataNetSettings.LoadSettings(); return 0; });
             Assert.Equal(chosen, SettingsFile.BaseSettings.SensorSettingsArray.Single(s => s.SensorType == sensor.SensorType).DecimalPlaces);
+            Assert.Equal("f" + chosen, SensorInformation.SystemSensorInfoList.Single(s => s.SensorType == sensor.SensorType).FormatString);
         }
     }
 }

@@ -711,15 +711,22 @@ namespace IxtaVex.Sensors
             return SystemSensorInfoList.Find(s => s.SensorType == SensorType);
         }
 
+        static SensorInformation()
+        {
+            InitSystemSensorInfoList();
+        }
+
         /// <summary>
         /// Fills SystemSensorInfoList with one definition per sensor type: name, unit, display
-        /// format and measuring range.
+        /// format and measuring range. A list already filled is kept, with the display formats
+        /// the settings gave it.
         /// </summary>
         public static void InitSystemSensorInfoList()
         {
             lock (SystemSensorInfoList)
             {
-                SystemSensorInfoList.Clear();
+                if (SystemSensorInfoList.Count > 0)
+                    return;
                 short Index = 0;
                 foreach (SensorTypeEnum Type in Enum.GetValues(typeof(SensorTypeEnum)).Cast<SensorTypeEnum>().Distinct())
                 {
