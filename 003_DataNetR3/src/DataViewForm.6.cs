@@ -346,7 +346,7 @@ namespace DataNetR3
                 }
 
                 int SampleIndex;
-                int SamplesInRange = EndIndex - StartIndex + 1;
+                int SamplesInRange = EndIndex - StartIndex;
 
                 // Do histogram
                 for (int j = StartIndex; j < EndIndex; j++)
@@ -370,9 +370,6 @@ namespace DataNetR3
                         SampleIndex = (int)((fTempValue - NewSensorInfo.HistogramInfo.StartValue) / NewSensorInfo.HistogramInfo.BinWidth);
                     }
                     // Each sample adds 100 / SamplesInRange, so bars are percentages.
-                    // SamplesInRange counts EndIndex - StartIndex + 1 while the loop visits
-                    // EndIndex - StartIndex samples, so the bars add up to slightly under 100.
-                    // Example: indexes 0..9 add 10 samples of 100/11 each, about 90.9 in total.
                     NewSensorInfo.HistogramInfo.SampleYArray[SampleIndex] = (float)(NewSensorInfo.HistogramInfo.SampleYArray[SampleIndex] + 100.0 / SamplesInRange);
                 }
 
