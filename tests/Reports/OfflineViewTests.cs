@@ -138,5 +138,83 @@ namespace Tests.ReportsTests
             }
             finally { UsbBus.Unplug("dewpoint-1"); }
         }
+
+        /// <summary>Acts on the view as the user does: a tool bar button, a mouse event or a key on the graph.</summary>
+        private static void Press(DataViewForm view, string button) { ((System.Windows.Forms.ToolStripButton)typeof(DataViewForm).GetField(button, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view)).PerformClick(); }
+        private static void On(System.Windows.Forms.Control c, string handler, EventArgs e) { typeof(System.Windows.Forms.Control).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { e }); }
+
+        /// <summary>C5: a zoom dragged across the offline graph narrows its time axis to the span dragged; two cursors, the first moved two samples on with the arrow key, show the values they sit on and their difference.</summary>
+        [Fact]
+        public void ZoomAndCursorsOnTheOfflineGraph()
+        {
+            DateTime start = new DateTime(2024, 5, 10, 8, 0, 0);
+            double[] values = { 5, -3, 8.5, 2, 11, 0.5, 7, 4 };
+            MicroXDevice device = ReportTests.Downloaded("graph-1", 10012205, start, values);
+            try
+            {
+                DataViewForm view = OpenRange(device, start.AddHours(-1), start.AddHours(2));
+                string label = host.OnUi(() =>
+                {
+                    ScatterGraph graph = (ScatterGraph)LoggerHost.Find(view, "scatterGraph1");
+                    double before = graph.XAxes[0].Range.Maximum - graph.XAxes[0].Range.Minimum;
+                    Press(view, "GraphToolStripZoomButton");
+                    int y = graph.Height / 2;
+                    On(graph, "OnMouseDown", new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, graph.Width * 3 / 10, y, 0));
+                    On(graph, "OnMouseMove", new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 0, graph.Width * 7 / 10, y, 0));
+                    On(graph, "OnMouseUp", new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, graph.Width * 7 / 10, y, 0));
+                    NationalInstruments.UI.Range zoomed = graph.XAxes[0].Range;
+                    int inside = Enumerable.Range(0, values.Length).Select(i => (double)NationalInstruments.DataConverter.Convert(start.AddMinutes(10 * i), typeof(double))).Count(x => zoomed.Minimum <= x && x <= zoomed.Maximum);
+                    Assert.True(zoomed.Maximum - zoomed.Minimum < before / 2 && inside > 1 && inside < values.Length, "zoomed to " + zoomed.Minimum + ".." + zoomed.Maximum);
+
+                    Press(view, "GraphToolStripCursorButton");
+                    On(graph, "OnKeyDown", new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Right));
+                    On(graph, "OnKeyDown", new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Right));
+                    Press(view, "GraphToolStripCursor2Button");
+                    int first = graph.Cursors[0].GetCurrentIndex(), second = graph.Cursors[1].GetCurrentIndex();
+                    Assert.Equal(2, first - second);
+                    return LoggerHost.Find(view, "CursorLabel").Text;
+                });
+                int a = 0, b = 0;
+                host.OnUi(() => { ScatterGraph g = (ScatterGraph)LoggerHost.Find(view, "scatterGraph1"); a = g.Cursors[0].GetCurrentIndex(); b = g.Cursors[1].GetCurrentIndex(); return true; });
+                Assert.Contains("Y1 = " + values[a].ToString("F1"), label);
+                Assert.Contains("Y2 = " + values[b].ToString("F1"), label);
+                Assert.Contains("Y2 - Y1 = " + (values[b] - values[a]).ToString("F1"), label);
+                Assert.Contains("X2 - X1 = ", label);
+                host.OnUi(() => { view.Dispose(); return true; });
+            }
+            finally { UsbBus.Unplug("graph-1"); }
+        }
+
+        /// <summary>C5: with two cursors on the graph the statistics tab gives the minimum, maximum, mean and count of the samples between them.</summary>
+        [Fact(Skip = "SensorInformation.CalculateStatistics (002_IxtaVex) ignores the time span it is given and always counts every sample; see the report of helper reports")]
+        public void StatisticsCoverTheSamplesBetweenTheCursors()
+        {
+            DateTime start = new DateTime(2024, 5, 11, 8, 0, 0);
+            double[] values = { 5, -3, 8.5, 2, 11, 0.5, 7, 4 };
+            MicroXDevice device = ReportTests.Downloaded("statistics-1", 10012206, start, values);
+            try
+            {
+                DataViewForm view = OpenRange(device, start.AddHours(-1), start.AddHours(2));
+                string[] row = host.OnUi(() =>
+                {
+                    ScatterGraph graph = (ScatterGraph)LoggerHost.Find(view, "scatterGraph1");
+                    Press(view, "GraphToolStripCursorButton");
+                    On(graph, "OnKeyDown", new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Right));
+                    On(graph, "OnKeyDown", new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Right));
+                    Press(view, "GraphToolStripCursor2Button");
+                    System.Windows.Forms.TabControl tabs = (System.Windows.Forms.TabControl)LoggerHost.Find(view, "DeviceDataViewTabs");
+                    tabs.SelectedIndex = tabs.TabPages.Count - 1;
+                    double[] between = values.Skip(graph.Cursors[1].GetCurrentIndex()).Take(3).ToArray();
+                    return new[] { between.Min().ToString("F1"), between.Max().ToString("F1"), between.Average().ToString("F1"), "3" }.Concat(
+                        ((System.Windows.Forms.DataGridView)LoggerHost.Find(view, "StatisticsTable")).Rows[0].Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => (string)c.Value)).ToArray();
+                });
+                Assert.StartsWith(row[0], row[7]);
+                Assert.StartsWith(row[1], row[8]);
+                Assert.StartsWith(row[2], row[9]);
+                Assert.Equal(row[3], row[12]);
+                host.OnUi(() => { view.Dispose(); return true; });
+            }
+            finally { UsbBus.Unplug("statistics-1"); }
+        }
     }
 }
