@@ -128,5 +128,96 @@ namespace Tests.ReportsTests
             }
             finally { ReportsInfoFile.DataNetReportsInfoFile.ReportProfileList.Remove(profile); UsbBus.Unplug("browser-1"); }
         }
+
+        /// <summary>Answers the form of this type name the program opened (a form of another part) with answer.</summary>
+        private static void Answer(string type, Action<System.Windows.Forms.Form> answer)
+        {
+            System.Windows.Forms.Form form = null;
+            LoggerHost.WaitFor(() => (form = host.OnUi(() => System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(f => f.GetType().Name == type && f.Visible))) != null);
+            host.OnUi(() => { form.BeginInvoke(new System.Windows.Forms.MethodInvoker(() => answer(form))); return true; });
+        }
+
+        private static void Sign(ReportBrowserForm browser, string button, string comment)
+        {
+            host.OnUi(() => { browser.BeginInvoke(new System.Windows.Forms.MethodInvoker(((System.Windows.Forms.Button)LoggerHost.Find(browser, button)).PerformClick)); return true; });
+            Answer("SignReportForm", f => { f.Controls.OfType<System.Windows.Forms.TextBox>().First().Text = comment; ((System.Windows.Forms.Button)f.AcceptButton).PerformClick(); });
+        }
+
+        /// <summary>
+        /// D3 in CFR mode (the CFR module's trial, a CFR database whose first user logs in): the report browser reviews, then approves,
+        /// the report picked; each stamps the signing user and comment on a new copy of the PDF.
+        /// </summary>
+        [Fact]
+        public void ReportBrowserReviewsAndApprovesInCfrMode()
+        {
+            MicroXDevice device = Downloaded("sign-1", 10012004, new DateTime(2024, 3, 8, 8, 0, 0), 2.5);
+            ReportProfileInformation profile = new ReportProfileInformation(904) { Name = "Sign test", PDF = true, Excel = false };
+            ReportsInfoFile.DataNetReportsInfoFile.ReportProfileList.Add(profile);
+            SoftwareSpace.Software cfr = SettingsFile.BaseSettings.CFR;
+            bool trialBefore = cfr.TrialStarted;
+            string folder = Path.Combine(Path.GetTempPath(), "cfr-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            CFR.CFRDataBase db = null;
+            Tests.CFRTests.CfrSession.Sqlite(Path.Combine(folder, "Current.mdb"), File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Current.sql")));
+            try
+            {
+                string pdf = "", csv = "";
+                new ReportEngine(profile, DateTime.Today, DateTime.Now).CreateReport(false, false, ref pdf, ref csv, device, false);
+                cfr.StartTrial();
+                Assert.False(SettingsFile.BaseSettings.CFRModeRegistered);   // the CFR module asks for a restart first
+                // The restarted program's CFR module, which finds its trial running.
+                SettingsFile.BaseSettings.CFR = ((SoftwareSpace.Software[])typeof(SysInfo.OEMInfo).Assembly.GetType("SysInfo.Zallanex").GetProperty("ZallanexProducts").GetValue(null))
+                    .Single(m => m.Description.Module.Code == cfr.Description.Module.Code);
+                Assert.True(SettingsFile.BaseSettings.CFRModeRegistered);
+                // As the main window's constructor opens the CFR database when the module is registered.
+                db = host.OnUi(() => new CFR.CFRDataBase(host.Window, CFR.DataBaseApplications.DataNet, SettingsFile.BaseSettings.SoftwareInfo, t => { }) { CFRDBPath = folder + "\\" });
+                bool? loggedIn = null;
+                host.Window.BeginInvoke(new System.Windows.Forms.MethodInvoker(() => loggedIn = db.Initialize()));
+                Answer("LoginForm", f => ((System.Windows.Forms.Button)LoggerHost.Find(f, "NewUserButton")).PerformClick());
+                Answer("NewUserLoginForm", f =>
+                {
+                    foreach (var box in new[] { "NewUserIDTextBox", "ConfirmUserIDTextBox" }) LoggerHost.Find(f, box).Text = "admin";
+                    foreach (var box in new[] { "NewPasswordTextBox", "ConfirmPasswordTextBox" }) LoggerHost.Find(f, box).Text = "secret1";
+                    ((System.Windows.Forms.Button)LoggerHost.Find(f, "FormOKButton")).PerformClick();
+                });
+                LoggerHost.WaitFor(() => loggedIn.HasValue);
+                Assert.True(loggedIn.Value);
+                SettingsFile.CFRDB = db;
+                Assert.True(SettingsFile.BaseSettings.CFRMode);
+
+                ReportBrowserForm browser = host.OnUi(() => { ReportBrowserForm b = new ReportBrowserForm(); b.Show(host.Window); return b; });
+                Action pick = () => host.OnUi(() =>
+                {
+                    ((System.Windows.Forms.TreeView)LoggerHost.Find(browser, "ReportsProfilesTreeView")).SelectedNode = profile.ProfileTreeNode;
+                    typeof(ReportBrowserForm).GetMethod("ReportsProfilesTreeView_AfterSelect", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(browser, new object[] { null, new System.Windows.Forms.TreeViewEventArgs(profile.ProfileTreeNode, System.Windows.Forms.TreeViewAction.ByMouse) });
+                    ((System.Windows.Forms.ListView)LoggerHost.Find(browser, "ReportFilesListView")).Items[0].Selected = true;
+                    return true;
+                });
+                pick();
+                Sign(browser, "ReviewButton", "checked by QA");
+                // The signed copy takes the original's place in the list (its Process.Start of a PDF viewer fails here: none installed).
+                LoggerHost.WaitFor(() => profile.FileInfoList[0].Reviewed == 1);
+                pick();
+                Sign(browser, "ApproveButton", "released");
+                LoggerHost.WaitFor(() => profile.FileInfoList[0].Approved == 1);
+                string text = PdfText(profile.FileInfoList[0].GetFullFileName());
+                Assert.Contains("10012004", text);
+                Assert.Contains("Administrator", text);
+                Assert.Contains("checked by QA", text);
+                Assert.Contains("released", text);
+                host.OnUi(() => { browser.Close(); return true; });
+            }
+            finally
+            {
+                SettingsFile.CFRDB = null;
+                if (db != null) db.Close();
+                SettingsFile.BaseSettings.CFR = cfr;
+                if (!trialBefore)
+                    foreach (string file in Directory.GetFiles(ValidataSpace.ValidataClass.DataFolder, "*CFR*.trial")) File.Delete(file);
+                ReportsInfoFile.DataNetReportsInfoFile.ReportProfileList.Remove(profile);
+                UsbBus.Unplug("sign-1");
+            }
+        }
     }
 }
