@@ -10,6 +10,18 @@ using Xunit;
 
 namespace Tests.ReportsTests
 {
+    /// <summary>The text of a PDF file, as pdftotext reads it.</summary>
+    internal static class PdfFile
+    {
+        internal static string Text(string file)
+        {
+            Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + file.Replace('\\', '/') + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return text;
+        }
+    }
+
     public class ReportTests
     {
         private static readonly LoggerHost host = LoggerHost.Instance;
@@ -36,13 +48,6 @@ namespace Tests.ReportsTests
             return device;
         }
 
-        internal static string PdfText(string file)
-        {
-            Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + file.Replace('\\', '/') + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-            string text = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return text;
-        }
 
         /// <summary>A report profile run now for a downloaded logger writes a PDF whose text holds its serial number and statistics, and the CSV beside it.</summary>
         [Fact]
@@ -56,7 +61,7 @@ namespace Tests.ReportsTests
                 string pdf = "", csv = "";
                 ReportEngine report = new ReportEngine(profile, start.AddHours(-1), start.AddHours(2)) { Parent = host.Window };
                 report.CreateReport(false, false, ref pdf, ref csv, device, false);
-                string text = PdfText(pdf);
+                string text = PdfFile.Text(pdf);
                 Assert.Contains("10012001", text);
                 Assert.Contains("7.5", text);
                 Assert.Contains("-1.5", text);
@@ -84,7 +89,7 @@ namespace Tests.ReportsTests
                 DataNetFormParent main = (DataNetFormParent)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(DataNetFormParent));
                 GC.SuppressFinalize(main);
                 host.OnUi(() => typeof(DataNetFormParent).GetMethod("ReportTimerEventProcessor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty }));
-                string text = PdfText(profile.FileInfoList.Single().GetFullFileName());
+                string text = PdfFile.Text(profile.FileInfoList.Single().GetFullFileName());
                 Assert.Contains("10012002", text);
                 Assert.Contains("10.5", text);
                 Assert.True(profile.NextTimeToGenerateReport > DateTime.Now);
@@ -201,7 +206,7 @@ namespace Tests.ReportsTests
                 pick();
                 Sign(browser, "ApproveButton", "released");
                 LoggerHost.WaitFor(() => profile.FileInfoList[0].Approved == 1);
-                string text = PdfText(profile.FileInfoList[0].GetFullFileName());
+                string text = PdfFile.Text(profile.FileInfoList[0].GetFullFileName());
                 Assert.Contains("10012004", text);
                 Assert.Contains("Administrator", text);
                 Assert.Contains("checked by QA", text);
