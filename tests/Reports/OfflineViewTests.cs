@@ -186,7 +186,7 @@ namespace Tests.ReportsTests
         }
 
         /// <summary>C5: with two cursors on the graph the statistics tab gives the minimum, maximum, mean and count of the samples between them.</summary>
-        [Fact(Skip = "SensorInformation.CalculateStatistics (002_IxtaVex) ignores the time span it is given and always counts every sample; see the report of helper reports")]
+        [Fact]
         public void StatisticsCoverTheSamplesBetweenTheCursors()
         {
             DateTime start = new DateTime(2024, 5, 11, 8, 0, 0);

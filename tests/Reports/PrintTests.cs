@@ -34,7 +34,7 @@ namespace Tests.ReportsTests
             host.OnUi(() => { ok.PerformClick(); return true; });
             FileInfo pdf = null;
             LoggerHost.WaitFor(() => (pdf = printed.GetFiles("*.pdf").FirstOrDefault(p => !before.Contains(p.Name))) != null);
-            LoggerHost.WaitFor(() => ReportTests.PdfText(pdf.FullName).Length > 0);
+            LoggerHost.WaitFor(() => PdfFile.Text(pdf.FullName).Length > 0);
             host.OnUi(() => { view.Dispose(); return true; });
             return pdf.FullName;
         }
@@ -50,7 +50,7 @@ namespace Tests.ReportsTests
                 DataViewForm view = OfflineViewTests.OpenRange(device, start.AddHours(-1), start.AddHours(1));
                 string header = host.OnUi(() => LoggerHost.Find(view, "GraphHeaderTextBox").Text);
                 string pdf = Print(view, "GraphTabPage", "GraphToolStripPrintButton_Click");
-                Assert.Contains(header.Split('\n')[0].Trim(), ReportTests.PdfText(pdf));
+                Assert.Contains(header.Split('\n')[0].Trim(), PdfFile.Text(pdf));
                 Process p = Process.Start(new ProcessStartInfo("pdfimages", "-list \"" + pdf + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
                 Assert.Equal(3, p.StandardOutput.ReadToEnd().Trim().Split('\n').Length);   // two heading lines and the graph
             }
@@ -65,7 +65,7 @@ namespace Tests.ReportsTests
             MicroXDevice device = ReportTests.Downloaded("print-3", 10012303, start, 4.5, 6, 7.5);
             try
             {
-                string text = ReportTests.PdfText(Print(OfflineViewTests.OpenRange(device, start.AddHours(-1), start.AddHours(1)), "TableTabPage", "TableToolStripPrintButton_Click"));
+                string text = PdfFile.Text(Print(OfflineViewTests.OpenRange(device, start.AddHours(-1), start.AddHours(1)), "TableTabPage", "TableToolStripPrintButton_Click"));
                 Assert.Contains("10012303", text);
                 Assert.Contains(start.AddMinutes(20).ToString(SettingsFile.BaseSettings.DateTimeFormat), text);
                 Assert.Contains("7.5", text);
@@ -81,7 +81,7 @@ namespace Tests.ReportsTests
             MicroXDevice device = ReportTests.Downloaded("print-2", 10012302, start, 4.5, 6, 7.5);
             try
             {
-                string text = ReportTests.PdfText(Print(OfflineViewTests.OpenRange(device, start.AddHours(-1), start.AddHours(1)), "StatisticsTabPage", "StatisticsTableToolStripPrintButton_Click"));
+                string text = PdfFile.Text(Print(OfflineViewTests.OpenRange(device, start.AddHours(-1), start.AddHours(1)), "StatisticsTabPage", "StatisticsTableToolStripPrintButton_Click"));
                 Assert.Contains("10012302", text);
                 Assert.Contains("4.5", text);
                 Assert.Contains("7.5", text);

@@ -381,16 +381,23 @@ namespace IxtaVex.Sensors
             return Math.Abs(Reading - Other.GetLastSample()) <= Resolution;
         }
 
+        /// <summary>
+        /// Statistics of the samples from MinTime to MaxTime (of every sample when the two are equal); the
+        /// times are set to those of the first and last sample counted.
+        /// </summary>
         public bool CalculateStatistics(ref DateTime MinTime, ref DateTime MaxTime, ref int SamplesCount, ref double MinimumValue, ref double MaximumValue, ref double AverageValue)
         {
-            if (!ContainsSamples)
+            DateTime From = MinTime, To = MaxTime;
+            List<int> Span = Enumerable.Range(0, Math.Min(SampleTimeArray.Count, SampleValueArray.Count))
+                .Where(i => From == To || (SampleTimeArray[i] >= From && SampleTimeArray[i] <= To)).ToList();
+            if (Span.Count == 0)
                 return false;
-            MinTime = SampleTimeArray.Min();
-            MaxTime = SampleTimeArray.Max();
-            SamplesCount = SampleValueArray.Count;
-            MinimumValue = SampleValueArray.Min();
-            MaximumValue = SampleValueArray.Max();
-            AverageValue = SampleValueArray.Average();
+            MinTime = Span.Min(i => SampleTimeArray[i]);
+            MaxTime = Span.Max(i => SampleTimeArray[i]);
+            SamplesCount = Span.Count;
+            MinimumValue = Span.Min(i => SampleValueArray[i]);
+            MaximumValue = Span.Max(i => SampleValueArray[i]);
+            AverageValue = Span.Average(i => SampleValueArray[i]);
             return true;
         }
 
