@@ -80,6 +80,17 @@ namespace SysInfo
                 module.Image = Properties.Resources.HomeButton;
                 module.SelectedImage = Properties.Resources.HomeButton;
 
+                //default smtp login settings: the mail server of this machine
+                SMTPSettings settings = new SMTPSettings(OEMInfo.SubjectStrings, OEMInfo.BodyStrings);
+                settings.Name = Strings.GetString("MSG1554");
+                settings.From = "zallanex@datasuite.example";
+                settings.Server = "127.0.0.1";
+                settings.RequireAuthentication = false;
+                settings.SSL = true;
+                settings.Port = 587;
+                settings.TimeOut = 30;
+                module.DefaultEmailAccounts.Add(settings);
+
                 return module;
             }
         }

@@ -14,25 +14,28 @@ namespace Tests.AlarmsTests
     public class AlarmResendTests
     {
         /// <summary>
-        /// An alarm SMS that could not go out (no modem) is kept in the alarm store with the DataNet logger's address;
-        /// at the next start, with the modem on its port, the main window re-sends it and the modem sends it.
+        /// An alarm SMS and e-mail that could not go out (no modem, no mail server set) are kept in the alarm store with the
+        /// DataNet logger's address; at the next start, with the modem on its port, the main window re-sends them: the modem
+        /// sends the SMS and the suite's default e-mail account (the SMTP server on this machine) the e-mail.
         /// </summary>
         [Fact]
-        public void PendingAlarmSmsIsResentAtTheNextStart()
+        public void PendingAlarmSmsAndEmailAreResentAtTheNextStart()
         {
-            string phone = "+1555" + new Random().Next(1000000, 9999999);
+            string phone = "+1555" + new Random().Next(1000000, 9999999), to = "cellar-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@localhost";
+            BaseSettingsFile.BaseSettings.LoadSettings();   // the settings an earlier start saved, which this test saves again
             GSMInformation was = BaseSettingsFile.BaseSettings.GSMInfo;
             mCore.SimulatedModem modem = mCore.SimulatedModem.Plug("COM59", new mCore.SimulatedModem());
             using (DataNetLogger logger = new DataNetLogger("Cellar"))
             try
             {
                 SList<ContactInformation> contacts = new SList<ContactInformation>();
-                contacts.Add(new ContactInformation { Name = "Ops", PhoneNumber = phone });
+                contacts.Add(new ContactInformation { Name = "Ops", PhoneNumber = phone, Email = to });
                 AlarmInformation alarm = new AlarmInformation(DateTime.Now, SensorIndexEnum.Temperature, AlarmStatusEnum.InHighAlarm, 31.5f)
                 {
-                    SMSMessageInfo = new SMSMessageInformation(contacts, "Cellar high alarm", 3)
+                    SMSMessageInfo = new SMSMessageInformation(contacts, "Cellar high alarm", 3),
+                    EMailMessageInfo = new EMailMessageInformation(null, contacts, "Cellar", "Cellar high alarm", null, null)
                 };
-                // As the alarm handler leaves the store (the program saves it with the settings); the modem is set up before the next start.
+                // As the alarm handler leaves the store (the program saves it with the settings); the modem is set up in the saved settings before the next start.
                 AlarmDB.LoadAlarmDB();
                 AlarmDB.DataNetAlarmDB.AddNewAlarm(logger.Device.Address, alarm);
                 AlarmDB.SaveAlarmDB();
@@ -40,7 +43,10 @@ namespace Tests.AlarmsTests
                 BaseSettingsFile.BaseSettings.SaveSettings();
 
                 using (new AppSession())
+                {
                     Tests.DorbeRio.LoggerHost.WaitFor(() => modem.Sent.Any(m => m.Key == phone && m.Value.Contains("Cellar high alarm")), 60);
+                    Assert.Contains("Cellar high alarm", AlarmRuntimeTests.WaitForMail(to));
+                }
             }
             finally
             {

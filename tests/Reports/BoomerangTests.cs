@@ -22,20 +22,12 @@ namespace Tests.ReportsTests
         /// <summary>
         /// D4: after a download the logger raises its boomerang (MicroXDevice.SendReportByEMail, as MicroLogDevice does once the download
         /// ends); the main window's DeviceManager subscription builds the PDF of its samples and mails it to the boomerang's address
-        /// through e-mail profile 0.
+        /// through e-mail profile 0, the suite's default account (the SMTP server of this machine).
         /// </summary>
         [Fact]
         public void BoomerangReportIsMailedAfterTheDownload()
         {
             string to = "boomerang." + Guid.NewGuid().ToString("N").Substring(0, 8) + "@localhost";
-            // Profile 0 as the program makes a suite's default account (SettingsFile.Initialize), its settings pointing at the local SMTP server.
-            EmailProfileInformation profile = App.Run(m => new EmailProfileInformation(new SoftwareSpace.SMTPSettings(SysInfo.OEMInfo.SubjectStrings, SysInfo.OEMInfo.BodyStrings)
-            {
-                Name = "local", Server = "127.0.0.1", Port = 587, SSL = true, RequireAuthentication = true, Username = "logger", Password = "secret", From = "logger@localhost"
-            }));
-            EmailProfileInformationManager was = BaseSettingsFile.BaseSettings.EmailSettings;
-            BaseSettingsFile.BaseSettings.EmailSettings = new EmailProfileInformationManager();
-            BaseSettingsFile.BaseSettings.EmailSettings.Add(profile);
             SimulatedPicoLite logger = new SimulatedPicoLite("boomerang-1") { SerialNumber = "10012301", IntervalUnitsValue = 10 };
             logger.Load(new DateTime(2024, 6, 3, 9, 0, 0), new[] { 6.5, 7.5, 21.5 });
             try
@@ -67,7 +59,7 @@ namespace Tests.ReportsTests
                 Assert.Contains("21.5", text);
                 Assert.Contains("6.5", text);
             }
-            finally { BaseSettingsFile.BaseSettings.EmailSettings = was; App.Run(m => { UsbBus.Unplug(logger.UID); return 0; }); }
+            finally { App.Run(m => { UsbBus.Unplug(logger.UID); return 0; }); }
         }
     }
 }
