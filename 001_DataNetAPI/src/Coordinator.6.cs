@@ -338,9 +338,10 @@ namespace DataNetAPI
                 }
                 else
                 {
-                    // DeviceType is overwritten with the type from the packet, so a stored device
-                    // takes on the type it now reports.
-                    USBConnectedDeviceInfo.DeviceType = DataNetDeviceType;
+                    // A stored device takes on the type it now reports; a receiver's hello reports 0
+                    // here, which makes a new device a receiver above, so a stored receiver stays one.
+                    if (!(DataNetDeviceType == 0 && USBConnectedDeviceInfo is DataNetReceiverDevice))
+                        USBConnectedDeviceInfo.DeviceType = DataNetDeviceType;
                     USBConnectedDeviceInfo.MyCoordinator = this;
                 }
 

@@ -67,6 +67,9 @@ namespace DataNetReceiver
         public uint SerialNumber;
         public string NetworkName = "SIMNET";
         public bool NetworkLocked;
+        /// <summary>The GSM modem's relay server (port and address) and access point, as SetDNSAddressPort left them.</summary>
+        public uint ModemPort;
+        public string ModemDNS = "", ModemAPN = "";
         public readonly List<SimulatedLogger> Loggers = new List<SimulatedLogger>();
         /// <summary>Every frame the program sent, body only (op-code first), in order.</summary>
         public readonly List<byte[]> Received = new List<byte[]>();
@@ -169,7 +172,7 @@ namespace DataNetReceiver
         #endregion
 
         #region Answers
-        private static readonly HashSet<byte> ReceiverCommands = new HashSet<byte> { 0x11, 0x14, 0x15, 0x16, 0x17, 0x18, 0x19, 0x31, 0x32, 0x33, 0x92, 0x95 };
+        private static readonly HashSet<byte> ReceiverCommands = new HashSet<byte> { 0x11, 0x14, 0x15, 0x16, 0x17, 0x18, 0x19, 0x1A, 0x31, 0x32, 0x33, 0x92, 0x95 };
 
         private void Handle(byte[] body)
         {
@@ -187,6 +190,12 @@ namespace DataNetReceiver
                         NetworkLocked = body[1] == 0x00;
                         SendAck(body[body.Length - 1]);
                         break;
+                    case 0x1A: // modem settings: sequence, port (2 bytes), then the address and the APN, each length first
+                        ModemPort = (uint)(body[2] * 256 + body[3]);
+                        ModemDNS = Encoding.ASCII.GetString(body, 5, body[4]);
+                        ModemAPN = Encoding.ASCII.GetString(body, 6 + body[4], body[5 + body[4]]);
+                        SendAck(body[1]);
+                        break;
                     case 0x14: case 0x17: case 0x18: case 0x19: case 0x95:
                         SendAck(body[body.Length - 1]);
                         break;
@@ -199,6 +208,16 @@ namespace DataNetReceiver
             int seqIndex = 4 + 2 * hops;
             byte seq = body[seqIndex];
             byte[] parameters = body.Skip(seqIndex + 1).ToArray();
+            if (networkID == 0 && op == 0x1B) // the receiver's own modem settings
+            {
+                SendAck(seq);
+                List<byte> b = new List<byte> { 0x5C, 0, 0, 250, (byte)(ModemPort >> 8), (byte)ModemPort, (byte)ModemDNS.Length };
+                b.AddRange(Encoding.ASCII.GetBytes(ModemDNS));
+                b.Add((byte)ModemAPN.Length);
+                b.AddRange(Encoding.ASCII.GetBytes(ModemAPN));
+                Send(b.ToArray());
+                return;
+            }
             SimulatedLogger logger = Loggers.FirstOrDefault(l => l.NetworkID == networkID);
             if (logger == null)
                 return;

@@ -16,8 +16,11 @@ namespace Tests.DataNetR3Tests
             UsbBus.Plug(logger);
             MapView map = App.Field<MapView>("MapViewChildForm");
             App.Click("DetectDeviceToolStripMenuItem_Click");
+            // A logger an earlier run saved is on the map from the start, offline: wait until the plugged one has
+            // taken its place and sent its first status (identified), as a newly found logger is when it is shown.
             DeviceBox box = null;
-            AppSession.WaitFor(() => (box = App.Run(m => map.Controls.OfType<DeviceBox>().FirstOrDefault(b => b.DeviceInfo.SerialNumber.ToString() == logger.SerialNumber))) != null);
+            AppSession.WaitFor(() => (box = App.Run(m => map.Controls.OfType<DeviceBox>().FirstOrDefault(b => b.DeviceInfo.SerialNumber.ToString() == logger.SerialNumber
+                && !b.DeviceInfo.Offline && ((global::DorbeRio.Devices.MicroXDevice)b.DeviceInfo).IdentificationStage == global::DorbeRio.IdentificationStages.Identified))) != null);
             return box;
         }
 
@@ -47,7 +50,7 @@ namespace Tests.DataNetR3Tests
         }
 
         // B5, B7: the logger's map menu runs and stops it, and removes it from the map.
-        [Fact(Skip = "Passes alone, fails after the other groups in the full run at the last stop; see the issue 11 note")]
+        [Fact]
         public void TheMapMenuRunsStopsAndRemovesTheLogger()
         {
             var logger = new SimulatedPicoLite("map-2") { SerialNumber = "10000302", Comment = "Van" };
@@ -87,7 +90,7 @@ namespace Tests.DataNetR3Tests
         }
     
         // C11: typing in the tool bar's search box lists the logger whose comment matches.
-        [Fact(Skip = "Passes alone, fails after the other groups in the full run at the last stop; see the issue 11 note")]
+        [Fact]
         public void TheSearchBoxFindsTheLoggerByItsComment()
         {
             var logger = new SimulatedPicoLite("map-4") { SerialNumber = "10000304", Comment = "Cellar" };

@@ -1,18 +1,20 @@
 using System;
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using DataNetAPI;
 using DataNetR3;
 using DataNetReceiver;
+using IxtaVex.Communication;
 using IxtaVex.Devices;
 using Xunit;
 
 namespace Tests.HiddenTests
 {
     /// <summary>
-    /// B12: the receiver context menu's network jobs, sent through the program's own menu dispatcher to a
-    /// simulated receiver (with one logger) that the program found on a pseudo-terminal, as on a port's arrival.
+    /// B12, B13: the receiver context menu's jobs, sent through the program's own menu dispatcher to a simulated
+    /// receiver that the program found on a pseudo-terminal, as on a port's arrival.
     /// </summary>
     [Collection("Hidden jobs")]
     public class WirelessNetworkTests
@@ -37,39 +39,58 @@ namespace Tests.HiddenTests
             Session.OnUi(() => Ui.Call(Ui.Parent, "DeviceMenuEvent", Ui.Parent, new DeviceMenuEventArgs(device, command)));
         }
 
-        [Fact(Skip = "Passed for its author; fails in the full run at the last stop (receiver not found in time); see the issue 14 note")]
-        public void B12_NetworkJobsReachTheReceiver()
+        /// <summary>
+        /// Plugs the simulated receiver in and runs body once the program has it online, then unplugs it as the port's
+        /// removal tells the program. DataNet is on meanwhile: this edition turns it off (ZallanexVersion), the
+        /// editions that show these menus don't. A receiver an earlier run saved is in the device list from the
+        /// start (offline), so being listed is not enough.
+        /// </summary>
+        void WithReceiver(Action<SimulatedReceiver, DataNetReceiverDevice> body, params SimulatedLogger[] loggers)
         {
-            // This edition turns DataNet off (ZallanexVersion); the test runs it as the editions that show the menu do.
+            var devices = DataNetR3.SettingsFile.DataNetAPISettings.DataNetDeviceInfoList;
+            var manager = DataNetR3.SettingsFile.DataNetAPISettings.DataNetNetworksManager;
             IxtaVex.Settings.SettingsFile.DisableDataNet = false;
-            try
-            {
-                Run();
-            }
-            finally { IxtaVex.Settings.SettingsFile.DisableDataNet = DataNetR3.SettingsFile.BaseSettings.ZallanexVersion; }
-        }
-
-        void Run()
-        {
             using (PseudoTerminalPair pty = new PseudoTerminalPair())
             using (SimulatedReceiver receiver = new SimulatedReceiver(pty.DevicePort, 20000009))
             {
-                SimulatedLogger logger = new SimulatedLogger(0x0013A20040009001, 0x9001, 10000091) { Comment = "Dairy" };
-                receiver.Loggers.Add(logger);
-                var devices = DataNetR3.SettingsFile.DataNetAPISettings.DataNetDeviceInfoList;
-                Session.OnUi(() => DataNetR3.SettingsFile.DataNetAPISettings.DataNetNetworksManager.USBWasConnected(pty.ProgramPort));
-                DataNetReceiverDevice found = null;
-                DataNetDevice joined = null;
-                Assert.True(Wait(() => (found = devices.OfType<DataNetReceiverDevice>().FirstOrDefault(d => d.SerialNumber == 20000009 && !d.Offline)) != null
-                    && (joined = devices.FirstOrDefault(d => d.SerialNumber == 10000091)) != null, 30), "ops " + string.Join(",", receiver.ReceivedOpCodes()) + " devices " + string.Join(",", devices.Select(d => d.SerialNumber + "/" + d.GetType().Name + "/" + d.Offline)));
+                receiver.Loggers.AddRange(loggers);
+                try
+                {
+                    Session.OnUi(() => manager.USBWasConnected(pty.ProgramPort));
+                    DataNetReceiverDevice found = null;
+                    Assert.True(Wait(() => (found = devices.OfType<DataNetReceiverDevice>().FirstOrDefault(d => d.SerialNumber == receiver.SerialNumber && !d.Offline)) != null, 30),
+                        "ops " + string.Join(",", receiver.ReceivedOpCodes()) + " devices " + string.Join(",", devices.Select(d => d.SerialNumber + "/" + d.GetType().Name + "/" + d.Offline)));
+                    body(receiver, found);
+                }
+                finally
+                {
+                    Session.OnUi(() => manager.USBWasDisconnected(pty.ProgramPort));
+                    IxtaVex.Settings.SettingsFile.DisableDataNet = DataNetR3.SettingsFile.BaseSettings.ZallanexVersion;
+                }
+            }
+        }
 
+        [Fact]
+        public void B12_NetworkJobsReachTheReceiver()
+        {
+            WithReceiver((receiver, found) =>
+            {
+                // The logger joined: its status asked for and read, its first commands sent (after the 15 s the API
+                // keeps quiet once it has found a receiver).
+                DataNetDevice joined = null;
+                Assert.True(Wait(() => receiver.ReceivedOpCodes().Contains(0x43)
+                    && (joined = DataNetR3.SettingsFile.DataNetAPISettings.DataNetDeviceInfoList.FirstOrDefault(d => d.SerialNumber == 10000091)) != null
+                    && !joined.Offline && joined.ReceivedStatus && (joined.CommandQueue == null || joined.CommandQueue.GetCommandQueueStatus() == CommandQueueStatusEnum.QueueWasSent), 60));
+
+                // Each press turns the lock the other way from the state the program holds (set on the receiver's ACK).
+                bool locked = found.DataNetNetworkInfo.NetworkLockStatus;
                 Menu(found, MenuCommandEnum.LockUnlockLoggers);
-                Assert.True(Wait(() => receiver.NetworkLocked, 20));
+                Assert.True(Wait(() => receiver.NetworkLocked == !locked && found.DataNetNetworkInfo.NetworkLockStatus == !locked, 30));
                 Menu(found, MenuCommandEnum.LockUnlockLoggers);
-                Assert.True(Wait(() => !receiver.NetworkLocked, 20));
+                Assert.True(Wait(() => receiver.NetworkLocked == locked && found.DataNetNetworkInfo.NetworkLockStatus == locked, 30));
 
                 Menu(found, MenuCommandEnum.RefreshConnection);
-                Assert.True(Wait(() => receiver.ReceivedOpCodes().Contains(0x95), 20));
+                Assert.True(Wait(() => receiver.ReceivedOpCodes().Contains(0x95), 30));
                 // Forming a new network asks for the calibration password (and then Yes, which the session answers).
                 Session.OnUi(() => Ui.Drive(() => Ui.Call(Ui.Parent, "DeviceMenuEvent", Ui.Parent, new DeviceMenuEventArgs(found, MenuCommandEnum.AddNewLoggers)), form =>
                 {
@@ -77,10 +98,11 @@ namespace Tests.HiddenTests
                     Ui.Get<TextBox>(form, "PasswordTextBox").Text = DataNetR3.SettingsFile.DataNetSettings.CalibrationPassword;
                     Ui.Call(form, "FormOKButton_Click", form, EventArgs.Empty);
                 }));
-                Assert.True(Wait(() => receiver.ReceivedOpCodes().Contains(0x14), 20));
+                Assert.True(Wait(() => receiver.ReceivedOpCodes().Contains(0x14), 30));
                 Menu(joined, MenuCommandEnum.TransmissionSignalTest);
-                Assert.True(Wait(() => receiver.ReceivedOpCodes().Contains(0xBB), 20));
+                Assert.True(Wait(() => receiver.ReceivedOpCodes().Contains(0xBB), 30));
 
+                found.FilterDeviceList.Remove(10000091); // as an earlier run may have left it
                 Session.OnUi(() => Ui.Drive(() => Ui.Call(Ui.Parent, "DeviceMenuEvent", Ui.Parent, new DeviceMenuEventArgs(found, MenuCommandEnum.UpdateDataNetDeviceFilter)), form =>
                 {
                     if (!(form is LoggersFilterForm)) return;
@@ -89,6 +111,46 @@ namespace Tests.HiddenTests
                     Ui.Get<Button>(form, "CloseButton").PerformClick();
                 }));
                 Assert.Contains(10000091u, found.FilterDeviceList);
+            }, new SimulatedLogger(0x0013A20040009001, 0x9001, 10000091) { Comment = "Dairy" });
+        }
+
+        // B13: a CoolTrak receiver's modem settings (its map menu) show the relay server its entry in the CoolTrak
+        // device list holds, send what is typed to the receiver and read back what the receiver then reports.
+        [Fact]
+        public void B13_CoolTrakModemSettingsAreSentToTheReceiver()
+        {
+            TcpListener relay = new TcpListener(System.Net.IPAddress.Loopback, 0);
+            relay.Start();
+            uint port = (uint)((System.Net.IPEndPoint)relay.LocalEndpoint).Port;
+            TCPDeviceList list = IxtaVex.Settings.SettingsFile.BaseSettings.TCPToComDeviceList;
+            try
+            {
+                WithReceiver((receiver, found) =>
+                {
+                    // This edition fixes CoolTrakEnabled false, so detection refuses a receiver reporting the
+                    // CoolTrak assembly (7); the found one is made one, as detection does where CoolTrak is on.
+                    found.AssemblyVersion = 7;
+                    TCPToComDevice entry = list.GetTCPToComDevice(20000009);
+                    entry.DeviceDNSAddress = "relay.localdomain";
+                    string shown = null;
+                    Session.OnUi(() => Ui.Drive(() => Ui.Call(Ui.Parent, "DeviceMenuEvent", Ui.Parent, new DeviceMenuEventArgs(found, MenuCommandEnum.CoolTrakModemSettings)), form =>
+                    {
+                        if (!(form is DataNetAPI.Forms.CoolTrakModemSettingsForm)) return;
+                        shown = Ui.Get<TextBox>(form, "DNSTextBox").Text;
+                        Ui.Get<TextBox>(form, "GSMPortTextBox").Text = port.ToString();
+                        Ui.Get<TextBox>(form, "DNSTextBox").Text = "127.0.0.1";
+                        Ui.Get<TextBox>(form, "APNTextBox").Text = "internet";
+                        Ui.Get<Button>(form, "OKButton").PerformClick();
+                    }));
+                    Assert.Equal("relay.localdomain", shown);
+                    Assert.True(Wait(() => receiver.ModemPort == port && receiver.ModemDNS == "127.0.0.1" && receiver.ModemAPN == "internet", 60));
+                    Assert.True(Wait(() => entry.DevicePort == port && entry.DeviceDNSAddress == "127.0.0.1" && entry.DeviceAPNAddress == "internet", 30));
+                });
+            }
+            finally
+            {
+                relay.Stop();
+                Session.OnUi(() => list.Remove("20000009"));
             }
         }
     }
