@@ -339,9 +339,8 @@ namespace DataNetAPI
                 else
                 {
                     // A stored device takes on the type it now reports; a receiver's hello reports 0
-                    // here, which makes a new device a receiver above, so a stored receiver stays one.
-                    if (!(DataNetDeviceType == 0 && USBConnectedDeviceInfo is DataNetReceiverDevice))
-                        USBConnectedDeviceInfo.DeviceType = DataNetDeviceType;
+                    // here, which makes a new device a receiver (coordinator) above, so a stored one too.
+                    USBConnectedDeviceInfo.DeviceType = DataNetDeviceType == 0 && USBConnectedDeviceInfo is DataNetReceiverDevice ? DeviceTypeEnum.ZigBeeCoordinator : DataNetDeviceType;
                     USBConnectedDeviceInfo.MyCoordinator = this;
                 }
 
