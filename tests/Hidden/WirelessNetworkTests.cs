@@ -129,6 +129,7 @@ namespace Tests.HiddenTests
                 {
                     // This edition fixes CoolTrakEnabled false, so detection refuses a receiver reporting the
                     // CoolTrak assembly (7); the found one is made one, as detection does where CoolTrak is on.
+                    byte assembly = found.AssemblyVersion;
                     found.AssemblyVersion = 7;
                     TCPToComDevice entry = list.GetTCPToComDevice(20000009);
                     entry.DeviceDNSAddress = "relay.localdomain";
@@ -145,6 +146,7 @@ namespace Tests.HiddenTests
                     Assert.Equal("relay.localdomain", shown);
                     Assert.True(Wait(() => receiver.ModemPort == port && receiver.ModemDNS == "127.0.0.1" && receiver.ModemAPN == "internet", 60));
                     Assert.True(Wait(() => entry.DevicePort == port && entry.DeviceDNSAddress == "127.0.0.1" && entry.DeviceAPNAddress == "internet", 30));
+                    found.AssemblyVersion = assembly;
                 });
             }
             finally
