@@ -73,6 +73,10 @@ namespace Tests.HiddenTests
         [Fact]
         public void B12_NetworkJobsReachTheReceiver()
         {
+            // The logger's data files that earlier runs left double in size at each run (see the issue 14 note); loading
+            // them when the logger joins would outlast the wait below.
+            string files = (IxtaVex.Settings.SettingsFile.AllUsersPath + "/Data Files/10000091").Replace('\\', '/');
+            if (System.IO.Directory.Exists(files)) System.IO.Directory.Delete(files, true);
             WithReceiver((receiver, found) =>
             {
                 // The logger joined: its status asked for and read, its first commands sent (after the 15 s the API
@@ -80,14 +84,16 @@ namespace Tests.HiddenTests
                 DataNetDevice joined = null;
                 Assert.True(Wait(() => receiver.ReceivedOpCodes().Contains(0x43)
                     && (joined = DataNetR3.SettingsFile.DataNetAPISettings.DataNetDeviceInfoList.FirstOrDefault(d => d.SerialNumber == 10000091)) != null
-                    && !joined.Offline && joined.ReceivedStatus && (joined.CommandQueue == null || joined.CommandQueue.GetCommandQueueStatus() == CommandQueueStatusEnum.QueueWasSent), 60));
+                    && !joined.Offline && joined.ReceivedStatus && (joined.CommandQueue == null || joined.CommandQueue.GetCommandQueueStatus() == CommandQueueStatusEnum.QueueWasSent), 60),
+                    "ops " + string.Join(" ", receiver.Received.Select(f => BitConverter.ToString(f.Take(6).ToArray()))) + "; logger " + (joined == null ? "not listed" : joined.Offline + "/" + joined.ReceivedStatus + "/" + (joined.CommandQueue == null ? "-" : joined.CommandQueue.GetCommandQueueStatus().ToString())));
 
                 // Each press turns the lock the other way from the state the program holds (set on the receiver's ACK).
                 bool locked = found.DataNetNetworkInfo.NetworkLockStatus;
+                Func<string> state = () => "ops " + string.Join(" ", receiver.Received.Select(f => BitConverter.ToString(f.Take(6).ToArray()))) + "; receiver locked " + receiver.NetworkLocked + ", program " + found.DataNetNetworkInfo.NetworkLockStatus;
                 Menu(found, MenuCommandEnum.LockUnlockLoggers);
-                Assert.True(Wait(() => receiver.NetworkLocked == !locked && found.DataNetNetworkInfo.NetworkLockStatus == !locked, 30));
+                Assert.True(Wait(() => receiver.NetworkLocked == !locked && found.DataNetNetworkInfo.NetworkLockStatus == !locked, 30), state());
                 Menu(found, MenuCommandEnum.LockUnlockLoggers);
-                Assert.True(Wait(() => receiver.NetworkLocked == locked && found.DataNetNetworkInfo.NetworkLockStatus == locked, 30));
+                Assert.True(Wait(() => receiver.NetworkLocked == locked && found.DataNetNetworkInfo.NetworkLockStatus == locked, 30), state());
 
                 Menu(found, MenuCommandEnum.RefreshConnection);
                 Assert.True(Wait(() => receiver.ReceivedOpCodes().Contains(0x95), 30));
