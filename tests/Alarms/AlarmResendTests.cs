@@ -25,7 +25,7 @@ namespace Tests.AlarmsTests
             BaseSettingsFile.BaseSettings.LoadSettings();   // the settings an earlier start saved, which this test saves again
             GSMInformation was = BaseSettingsFile.BaseSettings.GSMInfo;
             mCore.SimulatedModem modem = mCore.SimulatedModem.Plug("COM59", new mCore.SimulatedModem());
-            using (DataNetLogger logger = new DataNetLogger("Cellar"))
+            using (DataNetLogger logger = new DataNetLogger("Cold room"))
             try
             {
                 SList<ContactInformation> contacts = new SList<ContactInformation>();
@@ -54,6 +54,7 @@ namespace Tests.AlarmsTests
                 BaseSettingsFile.BaseSettings.SaveSettings();
                 mCore.SimulatedModem.Unplug("COM59");
             }
+            DataNetAPI.SettingsFile.DataNetAPISettings.SaveSettings();   // without the test's logger
         }
     }
 }
