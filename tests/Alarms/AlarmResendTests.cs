@@ -25,6 +25,8 @@ namespace Tests.AlarmsTests
             BaseSettingsFile.BaseSettings.LoadSettings();   // the settings an earlier start saved, which this test saves again
             GSMInformation was = BaseSettingsFile.BaseSettings.GSMInfo;
             mCore.SimulatedModem modem = mCore.SimulatedModem.Plug("COM59", new mCore.SimulatedModem());
+            try
+            {
             using (DataNetLogger logger = new DataNetLogger("Cold room"))
             try
             {
@@ -42,10 +44,11 @@ namespace Tests.AlarmsTests
                 BaseSettingsFile.BaseSettings.GSMInfo = new GSMInformation(true, 59, 9600, 20);
                 BaseSettingsFile.BaseSettings.SaveSettings();
 
-                using (new AppSession())
+                using (AppSession app = new AppSession())
                 {
                     Tests.DorbeRio.LoggerHost.WaitFor(() => modem.Sent.Any(m => m.Key == phone && m.Value.Contains("Cellar high alarm")), 60);
-                    Assert.Contains("Cellar high alarm", AlarmRuntimeTests.WaitForMail(to));
+                    try { Assert.Contains("Cellar high alarm", AlarmRuntimeTests.WaitForMail(to)); }
+                    catch (TimeoutException) { throw new TimeoutException("No mail; " + app.Seen()); }
                 }
             }
             finally
@@ -54,7 +57,8 @@ namespace Tests.AlarmsTests
                 BaseSettingsFile.BaseSettings.SaveSettings();
                 mCore.SimulatedModem.Unplug("COM59");
             }
-            DataNetAPI.SettingsFile.DataNetAPISettings.SaveSettings();   // without the test's logger
+            }
+            finally { DataNetAPI.SettingsFile.DataNetAPISettings.SaveSettings(); }   // without the test's logger
         }
     }
 }

@@ -18,6 +18,8 @@ namespace Tests.DataNetR3Tests
     {
         internal DataNetFormParent Main;
         internal readonly List<string> MessageBoxes = new List<string>();
+        /// <summary>The other modal forms that stood on top unanswered (a failing test says which).</summary>
+        internal readonly List<string> Modals = new List<string>();
         private readonly Queue<KeyValuePair<string, Action<Form>>> Steps = new Queue<KeyValuePair<string, Action<Form>>>();
         private readonly Thread UI;
         private readonly ManualResetEvent Loaded = new ManualResetEvent(false);
@@ -46,6 +48,8 @@ namespace Tests.DataNetR3Tests
                         Action<Form> answer = Steps.Dequeue().Value;
                         top.BeginInvoke((MethodInvoker)(() => answer(top)));
                     }
+                    else if (!Modals.Contains(top.GetType().Name))
+                        Modals.Add(top.GetType().Name);
                 };
                 try
                 {
@@ -61,9 +65,19 @@ namespace Tests.DataNetR3Tests
             UI.Start();
             if (!Loaded.WaitOne(120000) || Error != null)
                 throw new Exception("The main window did not open", Error);
+            // A start that failed part-way says so in a message box (answered above): the test of that program fails with it.
+            string failed = MessageBoxes.ToArray().FirstOrDefault(m => m != null && m.StartsWith("ERROR DataNetFormParent_Load"));
+            if (failed != null && Exit())
+                throw new Exception(failed);
         }
 
         /// <summary>The next dialog of this type (by class name) gets this answer.</summary>
+        /// <summary>The message boxes answered and the modal forms seen, for a failing test's message.</summary>
+        internal string Seen()
+        {
+            return "messages: " + string.Join(" | ", MessageBoxes.ToArray()) + "; modal forms: " + string.Join(", ", Modals.ToArray());
+        }
+
         internal AppSession Then(string formType, Action<Form> answer)
         {
             Steps.Enqueue(new KeyValuePair<string, Action<Form>>(formType, answer));

@@ -24,7 +24,7 @@ namespace Tests.HiddenTests
         {
             Exception error = null;
             App.Run(m => { try { body(); } catch (Exception x) { error = x; } return 0; });
-            if (error != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
+            if (error != null) throw new Exception(App.Seen(), error);
         }
     }
 

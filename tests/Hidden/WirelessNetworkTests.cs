@@ -158,7 +158,7 @@ namespace Tests.HiddenTests
             finally
             {
                 relay.Stop();
-                Session.OnUi(() => list.Remove("20000009"));
+                Session.OnUi(() => { if (list.Contains("20000009")) list.Remove("20000009"); });
             }
         }
     }

@@ -47,7 +47,7 @@ namespace Tests.ReportsTests
                 report.ContactList.Add(new ContactInformation { Name = "QA", Email = to });
                 // Raised on the main window's thread: its report forms may not be made on a second UI thread here (Mono's X11 driver crashes).
                 string result = App.Run(m => { string r; return device.SendReportByEMail(report, out r) ? "" : r; });
-                Assert.Equal("", result);
+                Assert.True(result == "", result + " " + App.Seen());
 
                 string mail = null;
                 Tests.DorbeRio.LoggerHost.WaitFor(() => (mail = Directory.GetFiles("/var/mail/ixtavex-smtp/new").Select(File.ReadAllText).FirstOrDefault(t => t.Contains(to))) != null);
