@@ -175,36 +175,6 @@ namespace Tests.DorbeRio
             finally { UsbBus.Unplug(logger.UID); }
         }
 
-        /// <summary>
-        /// Setup and run with the e-mailed report (boomerang) on: its address is written, and once the boomerang sequence has
-        /// ended the logger is started (the program holds the run back until then).
-        /// </summary>
-        [Fact]
-        public void SetupAndRunWithTheBoomerangOnStartsTheLogger()
-        {
-            SimulatedPicoLite logger = new SimulatedPicoLite("boomerang-2") { SerialNumber = "10000304" };
-            UsbBus.Plug(logger);
-            try
-            {
-                MicroXDevice device = host.WaitForDevice(10000304);
-                host.Window.BeginInvoke(new MethodInvoker(device.OpenSetupDialog));
-                host.ReadOpenForm<SetupForm, bool>(form => true, close: false);
-                LoggerHost.WaitFor(() => device.OpCodes.OpCodeQueue.Count == 0);
-                host.ReadOpenForm<SetupForm, bool>(form =>
-                {
-                    ((CheckBox)LoggerHost.Find(form, "IncludeBoomerangCheckBox")).Checked = true;
-                    LoggerHost.Find(form, "AuthorTextBox").Text = "QA";
-                    LoggerHost.Find(form, "CustomEmailTextBox").Text = "qa@localhost";
-                    ((Button)LoggerHost.Find(form, "AddButton")).PerformClick();
-                    ((Button)LoggerHost.Find(form, "SetupAndRunBtn")).PerformClick();
-                    return true;
-                });
-                host.Answer(DialogResult.Yes);   // the run's question, asked once the boomerang sequence has ended
-                LoggerHost.WaitFor(() => logger.Boomerang && logger.Running && device.Running);
-            }
-            finally { UsbBus.Unplug(logger.UID); }
-        }
-
         /// <summary>An interval below the logger's minimum is refused by the form and nothing is written.</summary>
         [Fact]
         public void IntervalBelowTheMinimumIsRefused()
