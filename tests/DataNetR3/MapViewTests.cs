@@ -56,12 +56,14 @@ namespace Tests.DataNetR3Tests
                 // The menu item's check, which the item toggles (the setting follows it).
                 bool before = App.Run(m => ((ToolStripMenuItem)typeof(MapView).GetField("DisplayDeviceNameToolStripMenuItem", Any | BindingFlags.Public).GetValue(map)).Checked);
                 App.Run(m => typeof(MapView).GetMethod("DisplayDeviceNameToolStripMenuItem_Click", Any).Invoke(map, new object[] { map, EventArgs.Empty }));
+                AppSession.WaitFor(() => App.Run(m => box.DeviceLabel.Visible) == !before);   // the icons' timer may redraw it first
                 Assert.Equal(!before, App.Run(m => box.DeviceLabel.Visible));
                 BaseSettingsFile.BaseSettings.SaveSettings();
                 BaseSettingsFile.BaseSettings.DisplayDeviceLabelOnMapView = before;
                 BaseSettingsFile.BaseSettings.LoadSettings();
                 Assert.Equal(!before, BaseSettingsFile.BaseSettings.DisplayDeviceLabelOnMapView);
                 App.Run(m => typeof(MapView).GetMethod("DisplayDeviceNameToolStripMenuItem_Click", Any).Invoke(map, new object[] { map, EventArgs.Empty }));
+                AppSession.WaitFor(() => App.Run(m => box.DeviceLabel.Visible) == before);
                 Assert.Equal(before, App.Run(m => box.DeviceLabel.Visible));
             }
             finally { UsbBus.Unplug(logger.UID); }
