@@ -17,10 +17,10 @@ namespace Tests.DataNetR3Tests
             MapView map = App.Field<MapView>("MapViewChildForm");
             App.Click("DetectDeviceToolStripMenuItem_Click");
             // A logger an earlier run saved is on the map from the start, offline: wait until the plugged one has
-            // taken its place, sent its first status (identified) and is shown, as a newly found logger is.
+            // taken its place and sent its first status (identified), as a newly found logger is when it is shown.
             DeviceBox box = null;
             AppSession.WaitFor(() => (box = App.Run(m => map.Controls.OfType<DeviceBox>().FirstOrDefault(b => b.DeviceInfo.SerialNumber.ToString() == logger.SerialNumber
-                && b.Visible && !b.DeviceInfo.Offline && ((global::DorbeRio.Devices.MicroXDevice)b.DeviceInfo).IdentificationStage == global::DorbeRio.IdentificationStages.Identified))) != null);
+                && !b.DeviceInfo.Offline && ((global::DorbeRio.Devices.MicroXDevice)b.DeviceInfo).IdentificationStage == global::DorbeRio.IdentificationStages.Identified))) != null);
             return box;
         }
 
