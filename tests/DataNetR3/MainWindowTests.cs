@@ -75,6 +75,35 @@ namespace Tests.DataNetR3Tests
             Assert.InRange(left.TotalMinutes, 9, 10);
         }
 
+        // A13: with Options' minimize to tray on, the minimized window leaves the taskbar (its tray icon stays), and a double-click
+        // on the tray icon brings it back. Mono minimizes through the window manager, so one (openbox) runs for this test.
+        [Fact]
+        public void MinimizedToTheTrayAndRestoredByItsIcon()
+        {
+            bool was = SettingsFile.DataNetSettings.MinimizeToTaskbarIcon;
+            System.Diagnostics.Process wm = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("openbox", "--sm-disable") { UseShellExecute = false });
+            try
+            {
+                SettingsFile.DataNetSettings.MinimizeToTaskbarIcon = true;
+                NotifyIcon tray = App.Field<NotifyIcon>("TaskbarIcon");
+                Assert.True(tray.Visible);
+                AppSession.WaitFor(() => App.Run(m => { m.WindowState = FormWindowState.Minimized; return !m.ShowInTaskbar; }));
+                Assert.False(App.Run(m => m.ShowInTaskbar));
+                Assert.True(tray.Visible);
+                App.Run(m => typeof(NotifyIcon).GetMethod("OnMouseDoubleClick", Any).Invoke(tray, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) }));
+                Assert.True(App.Run(m => m.ShowInTaskbar));
+                // Asked for Maximized; Mono under openbox shows it restored (it maximizes no window there).
+                AppSession.WaitFor(() => App.Run(m => m.WindowState) != FormWindowState.Minimized);
+                Assert.NotEqual(FormWindowState.Minimized, App.Run(m => m.WindowState));
+            }
+            finally
+            {
+                SettingsFile.DataNetSettings.MinimizeToTaskbarIcon = was;
+                App.Run(m => m.WindowState = FormWindowState.Normal);
+                wm.Kill();
+            }
+        }
+
         // A12: File>Exit asks, then shuts down safely: the settings are written and the window closes.
         // Runs last (see ExitLast): it ends the shared main window.
         [Fact]
