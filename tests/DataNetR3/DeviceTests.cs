@@ -13,9 +13,7 @@ namespace Tests.DataNetR3Tests
     {
         private DeviceBox Detect(SimulatedPicoLite logger)
         {
-            // On the window's thread, as the device-change notice comes in the program (from the test's thread the USB scan met
-            // the device lists while they changed).
-            App.Run(m => { UsbBus.Plug(logger); return 0; });
+            UsbBus.Plug(logger);
             MapView map = App.Field<MapView>("MapViewChildForm");
             App.Click("DetectDeviceToolStripMenuItem_Click");
             // A logger an earlier run saved is on the map from the start, offline: wait until the plugged one has
@@ -23,6 +21,9 @@ namespace Tests.DataNetR3Tests
             DeviceBox box = null;
             AppSession.WaitFor(() => (box = App.Run(m => map.Controls.OfType<DeviceBox>().FirstOrDefault(b => b.DeviceInfo.SerialNumber.ToString() == logger.SerialNumber
                 && !b.DeviceInfo.Offline && ((global::DorbeRio.Devices.MicroXDevice)b.DeviceInfo).IdentificationStage == global::DorbeRio.IdentificationStages.Identified))) != null);
+            // The icon is shown before the USB coordinator lists the logger, as a user sees it when the list is complete.
+            var device = (global::DorbeRio.Devices.MicroXDevice)box.DeviceInfo;
+            AppSession.WaitFor(() => device.ParentCoordinator.Devices.IndexOf(device) >= 0);
             return box;
         }
 
@@ -48,7 +49,7 @@ namespace Tests.DataNetR3Tests
                 Assert.NotNull(box);
                 Assert.Equal("Freezer", App.Run(m => box.DeviceLabel.Text));
             }
-            finally { App.Run(m => UsbBus.Unplug(logger.UID)); }
+            finally { UsbBus.Unplug(logger.UID); }
         }
 
         // B5, B7: the logger's map menu runs and stops it, and removes it from the map.
@@ -69,7 +70,7 @@ namespace Tests.DataNetR3Tests
                 MapView map = App.Field<MapView>("MapViewChildForm");
                 Assert.DoesNotContain(box, App.Run(m => map.Controls.OfType<DeviceBox>().ToList()));
             }
-            finally { App.Run(m => UsbBus.Unplug(logger.UID)); }
+            finally { UsbBus.Unplug(logger.UID); }
         }
     
         // B6: the map menu's Download brings the samples the logger holds into the program.
@@ -88,7 +89,7 @@ namespace Tests.DataNetR3Tests
                 AppSession.WaitFor(() => device.SensorInfoList[0].SampleValueArray.Count >= 3 && !device.Downloading);
                 Assert.Equal(new[] { 4.5f, 5f, -12.5f }, device.SensorInfoList[0].SampleValueArray.ToArray());
             }
-            finally { App.Run(m => UsbBus.Unplug(logger.UID)); }
+            finally { UsbBus.Unplug(logger.UID); }
         }
     
         // C11: typing in the tool bar's search box lists the logger whose comment matches.
@@ -106,7 +107,7 @@ namespace Tests.DataNetR3Tests
                 Assert.Equal(1, found);
                 App.Run(m => { Application.OpenForms.OfType<DataNetR3.Dialogs.SearchResults>().First().Close(); return 0; });
             }
-            finally { App.Run(m => UsbBus.Unplug(logger.UID)); }
+            finally { UsbBus.Unplug(logger.UID); }
         }
     }
 }

@@ -66,7 +66,7 @@ namespace Tests.DataNetR3Tests
                 AppSession.WaitFor(() => App.Run(m => box.DeviceLabel.Visible) == before);
                 Assert.Equal(before, App.Run(m => box.DeviceLabel.Visible));
             }
-            finally { App.Run(m => UsbBus.Unplug(logger.UID)); }
+            finally { UsbBus.Unplug(logger.UID); }
         }
 
         // C1: Tools>Lock map (on at start) keeps the icons where they are; unlocked, an icon is dragged with the mouse.
@@ -93,7 +93,7 @@ namespace Tests.DataNetR3Tests
                 App.Run(m => { lockMap.PerformClick(); return 0; });
                 Assert.True(DeviceBox.LockMovement);
             }
-            finally { App.Run(m => UsbBus.Unplug(logger.UID)); }
+            finally { UsbBus.Unplug(logger.UID); }
         }
 
         // C1: File>Print prints the map to the default printer, the local CUPS file printer (.ci/setup-print.sh): one page
