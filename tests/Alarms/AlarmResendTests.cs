@@ -46,7 +46,8 @@ namespace Tests.AlarmsTests
 
                 using (AppSession app = new AppSession())
                 {
-                    Tests.DorbeRio.LoggerHost.WaitFor(() => modem.Sent.Any(m => m.Key == phone && m.Value.Contains("Cellar high alarm")), 60);
+                    // Queued before the modem is connected (5 s after the start), the SMS waits for the send timer's slowed tick (30 s).
+                    Tests.DorbeRio.LoggerHost.WaitFor(() => modem.Sent.Any(m => m.Key == phone && m.Value.Contains("Cellar high alarm")), 120);
                     try { Assert.Contains("Cellar high alarm", AlarmRuntimeTests.WaitForMail(to)); }
                     catch (TimeoutException) { throw new TimeoutException("No mail; " + app.Seen()); }
                 }
