@@ -21,7 +21,7 @@ namespace Tests.DataNetR3Tests
             DeviceBox box = null;
             AppSession.WaitFor(() => (box = App.Run(m => map.Controls.OfType<DeviceBox>().FirstOrDefault(b => b.DeviceInfo.SerialNumber.ToString() == logger.SerialNumber
                 && !b.DeviceInfo.Offline && ((global::DorbeRio.Devices.MicroXDevice)b.DeviceInfo).IdentificationStage == global::DorbeRio.IdentificationStages.Identified))) != null);
-            // The icon is shown before the USB coordinator lists the logger, as a user sees it when the list is complete.
+            // The USB coordinator shows the icon before it adds the logger to its list; a user clicks after both.
             var device = (global::DorbeRio.Devices.MicroXDevice)box.DeviceInfo;
             AppSession.WaitFor(() => device.ParentCoordinator.Devices.IndexOf(device) >= 0);
             return box;
