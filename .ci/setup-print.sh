@@ -16,3 +16,7 @@ fi
 lpstat -r | grep -q 'is running' || { echo "setup-print: cupsd did not start" >&2; exit 1; }
 lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -E -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd
 cupsenable PDF; cupsaccept PDF; lpadmin -d PDF
+# cups-pdf makes a user's output folder only at that user's first job; the tests list it before their first job, so
+# it is made here for the user who runs them, as cups-pdf makes it (the user's own, mode 0700).
+u=${SUDO_USER:-$(id -un)}
+[ -d "/var/spool/cups-pdf/$u" ] || install -d -m 700 -o "$u" -g "$(id -gn "$u")" "/var/spool/cups-pdf/$u"
