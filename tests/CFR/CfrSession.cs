@@ -69,14 +69,41 @@ namespace Tests.CFRTests
         {
             T result = default(T);
             Exception error = null;
-            var thread = new Thread(() =>
+            Start(() =>
             {
                 var host = new Form { ShowInTaskbar = false, Text = "host" };
+                host.Shown += (s, e) =>
+                {
+                    try
+                    {
+                        if (Db == null)
+                        {
+                            Db = new CFRDataBase(host, DataBaseApplications.ApplicationDataNet, SysInfo.OEMInfo.ZallanexDataSuiteSuite[0], t => TimedOut.Add(t));
+                            Db.CFRDBPath = Folder + "\\";
+                        }
+                        result = job(host);
+                    }
+                    catch (Exception x) { error = x; }
+                    finally { host.Close(); }
+                };
+                Application.Run(host);
+            });
+            if (error != null)
+                throw new Exception("UI job failed", error);
+            return result;
+        }
+
+        /// <summary>Runs start (a program's Main) on a UI thread of its own while the steps answer its forms.</summary>
+        internal void Start(Action start)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 Form seen = null;
                 timer.Tick += (s, e) =>
                 {
-                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != host && f.Visible && !f.InvokeRequired);   // this thread's forms only
+                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !f.InvokeRequired);   // this thread's forms only
                     if (top == null || top != seen) { seen = top; return; }   // act from the second tick on: Load has run
                     seen = null;
                     if (top.GetType().Name.Contains("MessageBox"))
@@ -93,30 +120,17 @@ namespace Tests.CFRTests
                         top.BeginInvoke((MethodInvoker)(() => answer(top)));
                     }
                 };
-                host.Shown += (s, e) =>
-                {
-                    timer.Start();
-                    try
-                    {
-                        if (Db == null)
-                        {
-                            Db = new CFRDataBase(host, DataBaseApplications.ApplicationDataNet, SysInfo.OEMInfo.ZallanexDataSuiteSuite[0], t => TimedOut.Add(t));
-                            Db.CFRDBPath = Folder + "\\";
-                        }
-                        result = job(host);
-                    }
-                    catch (Exception x) { error = x; }
-                    finally { timer.Stop(); host.Close(); }
-                };
-                Application.Run(host);
+                timer.Start();
+                try { start(); }
+                catch (Exception x) { error = x; }
+                finally { timer.Stop(); }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             if (!thread.Join(90000))
                 throw new TimeoutException("UI steps left: " + string.Join(", ", Steps.Select(s => s.Key)) + "; messages: " + string.Join(" | ", MessageBoxes) + "; on top: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
             if (error != null)
-                throw new Exception("UI job failed", error);
-            return result;
+                throw new Exception("UI start failed", error);
         }
 
         /// <summary>Pumps the UI thread until the condition holds (or 20 s pass).</summary>
