@@ -3484,7 +3484,7 @@ namespace DataNetR3
             // 
             this.DisplayDataLoggerToolStripMenuItem.Name = "DisplayDataLoggerToolStripMenuItem";
             resources.ApplyResources(this.DisplayDataLoggerToolStripMenuItem, "DisplayDataLoggerToolStripMenuItem");
-            this.DisplayDataLoggerToolStripMenuItem.Tag = "DisplayData";
+            this.DisplayDataLoggerToolStripMenuItem.Tag = "ShowOnGraph";
             this.DisplayDataLoggerToolStripMenuItem.Click += new System.EventHandler(this.DisplayDataLoggerToolStripMenuItem_Click);
             // 
             // DownloadDataLoggerToolStripMenuItem
@@ -3512,7 +3512,7 @@ namespace DataNetR3
             // 
             this.CallDeviceToolStripMenuItem.Name = "CallDeviceToolStripMenuItem";
             resources.ApplyResources(this.CallDeviceToolStripMenuItem, "CallDeviceToolStripMenuItem");
-            this.CallDeviceToolStripMenuItem.Tag = "CallDevice";
+            this.CallDeviceToolStripMenuItem.Tag = "IdentifyLogger";
             this.CallDeviceToolStripMenuItem.Click += new System.EventHandler(this.CallDeviceToolStripMenuItem_Click);
             // 
             // CalibrationLoggerToolStripMenuItem
@@ -3526,7 +3526,7 @@ namespace DataNetR3
             this.SaveCalibrationDataAsFactoryDefaultLoggerToolStripMenuItem});
             this.CalibrationLoggerToolStripMenuItem.Name = "CalibrationLoggerToolStripMenuItem";
             resources.ApplyResources(this.CalibrationLoggerToolStripMenuItem, "CalibrationLoggerToolStripMenuItem");
-            this.CalibrationLoggerToolStripMenuItem.Tag = "Calibration";
+            this.CalibrationLoggerToolStripMenuItem.Tag = "Calibrate";
             // 
             // CalibrateLoggerToolStripMenuItem
             // 
@@ -3552,21 +3552,21 @@ namespace DataNetR3
             // 
             this.ResetCalibrationLoggerToolStripMenuItem.Name = "ResetCalibrationLoggerToolStripMenuItem";
             resources.ApplyResources(this.ResetCalibrationLoggerToolStripMenuItem, "ResetCalibrationLoggerToolStripMenuItem");
-            this.ResetCalibrationLoggerToolStripMenuItem.Tag = "CalibrationReset";
+            this.ResetCalibrationLoggerToolStripMenuItem.Tag = "ResetCalibration";
             this.ResetCalibrationLoggerToolStripMenuItem.Click += new System.EventHandler(this.ResetCalibrationLoggerToolStripMenuItem_Click);
             // 
             // RestoreFactoryDefaultCalibrationLoggerToolStripMenuItem
             // 
             this.RestoreFactoryDefaultCalibrationLoggerToolStripMenuItem.Name = "RestoreFactoryDefaultCalibrationLoggerToolStripMenuItem";
             resources.ApplyResources(this.RestoreFactoryDefaultCalibrationLoggerToolStripMenuItem, "RestoreFactoryDefaultCalibrationLoggerToolStripMenuItem");
-            this.RestoreFactoryDefaultCalibrationLoggerToolStripMenuItem.Tag = "CalibrationDefaultRestore";
+            this.RestoreFactoryDefaultCalibrationLoggerToolStripMenuItem.Tag = "RestoreOriginalFactoryCalibration";
             this.RestoreFactoryDefaultCalibrationLoggerToolStripMenuItem.Click += new System.EventHandler(this.RestoreFactoryDefaultCalibrationLoggerToolStripMenuItem_Click);
             // 
             // SaveCalibrationDataAsFactoryDefaultLoggerToolStripMenuItem
             // 
             this.SaveCalibrationDataAsFactoryDefaultLoggerToolStripMenuItem.Name = "SaveCalibrationDataAsFactoryDefaultLoggerToolStripMenuItem";
             resources.ApplyResources(this.SaveCalibrationDataAsFactoryDefaultLoggerToolStripMenuItem, "SaveCalibrationDataAsFactoryDefaultLoggerToolStripMenuItem");
-            this.SaveCalibrationDataAsFactoryDefaultLoggerToolStripMenuItem.Tag = "CalibrationDefaultSave";
+            this.SaveCalibrationDataAsFactoryDefaultLoggerToolStripMenuItem.Tag = "UpdateDefaultCalibration";
             this.SaveCalibrationDataAsFactoryDefaultLoggerToolStripMenuItem.Click += new System.EventHandler(this.SaveCalibrationDataAsFactoryDefaultLoggerToolStripMenuItem_Click);
             // 
             // UpdateFirmwareLoggerToolStripMenuItem
@@ -3587,14 +3587,14 @@ namespace DataNetR3
             // 
             this.LeaveNetworkLoggerToolStripMenuItem.Name = "LeaveNetworkLoggerToolStripMenuItem";
             resources.ApplyResources(this.LeaveNetworkLoggerToolStripMenuItem, "LeaveNetworkLoggerToolStripMenuItem");
-            this.LeaveNetworkLoggerToolStripMenuItem.Tag = "LeaveNetwork";
+            this.LeaveNetworkLoggerToolStripMenuItem.Tag = "RequestLeave";
             this.LeaveNetworkLoggerToolStripMenuItem.Click += new System.EventHandler(this.LeaveNetworkLoggerToolStripMenuItem_Click);
             // 
             // SetupLoggerToolStripMenuItem
             // 
             this.SetupLoggerToolStripMenuItem.Name = "SetupLoggerToolStripMenuItem";
             resources.ApplyResources(this.SetupLoggerToolStripMenuItem, "SetupLoggerToolStripMenuItem");
-            this.SetupLoggerToolStripMenuItem.Tag = "Setup";
+            this.SetupLoggerToolStripMenuItem.Tag = "GetSetup";
             this.SetupLoggerToolStripMenuItem.Click += new System.EventHandler(this.SetupLoggerToolStripMenuItem_Click);
             // 
             // toolStripMenuItem1
@@ -3660,7 +3660,7 @@ namespace DataNetR3
             // 
             this.testToolStripMenuItem.Name = "testToolStripMenuItem";
             resources.ApplyResources(this.testToolStripMenuItem, "testToolStripMenuItem");
-            this.testToolStripMenuItem.Tag = "Test";
+            this.testToolStripMenuItem.Tag = "StartTest";
             this.testToolStripMenuItem.Click += new System.EventHandler(this.testToolStripMenuItem_Click);
             // 
             // setReferenceDeviceToolStripMenuItem
@@ -3668,14 +3668,14 @@ namespace DataNetR3
             this.setReferenceDeviceToolStripMenuItem.CheckOnClick = true;
             this.setReferenceDeviceToolStripMenuItem.Name = "setReferenceDeviceToolStripMenuItem";
             resources.ApplyResources(this.setReferenceDeviceToolStripMenuItem, "setReferenceDeviceToolStripMenuItem");
-            this.setReferenceDeviceToolStripMenuItem.Tag = "SetReferenceDevice";
+            this.setReferenceDeviceToolStripMenuItem.Tag = "SetAsReferenceDevice";
             this.setReferenceDeviceToolStripMenuItem.Click += new System.EventHandler(this.setReferenceDeviceToolStripMenuItem_Click);
             // 
             // debugModeToolStripMenuItem
             // 
             this.debugModeToolStripMenuItem.Name = "debugModeToolStripMenuItem";
             resources.ApplyResources(this.debugModeToolStripMenuItem, "debugModeToolStripMenuItem");
-            this.debugModeToolStripMenuItem.Tag = "DebugMode";
+            this.debugModeToolStripMenuItem.Tag = "Debug";
             this.debugModeToolStripMenuItem.Click += new System.EventHandler(this.debugModeToolStripMenuItem_Click);
             // 
             // StopLoggerToolStripMenuItem
@@ -3696,7 +3696,7 @@ namespace DataNetR3
             // 
             this.RemoveLoggerToolStripMenuItem.Name = "RemoveLoggerToolStripMenuItem";
             resources.ApplyResources(this.RemoveLoggerToolStripMenuItem, "RemoveLoggerToolStripMenuItem");
-            this.RemoveLoggerToolStripMenuItem.Tag = "RemoveFromMap";
+            this.RemoveLoggerToolStripMenuItem.Tag = "RemoveDevice";
             this.RemoveLoggerToolStripMenuItem.Click += new System.EventHandler(this.RemoveLoggerToolStripMenuItem_Click);
             // 
             // MarkTimeStampToolStripMenuItem
@@ -3710,7 +3710,7 @@ namespace DataNetR3
             // 
             this.ShowPathLoggerToolStripMenuItem.Name = "ShowPathLoggerToolStripMenuItem";
             resources.ApplyResources(this.ShowPathLoggerToolStripMenuItem, "ShowPathLoggerToolStripMenuItem");
-            this.ShowPathLoggerToolStripMenuItem.Tag = "ShowPath";
+            this.ShowPathLoggerToolStripMenuItem.Tag = "DisplayPath";
             this.ShowPathLoggerToolStripMenuItem.Click += new System.EventHandler(this.ShowPathLoggerToolStripMenuItem_Click);
             // 
             // DebugStatusLoggerToolStripMenuItem
@@ -3731,7 +3731,7 @@ namespace DataNetR3
             // 
             this.EnableRepeaterModeToolStripMenuItem.Name = "EnableRepeaterModeToolStripMenuItem";
             resources.ApplyResources(this.EnableRepeaterModeToolStripMenuItem, "EnableRepeaterModeToolStripMenuItem");
-            this.EnableRepeaterModeToolStripMenuItem.Tag = "RepeaterMode";
+            this.EnableRepeaterModeToolStripMenuItem.Tag = "ToggleLoggerRepeaterMode";
             this.EnableRepeaterModeToolStripMenuItem.Click += new System.EventHandler(this.EnableRepeaterModeToolStripMenuItem_Click);
             // 
             // ResetDeviceLoggerStripMenuItem
@@ -3759,7 +3759,7 @@ namespace DataNetR3
             // 
             this.TransmissionLevelTestLoggerToolStripMenuItem.Name = "TransmissionLevelTestLoggerToolStripMenuItem";
             resources.ApplyResources(this.TransmissionLevelTestLoggerToolStripMenuItem, "TransmissionLevelTestLoggerToolStripMenuItem");
-            this.TransmissionLevelTestLoggerToolStripMenuItem.Tag = "TransmissionLevelTest";
+            this.TransmissionLevelTestLoggerToolStripMenuItem.Tag = "DNR900TransmissionLevelTest";
             this.TransmissionLevelTestLoggerToolStripMenuItem.Click += new System.EventHandler(this.TransmissionLevelTestLoggerToolStripMenuItem_Click);
             // 
             // ClearCommunicationCountersLoggerToolStripMenuItem
@@ -3875,7 +3875,7 @@ namespace DataNetR3
             // 
             this.SetupCoordinatorToolStripMenuItem.Name = "SetupCoordinatorToolStripMenuItem";
             resources.ApplyResources(this.SetupCoordinatorToolStripMenuItem, "SetupCoordinatorToolStripMenuItem");
-            this.SetupCoordinatorToolStripMenuItem.Tag = "Setup";
+            this.SetupCoordinatorToolStripMenuItem.Tag = "ReceiverNetworkName";
             this.SetupCoordinatorToolStripMenuItem.Click += new System.EventHandler(this.SetupCoordinatorToolStripMenuItem_Click);
             // 
             // UpdateFirmwareCoordinatorToolStripMenuItem
@@ -3910,7 +3910,7 @@ namespace DataNetR3
             // 
             this.RefreshNetworkConnectionsCoordinatorToolStripMenuItem.Name = "RefreshNetworkConnectionsCoordinatorToolStripMenuItem";
             resources.ApplyResources(this.RefreshNetworkConnectionsCoordinatorToolStripMenuItem, "RefreshNetworkConnectionsCoordinatorToolStripMenuItem");
-            this.RefreshNetworkConnectionsCoordinatorToolStripMenuItem.Tag = "RefreshNetworkConnections";
+            this.RefreshNetworkConnectionsCoordinatorToolStripMenuItem.Tag = "RequestRouteTable";
             this.RefreshNetworkConnectionsCoordinatorToolStripMenuItem.Click += new System.EventHandler(this.RefreshNetworkConnectionsCoordinatorToolStripMenuItem_Click);
             // 
             // ShowNetworkConnectionsCoordinatorToolStripMenuItem
@@ -3938,7 +3938,7 @@ namespace DataNetR3
             // 
             this.SendClockCoordinatorToolStripMenuItem.Name = "SendClockCoordinatorToolStripMenuItem";
             resources.ApplyResources(this.SendClockCoordinatorToolStripMenuItem, "SendClockCoordinatorToolStripMenuItem");
-            this.SendClockCoordinatorToolStripMenuItem.Tag = "UpdateLoggersClock";
+            this.SendClockCoordinatorToolStripMenuItem.Tag = "UpdateReceiversClock";
             this.SendClockCoordinatorToolStripMenuItem.Click += new System.EventHandler(this.SendClockCoordinatorToolStripMenuItem_Click);
             // 
             // SetExternalAlarmToolStripMenuItem
@@ -3959,7 +3959,7 @@ namespace DataNetR3
             // 
             this.RemoveCoordinatorToolStripMenuItem.Name = "RemoveCoordinatorToolStripMenuItem";
             resources.ApplyResources(this.RemoveCoordinatorToolStripMenuItem, "RemoveCoordinatorToolStripMenuItem");
-            this.RemoveCoordinatorToolStripMenuItem.Tag = "RemoveFromMap";
+            this.RemoveCoordinatorToolStripMenuItem.Tag = "RemoveDevice";
             this.RemoveCoordinatorToolStripMenuItem.Click += new System.EventHandler(this.RemoveCoordinatorToolStripMenuItem_Click);
             // 
             // LogFileCoordinatorToolStripMenuItem
@@ -3996,28 +3996,28 @@ namespace DataNetR3
             // 
             this.SetupRepeaterToolStripMenuItem.Name = "SetupRepeaterToolStripMenuItem";
             resources.ApplyResources(this.SetupRepeaterToolStripMenuItem, "SetupRepeaterToolStripMenuItem");
-            this.SetupRepeaterToolStripMenuItem.Tag = "Setup";
+            this.SetupRepeaterToolStripMenuItem.Tag = "ViewSetup";
             this.SetupRepeaterToolStripMenuItem.Click += new System.EventHandler(this.SetupRepeaterToolStripMenuItem_Click);
             // 
             // BeepRepeaterToolStripMenuItem
             // 
             this.BeepRepeaterToolStripMenuItem.Name = "BeepRepeaterToolStripMenuItem";
             resources.ApplyResources(this.BeepRepeaterToolStripMenuItem, "BeepRepeaterToolStripMenuItem");
-            this.BeepRepeaterToolStripMenuItem.Tag = "CallDevice";
+            this.BeepRepeaterToolStripMenuItem.Tag = "IdentifyLogger";
             this.BeepRepeaterToolStripMenuItem.Click += new System.EventHandler(this.BeepRepeaterToolStripMenuItem_Click);
             // 
             // LeaveNetworkRepeaterToolStripMenuItem
             // 
             this.LeaveNetworkRepeaterToolStripMenuItem.Name = "LeaveNetworkRepeaterToolStripMenuItem";
             resources.ApplyResources(this.LeaveNetworkRepeaterToolStripMenuItem, "LeaveNetworkRepeaterToolStripMenuItem");
-            this.LeaveNetworkRepeaterToolStripMenuItem.Tag = "LeaveNetwork";
+            this.LeaveNetworkRepeaterToolStripMenuItem.Tag = "RequestLeave";
             this.LeaveNetworkRepeaterToolStripMenuItem.Click += new System.EventHandler(this.LeaveNetworkRepeaterToolStripMenuItem_Click);
             // 
             // RemoveRepeaterToolStripMenuItem
             // 
             this.RemoveRepeaterToolStripMenuItem.Name = "RemoveRepeaterToolStripMenuItem";
             resources.ApplyResources(this.RemoveRepeaterToolStripMenuItem, "RemoveRepeaterToolStripMenuItem");
-            this.RemoveRepeaterToolStripMenuItem.Tag = "RemoveFromMap";
+            this.RemoveRepeaterToolStripMenuItem.Tag = "RemoveDevice";
             this.RemoveRepeaterToolStripMenuItem.Click += new System.EventHandler(this.RemoveRepeaterToolStripMenuItem_Click);
             // 
             // UpdateFirmwareRepeaterToolStripMenuItem
@@ -4038,7 +4038,7 @@ namespace DataNetR3
             // 
             this.ShowPathRepeaterToolStripMenuItem.Name = "ShowPathRepeaterToolStripMenuItem";
             resources.ApplyResources(this.ShowPathRepeaterToolStripMenuItem, "ShowPathRepeaterToolStripMenuItem");
-            this.ShowPathRepeaterToolStripMenuItem.Tag = "ShowPath";
+            this.ShowPathRepeaterToolStripMenuItem.Tag = "DisplayPath";
             this.ShowPathRepeaterToolStripMenuItem.Click += new System.EventHandler(this.ShowPathRepeaterToolStripMenuItem_Click);
             // 
             // SignalTestRepeaterToolStripMenuItem
@@ -4080,7 +4080,7 @@ namespace DataNetR3
             // 
             this.TransmissionLevelTestRepeaterToolStripMenuItem.Name = "TransmissionLevelTestRepeaterToolStripMenuItem";
             resources.ApplyResources(this.TransmissionLevelTestRepeaterToolStripMenuItem, "TransmissionLevelTestRepeaterToolStripMenuItem");
-            this.TransmissionLevelTestRepeaterToolStripMenuItem.Tag = "TransmissionLevelTest";
+            this.TransmissionLevelTestRepeaterToolStripMenuItem.Tag = "DNR900TransmissionLevelTest";
             this.TransmissionLevelTestRepeaterToolStripMenuItem.Click += new System.EventHandler(this.TransmissionLevelTestRepeaterToolStripMenuItem_Click);
             // 
             // ChangeDNR900ToReceiverRepeaterToolStripMenuItem

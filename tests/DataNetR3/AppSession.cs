@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -97,6 +98,42 @@ namespace Tests.DataNetR3Tests
         internal void Click(string handler)
         {
             Run(m => typeof(DataNetFormParent).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m, new object[] { m, EventArgs.Empty }));
+        }
+
+        /// <summary>
+        /// Right-clicks the control as a user does (Mono opens a context menu on the message a right button's release
+        /// sends; a control without a menu of its own passes it to its parent) and clicks the item at the end of the
+        /// path, each reached through the submenu before it. Every item on the way must show and be enabled.
+        /// </summary>
+        internal void RightClick(Control control, params string[] path)
+        {
+            Run(m =>
+            {
+                Point at = control.PointToScreen(new Point(control.Width / 2, control.Height / 2));
+                object[] message = { Message.Create(control.Handle, 0x7B /* WM_CONTEXTMENU */, control.Handle, (IntPtr)(at.X | at.Y << 16)) };
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, message);
+                Control owner = control;
+                while (owner.ContextMenuStrip == null) owner = owner.Parent;
+                ToolStripItemCollection items = owner.ContextMenuStrip.Items;
+                try
+                {
+                    ToolStripMenuItem item = null;
+                    foreach (string name in path)
+                    {
+                        if (item != null) { item.ShowDropDown(); items = item.DropDownItems; }
+                        item = (ToolStripMenuItem)items[name];
+                        string shown = string.Join(", ", items.OfType<ToolStripItem>().Where(i => i.Visible).Select(i => i.Name + (i.Enabled ? "" : " (disabled)")));
+                        if (!item.Visible || !item.Enabled)
+                        {
+                            Steps.Clear();   // the dialogs the click was to open won't come
+                            Xunit.Assert.Fail(name + " is not offered; the menu shows " + shown);
+                        }
+                    }
+                    item.PerformClick();
+                }
+                finally { owner.ContextMenuStrip.Close(); }
+                return 0;
+            });
         }
 
         internal T Field<T>(string name)

@@ -27,17 +27,6 @@ namespace Tests.DataNetR3Tests
             return box;
         }
 
-        /// <summary>Picks an item of the logger's context menu on the map, as a right-click on its icon does.</summary>
-        private void MapMenu(DeviceBox box, string handler)
-        {
-            MapView map = App.Field<MapView>("MapViewChildForm");
-            App.Run(m =>
-            {
-                map.ContextMenuOnDeviceInfo = box.DeviceInfo;
-                return typeof(MapView).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(map, new object[] { map, EventArgs.Empty });
-            });
-        }
-
         // B1: Device>Detect finds a logger on the USB bus and puts its icon, labelled with its comment, on the map.
         [Fact]
         public void DetectPutsTheLoggerOnTheMap()
@@ -52,23 +41,52 @@ namespace Tests.DataNetR3Tests
             finally { UsbBus.Unplug(logger.UID); }
         }
 
-        // B5, B7: the logger's map menu runs and stops it, and removes it from the map.
+        // B5, B7: the logger's map menu runs it; unplugged (offline), its map menu takes it off the map. A PicoLite lists
+        // no Stop (Stop all stops it), and no device lists a capability for Mark time stamp, so neither item shows.
         [Fact]
-        public void TheMapMenuRunsStopsAndRemovesTheLogger()
+        public void TheMapMenuRunsTheLoggerAndRemovesItOnceOffline()
         {
             var logger = new SimulatedPicoLite("map-2") { SerialNumber = "10000302", Comment = "Van" };
             try
             {
                 DeviceBox box = Detect(logger);
-                MapMenu(box, "RunLoggerToolStripMenuItem_Click");
+                App.RightClick(box, "RunLoggerToolStripMenuItem");
                 AppSession.WaitFor(() => logger.Running);
                 Assert.True(logger.Running);
-                MapMenu(box, "StopLoggerToolStripMenuItem_Click");
-                AppSession.WaitFor(() => !logger.Running);
-                Assert.False(logger.Running);
-                MapMenu(box, "RemoveLoggerToolStripMenuItem_Click");
+                UsbBus.Unplug(logger.UID);
+                AppSession.WaitFor(() => box.DeviceInfo.Offline);
+                App.RightClick(box, "RemoveLoggerToolStripMenuItem");
                 MapView map = App.Field<MapView>("MapViewChildForm");
                 Assert.DoesNotContain(box, App.Run(m => map.Controls.OfType<DeviceBox>().ToList()));
+            }
+            finally { UsbBus.Unplug(logger.UID); }
+        }
+
+        // B8: Calibration>Calibrate from the logger's map menu (behind the password) opens the calibration form; the two
+        // points typed there give the logger the gain and offset of the line through them.
+        [Fact]
+        public void CalibrationFromTheMapMenuCalibratesTheLogger()
+        {
+            var logger = new SimulatedPicoLite("map-10") { SerialNumber = "10000310", Gain = 1000, Offset = 0 };
+            try
+            {
+                var device = (global::DorbeRio.Devices.MicroXDevice)Detect(logger).DeviceInfo;
+                // The form sets the logger running for live readings; the points are typed once it runs and is idle.
+                Action idle = () => { AppSession.WaitFor(() => device.Running && device.OpCodes.OpCodeQueue.Count == 0); System.Threading.Thread.Sleep(500); };
+                App.Then("PasswordForm", EnterPassword).Then("CalibrationForm", f =>
+                {
+                    idle();
+                    foreach (var point in new[] { "Point1RefTextBox 0", "Point1LoggerTextBox 1", "Point2RefTextBox 40", "Point2LoggerTextBox 39" })
+                        f.Controls.Find(point.Split(' ')[0], true)[0].Text = point.Split(' ')[1];
+                    ((Button)f.Controls.Find("SendButton", true)[0]).PerformClick();
+                    AppSession.WaitFor(() => logger.Gain != 1000);
+                    idle();
+                    f.Close();
+                });
+                App.RightClick(device.DeviceIconBox, "CalibrationLoggerToolStripMenuItem", "CalibrateLoggerToolStripMenuItem");
+                // corrected = measured * gain + offset through (1, 0) and (39, 40): gain in thousandths, offset in half degrees
+                float gain = 40f / 38f;
+                Assert.Equal(new[] { (int)Convert.ToUInt16(1000 * gain), (int)(short)(int)(-gain * 2f) }, new[] { (int)logger.Gain, (int)logger.Offset });
             }
             finally { UsbBus.Unplug(logger.UID); }
         }
@@ -85,7 +103,9 @@ namespace Tests.DataNetR3Tests
             try
             {
                 var device = (global::DorbeRio.Devices.MicroXDevice)Detect(logger).DeviceInfo;
-                MapMenu(device.DeviceIconBox, "DownloadDataLoggerToolStripMenuItem_Click");
+                MapView map = App.Field<MapView>("MapViewChildForm");
+                // Download shows on a USB logger in production mode only (as the device lists it): it starts from its handler.
+                App.Run(m => { map.ContextMenuOnDeviceInfo = device; return typeof(MapView).GetMethod("DownloadDataLoggerToolStripMenuItem_Click", Any).Invoke(map, new object[] { map, EventArgs.Empty }); });
                 AppSession.WaitFor(() => device.SensorInfoList[0].SampleValueArray.Count >= 3 && !device.Downloading);
                 Assert.Equal(new[] { 4.5f, 5f, -12.5f }, device.SensorInfoList[0].SampleValueArray.ToArray());
             }

@@ -37,7 +37,7 @@ namespace Tests.DataNetR3Tests
             App.Run(m => { map.LoadBackgroundImage(); return 0; });
             Assert.Equal(new Size(37, 23), App.Run(m => Wallpaper(map).Image.Size));
 
-            App.Run(m => typeof(MapView).GetMethod("ResetWallpaperMapViewToolStripMenuItem_Click", Any).Invoke(map, new object[] { map, EventArgs.Empty }));
+            App.RightClick(App.Run(m => Wallpaper(map)), "ResetWallpaperMapViewToolStripMenuItem");
             Assert.False(File.Exists(stored));
             App.Run(m => { map.LoadBackgroundImage(); return 0; });
             Assert.Equal(builtIn, App.Run(m => Wallpaper(map).Image.Size));
@@ -55,14 +55,14 @@ namespace Tests.DataNetR3Tests
                 DeviceBox box = Detect(logger);
                 // The menu item's check, which the item toggles (the setting follows it).
                 bool before = App.Run(m => ((ToolStripMenuItem)typeof(MapView).GetField("DisplayDeviceNameToolStripMenuItem", Any | BindingFlags.Public).GetValue(map)).Checked);
-                App.Run(m => typeof(MapView).GetMethod("DisplayDeviceNameToolStripMenuItem_Click", Any).Invoke(map, new object[] { map, EventArgs.Empty }));
+                App.RightClick(App.Run(m => Wallpaper(map)), "DisplayDeviceNameToolStripMenuItem");
                 AppSession.WaitFor(() => App.Run(m => box.DeviceLabel.Visible) == !before);   // the icons' timer may redraw it first
                 Assert.Equal(!before, App.Run(m => box.DeviceLabel.Visible));
                 BaseSettingsFile.BaseSettings.SaveSettings();
                 BaseSettingsFile.BaseSettings.DisplayDeviceLabelOnMapView = before;
                 BaseSettingsFile.BaseSettings.LoadSettings();
                 Assert.Equal(!before, BaseSettingsFile.BaseSettings.DisplayDeviceLabelOnMapView);
-                App.Run(m => typeof(MapView).GetMethod("DisplayDeviceNameToolStripMenuItem_Click", Any).Invoke(map, new object[] { map, EventArgs.Empty }));
+                App.RightClick(App.Run(m => Wallpaper(map)), "DisplayDeviceNameToolStripMenuItem");
                 AppSession.WaitFor(() => App.Run(m => box.DeviceLabel.Visible) == before);
                 Assert.Equal(before, App.Run(m => box.DeviceLabel.Visible));
             }

@@ -87,6 +87,10 @@ namespace Tests.HiddenTests
                     && !joined.Offline && joined.ReceivedStatus && (joined.CommandQueue == null || joined.CommandQueue.GetCommandQueueStatus() == CommandQueueStatusEnum.QueueWasSent), 60),
                     "ops " + string.Join(" ", receiver.Received.Select(f => BitConverter.ToString(f.Take(6).ToArray()))) + "; logger " + (joined == null ? "not listed" : joined.Offline + "/" + joined.ReceivedStatus + "/" + (joined.CommandQueue == null ? "-" : joined.CommandQueue.GetCommandQueueStatus().ToString())));
 
+                // The logger's map menu (a right-click on its icon) shows its path to the receiver.
+                Session.App.RightClick(joined.DeviceIconBox, "ShowPathLoggerToolStripMenuItem");
+                Assert.True(joined.ShowPath);
+
                 // Each press turns the lock the other way from the state the program holds (set on the receiver's ACK).
                 bool locked = found.DataNetNetworkInfo.NetworkLockStatus;
                 Func<string> state = () => "ops " + string.Join(" ", receiver.Received.Select(f => BitConverter.ToString(f.Take(6).ToArray()))) + "; receiver locked " + receiver.NetworkLocked + ", program " + found.DataNetNetworkInfo.NetworkLockStatus;
