@@ -481,9 +481,11 @@ namespace DorbeRio
                     SubDevice.IdentificationStage = IdentificationStages.Identified;
                 }
 
-                // The device is shown before it is added to Devices.
+                // The device is shown before it is added to Devices; the online count is told once
+                // it is listed, so the count read then includes it.
                 this.AddToMapView(SubDevice);
                 this.Devices.Add(SubDevice);
+                SettingsFile.BaseSettings.DeviceInfoList.InvokeDeviceCount();
             }
         }
 

@@ -62,6 +62,33 @@ namespace Tests.DataNetR3Tests
             finally { UsbBus.Unplug(logger.UID); }
         }
 
+        // B5: with loggers online, Run all and Stop all are enabled in the Device menu and the tool bar; Device>Run all
+        // runs every logger, the tool bar's Stop all stops them (each behind the password).
+        [Fact]
+        public void RunAllAndStopAllReachTheOnlineLoggers()
+        {
+            var first = new SimulatedPicoLite("map-7") { SerialNumber = "10000307" };
+            var second = new SimulatedPicoLite("map-8") { SerialNumber = "10000308" };
+            ToolStripItem[] items = { App.Field<ToolStripMenuItem>("RunAllToolStripMenuItem"), App.Field<ToolStripMenuItem>("StopAllToolStripMenuItem"),
+                App.Field<ToolStripButton>("RunAllToolStripButton"), App.Field<ToolStripButton>("StopAllToolStripButton") };
+            try
+            {
+                Detect(first);
+                Detect(second);
+                AppSession.WaitFor(() => App.Run(m => items.All(i => i.Enabled)));
+                Assert.True(App.Run(m => items.All(i => i.Enabled)));
+                App.Then("PasswordForm", EnterPassword);
+                App.Run(m => { items[0].PerformClick(); return 0; });
+                AppSession.WaitFor(() => first.Running && second.Running);
+                Assert.True(first.Running && second.Running, App.Seen());
+                App.Then("PasswordForm", EnterPassword);
+                App.Run(m => { items[3].PerformClick(); return 0; });
+                AppSession.WaitFor(() => !first.Running && !second.Running);
+                Assert.False(first.Running || second.Running, App.Seen());
+            }
+            finally { UsbBus.Unplug(first.UID); UsbBus.Unplug(second.UID); }
+        }
+
         // B8: Calibration>Calibrate from the logger's map menu (behind the password) opens the calibration form; the two
         // points typed there give the logger the gain and offset of the line through them.
         [Fact]
