@@ -89,6 +89,49 @@ namespace Tests.DataNetR3Tests
             finally { UsbBus.Unplug(first.UID); UsbBus.Unplug(second.UID); }
         }
 
+        // B2: Setup from the logger's map menu: the alarm limits typed in the sensor page's boxes, which show inside its
+        // sensor panel, are written to the logger; the form opened again shows them read back.
+        [Fact]
+        public void SetupFromTheMapMenuWritesTheAlarmLimits()
+        {
+            var logger = new SimulatedPicoLite("map-9") { SerialNumber = "10000309" };
+            try
+            {
+                DeviceBox box = Detect(logger);
+                var device = (global::DorbeRio.Devices.MicroXDevice)box.DeviceInfo;
+                bool inPanel = false;
+                string[] shown = null;
+                Func<Form, TextBox[]> limits = f =>
+                {
+                    // As an operator would, once the reads the form started are answered; on the sensor page.
+                    AppSession.WaitFor(() => device.OpCodes.OpCodeQueue.Count == 0);
+                    Control panel = f.Controls.Find("SensorFlowLayoutPanel", true)[0], page = panel;
+                    while (!(page is TabPage)) page = page.Parent;
+                    ((TabControl)page.Parent).SelectedTab = (TabPage)page;
+                    ((CheckBox)f.Controls.Find("AlarmCheckBox", true)[0]).Checked = true;
+                    TextBox[] boxes = { (TextBox)f.Controls.Find("AlarmLowBox", true)[0], (TextBox)f.Controls.Find("AlarmHighBox", true)[0] };
+                    inPanel = boxes.All(b => b.Visible && panel.ClientRectangle.Contains(panel.RectangleToClient(b.RectangleToScreen(b.ClientRectangle))));
+                    return boxes;
+                };
+                App.Then("SetupForm", f =>
+                {
+                    TextBox[] boxes = limits(f);
+                    boxes[0].Text = "2";
+                    boxes[1].Text = "8";
+                    ((CheckBox)f.Controls.Find("IncludeBoomerangCheckBox", true)[0]).Checked = false;
+                    ((Button)f.Controls.Find("SetupBtn", true)[0]).PerformClick();
+                });
+                App.RightClick(box, "SetupLoggerToolStripMenuItem");
+                Assert.True(inPanel, "the alarm limit boxes show inside the sensor panel");
+                AppSession.WaitFor(() => logger.AlarmLow == 84 && logger.AlarmHigh == 96 && device.SensorInfoList[0].HighAlarmValue == 8);
+                Assert.Equal(new[] { 84, 96 }, new int[] { logger.AlarmLow, logger.AlarmHigh });
+                App.Then("SetupForm", f => { shown = limits(f).Select(b => b.Text).ToArray(); f.Close(); });
+                App.RightClick(box, "SetupLoggerToolStripMenuItem");
+                Assert.Equal(new[] { 2f, 8f }, shown.Select(float.Parse));
+            }
+            finally { UsbBus.Unplug(logger.UID); }
+        }
+
         // B8: Calibration>Calibrate from the logger's map menu (behind the password) opens the calibration form; the two
         // points typed there give the logger the gain and offset of the line through them.
         [Fact]
