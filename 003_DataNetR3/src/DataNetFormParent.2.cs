@@ -299,7 +299,7 @@ namespace DataNetR3
                 Uptodata.Dispose();
 
             Uptodata = new UptodataEmbedded(SettingsFile.BaseSettings.SoftwareInfo.FullName,
-                                                    System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath),
+                                                    Path.Combine(System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), SandboxHeaderSpace.SandboxHeader.AuxiliaryFile),
                                                         IxtaVex.Settings.SettingsFile.SoftwarePackage.Editions,  //Uptodata module only must know about editions
                                                             System.Diagnostics.Process.GetCurrentProcess(),
                                                                 Settings.Default.AutoUpdate,
