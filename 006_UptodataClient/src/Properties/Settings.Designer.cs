@@ -50,14 +50,14 @@ namespace UptodataClient.Properties {
         }
 
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("uptodata")]
         public string UpdateUser {
             get { return ((string)(this["UpdateUser"])); }
             set { this["UpdateUser"] = value; }
         }
 
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("uptodata")]
         public string UpdatePassword {
             get { return ((string)(this["UpdatePassword"])); }
             set { this["UpdatePassword"] = value; }
