@@ -1,10 +1,13 @@
 using System;
-using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
+using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 using SandboxHeaderSpace;
+using Tests.DataNetR3Tests;
+using Tests.HiddenTests;
 using UptodataClient;
 using UptodataHeaderSpace;
 using UptodataRootSpace;
@@ -13,74 +16,61 @@ using Xunit;
 namespace Tests.Updater
 {
     /// <summary>
-    /// The update window against the FTP server that .ci/setup-ftp.sh runs on 127.0.0.1 (account uptodata).
+    /// A6 (hidden in this edition): the main window's Check for updates handler, against the FTP server that
+    /// .ci/setup-ftp.sh runs on 127.0.0.1, with the update settings' own account.
     /// </summary>
+    [Collection("Hidden jobs")]
     public class UpdaterTests
     {
-        // The program keeps its metafile, and installs Application files, beside the running executable.
+        private readonly AppSession App;
+        public UpdaterTests(HiddenJobsFixture fixture) { App = fixture.App; }
+
+        // The program keeps its metafile and copy utility, and installs Application files, beside its executable (the test host here).
         private static readonly string ExeFolder = Path.GetDirectoryName(Application.ExecutablePath);
 
-        // Stands for the program's message loop: what the window's background work posts back is run on the
-        // test's thread. (Mono's WindowsFormsSynchronizationContext posts to the first thread that made one.)
-        private sealed class Pump : SynchronizationContext
-        {
-            private readonly Queue<Action> Posted = new Queue<Action>();
-            public override void Post(SendOrPostCallback d, object state) { lock (Posted) Posted.Enqueue(() => d(state)); }
-            public void Run()
-            {
-                Application.DoEvents();
-                for (Action a; (a = Take()) != null; ) a();
-            }
-            private Action Take() { lock (Posted) return Posted.Count > 0 ? Posted.Dequeue() : null; }
-        }
-        private readonly Pump Loop = new Pump();
+        private static readonly Type Settings = typeof(UptodataEmbedded).Assembly.GetType("UptodataClient.Properties.Settings");
 
-        private static SoftwareDescription Edition()
+        /// <summary>Opens the update window from the handler and clicks Next; returns the stage the check ends at.</summary>
+        private StageEnum Check(List<bool> Checks)
         {
-            return new SoftwareDescription { OEM = new ItemDescription("T", "Test", "T"), Product = new ItemDescription("U", "Updater", "U"), Module = new ItemDescription("M", "Module", "M"), Checked = true };
+            App.Click("CheckForUpdatesToolStripMenuItem_Click");
+            App.Field<UptodataEmbedded>("Uptodata").API.CheckingForUpdatesEvent += (ok, error) => Checks.Add(ok && error == "");
+            return Next(StageEnum.PRESENT_UPDATES, StageEnum.NO_UPDATES, StageEnum.ERROR);
         }
 
-        private UptodataEmbedded Open(string Password, List<bool> Checks)
+        // Clicks the update window's Next, then waits until it reaches one of the given stages.
+        private StageEnum Next(params StageEnum[] until)
         {
-            Account account = new Account { Host = "127.0.0.1", Username = "uptodata", Password = Password };
-            UptodataEmbedded form = new UptodataEmbedded("Test", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SandboxHeader.AuxiliaryFile), new List<SoftwareDescription> { Edition() },
-                Process.GetCurrentProcess(), false, account, () => { }, null);
-            form.API.CheckingForUpdatesEvent += (ok, error) => Checks.Add(ok && error == "");
-            form.Show();
-            for (Stopwatch w = Stopwatch.StartNew(); w.Elapsed.TotalSeconds < 20 && form.Controls.Find("UpdateProcessControl", true).Length == 0; Thread.Sleep(10))
-                Loop.Run();
-            return form;
-        }
-
-        private static T Find<T>(Form form, string name) where T : Control { return (T)form.Controls.Find(name, true)[0]; }
-
-        // Clicks Next, then lets the window work until it reaches one of the given stages.
-        private StageEnum Next(Form form, params StageEnum[] until)
-        {
-            UpdateProcessControl process = Find<UpdateProcessControl>(form, "UpdateProcessControl");
-            SynchronizationContext.SetSynchronizationContext(Loop); // after WinForms has put in its own
-            Find<Button>(form, "Next").PerformClick();
-            for (Stopwatch w = Stopwatch.StartNew(); until.Length > 0 && w.Elapsed.TotalSeconds < 60 && Array.IndexOf(until, process.Stage) < 0; Thread.Sleep(10))
-                Loop.Run();
-            return process.Stage;
+            UptodataEmbedded form = App.Field<UptodataEmbedded>("Uptodata");
+            UpdateProcessControl process = App.Run(m => AppSession.Get<UpdateProcessControl>(form, "UpdateProcessControl"));
+            App.Run(m => { AppSession.Click(form, "Next"); return 0; });
+            StageEnum stage = StageEnum.WELCOME;
+            for (Stopwatch w = Stopwatch.StartNew(); until.Length > 0 && w.Elapsed.TotalSeconds < 60 && Array.IndexOf(until, stage = App.Run(m => process.Stage)) < 0; Thread.Sleep(20)) { }
+            return stage;
         }
 
         [Fact]
         public void NewerComponentIsInstalledThenUpToDate()
         {
             string work = Path.Combine(Path.GetTempPath(), "updater-" + Guid.NewGuid());
-            string installed = Path.Combine(ExeFolder, "updater-test.txt");
+            string name = "updater-" + Guid.NewGuid().ToString("N") + ".txt", installed = Path.Combine(ExeFolder, name);
             string local = Path.Combine(ExeFolder, UptodataHeader.MetafileName);
+            string utility = Path.Combine(ExeFolder, SandboxHeader.AuxiliaryFile);
             File.Delete(installed);
             File.Delete(local);
+            // The build puts the copy utility beside the program.
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SandboxHeader.AuxiliaryFile), utility, true);
+            ApplicationSettingsBase settings = (ApplicationSettingsBase)Settings.GetProperty("Default").GetValue(null);
+            object password = settings["UpdatePassword"];
             try
             {
-                // The release on the server: one component with a cabinet holding Application/updater-test.txt.
+                // The release on the server: one component for the program's edition, with a cabinet holding Application/<name>.
                 Directory.CreateDirectory(Path.Combine(work, "Application"));
-                File.WriteAllText(Path.Combine(work, "Application", "updater-test.txt"), "revision 2");
+                File.WriteAllText(Path.Combine(work, "Application", name), "revision 2");
                 UptodataComponent component = new UptodataComponent { Name = "Test component", Revision = 2, CompressedSize = 1, UncompressedSize = 1 };
-                component.Versions.Add(Edition());
-                Process gcab = Process.Start(new ProcessStartInfo("gcab", "-c -z " + component.GUID + ".cab Application/updater-test.txt") { WorkingDirectory = work, UseShellExecute = false });
+                SoftwareDescription edition = IxtaVex.Settings.SettingsFile.SoftwarePackage.Editions[0];
+                component.Versions.Add(new SoftwareDescription { OEM = edition.OEM, Product = edition.Product, Module = edition.Module, Checked = true });
+                Process gcab = Process.Start(new ProcessStartInfo("gcab", "-c -z " + component.GUID + ".cab Application/" + name) { WorkingDirectory = work, UseShellExecute = false });
                 gcab.WaitForExit();
                 UptodataFile release = UptodataFile.Create(UptodataHeader.MetafileName, Path.Combine(work, UptodataHeader.MetafileName));
                 release.ComponentContainer.Add(component);
@@ -95,40 +85,36 @@ namespace Tests.Updater
                 }
 
                 List<bool> checks = new List<bool>();
-                using (UptodataEmbedded form = Open("uptodata", checks))
-                {
-                    Assert.Equal(StageEnum.PRESENT_UPDATES, Next(form, StageEnum.PRESENT_UPDATES, StageEnum.NO_UPDATES, StageEnum.ERROR));
-                    Assert.True(Find<TreeView>(form, "ComponentTreeView").Nodes.ContainsKey(component.GUID));
-                    Assert.Equal(StageEnum.DONE, Next(form, StageEnum.DONE, StageEnum.ERROR));
-                    for (int i = 0; i < 500 && (!File.Exists(installed) || new FileInfo(installed).Length == 0); i++) Thread.Sleep(20);
-                    Assert.Equal("revision 2", File.ReadAllText(installed));
-                    Next(form);
-                }
-                using (UptodataEmbedded form = Open("uptodata", checks))
-                {
-                    Assert.Equal(StageEnum.NO_UPDATES, Next(form, StageEnum.PRESENT_UPDATES, StageEnum.NO_UPDATES, StageEnum.ERROR));
-                    Next(form);
-                }
-                Assert.Equal(new[] { true, true }, checks);
+                Assert.Equal(StageEnum.PRESENT_UPDATES, Check(checks));
+                UptodataEmbedded window = App.Field<UptodataEmbedded>("Uptodata");
+                Assert.True(App.Run(m => AppSession.Get<TreeView>(window, "ComponentTreeView").Nodes.ContainsKey(component.GUID)));
+                Assert.Equal(StageEnum.DONE, Next(StageEnum.DONE, StageEnum.ERROR));
+                // The copy utility puts the file in place.
+                Tests.DorbeRio.LoggerHost.WaitFor(() => File.Exists(installed) && new FileInfo(installed).Length > 0, 10);
+                Assert.Equal("revision 2", File.ReadAllText(installed));
+                Next();
+                // The next start reads the update account the window saved.
+                ApplicationSettingsBase saved = (ApplicationSettingsBase)Activator.CreateInstance(Settings, true);
+                Assert.Equal("127.0.0.1 uptodata uptodata", saved["UpdateServer"] + " " + saved["UpdateUser"] + " " + saved["UpdatePassword"]);
+
+                Assert.Equal(StageEnum.NO_UPDATES, Check(checks));
+                Next();
+
+                // A login the server refuses ends the check at ERROR.
+                settings["UpdatePassword"] = "wrong password";
+                Assert.Equal(StageEnum.ERROR, Check(checks));
+                Next();
+                Assert.Equal(new[] { true, true, false }, checks);
             }
             finally
             {
+                settings["UpdatePassword"] = password;
+                settings.Save();
                 File.Delete(installed);
                 File.Delete(local);
+                File.Delete(utility);
                 Directory.Delete(work, true);
             }
-        }
-
-        [Fact]
-        public void BadLoginIsReported()
-        {
-            List<bool> checks = new List<bool>();
-            using (UptodataEmbedded form = Open("wrong password", checks))
-            {
-                Assert.Equal(StageEnum.ERROR, Next(form, StageEnum.PRESENT_UPDATES, StageEnum.NO_UPDATES, StageEnum.ERROR));
-                Next(form);
-            }
-            Assert.Equal(new[] { false }, checks);
         }
     }
 }
