@@ -152,22 +152,41 @@ namespace Tests.AlarmsTests
             App.Click(handler);
         }
 
-        /// <summary>E7: the tool bar's mute button (CFR off) stops the alarm sound that an alarm started and stays checked.</summary>
+        /// <summary>
+        /// E6/E7: a USB logger going into alarm (as the logger sets it) starts the alarm sound, the program's siren1.wav;
+        /// the tool bar's mute button (CFR off) stops it and stays checked, and un-muting while the alarm holds plays it again.
+        /// </summary>
         [Fact]
         public void MuteButtonStopsTheAlarmSound()
         {
             ToolStripButton mute = App.Field<ToolStripButton>("MainToolStripMuteAlarmButton");
             System.Media.SoundPlayer player = App.Field<System.Media.SoundPlayer>("AlarmPlayer");
             FieldInfo stopped = typeof(System.Media.SoundPlayer).GetField("stopped", BindingFlags.NonPublic | BindingFlags.Instance);
+            // The build puts the sound beside the program; the program plays it from beside its executable (the test host here).
+            string sound = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "siren1.wav");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "siren1.wav"), sound, true);
+            UsbLibrary.SimulatedPicoLite usb = new UsbLibrary.SimulatedPicoLite("alarm-1") { SerialNumber = "10000401", Comment = "Chiller" };
+            GenericLogger logger = null;
             try
             {
-                Call("PlayAlarm", true);
+                logger = (GenericLogger)MainWindowTests.Detect(App, usb).DeviceInfo;
+                App.Run(m => logger.AlarmStatus = true);
+                // Mono loads the file on a pool thread as the sound starts; a file it can't load ends the program there.
+                Tests.DorbeRio.LoggerHost.WaitFor(() => player.IsLoadCompleted, 10);
                 Assert.False((bool)stopped.GetValue(player));
                 App.Run(m => { mute.PerformClick(); return 0; });
                 Assert.True(mute.Checked);
                 Assert.True((bool)stopped.GetValue(player));
+                App.Run(m => { mute.PerformClick(); return 0; });
+                Assert.False((bool)stopped.GetValue(player));
             }
-            finally { App.Run(m => mute.Checked = false); }
+            finally
+            {
+                App.Run(m => mute.Checked = false);
+                if (logger != null) App.Run(m => logger.AlarmStatus = false);
+                UsbLibrary.UsbBus.Unplug(usb.UID);
+                File.Delete(sound);
+            }
         }
     }
 }

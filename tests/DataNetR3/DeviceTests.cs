@@ -11,7 +11,9 @@ namespace Tests.DataNetR3Tests
 {
     public partial class MainWindowTests
     {
-        private DeviceBox Detect(SimulatedPicoLite logger)
+        private DeviceBox Detect(SimulatedPicoLite logger) { return Detect(App, logger); }
+
+        internal static DeviceBox Detect(AppSession App, SimulatedPicoLite logger)
         {
             UsbBus.Plug(logger);
             MapView map = App.Field<MapView>("MapViewChildForm");
