@@ -82,8 +82,8 @@ namespace DataNetR3
         {
             // Both boxes are parsed again here because pressing Enter triggers the accept button
             // without the focused box raising Leave.
-            SettingsFile.DataNetSettings.FunctionsParameters.ReferenceTemperature = UpdateTextBoxValue(ReferenceTemperatureTextBox);
-            SettingsFile.DataNetSettings.FunctionsParameters.TemperatureOfBacteriumDeath = UpdateTextBoxValue(TemperatureOfBacteriumDeathTextBox);
+            SettingsFile.DataNetSettings.FunctionsParameters.ReferenceTemperature = SettingsFile.BaseSettings.CelsiusMode ? UpdateTextBoxValue(ReferenceTemperatureTextBox) : TemperatureConverter.FahrenheitToCelsius(UpdateTextBoxValue(ReferenceTemperatureTextBox));
+            SettingsFile.DataNetSettings.FunctionsParameters.TemperatureOfBacteriumDeath = SettingsFile.BaseSettings.CelsiusMode ? UpdateTextBoxValue(TemperatureOfBacteriumDeathTextBox) : TemperatureConverter.FahrenheitToCelsius(UpdateTextBoxValue(TemperatureOfBacteriumDeathTextBox));
         }
 
         #endregion

@@ -190,28 +190,43 @@ namespace Tests.HiddenTests
             });
         }
 
+        /// <summary>C7: the F0 parameters set and read back in Celsius and in Fahrenheit, always stored in Celsius.</summary>
         [Fact]
         public void C7_F0ParametersAreStored()
         {
             Session.OnUi(() =>
             {
-                var parameters = DataNetR3.SettingsFile.DataNetSettings.FunctionsParameters;
-                float reference = parameters.ReferenceTemperature, death = parameters.TemperatureOfBacteriumDeath;
+                var was = DataNetR3.SettingsFile.DataNetSettings.FunctionsParameters;
                 bool celsius = BaseSettingsFile.BaseSettings.CelsiusMode;
-                try
+                Func<string> stored = () => DataNetR3.SettingsFile.DataNetSettings.FunctionsParameters.ReferenceTemperature + " " + DataNetR3.SettingsFile.DataNetSettings.FunctionsParameters.TemperatureOfBacteriumDeath;
+                // The form from its handler: reads what its boxes show, types the values given (null: none), then OK.
+                Func<string, string, string> enter = (referenceText, deathText) =>
                 {
-                    BaseSettingsFile.BaseSettings.CelsiusMode = true;
+                    string shown = null;
                     Ui.Drive(() => Ui.Click("functionsParametersToolStripMenuItem_Click"), form =>
                     {
                         if (!(form is FunctionsParametersForm)) return;
-                        Field<TextBox>(form, "ReferenceTemperatureTextBox").Text = "121.1";
-                        Field<TextBox>(form, "TemperatureOfBacteriumDeathTextBox").Text = "10";
+                        TextBox referenceBox = Field<TextBox>(form, "ReferenceTemperatureTextBox"), deathBox = Field<TextBox>(form, "TemperatureOfBacteriumDeathTextBox");
+                        shown = referenceBox.Text + " " + deathBox.Text;
+                        if (referenceText != null) referenceBox.Text = referenceText;
+                        if (deathText != null) deathBox.Text = deathText;
                         Field<Button>(form, "FormOKButton").PerformClick();
                     });
-                    Assert.Equal(121.1f, parameters.ReferenceTemperature);
-                    Assert.Equal(10f, parameters.TemperatureOfBacteriumDeath);
+                    return shown;
+                };
+                try
+                {
+                    BaseSettingsFile.BaseSettings.CelsiusMode = true;
+                    enter("118.5", "12");
+                    Assert.Equal("118.5 12", stored());
+                    // In Fahrenheit the form shows and takes Fahrenheit; what it stores stays Celsius.
+                    BaseSettingsFile.BaseSettings.CelsiusMode = false;
+                    Assert.Equal("245.30 53.60", enter(null, "212"));
+                    Assert.Equal("118.5 100", stored());
+                    BaseSettingsFile.BaseSettings.CelsiusMode = true;
+                    Assert.Equal("118.50 100.00", enter(null, null));
                 }
-                finally { parameters.ReferenceTemperature = reference; parameters.TemperatureOfBacteriumDeath = death; BaseSettingsFile.BaseSettings.CelsiusMode = celsius; }
+                finally { DataNetR3.SettingsFile.DataNetSettings.FunctionsParameters = was; BaseSettingsFile.BaseSettings.CelsiusMode = celsius; }
             });
         }
 
