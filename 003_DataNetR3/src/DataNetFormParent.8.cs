@@ -45,7 +45,7 @@ namespace DataNetR3
 				// example, with a 10:00 schedule and a 5 minute delay it is first picked up on a
 				// tick after 10:05.
 				foreach (ReportProfileInformation Report in ReportsInfoFile.DataNetReportsInfoFile.ReportProfileList)
-					if (Report.EnableProfile && !Report.RemovedProfile && (Report.ReportType != ReportTypeEnum.RecentDataReport) && Report.NextTimeToGenerateReport + DelayTimeBeforeGeneratingReport < DateTime.Now)
+					if (Report.EnableProfile && !Report.RemovedProfile && (Report.ReportType != ReportTypeEnum.RecentDataReport) && Report.NextTimeToGenerateReport < DateTime.Now - DelayTimeBeforeGeneratingReport)
 					{
 						Report.UpdateDeviceLists();
 						// The period ends at NextTimeToGenerateReport, so it must be read here,
