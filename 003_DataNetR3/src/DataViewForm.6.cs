@@ -431,9 +431,8 @@ namespace DataNetR3
                     return;
                 }
 
-                // MKTForm is given an inclusive end index, while GetFunctionPlotIndexs can return
-                // the sample count as the end. Subtracting one keeps the last index inside the
-                // array.
+                // MKTForm is given an inclusive end index, while GetFunctionPlotIndexs gives the
+                // index one past the last sample.
                 EndIndex -= 1;
                 MKTForm MKTF = new MKTForm(PlotInfo.LoggerInfo, PlotInfo.SensorInfo, StartIndex, EndIndex);
                 MKTF.ShowDialog();
@@ -637,9 +636,10 @@ namespace DataNetR3
         }
 
         /// <summary>
-        /// Gets the sample range and the plot for a function. With both cursors on one plot, the
-        /// range runs from the lower cursor index to the higher one. With no cursors and exactly
-        /// one plot, or with one cursor, the whole plot is used and EndIndex is the sample count.
+        /// Gets the sample range and the plot for a function; EndIndex is one past the last sample.
+        /// With both cursors on one plot, the range runs from the lower cursor index to the higher
+        /// one, both included. With no cursors and exactly one plot, or with one cursor, the whole
+        /// plot is used and EndIndex is the sample count.
         /// Cursors on different plots, or no cursors with several plots, show a message and leave
         /// PlotInfo null.
         /// </summary>
@@ -654,12 +654,12 @@ namespace DataNetR3
                     if (scatterGraph1.Cursors[0].GetCurrentIndex() > scatterGraph1.Cursors[1].GetCurrentIndex())
                     {
                         StartIndex = scatterGraph1.Cursors[1].GetCurrentIndex();
-                        EndIndex = scatterGraph1.Cursors[0].GetCurrentIndex();
+                        EndIndex = scatterGraph1.Cursors[0].GetCurrentIndex() + 1;
                     }
                     else
                     {
                         StartIndex = scatterGraph1.Cursors[0].GetCurrentIndex();
-                        EndIndex = scatterGraph1.Cursors[1].GetCurrentIndex();
+                        EndIndex = scatterGraph1.Cursors[1].GetCurrentIndex() + 1;
                     }
 
                     PlotInfo = GetPlotInfo(scatterGraph1.Cursors[0].Plot);

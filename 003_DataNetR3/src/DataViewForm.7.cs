@@ -348,7 +348,7 @@ namespace DataNetR3
             if ((CurrentPlotInformation == null) || (CurrentPlotInformation.LoggerInfo == null) || (CurrentPlotInformation.SensorInfo == null))
                 return;
 
-            CurrentPlotInformation.SensorInfo.RemoveData(PlotIndex, FunctionIndex);
+            CurrentPlotInformation.SensorInfo.RemoveData(PlotIndex, FunctionIndex - 1);
         }
 
         private void GraphToolStripSaveGraph_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e) {
