@@ -458,10 +458,6 @@ namespace DataNetR3
         {
             try
             {
-                // Stops once there are more info entries than graph plots, or more than 15
-                // entries.
-                if (PlotInfoArray.Count > this.scatterGraph1.Plots.Count || PlotInfoArray.Count > 15)
-                    return;
                 if (DeviceInfo == null || SensorInfo == null)
                     return;
                 // Prepare Samples To The Graph

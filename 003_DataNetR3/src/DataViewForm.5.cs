@@ -30,14 +30,6 @@ namespace DataNetR3
          String CurrentCode = "";
          try
          {
-            CurrentLine = 1;
-            // Stop if every graph plot slot is in use or 15 plots are already shown, so the
-            // PlotIndex taken below always has a plot slot.
-            if (PlotInfoArray.Count > scatterGraph1.Plots.Count || PlotInfoArray.Count > 15)
-            {
-               return;
-            }
-
             CurrentLine = 2;
             if (PlotInfo == null || PlotInfo.LoggerInfo == null || PlotInfo.SensorInfo == null)
             {
@@ -73,6 +65,15 @@ namespace DataNetR3
             if (ExecuteToggleBarGraph)
             {
                ToggleBarGraph(!BarGraphMode);
+            }
+
+            CurrentLine = 1;
+            // Stop if every graph plot slot is in use or 15 plots are already shown, so the
+            // PlotIndex taken below always has a plot slot. A histogram is counted after the
+            // line plots it replaces have been cleared above.
+            if (PlotInfoArray.Count > scatterGraph1.Plots.Count || PlotInfoArray.Count > 15)
+            {
+               return;
             }
 
             CurrentLine = 10;
