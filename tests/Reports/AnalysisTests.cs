@@ -1,0 +1,220 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DataNetR3;
+using IxtaVex;
+using IxtaVex.DeviceIconBox;
+using NationalInstruments.UI.WindowsForms;
+using Tests.DataNetR3Tests;
+using UsbLibrary;
+using Xunit;
+
+namespace Tests.ReportsTests
+{
+    /// <summary>
+    /// C7 and D2 in the running program (its main window, in a test process of its own: tests/run), on a try's input: two PicoLite
+    /// loggers that recorded every 5 minutes from 08:00 to 23:55 yesterday, detected and downloaded from the map, opened in the offline
+    /// view through File>Open, with the cursors at samples 95 (15:55) and 135 (19:15) of the first logger's plot.
+    /// </summary>
+    public class AnalysisTests : IClassFixture<MainWindowFixture>
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private static readonly DateTime Start = DateTime.Today.AddDays(-1).AddHours(8);
+        private static readonly double[] First = Enumerable.Range(0, 192).Select(i => 2 + (i % 13) * 0.5).ToArray();
+        private static readonly double[] Second = Enumerable.Range(0, 192).Select(i => 4 + (i % 5) * 0.5).ToArray();
+        private static int downloaded;
+        private readonly AppSession App;
+        public AnalysisTests(MainWindowFixture fixture) { App = fixture.App; }
+
+        private static T Field<T>(object owner, string name) { return (T)owner.GetType().GetField(name, Any).GetValue(owner); }
+
+        private void Click(string menuItem) { ToolStripItem item = App.Field<ToolStripItem>(menuItem); App.Run(m => { item.PerformClick(); return 0; }); }
+
+        /// <summary>Plugs the logger in and finds it with Device>Detect; its icon on the map once it is identified.</summary>
+        internal static DeviceBox Detect(AppSession App, SimulatedPicoLite logger)
+        {
+            App.Run(m => { UsbBus.Plug(logger); return 0; });
+            ToolStripItem detect = App.Field<ToolStripItem>("DetectDeviceToolStripMenuItem");
+            App.Run(m => { detect.PerformClick(); return 0; });
+            MapView map = App.Field<MapView>("MapViewChildForm");
+            DeviceBox box = null;
+            AppSession.WaitFor(() => (box = App.Run(m => map.Controls.OfType<DeviceBox>().FirstOrDefault(b => b.DeviceInfo.SerialNumber.ToString() == logger.SerialNumber
+                && !b.DeviceInfo.Offline && ((global::DorbeRio.Devices.MicroXDevice)b.DeviceInfo).IdentificationStage == global::DorbeRio.IdentificationStages.Identified))) != null);
+            var device = (global::DorbeRio.Devices.MicroXDevice)box.DeviceInfo;
+            AppSession.WaitFor(() => device.ParentCoordinator.Devices.IndexOf(device) >= 0);
+            return box;
+        }
+
+        /// <summary>
+        /// Right-clicks the logger's icon on the map (the context-menu message its menu opens on) and clicks the item. Issue 21 hides most of
+        /// the menu's items (their Tags do not match the logger's capabilities): a hidden item is clicked through its own Click event.
+        /// </summary>
+        internal static void MapMenu(AppSession App, DeviceBox box, string item)
+        {
+            MapView map = App.Field<MapView>("MapViewChildForm");
+            App.Main.BeginInvoke((MethodInvoker)(() =>
+            {
+                System.Drawing.Point at = box.PointToScreen(new System.Drawing.Point(5, 5));
+                typeof(Control).GetMethod("WndProc", Any).Invoke(box, new object[] { Message.Create(box.Handle, 0x007B, box.Handle, (IntPtr)((at.Y << 16) | (at.X & 0xFFFF))) });
+                ToolStripMenuItem clicked = Field<ToolStripMenuItem>(map, item);
+                Field<ContextMenuStrip>(map, "LoggerContextMenuStrip").Close();
+                if (clicked.Available) clicked.PerformClick();
+                else typeof(ToolStripItem).GetMethod("OnClick", Any).Invoke(clicked, new object[] { EventArgs.Empty });
+            }));
+        }
+
+        /// <summary>The try's two loggers, and a third for the daily report (File>Open showed the data of a logger the report had read cut short, as issue 24 leaves them).</summary>
+        private static readonly string[] Serials = { "10012501", "10012502", "10012503" };
+
+        /// <summary>The first loggers, detected and downloaded from the map once, their data files written.</summary>
+        private void Downloaded(int loggers = 2)
+        {
+            if (downloaded < loggers)
+            {
+                foreach (string serial in Serials.Skip(downloaded).Take(loggers - downloaded))
+                {
+                    double[] data = serial == Serials[0] ? First : Second;
+                    SimulatedPicoLite logger = new SimulatedPicoLite("analysis-" + serial) { SerialNumber = serial, IntervalUnitsValue = 5 };
+                    logger.Load(Start, data);
+                    var device = (global::DorbeRio.Devices.MicroXDevice)Detect(App, logger).DeviceInfo;
+                    MapMenu(App, device.DeviceIconBox, "DownloadDataLoggerToolStripMenuItem");
+                    AppSession.WaitFor(() => device.SensorInfoList[0].SampleValueArray.Count >= data.Length && !device.Downloading);
+                }
+                // The main window's save timer (every 30 s) writes the data files that File>Open reads.
+                System.Threading.Thread.Sleep(35000);
+                downloaded = loggers;
+            }
+        }
+
+        /// <summary>File>Open of the try's two loggers in the offline view, with the two cursors put on at 95 and 135.</summary>
+        private DataViewForm OfflineViewWithCursors()
+        {
+            Downloaded();
+            App.Then("OpenDataFileForm", f =>
+            {
+                CheckedListBox list = f.Controls.OfType<CheckedListBox>().Single();
+                for (int i = 0; i < list.Items.Count; i++)
+                    list.SetItemChecked(i, Serials.Take(2).Any(s => list.Items[i].ToString().Contains(s)));
+                ((Button)f.AcceptButton).PerformClick();
+            }).Then("SyncLoadedDataDialog", f => AppSession.Click(f, "FormOKButton"));
+            Click("OpenToolStripMenuItem");
+            DataViewForm view = App.Field<DataViewForm>("OfflineViewChildForm");
+            // The first cursor button puts cursor 1 in the middle of the first plot (sample 95), the arrow keys move it to 135, and the
+            // second button puts cursor 2 in the middle again.
+            int[] at = App.Run(m =>
+            {
+                ScatterGraph graph = Field<ScatterGraph>(view, "scatterGraph1");
+                Field<ToolStripButton>(view, "GraphToolStripCursorButton").PerformClick();
+                for (int i = graph.Cursors[0].GetCurrentIndex(); i < 135; i++)
+                    typeof(Control).GetMethod("OnKeyDown", Any).Invoke(graph, new object[] { new KeyEventArgs(Keys.Right) });
+                Field<ToolStripButton>(view, "GraphToolStripCursor2Button").PerformClick();
+                return new[] { graph.Cursors[0].GetCurrentIndex(), graph.Cursors[1].GetCurrentIndex(), graph.Cursors[0].Plot == graph.Plots[1] && graph.Cursors[1].Plot == graph.Plots[1] ? 1 : 0 };
+            });
+            Assert.Equal(new[] { 135, 95, 1 }, at);
+            return view;
+        }
+
+        /// <summary>C7: Analysis>Histogram from 0 to 10 by 2 adds the histogram of the 41 samples from cursor to cursor, each bin their percentage.</summary>
+        [Fact]
+        public void HistogramOfTheSamplesBetweenTheCursors()
+        {
+            DataViewForm view = OfflineViewWithCursors();
+            App.Then("HistogramSettingsForm", f =>
+            {
+                AppSession.Get<TextBox>(f, "FirstBinTextBox").Text = "0";
+                AppSession.Get<TextBox>(f, "BinWidthTextBox").Text = "2";
+                AppSession.Get<TextBox>(f, "LastBinTextBox").Text = "10";
+                AppSession.Click(f, "FormOKButton");
+            });
+            Click("HistogramToolStripMenuItem");
+            double[] bins = new double[6];
+            foreach (double v in First.Skip(95).Take(41))
+                bins[v <= 0 ? 0 : v >= 10 ? 5 : (int)(v / 2)] += 100.0 / 41;
+            double[] shown = App.Run(m => Field<ScatterGraph>(view, "scatterGraph1").Plots.Cast<NationalInstruments.UI.ScatterPlot>().Where(p => p.Visible).Select(p => p.GetYData()).Last());
+            Assert.Equal(new[] { bins[0] }.Concat(bins).Select(b => Math.Round(b, 3)), shown.Select(b => Math.Round(b, 3)));
+        }
+
+        /// <summary>C7: Analysis>MKT between the cursors takes the 41 samples from 15:55 to 19:15.</summary>
+        [Fact]
+        public void MktOfTheSamplesBetweenTheCursors()
+        {
+            OfflineViewWithCursors();
+            string[] shown = null;
+            App.Then("MKTForm", f =>
+            {
+                AppSession.Click(f, "CalculateMKTButton");
+                shown = new[] { AppSession.Get<TextBox>(f, "TimeRangeTextBox").Text, AppSession.Get<TextBox>(f, "MKTValueTextBox").Text, AppSession.Get<TextBox>(f, "ActivisionEnergyTextBox").Text };
+                f.Close();
+            });
+            Click("MKTToolStripMenuItem");
+            double energy = double.Parse(shown[2]);
+            double mkt = -energy / 0.0083144 / Math.Log(First.Skip(95).Take(41).Average(t => Math.Exp(-energy / (0.0083144 * (t + 273.15))))) - 273.15;
+            Assert.EndsWith(Start.AddMinutes(5 * 135).ToString(SettingsFile.BaseSettings.DateTimeFormat), shown[0]);
+            Assert.Equal(mkt.ToString("F2"), shown[1]);
+        }
+
+        /// <summary>
+        /// D2: a manual profile (the profile manager gives it no next time: DateTime.MaxValue) and, after it, a daily one, both made in
+        /// Report>Profile setup; once the daily one's time has come, the running program's report timer makes its report and mails it to
+        /// the profile's contact, no click needed.
+        /// </summary>
+        [Fact]
+        public void DailyReportIsMailedBesideAManualProfile()
+        {
+            Downloaded(3);
+            string to = "daily." + Guid.NewGuid().ToString("N").Substring(0, 8) + "@localhost";
+            ContactInformation contact = new ContactInformation { Name = to, Email = to };
+            SettingsFile.BaseSettings.ContactsInfoList.Add(contact);   // as Tools>Manage contacts adds it
+            Action<Form, string, string> profile = (f, name, type) =>
+            {
+                AppSession.Click(f, "AddProfileButton");
+                AppSession.Get<CheckBox>(f, "EnableReportCheckBox").Checked = true;
+                AppSession.Get<TextBox>(f, "ProfileNameTextBox").Text = name;
+                AppSession.Get<RadioButton>(f, type).Checked = true;
+                AppSession.Get<CheckBox>(f, "StatisticsReportCheckBox").Checked = true;
+                AppSession.Get<CheckBox>(f, "PDFCheckBox").Checked = true;
+            };
+            App.Then("PasswordForm", f => { f.Controls.OfType<TextBox>().First().Text = SettingsFile.DataNetSettings.CalibrationPassword; ((Button)f.AcceptButton).PerformClick(); })
+                .Then("ReportsProfileManagerForm", f =>
+                {
+                    profile(f, "Manual " + to, "ManualReportRadioButton");
+                    AppSession.Click(f, "SaveProfileButton");
+                    profile(f, "Daily " + to, "DailyRadioButton");
+                    AppSession.Get<CheckBox>(f, "AllUnitsCheckBox").Checked = false;
+                    foreach (DataGridViewRow row in AppSession.Get<DataGridView>(f, "LoggersDataGridView").Rows)
+                        row.Cells[1].Value = (string)row.Cells[2].Value == Serials[2];
+                    AppSession.Get<CheckBox>(f, "EmailGeneratedCheckBox").Checked = true;
+                    f.BeginInvoke((MethodInvoker)(() => AppSession.Click(f, "EmailContactsButton")));
+                })
+                .Then("SelectContactsForm", f =>
+                {
+                    CheckedListBox list = AppSession.Get<CheckedListBox>(f, "ContactsCheckedListBox");
+                    list.SetItemChecked(list.Items.IndexOf(contact), true);
+                    AppSession.Click(f, "FormOKButton");
+                    Form manager = Application.OpenForms.OfType<ReportsProfileManagerForm>().Single();
+                    manager.BeginInvoke((MethodInvoker)(() => { AppSession.Click(manager, "SaveProfileButton"); AppSession.Click(manager, "CloseButton"); }));
+                });
+            Click("ReportProfileSetupToolStripMenuItem");
+            ReportProfileInformation[] made = App.Run(m => ReportsInfoFile.DataNetReportsInfoFile.ReportProfileList.Cast<ReportProfileInformation>().Where(p => p.Name != null && p.Name.EndsWith(to)).ToArray());
+            try
+            {
+                Assert.Equal(new[] { "Manual " + to, "Daily " + to }, made.Select(p => p.Name));
+                Assert.Equal(DateTime.MaxValue, made[0].NextTimeToGenerateReport);
+                App.Run(m => made[1].NextTimeToGenerateReport = DateTime.Now.AddMinutes(-11));   // its time has come (and the ten minutes' delay)
+                string mail = null;
+                for (int i = 0; i < 90 && mail == null; i++, System.Threading.Thread.Sleep(1000))
+                    mail = Directory.GetFiles("/var/mail/ixtavex-smtp/new").Select(File.ReadAllText).FirstOrDefault(t => t.Contains(to));
+                Assert.True(mail != null, "no mail: " + App.Seen());
+                Assert.Contains("Daily " + to, mail);
+                Assert.Contains("10012503", PdfFile.Text(made[1].FileInfoList.Select(r => r.GetFullFileName()).First(n => n.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase))));
+            }
+            finally
+            {
+                App.Run(m => { foreach (ReportProfileInformation p in made) ReportsInfoFile.DataNetReportsInfoFile.ReportProfileList.Remove(p); return 0; });
+                SettingsFile.BaseSettings.ContactsInfoList.Remove(contact);
+            }
+        }
+    }
+}
