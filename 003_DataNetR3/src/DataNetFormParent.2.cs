@@ -139,6 +139,8 @@ namespace DataNetR3
                 else
                     SaveDataFilesTimer.Interval = SettingsFile.DataNetSettings.SaveTimerInterval;
                 SaveDataFilesTimer.Elapsed += new ElapsedEventHandler(this.SaveDataFilesTimerEventProcessor);
+                // Raised on the window's thread: the save pumps its messages between devices (Application.DoEvents).
+                SaveDataFilesTimer.SynchronizingObject = this;
                 // With AutoReset off, the timer fires once per Start. The elapsed handler has to
                 // restart it for saving to continue.
                 SaveDataFilesTimer.AutoReset = false;
