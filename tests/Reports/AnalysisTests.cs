@@ -24,7 +24,7 @@ namespace Tests.ReportsTests
         private static readonly DateTime Start = DateTime.Today.AddDays(-1).AddHours(8);
         private static readonly double[] First = Enumerable.Range(0, 192).Select(i => 2 + (i % 13) * 0.5).ToArray();
         private static readonly double[] Second = Enumerable.Range(0, 192).Select(i => 4 + (i % 5) * 0.5).ToArray();
-        private static int downloaded;
+        private static bool downloaded;
         private readonly AppSession App;
         public AnalysisTests(MainWindowFixture fixture) { App = fixture.App; }
 
@@ -56,36 +56,44 @@ namespace Tests.ReportsTests
             MapView map = App.Field<MapView>("MapViewChildForm");
             App.Main.BeginInvoke((MethodInvoker)(() =>
             {
+              try
+              {
                 System.Drawing.Point at = box.PointToScreen(new System.Drawing.Point(5, 5));
                 typeof(Control).GetMethod("WndProc", Any).Invoke(box, new object[] { Message.Create(box.Handle, 0x007B, box.Handle, (IntPtr)((at.Y << 16) | (at.X & 0xFFFF))) });
                 ToolStripMenuItem clicked = Field<ToolStripMenuItem>(map, item);
                 Field<ContextMenuStrip>(map, "LoggerContextMenuStrip").Close();
                 if (clicked.Available) clicked.PerformClick();
                 else typeof(ToolStripItem).GetMethod("OnClick", Any).Invoke(clicked, new object[] { EventArgs.Empty });
+              }
+              catch (Exception x) { App.MessageBoxes.Add("MapMenu " + item + ": " + x); }
             }));
         }
 
         /// <summary>The try's two loggers, and a third for the daily report (File>Open showed the data of a logger the report had read cut short, as issue 24 leaves them).</summary>
         private static readonly string[] Serials = { "10012501", "10012502", "10012503" };
 
-        /// <summary>The first loggers, detected and downloaded from the map once, their data files written.</summary>
-        private void Downloaded(int loggers = 2)
+        /// <summary>
+        /// The loggers, detected and downloaded from the map once, their data files written by the main window's save timer (every 30 s).
+        /// A file saved while its logger was still downloading keeps the part then downloaded beside the whole (issue 24), so the third
+        /// logger goes first and the try's two are downloaded just after the save that writes its file.
+        /// </summary>
+        private void Downloaded()
         {
-            if (downloaded < loggers)
+            if (downloaded)
+                return;
+            foreach (string serial in new[] { Serials[2], Serials[0], Serials[1] })
             {
-                foreach (string serial in Serials.Skip(downloaded).Take(loggers - downloaded))
-                {
-                    double[] data = serial == Serials[0] ? First : Second;
-                    SimulatedPicoLite logger = new SimulatedPicoLite("analysis-" + serial) { SerialNumber = serial, IntervalUnitsValue = 5 };
-                    logger.Load(Start, data);
-                    var device = (global::DorbeRio.Devices.MicroXDevice)Detect(App, logger).DeviceInfo;
-                    MapMenu(App, device.DeviceIconBox, "DownloadDataLoggerToolStripMenuItem");
-                    AppSession.WaitFor(() => device.SensorInfoList[0].SampleValueArray.Count >= data.Length && !device.Downloading);
-                }
-                // The main window's save timer (every 30 s) writes the data files that File>Open reads.
-                System.Threading.Thread.Sleep(35000);
-                downloaded = loggers;
+                double[] data = serial == Serials[0] ? First : Second;
+                SimulatedPicoLite logger = new SimulatedPicoLite("analysis-" + serial) { SerialNumber = serial, IntervalUnitsValue = 5 };
+                logger.Load(Start, data);
+                var device = (global::DorbeRio.Devices.MicroXDevice)Detect(App, logger).DeviceInfo;
+                if (serial == Serials[0])
+                    Tests.DorbeRio.LoggerHost.WaitFor(() => File.Exists(global::IxtaVex.Devices.GenericLogger.GetFileNameAux(uint.Parse(Serials[2]), Start)), 60);
+                MapMenu(App, device.DeviceIconBox, "DownloadDataLoggerToolStripMenuItem");
+                AppSession.WaitFor(() => device.SensorInfoList[0].SampleValueArray.Count >= data.Length && !device.Downloading);
             }
+            System.Threading.Thread.Sleep(35000);
+            downloaded = true;
         }
 
         /// <summary>File>Open of the try's two loggers in the offline view, with the two cursors put on at 95 and 135.</summary>
@@ -163,7 +171,7 @@ namespace Tests.ReportsTests
         [Fact]
         public void DailyReportIsMailedBesideAManualProfile()
         {
-            Downloaded(3);
+            Downloaded();
             string to = "daily." + Guid.NewGuid().ToString("N").Substring(0, 8) + "@localhost";
             ContactInformation contact = new ContactInformation { Name = to, Email = to };
             SettingsFile.BaseSettings.ContactsInfoList.Add(contact);   // as Tools>Manage contacts adds it
