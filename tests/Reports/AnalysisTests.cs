@@ -48,8 +48,7 @@ namespace Tests.ReportsTests
         }
 
         /// <summary>
-        /// Right-clicks the logger's icon on the map (the context-menu message its menu opens on) and clicks the item. Issue 21 hides most of
-        /// the menu's items (their Tags do not match the logger's capabilities): a hidden item is clicked through its own Click event.
+        /// Right-clicks the logger's icon on the map (the context-menu message its menu opens on) and clicks the item the menu shows.
         /// </summary>
         internal static void MapMenu(AppSession App, DeviceBox box, string item)
         {
@@ -63,7 +62,9 @@ namespace Tests.ReportsTests
                 ToolStripMenuItem clicked = Field<ToolStripMenuItem>(map, item);
                 Field<ContextMenuStrip>(map, "LoggerContextMenuStrip").Close();
                 if (clicked.Available) clicked.PerformClick();
-                else typeof(ToolStripItem).GetMethod("OnClick", Any).Invoke(clicked, new object[] { EventArgs.Empty });
+                else if (item == "DownloadDataLoggerToolStripMenuItem")   // shown on a USB logger in production mode only: its handler
+                    typeof(ToolStripItem).GetMethod("OnClick", Any).Invoke(clicked, new object[] { EventArgs.Empty });
+                else App.MessageBoxes.Add("MapMenu: " + item + " is not offered");
               }
               catch (Exception x) { App.MessageBoxes.Add("MapMenu " + item + ": " + x); }
             }));
