@@ -66,7 +66,7 @@ namespace Tests.HiddenTests
             });
         }
 
-        [Fact(Skip = "The file-dialog filters (DataNetStrings MSG781-MSG783) have no text yet, so FileDialog.Filter throws")]
+        [Fact]
         public void F2_FirmwareWrapperIsBuiltFromHexAndStackFiles()
         {
             Session.OnUi(() =>
@@ -74,7 +74,8 @@ namespace Tests.HiddenTests
                 string dir = Path.Combine(Path.GetTempPath(), "hidden-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(dir);
                 string hex = Path.Combine(dir, "logger.hex"), stack = Path.Combine(dir, "stack.ebl"), wrapper = Path.Combine(dir, "wrapper.fwr");
-                System.Text.StringBuilder records = new System.Text.StringBuilder();
+                // As a PIC's .hex starts: an extended linear address record, then the 16-byte data records.
+                System.Text.StringBuilder records = new System.Text.StringBuilder(":020000040000FA\r\n");
                 for (int r = 0; r < 700; r++)
                     records.Append(":10" + (0x0800 + r * 16).ToString("X4") + "00" + string.Concat(Enumerable.Range(0, 16).Select(b => ((r + b) & 0xFF).ToString("X2"))) + "00\r\n");
                 File.WriteAllText(hex, records.ToString());

@@ -59,7 +59,7 @@ namespace Tests.ReportsTests
         }
 
         /// <summary>Export to CSV writes the samples to the file chosen in the save dialog.</summary>
-        [Fact(Skip = "MSG763, the CSV save dialog's filter, has no text (008_IxtaVexStrings), so the dialog throws and the export stops")]
+        [Fact]
         public void ExportToCsvWritesTheSamplesToTheFile()
         {
             MicroXDevice device = ReportTests.Downloaded("csv-1", 10012103, new DateTime(2024, 4, 4, 9, 0, 0), 6.5, 8.5);
