@@ -53,9 +53,10 @@ namespace SysInfo
             software.FirmwareFileName = "Firmware.dfw";
             software.InitializeValidata();
             software.Icon = ZallanexIcon;
-            // The suite has no pictures of its own: the maker's logo and background stand for it.
+            // The suite has no pictures of its own: the maker's logo, background and PDF banner stand for it.
             software.Logo = Properties.Resources.melvetiaLogo;
             software.Background = Properties.Resources.melvetiaDataSuiteBackground;
+            software.PDFBanner = Properties.Resources.melvetiaPDFBanner;
             software.DisplayOEMHeader = false;
         }
 
