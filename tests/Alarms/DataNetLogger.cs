@@ -14,7 +14,7 @@ namespace Tests.AlarmsTests
     internal sealed class DataNetLogger : IDisposable
     {
         private readonly PseudoTerminalPair Pty = new PseudoTerminalPair();
-        private readonly SimulatedReceiver Receiver;
+        internal readonly SimulatedReceiver Receiver;
         private readonly Coordinator Coordinator;
         internal readonly DataNetDevice Device;
 
