@@ -19,6 +19,11 @@ namespace Tests.DataNetR3Tests
 {
     public partial class MainWindowTests
     {
+        /// <summary>
+        /// Answers a file dialog with path. The files are kept in the program's data folder: Mono's file dialog opens next
+        /// where it was last answered, so that folder must stay, and be small (answered while it still lists a large
+        /// folder, such as a busy temporary folder, Mono's dialog hangs).
+        /// </summary>
         private static Action<Form> FileName(string path) { return f => Ui.AnswerFileDialog(f, path); }
 
         /// <summary>Clicks an item of the main window's menus.</summary>
@@ -38,8 +43,7 @@ namespace Tests.DataNetR3Tests
                 "logger project-1 PicoLite sn=10000311 interval=15",
                 "samples project-1 " + DateTime.Today.AddHours(-2).ToString("s") + " 3.5 -1 7"
             })[0];
-            // In the temporary folder itself: the file dialog starts where it was last answered, and that folder must stay.
-            string first = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dnp"), second = Path.ChangeExtension(first, ".2.dnp");
+            string first = Path.Combine(DataFolder, Guid.NewGuid().ToString("N") + ".dnp"), second = Path.ChangeExtension(first, ".2.dnp");
             DataViewForm offline = App.Field<DataViewForm>("OfflineViewChildForm");
             Func<double[]> shown = () => App.Run(m => ((ScatterGraph)offline.Controls.Find("scatterGraph1", true)[0]).Plots.Cast<NationalInstruments.UI.ScatterPlot>().Where(p => p.Visible).SelectMany(p => p.GetYData()).ToArray());
             try
@@ -77,7 +81,7 @@ namespace Tests.DataNetR3Tests
         [Fact]
         public void ACalibrationSavedToAFileIsLoadedBack()
         {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".cal");
+            string file = Path.Combine(DataFolder, Guid.NewGuid().ToString("N") + ".cal");
             MapView map = App.Field<MapView>("MapViewChildForm");
             using (var logger = new Tests.AlarmsTests.DataNetLogger("Lab"))
             try
@@ -119,7 +123,7 @@ namespace Tests.DataNetR3Tests
         public void LoadWallpaperShowsThePicturePicked()
         {
             MapView map = App.Field<MapView>("MapViewChildForm");
-            string picture = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+            string picture = Path.Combine(DataFolder, Guid.NewGuid().ToString("N") + ".png");
             string stored = (string)typeof(MapView).GetField("BackgroundImageName", Any).GetValue(null);
             using (Bitmap image = new Bitmap(41, 29)) image.Save(picture, ImageFormat.Png);
             Action<string> menu = handler => App.Run(m => typeof(MapView).GetMethod(handler, Any).Invoke(map, new object[] { map, EventArgs.Empty }));
@@ -143,7 +147,7 @@ namespace Tests.DataNetR3Tests
         [Fact]
         public void AReportProfileGivenALogoHasAHeaderPictureInItsPdf()
         {
-            string logo = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+            string logo = Path.Combine(DataFolder, Guid.NewGuid().ToString("N") + ".png");
             using (Bitmap image = new Bitmap(53, 17)) image.Save(logo, ImageFormat.Png);
             ReportProfileInformation profile = null;
             App.Then("PasswordForm", EnterPassword).Then("ReportsProfileManagerForm", f =>
