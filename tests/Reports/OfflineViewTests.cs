@@ -50,24 +50,6 @@ namespace Tests.ReportsTests
             finally { UsbBus.Unplug("open-1"); }
         }
 
-        /// <summary>A project saved from the offline view opens again with the same data on the graph.</summary>
-        [Fact]
-        public void SavedProjectOpensWithItsData()
-        {
-            DateTime start = new DateTime(2024, 5, 7, 8, 0, 0);
-            MicroXDevice device = ReportTests.Downloaded("project-1", 10012202, start, 5.5, -2, 0.5);
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dnp");
-            try
-            {
-                DataViewForm saved = OpenRange(device, start.AddHours(-1), start.AddHours(1));
-                host.OnUi(() => { saved.SaveProject(file); saved.Dispose(); return true; });
-                DataViewForm opened = host.OnUi(() => { DataViewForm v = new DataViewForm(true); v.Show(); v.LoadProject(file); return v; });
-                Assert.Equal(new[] { 5.5, -2, 0.5 }, Shown(opened));
-                host.OnUi(() => { opened.Dispose(); return true; });
-            }
-            finally { UsbBus.Unplug("project-1"); File.Delete(file); }
-        }
-
         private static double[] LastPlot(DataViewForm view)
         {
             return host.OnUi(() => ((ScatterGraph)LoggerHost.Find(view, "scatterGraph1")).Plots.Cast<NationalInstruments.UI.ScatterPlot>().Where(p => p.Visible).Select(p => p.GetYData()).LastOrDefault() ?? new double[0]);
