@@ -49,7 +49,9 @@ namespace Tests.DataNetR3Tests
             try
             {
                 var device = (MicroXDevice)Detect(logger).DeviceInfo;
-                MapMenu(device.DeviceIconBox, "DownloadDataLoggerToolStripMenuItem_Click");
+                MapView map = App.Field<MapView>("MapViewChildForm");
+                // Download shows on a USB logger in production mode only (as the device lists it): it starts from its handler.
+                App.Run(m => { map.ContextMenuOnDeviceInfo = device; return typeof(MapView).GetMethod("DownloadDataLoggerToolStripMenuItem_Click", Any).Invoke(map, new object[] { map, EventArgs.Empty }); });
                 AppSession.WaitFor(() => device.SensorInfoList[0].SampleValueArray.Count >= 3 && !device.Downloading);
                 App.Then("OpenDataFileForm", f =>
                 {
@@ -126,20 +128,20 @@ namespace Tests.DataNetR3Tests
             string picture = Path.Combine(DataFolder, Guid.NewGuid().ToString("N") + ".png");
             string stored = (string)typeof(MapView).GetField("BackgroundImageName", Any).GetValue(null);
             using (Bitmap image = new Bitmap(41, 29)) image.Save(picture, ImageFormat.Png);
-            Action<string> menu = handler => App.Run(m => typeof(MapView).GetMethod(handler, Any).Invoke(map, new object[] { map, EventArgs.Empty }));
+            Action<string> menu = item => App.RightClick(App.Run(m => Wallpaper(map)), item);
             try
             {
                 Size before = App.Run(m => Wallpaper(map).Image.Size);
                 App.Then("DialogForm", f => ((Button)typeof(FileDialog).GetField("cancelButton", Any).GetValue(f.GetType().GetField("owner", Any).GetValue(f))).PerformClick());
-                menu("LoadWallpaperMapViewToolStripMenuItem_Click");
+                menu("LoadWallpaperMapViewToolStripMenuItem");
                 Assert.Equal(before, App.Run(m => Wallpaper(map).Image.Size));
 
                 App.Then("DialogForm", FileName(picture));
-                menu("LoadWallpaperMapViewToolStripMenuItem_Click");
+                menu("LoadWallpaperMapViewToolStripMenuItem");
                 Assert.Equal(new Size(41, 29), App.Run(m => Wallpaper(map).Image.Size));
                 Assert.True(File.Exists(stored));
             }
-            finally { menu("ResetWallpaperMapViewToolStripMenuItem_Click"); File.Delete(picture); }
+            finally { menu("ResetWallpaperMapViewToolStripMenuItem"); File.Delete(picture); }
         }
 
         // D1: Report>Profile setup: a new profile given a logo picked in its dialog keeps the picture, and its report,
