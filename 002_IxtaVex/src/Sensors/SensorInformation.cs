@@ -612,6 +612,22 @@ namespace IxtaVex.Sensors
 
         #region Comparison and copies
 
+        /// <summary>
+        /// The same sensor: the same input, type and name. A sensor's copies (the one archived beside the
+        /// live slot, the one read back from a data file) are equal, so data files and loaded ranges keep
+        /// one series per sensor.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            SensorInformation Other = obj as SensorInformation;
+            return SameSensorType(Other) && Other.SensorInput == SensorInput && Other.SensorName == SensorName;
+        }
+
+        public override int GetHashCode()
+        {
+            return SensorInput << 8 | (int)SensorType;
+        }
+
         public bool SameSensorType(SensorInformation SensorInfo)
         {
             return SensorInfo != null && SensorInfo.SensorType == SensorType && SensorInfo.UserDefinedSensor == UserDefinedSensor;

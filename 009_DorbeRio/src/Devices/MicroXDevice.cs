@@ -2848,7 +2848,7 @@ namespace DorbeRio.Devices
 
             for (int i = 0; i < SensorInfoList.Count; i++ )
             {
-                SensorInfoList[i] = new SensorInformation();
+                SensorInfoList[i] = new SensorInformation(i);
             }
         }
         #endregion
