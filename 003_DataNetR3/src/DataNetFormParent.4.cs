@@ -224,10 +224,6 @@ namespace DataNetR3
                 this.SensorViewChildForm = new SensorView();
                 SensorViewChildForm.DeviceMenuEvent += new SensorView.DeviceMenuEventHandler(DeviceMenuEvent);
                 SensorViewChildForm.MdiParent = this;
-                // Under Mono a control without a window of its own answers InvokeRequired with false (.NET asks its
-                // parent), so the loggers' threads would add tiles to the hidden view at once, each on its own; with
-                // its window made here they hand them to this thread.
-                IntPtr SensorViewWindow = SensorViewChildForm.Handle;
             }
             catch (System.Exception err)
             {

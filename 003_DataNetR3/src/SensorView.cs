@@ -476,10 +476,13 @@ namespace DataNetR3
         {
             try
             {
-                if (this.InvokeRequired == true)
+                // Until the view is first shown it has no window of its own, and Mono then answers InvokeRequired
+                // (and runs Invoke) on the caller's thread, where .NET asks the parent: the main window, on the same
+                // thread, is asked instead.
+                if (MdiParent.InvokeRequired == true)
                 {
                     UpdateDeviceSensorsCallback d = new UpdateDeviceSensorsCallback(UpdateDeviceSensors);
-                    this.Invoke(d, new object[] { DeviceInfo, ChangeViewMode });
+                    MdiParent.Invoke(d, new object[] { DeviceInfo, ChangeViewMode });
                 }
                 else
                 {
