@@ -171,14 +171,14 @@ namespace Tests.AlarmsTests
             {
                 logger = (GenericLogger)MainWindowTests.Detect(App, usb).DeviceInfo;
                 App.Run(m => logger.AlarmStatus = true);
-                // Mono loads the file on a pool thread as the sound starts; a file it can't load ends the program there.
-                Tests.DorbeRio.LoggerHost.WaitFor(() => player.IsLoadCompleted, 10);
-                Assert.False((bool)stopped.GetValue(player));
+                // Mono loads the file, and marks the sound playing, on a pool thread as the sound starts; a file it can't
+                // load ends the program there.
+                Tests.DorbeRio.LoggerHost.WaitFor(() => player.IsLoadCompleted && !(bool)stopped.GetValue(player), 10);
                 App.Run(m => { mute.PerformClick(); return 0; });
                 Assert.True(mute.Checked);
                 Assert.True((bool)stopped.GetValue(player));
                 App.Run(m => { mute.PerformClick(); return 0; });
-                Assert.False((bool)stopped.GetValue(player));
+                Tests.DorbeRio.LoggerHost.WaitFor(() => !(bool)stopped.GetValue(player), 10);
             }
             finally
             {

@@ -154,8 +154,10 @@ namespace Tests.HiddenTests
                         Ui.Get<Button>(form, "OKButton").PerformClick();
                     }));
                     Assert.Equal("relay.localdomain", shown);
-                    Assert.True(Wait(() => receiver.ModemPort == port && receiver.ModemDNS == "127.0.0.1" && receiver.ModemAPN == "internet", 60));
-                    Assert.True(Wait(() => entry.DevicePort == port && entry.DeviceDNSAddress == "127.0.0.1" && entry.DeviceAPNAddress == "internet", 30));
+                    Assert.True(Wait(() => receiver.ModemPort == port && receiver.ModemDNS == "127.0.0.1" && receiver.ModemAPN == "internet", 60),
+                        "receiver " + receiver.ModemPort + " " + receiver.ModemDNS + " " + receiver.ModemAPN + "; ops " + string.Join(",", receiver.ReceivedOpCodes()));
+                    Assert.True(Wait(() => entry.DevicePort == port && entry.DeviceDNSAddress == "127.0.0.1" && entry.DeviceAPNAddress == "internet", 30),
+                        "entry " + entry.DevicePort + " " + entry.DeviceDNSAddress + " " + entry.DeviceAPNAddress + "; ops " + string.Join(",", receiver.ReceivedOpCodes()));
                     found.AssemblyVersion = assembly;
                 });
             }

@@ -70,13 +70,12 @@ namespace Tests.ReportsTests
             }));
         }
 
-        /// <summary>The try's two loggers, and a third for the daily report (File>Open showed the data of a logger the report had read cut short, as issue 24 leaves them).</summary>
+        /// <summary>The try's two loggers, and a third for the daily report, so the report and File>Open never read the same logger's files.</summary>
         private static readonly string[] Serials = { "10012501", "10012502", "10012503" };
 
         /// <summary>
-        /// The loggers, detected and downloaded from the map once, their data files written by the main window's save timer (every 30 s).
-        /// A file saved while its logger was still downloading keeps the part then downloaded beside the whole (issue 24), so the third
-        /// logger goes first and the try's two are downloaded just after the save that writes its file.
+        /// The loggers, detected and downloaded from the map once, their data files written by the main window's save timer (every 30 s):
+        /// the report's logger goes first, and the try's two are downloaded once its file is written.
         /// </summary>
         private void Downloaded()
         {
@@ -101,6 +100,10 @@ namespace Tests.ReportsTests
         private DataViewForm OfflineViewWithCursors()
         {
             Downloaded();
+            // After another test's analysis the view asks to save the project first (MSG596, answered Yes): its Save As is cancelled.
+            DataViewForm view = App.Field<DataViewForm>("OfflineViewChildForm");
+            if (App.Run(m => view.NeedsToBeSaved))
+                App.Then("DialogForm", f => ((Button)typeof(FileDialog).GetField("cancelButton", Any).GetValue(f.GetType().GetField("owner", Any).GetValue(f))).PerformClick());
             App.Then("OpenDataFileForm", f =>
             {
                 CheckedListBox list = f.Controls.OfType<CheckedListBox>().Single();
@@ -109,7 +112,6 @@ namespace Tests.ReportsTests
                 ((Button)f.AcceptButton).PerformClick();
             }).Then("SyncLoadedDataDialog", f => AppSession.Click(f, "FormOKButton"));
             Click("OpenToolStripMenuItem");
-            DataViewForm view = App.Field<DataViewForm>("OfflineViewChildForm");
             // The first cursor button puts cursor 1 in the middle of the first plot (sample 95), the arrow keys move it to 135, and the
             // second button puts cursor 2 in the middle again.
             int[] at = App.Run(m =>
