@@ -46,15 +46,7 @@ namespace Tests.CFRTests
                        .Then("UserAdministrationForm", f => { Select(f, "oper"); CfrSession.Click(f, "PropertiesButton"); })
                        .Then("UserPropertiesForm", f => { CfrSession.Get<ComboBox>(f, "InactivityTimeoutComboBox").SelectedIndex = 2; CfrSession.Click(f, "OKFormButton"); })
                        .Then("UserAdministrationForm", f => CfrSession.Click(f, "CloseFormButton"))
-                       .Then("LoginForm", f => CfrSession.Click(f, "NewUserButton"))
-                       .Then("NewUserLoginForm", f =>
-                       {
-                           CfrSession.Set(f, "NewUserIDTextBox", "oper1");
-                           CfrSession.Set(f, "ConfirmUserIDTextBox", "oper1");
-                           CfrSession.Set(f, "NewPasswordTextBox", "pass11");
-                           CfrSession.Set(f, "ConfirmPasswordTextBox", "pass11");
-                           CfrSession.Click(f, "FormOKButton");
-                       })
+                       .NewUser("oper1", "pass11")
                        .Login("admin", "secret1")
                        .Then("UserAdministrationForm", f => { Select(f, "oper"); CfrSession.Click(f, "DeactivateButton"); CfrSession.Click(f, "CloseFormButton"); })
                        .Login("oper1", "pass11")

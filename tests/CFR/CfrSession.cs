@@ -55,6 +55,19 @@ namespace Tests.CFRTests
             return Then("LoginForm", f => { Set(f, "UserIDTextBox", userId); Set(f, "PasswordTextBox", password); Click(f, "FormOKButton"); });
         }
 
+        /// <summary>New User on the login form, then the new user's id and password, each typed twice.</summary>
+        internal CfrSession NewUser(string userId, string password)
+        {
+            return Then("LoginForm", f => Click(f, "NewUserButton")).Then("NewUserLoginForm", f =>
+            {
+                Set(f, "NewUserIDTextBox", userId);
+                Set(f, "ConfirmUserIDTextBox", userId);
+                Set(f, "NewPasswordTextBox", password);
+                Set(f, "ConfirmPasswordTextBox", password);
+                Click(f, "FormOKButton");
+            });
+        }
+
         internal static T Get<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();

@@ -59,15 +59,7 @@ namespace Tests.CFRTests
                 string backUp = CFRSettingsFile.DatPassSettings.GetString("MSG1642");   // privilege 104 (BACK_UP): DataNetR3's File > Backup
                 List<string> firstRun = null, secondLogin = null, afterMove = null;
                 string operatorPrivileges = null;
-                session.Then("LoginForm", f => CfrSession.Click(f, "NewUserButton"))
-                       .Then("NewUserLoginForm", f =>
-                       {
-                           CfrSession.Set(f, "NewUserIDTextBox", "admin");
-                           CfrSession.Set(f, "ConfirmUserIDTextBox", "admin");
-                           CfrSession.Set(f, "NewPasswordTextBox", "secret1");
-                           CfrSession.Set(f, "ConfirmPasswordTextBox", "secret1");
-                           CfrSession.Click(f, "FormOKButton");
-                       })
+                session.NewUser("admin", "secret1")
                        .Then("DatPassForm", f => Command(f, "Groups"))
                        .Then("GroupAdministrationForm", f => { Select(f, "GroupsListView", "Operator"); CfrSession.Click(f, "PropertiesButton"); })
                        .Then("GroupPropertiesForm", f =>

@@ -14,15 +14,7 @@ namespace Tests.CFRTests
         {
             using (var session = new CfrSession())
             {
-                session.Then("LoginForm", f => CfrSession.Click(f, "NewUserButton"))
-                       .Then("NewUserLoginForm", f =>
-                       {
-                           CfrSession.Set(f, "NewUserIDTextBox", "admin");
-                           CfrSession.Set(f, "ConfirmUserIDTextBox", "admin");
-                           CfrSession.Set(f, "NewPasswordTextBox", "secret1");
-                           CfrSession.Set(f, "ConfirmPasswordTextBox", "secret1");
-                           CfrSession.Click(f, "FormOKButton");
-                       });
+                session.NewUser("admin", "secret1");
 
                 Assert.True(session.Run(host => session.Db.Initialize()));
 
