@@ -88,6 +88,9 @@ namespace Tests.DataNetR3Tests
         /// <summary>Runs the job on the UI thread while the steps answer the dialogs it opens.</summary>
         internal T Run<T>(Func<DataNetFormParent, T> job)
         {
+            // Mono makes the window's handle anew when ShowInTaskbar changes (minimized to the tray): wait for the new one.
+            for (int i = 0; i < 100 && !Main.IsHandleCreated; i++)
+                Thread.Sleep(50);
             IAsyncResult call = Main.BeginInvoke(job, Main);
             if (!call.AsyncWaitHandle.WaitOne(90000))
                 throw new TimeoutException("UI steps left: " + string.Join(", ", Steps.Select(s => s.Key)) + "; messages: " + string.Join(" | ", MessageBoxes));

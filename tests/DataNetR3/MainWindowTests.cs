@@ -99,8 +99,8 @@ namespace Tests.DataNetR3Tests
             finally
             {
                 SettingsFile.DataNetSettings.MinimizeToTaskbarIcon = was;
-                App.Run(m => m.WindowState = FormWindowState.Normal);
-                wm.Kill();
+                try { App.Run(m => m.WindowState = FormWindowState.Normal); }
+                finally { wm.Kill(); }
             }
         }
 
