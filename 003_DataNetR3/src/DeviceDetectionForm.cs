@@ -33,6 +33,8 @@ namespace DataNetR3
         private SoftwareSpace.Software[] ModuleArray;
         int AutoCloseFormTimerCounter;
         int AutoCloseFormTimeout;
+        // The owner the form is made with; Owner itself is emptied when the form is closed.
+        private readonly Form MainForm;
         #endregion
 
 
@@ -44,7 +46,7 @@ namespace DataNetR3
             InitializeComponent();
             // Escape triggers the close button, which stops the countdown before closing.
             CancelButton = CloseButton;
-            Owner = OwnerForm;
+            Owner = MainForm = OwnerForm;
 
 
             Icon = SettingsFile.BaseSettings.GetIcon();
@@ -67,11 +69,13 @@ namespace DataNetR3
             try
             {
                 // The method can be called from another thread; it re-enters itself on the UI
-                // thread with the same show flag.
-                if (this.InvokeRequired)
+                // thread with the same show flag. The main window is asked: a form made
+                // again on the delayed detection's thread has no window until shown, and Mono then
+                // answers InvokeRequired on the caller's thread.
+                if (MainForm.InvokeRequired)
                 {
                     MethodCallBack d = new MethodCallBack(PrepareForANewScan);
-                    this.Invoke(d, new object[] { show });
+                    MainForm.Invoke(d, new object[] { show });
 
                 }
                 else
@@ -145,11 +149,12 @@ namespace DataNetR3
             try
             {
                 // Scan-done callbacks may arrive on a worker thread; tiles and the timer must only
-                // be touched on the UI thread, so the call is re-invoked there.
-                if (this.InvokeRequired)
+                // be touched on the UI thread, so the call is re-invoked there, through the main
+                // window as in PrepareForANewScan (the countdown's timer ticks on the thread that starts it).
+                if (MainForm.InvokeRequired)
                 {
                     FinishedScanningForDevicesDelegate d = new FinishedScanningForDevicesDelegate(OnFinishedScanningForDevicesEvent);
-                    this.Invoke(d, new object[] { SoftwareInfo });
+                    MainForm.Invoke(d, new object[] { SoftwareInfo });
 
                 }
                 else

@@ -4,18 +4,21 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DataNetR3;
+using DorbeRio.Devices;
 using IxtaVex;
 using IxtaVex.Communication;
+using IxtaVex.DeviceIconBox;
 using IxtaVex.Devices;
 using IxtaVex.Sensors;
 using Tests.DataNetR3Tests;
-using Tests.IxtaVexTests;
+using Tests.DorbeRio;
+using UsbLibrary;
 using Xunit;
 using BaseSettingsFile = IxtaVex.Settings.SettingsFile;
 
 namespace Tests.AlarmsTests
 {
-    /// <summary>The alarm handlers of the main window the main window tests open, called as the device manager and the tool bar call them.</summary>
+    /// <summary>The alarms of the main window the main window tests open: a USB logger's own, and notifications set up in the forms.</summary>
     [Collection("DataNetR3 main window")]
     public class AlarmRuntimeTests
     {
@@ -47,32 +50,6 @@ namespace Tests.AlarmsTests
             string mail = null;
             Tests.DorbeRio.LoggerHost.WaitFor(() => (mail = Directory.GetFiles("/var/mail/ixtavex-smtp/new").Select(File.ReadAllText).FirstOrDefault(m => m.Contains(to))) != null);
             return mail;
-        }
-
-        /// <summary>E6: a sensor going into high alarm mails its subscribed contact through the SMTP server and the alarm is kept in AlarmDB with its e-mail.</summary>
-        [Fact]
-        public void SensorHighAlarmIsMailedAndKept()
-        {
-            string to = "ops-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@localhost";
-            EmailProfileInformationManager was = BaseSettingsFile.BaseSettings.EmailSettings;
-            BaseSettingsFile.BaseSettings.EmailSettings = LocalProfile();
-            try
-            {
-                TestLogger logger = new TestLogger { Comment = "Freezer", SerialNumber = 4004, Address = 0xB1B2000000UL + (ulong)new Random().Next(1000000) };
-                logger.SensorInfoList.Add(new SensorInformation(0) { SensorName = "Temp", SensorType = SensorTypeEnum.InternalDigitalTemperature, FormatString = "F1", ActiveHighAlarm = true, HighAlarmValue = 25 });
-                SensorSettingsInformation settings = logger.SensorSettingsList[0];
-                settings.EMailNotificationInfo.ContactList = new SList<BaseContactInformation>();
-                settings.EMailNotificationInfo.ContactList.Add(new ContactInformation { Name = "Ops", Email = to });
-                settings.EMailNotificationInfo.HighAlarm = true;
-
-                Call("SensorAlarmStatusChangedEvent", logger, SensorIndexEnum.Temperature, DateTime.Now, AlarmStatusEnum.InHighAlarm, 31.5f);
-
-                Assert.Contains(BaseSettingsFile.BaseSettings.GetString("MSG108"), WaitForMail(to));
-                AlarmInformation kept = AlarmDB.DataNetAlarmDB.GetDeviceAlarmInfo(logger.Address).AlarmInfoArray.Single();
-                Assert.Equal(AlarmStatusEnum.InHighAlarm, kept.AlarmStatus);
-                Assert.Equal(to, kept.EMailMessageInfo.ContactList[0].Email);
-            }
-            finally { BaseSettingsFile.BaseSettings.EmailSettings = was; }
         }
 
         /// <summary>
@@ -153,11 +130,14 @@ namespace Tests.AlarmsTests
         }
 
         /// <summary>
-        /// E6/E7: a USB logger going into alarm (as the logger sets it) starts the alarm sound, the program's siren1.wav;
-        /// the tool bar's mute button (CFR off) stops it and stays checked, and un-muting while the alarm holds plays it again.
+        /// E6/E7 as the program raises them: a PicoLite set up from its map menu with alarm limits 2 to 8 °C and run. A reading it
+        /// sends while the program watches it (its button) above the high limit brings, through the logger's alarm check and
+        /// its delay worker, the sensor's and the logger's alarm, kept in AlarmDB, and the alarm sound (the program's
+        /// siren1.wav). The tool bar's mute (CFR off) stops the sound while the alarm holds, and un-muting plays it again. A
+        /// reading below the low limit turns the alarm low, and one back inside the limits ends the alarm and the sound.
         /// </summary>
         [Fact]
-        public void MuteButtonStopsTheAlarmSound()
+        public void ReadingsPastTheSetupLimitsSoundTheAlarmUntilMutedOrBackInside()
         {
             ToolStripButton mute = App.Field<ToolStripButton>("MainToolStripMuteAlarmButton");
             System.Media.SoundPlayer player = App.Field<System.Media.SoundPlayer>("AlarmPlayer");
@@ -166,25 +146,50 @@ namespace Tests.AlarmsTests
             string sound = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "siren1.wav");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "siren1.wav"), sound, true);
             UsbLibrary.SimulatedPicoLite usb = new UsbLibrary.SimulatedPicoLite("alarm-1") { SerialNumber = "10000401", Comment = "Chiller" };
-            GenericLogger logger = null;
             try
             {
-                logger = (GenericLogger)MainWindowTests.Detect(App, usb).DeviceInfo;
-                App.Run(m => logger.AlarmStatus = true);
+                DeviceBox box = MainWindowTests.Detect(App, usb);
+                MicroXDevice device = (MicroXDevice)box.DeviceInfo;
+                SensorInformation sensor = device.SensorInfoList[0];
+                App.Then("SetupForm", f =>
+                {
+                    bool inPanel;
+                    TextBox[] limits = MainWindowTests.AlarmLimits(f, device, out inPanel);
+                    limits[0].Text = "2";
+                    limits[1].Text = "8";
+                    AppSession.Get<CheckBox>(f, "IncludeBoomerangCheckBox").Checked = false;
+                    AppSession.Click(f, "SetupAndRunBtn");
+                });
+                App.RightClick(box, "SetupLoggerToolStripMenuItem");
+                LoggerHost.WaitFor(() => usb.Running && device.Running && sensor.LowAlarmValue == 2 && sensor.HighAlarmValue == 8);
+                Action<double, AlarmStatusEnum> reading = (celsius, status) =>
+                {
+                    usb.Ambient = celsius;
+                    usb.PressButton();
+                    LoggerHost.WaitFor(() => sensor.AlarmStatus == status && device.AlarmStatus == (status != AlarmStatusEnum.Normal), 10);
+                };
+                Func<bool> playing = () => player.IsLoadCompleted && !(bool)stopped.GetValue(player);
+
+                reading(24.5, AlarmStatusEnum.HighAlarm);
+                AlarmInformation kept = AlarmDB.DataNetAlarmDB.GetDeviceAlarmInfo(device.Address).AlarmInfoArray.Last();
+                Assert.Equal(new object[] { AlarmStatusEnum.HighAlarm, 24.5f }, new object[] { kept.AlarmStatus, kept.AlarmValue });
                 // Mono loads the file, and marks the sound playing, on a pool thread as the sound starts; a file it can't
                 // load ends the program there.
-                Tests.DorbeRio.LoggerHost.WaitFor(() => player.IsLoadCompleted && !(bool)stopped.GetValue(player), 10);
+                LoggerHost.WaitFor(playing, 10);
                 App.Run(m => { mute.PerformClick(); return 0; });
                 Assert.True(mute.Checked);
                 Assert.True((bool)stopped.GetValue(player));
                 App.Run(m => { mute.PerformClick(); return 0; });
-                Tests.DorbeRio.LoggerHost.WaitFor(() => !(bool)stopped.GetValue(player), 10);
+                LoggerHost.WaitFor(playing, 10);
+
+                reading(0, AlarmStatusEnum.LowAlarm);
+                reading(5, AlarmStatusEnum.Normal);
+                LoggerHost.WaitFor(() => (bool)stopped.GetValue(player), 10);
             }
             finally
             {
                 App.Run(m => mute.Checked = false);
-                if (logger != null) App.Run(m => logger.AlarmStatus = false);
-                UsbLibrary.UsbBus.Unplug(usb.UID);
+                UsbBus.Unplug(usb.UID);
                 File.Delete(sound);
             }
         }

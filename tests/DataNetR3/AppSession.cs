@@ -25,6 +25,8 @@ namespace Tests.DataNetR3Tests
         private readonly Thread UI;
         private readonly ManualResetEvent Loaded = new ManualResetEvent(false);
         private Exception Error;
+        /// <summary>When the main window was first shown (its Load has run).</summary>
+        internal DateTime Started;
 
         internal AppSession()
         {
@@ -55,7 +57,7 @@ namespace Tests.DataNetR3Tests
                 try
                 {
                     Main = new DataNetFormParent();
-                    Main.Shown += (s, e) => Loaded.Set();
+                    Main.Shown += (s, e) => { Started = DateTime.Now; Loaded.Set(); };
                     timer.Start();
                     Application.Run(Main);
                 }

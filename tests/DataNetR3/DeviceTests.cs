@@ -29,18 +29,30 @@ namespace Tests.DataNetR3Tests
             return box;
         }
 
-        // B1: Device>Detect finds a logger on the USB bus and puts its icon, labelled with its comment, on the map.
+        // B1: the detection form the start shows closes by itself; Device>Detect (its menu item, after the start's
+        // delayed second detection) shows it again while it finds two loggers on the USB bus, puts their icons,
+        // labelled with their comments, on the map, and closes it by itself again.
         [Fact]
-        public void DetectPutsTheLoggerOnTheMap()
+        public void DetectPutsTheLoggersOnTheMapAndItsFormClosesByItself()
         {
-            var logger = new SimulatedPicoLite("map-1") { SerialNumber = "10000301", Comment = "Freezer" };
+            var loggers = new[] { new SimulatedPicoLite("map-1") { SerialNumber = "10000301", Comment = "Freezer" },
+                new SimulatedPicoLite("map-5") { SerialNumber = "10000305", Comment = "Fridge" } };
+            // Device>Detect makes the form anew once it has closed.
+            Func<bool> shown = () => { Form form = App.Field<Form>("myDeviceDetectionForm"); return App.Run(m => form.Visible); };
+            ToolStripMenuItem detect = App.Field<ToolStripMenuItem>("DetectDeviceToolStripMenuItem");
             try
             {
-                DeviceBox box = Detect(logger);
-                Assert.NotNull(box);
-                Assert.Equal("Freezer", App.Run(m => box.DeviceLabel.Text));
+                Tests.DorbeRio.LoggerHost.WaitFor(() => !shown() && (DateTime.Now - App.Started).TotalSeconds > 20, 60);
+                foreach (var logger in loggers) UsbBus.Plug(logger);
+                App.Run(m => { detect.PerformClick(); return 0; });
+                Assert.True(shown());
+                MapView map = App.Field<MapView>("MapViewChildForm");
+                Func<string[]> labels = () => App.Run(m => map.Controls.OfType<DeviceBox>().Where(b => !b.DeviceInfo.Offline).Select(b => b.DeviceLabel.Text).ToArray());
+                AppSession.WaitFor(() => labels().Length == 2);
+                Assert.Equal(new[] { "Freezer", "Fridge" }, labels().OrderBy(l => l));
+                Tests.DorbeRio.LoggerHost.WaitFor(() => !shown(), 40);
             }
-            finally { UsbBus.Unplug(logger.UID); }
+            finally { foreach (var logger in loggers) UsbBus.Unplug(logger.UID); }
         }
 
         // B5, B7: the logger's map menu runs it; unplugged (offline), its map menu takes it off the map. A PicoLite lists
@@ -91,6 +103,22 @@ namespace Tests.DataNetR3Tests
             finally { UsbBus.Unplug(first.UID); UsbBus.Unplug(second.UID); }
         }
 
+        /// <summary>
+        /// On the setup form's sensor page, as an operator would once the reads the form started are answered: ticks the
+        /// alarm and gives its low and high limit boxes, and whether they show inside the sensor panel.
+        /// </summary>
+        internal static TextBox[] AlarmLimits(Form f, global::DorbeRio.Devices.MicroXDevice device, out bool inPanel)
+        {
+            AppSession.WaitFor(() => device.OpCodes.OpCodeQueue.Count == 0);
+            Control panel = f.Controls.Find("SensorFlowLayoutPanel", true)[0], page = panel;
+            while (!(page is TabPage)) page = page.Parent;
+            ((TabControl)page.Parent).SelectedTab = (TabPage)page;
+            ((CheckBox)f.Controls.Find("AlarmCheckBox", true)[0]).Checked = true;
+            TextBox[] boxes = { (TextBox)f.Controls.Find("AlarmLowBox", true)[0], (TextBox)f.Controls.Find("AlarmHighBox", true)[0] };
+            inPanel = boxes.All(b => b.Visible && panel.ClientRectangle.Contains(panel.RectangleToClient(b.RectangleToScreen(b.ClientRectangle))));
+            return boxes;
+        }
+
         // B2: Setup from the logger's map menu: the alarm limits typed in the sensor page's boxes, which show inside its
         // sensor panel, are written to the logger; the form opened again shows them read back.
         [Fact]
@@ -103,21 +131,9 @@ namespace Tests.DataNetR3Tests
                 var device = (global::DorbeRio.Devices.MicroXDevice)box.DeviceInfo;
                 bool inPanel = false;
                 string[] shown = null;
-                Func<Form, TextBox[]> limits = f =>
-                {
-                    // As an operator would, once the reads the form started are answered; on the sensor page.
-                    AppSession.WaitFor(() => device.OpCodes.OpCodeQueue.Count == 0);
-                    Control panel = f.Controls.Find("SensorFlowLayoutPanel", true)[0], page = panel;
-                    while (!(page is TabPage)) page = page.Parent;
-                    ((TabControl)page.Parent).SelectedTab = (TabPage)page;
-                    ((CheckBox)f.Controls.Find("AlarmCheckBox", true)[0]).Checked = true;
-                    TextBox[] boxes = { (TextBox)f.Controls.Find("AlarmLowBox", true)[0], (TextBox)f.Controls.Find("AlarmHighBox", true)[0] };
-                    inPanel = boxes.All(b => b.Visible && panel.ClientRectangle.Contains(panel.RectangleToClient(b.RectangleToScreen(b.ClientRectangle))));
-                    return boxes;
-                };
                 App.Then("SetupForm", f =>
                 {
-                    TextBox[] boxes = limits(f);
+                    TextBox[] boxes = AlarmLimits(f, device, out inPanel);
                     boxes[0].Text = "2";
                     boxes[1].Text = "8";
                     ((CheckBox)f.Controls.Find("IncludeBoomerangCheckBox", true)[0]).Checked = false;
@@ -127,7 +143,7 @@ namespace Tests.DataNetR3Tests
                 Assert.True(inPanel, "the alarm limit boxes show inside the sensor panel");
                 AppSession.WaitFor(() => logger.AlarmLow == 84 && logger.AlarmHigh == 96 && device.SensorInfoList[0].HighAlarmValue == 8);
                 Assert.Equal(new[] { 84, 96 }, new int[] { logger.AlarmLow, logger.AlarmHigh });
-                App.Then("SetupForm", f => { shown = limits(f).Select(b => b.Text).ToArray(); f.Close(); });
+                App.Then("SetupForm", f => { shown = AlarmLimits(f, device, out inPanel).Select(b => b.Text).ToArray(); f.Close(); });
                 App.RightClick(box, "SetupLoggerToolStripMenuItem");
                 Assert.Equal(new[] { 2f, 8f }, shown.Select(float.Parse));
             }

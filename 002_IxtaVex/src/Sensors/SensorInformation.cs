@@ -466,14 +466,15 @@ namespace IxtaVex.Sensors
         }
 
         /// <summary>
-        /// Runs the alarm delay worker on its own thread with this sensor as its parameter.
+        /// Runs the alarm delay worker on its own thread; its parameter is an object array holding
+        /// the sensor at index 0 and the worker state at index 1.
         /// </summary>
         public void StartAlarmDelay(SensorInformation SensorInfo, AlarmDelayWorkerStateEnum State, WorkerDelegate Worker)
         {
             SensorInfo.AlarmDelayWorkerState = State;
             Thread t = new Thread(new ParameterizedThreadStart(Worker));
             t.IsBackground = true;
-            t.Start(SensorInfo);
+            t.Start(new object[] { SensorInfo, State });
         }
 
         #endregion
