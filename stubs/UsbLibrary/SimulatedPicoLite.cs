@@ -68,7 +68,8 @@ namespace UsbLibrary
         // Memory: one reading per address from MemoryStart; the first taken at LogStart.
         private readonly List<byte> readings = new List<byte>();
         public DateTime LogStart;
-        private readonly List<DateTime> timeStamps = new List<DateTime>();
+        /// <summary>The time stamps marked, each with the reading the logger took then.</summary>
+        private readonly List<KeyValuePair<DateTime, byte>> timeStamps = new List<KeyValuePair<DateTime, byte>>();
         private int downloadAddress;
         private int timeStampIndex;
 
@@ -129,7 +130,7 @@ namespace UsbLibrary
 
         public DateTime[] TimeStamps
         {
-            get { lock (sync) return timeStamps.ToArray(); }
+            get { lock (sync) return timeStamps.ConvertAll(t => t.Key).ToArray(); }
         }
 
         /// <summary>A running logger takes a sample each interval; the samples due by now are added.</summary>
@@ -167,7 +168,7 @@ namespace UsbLibrary
                     case TimerRun: reply(Ack(opcode)); break;
                     case Download: DownloadCommand(report[2], reply); break;
                     case DownloadTimeStamp: TimeStampCommand(report[2], reply); break;
-                    case MarkTimeStamp: timeStamps.Add(Clock); reply(Ack(opcode)); break;
+                    case MarkTimeStamp: timeStamps.Add(new KeyValuePair<DateTime, byte>(Clock, ToReading(Ambient))); reply(Ack(opcode)); break;
                     case Reset: DoReset(); reply(Ack(opcode)); break;
                     case SetDebugMode: DebugMode = report[2] != 0; reply(Ack(opcode)); break;
                     case GetDebugMode: { byte[] r = New(GetDebugMode); r[2] = (byte)(DebugMode ? 1 : 0); reply(r); reply(Ack(opcode)); } break;
@@ -193,8 +194,8 @@ namespace UsbLibrary
         }
 
         /// <summary>
-        /// The head button: a running logger marks a time stamp and at once sends it, with the reading it takes
-        /// then, to the program (an online time stamp report: the time in BCD, then the reading).
+        /// The head button: a running logger marks a time stamp with the reading it takes then; when a program
+        /// watches it, it at once sends the stamp there (an online time stamp report: the time in BCD, then the reading).
         /// </summary>
         public void PressButton()
         {
@@ -202,17 +203,18 @@ namespace UsbLibrary
             byte[] packet;
             lock (sync)
             {
-                if (!Running || host == null)
+                if (!Running)
                     return;
                 TakeDueSamples();
                 DateTime now = Clock;
-                timeStamps.Add(now);
+                timeStamps.Add(new KeyValuePair<DateTime, byte>(now, ToReading(Ambient)));
                 packet = New(AckOnlineTimeStamp);
                 PutTime(packet, 2, now);
                 packet[8] = ToReading(Ambient);
                 to = host;
             }
-            to(packet);
+            if (to != null)
+                to(packet);
         }
 
         private static byte[] New(byte opcode)
@@ -390,11 +392,11 @@ namespace UsbLibrary
             reply(Ack(DownloadTimeStamp));
             switch (command)
             {
-                case 3:
+                case 3: // the addresses the records fill (pages of 64, ten records in each) and the log's start
                     timeStampIndex = 0;
                     byte[] info = New(AckDownloadTimeStampInfo);
                     BitConverter.GetBytes((ushort)0).CopyTo(info, 2);
-                    BitConverter.GetBytes((ushort)timeStamps.Count).CopyTo(info, 4);
+                    BitConverter.GetBytes(TimeStampAddress(timeStamps.Count)).CopyTo(info, 4);
                     BitConverter.GetBytes((ushort)MemorySize).CopyTo(info, 6);
                     PutTime(info, 8, LogStart);
                     reply(info);
@@ -402,15 +404,41 @@ namespace UsbLibrary
                 case 1:
                     timeStampIndex = 0;
                     goto case 0;
-                case 0:
-                    if (timeStampIndex >= timeStamps.Count)
+                case 0: // the next page: each record the reading, then the time; a byte above 161 ends the stamps
+                    if (timeStampIndex > timeStamps.Count)
                         break;
                     byte[] packet = New(AckTimeStampPacket);
-                    BitConverter.GetBytes((ushort)timeStampIndex).CopyTo(packet, 2);
+                    BitConverter.GetBytes(TimeStampAddress(timeStampIndex)).CopyTo(packet, 2);
+                    int index = 4;
+                    for (int i = 0; i < TimeStampsPerPacket && timeStampIndex < timeStamps.Count; i++, timeStampIndex++, index += 6)
+                    {
+                        DateTime time = timeStamps[timeStampIndex].Key;
+                        packet[index] = timeStamps[timeStampIndex].Value;
+                        // the year's last digit and the month, then the day (its top two bits the stamp's type: 0,
+                        // a marked stamp), hour, minute and second in BCD
+                        packet[index + 1] = (byte)(((time.Year % 10) << 4) | time.Month);
+                        packet[index + 2] = Bcd(time.Day);
+                        packet[index + 3] = Bcd(time.Hour);
+                        packet[index + 4] = Bcd(time.Minute);
+                        packet[index + 5] = Bcd(time.Second);
+                    }
+                    // The report's last byte is never read as a record: a full last page ends on the next one.
+                    if (index < ReportSize - 1)
+                    {
+                        packet[index] = 0xFF;
+                        timeStampIndex = timeStamps.Count + 1;
+                    }
                     reply(packet);
-                    timeStampIndex = timeStamps.Count;
                     break;
             }
+        }
+
+        public const int TimeStampsPerPacket = 10;
+
+        /// <summary>The address of the nth time stamp record: six bytes each, ten to a page of 64.</summary>
+        private static ushort TimeStampAddress(int n)
+        {
+            return (ushort)(n / TimeStampsPerPacket * 64 + n % TimeStampsPerPacket * 6);
         }
 
         private void FirmwareSegment(byte[] report, Action<byte[]> reply)

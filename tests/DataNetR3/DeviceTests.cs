@@ -179,23 +179,33 @@ namespace Tests.DataNetR3Tests
             finally { UsbBus.Unplug(logger.UID); }
         }
     
-        // B6: the map menu's Download brings the samples the logger holds into the program.
+        // B6: the map menu's Download brings the samples the logger holds into the program, and the time stamps its
+        // button marked while no program watched it, with the readings taken then.
         [Fact]
-        public void TheMapMenuDownloadsTheLoggersSamples()
+        public void TheMapMenuDownloadsTheLoggersSamplesAndTimeStamps()
         {
             var logger = (SimulatedPicoLite)SimulatedLoggers.Parse(new[]
             {
-                "logger map-3 PicoLite sn=10000303 interval=15",
-                "samples map-3 2024-05-01T10:00:00 4.5 5 -12.5"
+                "logger map-3 PicoLite sn=10000303 interval=15 running=1",
+                "samples map-3 " + DateTime.Now.AddMinutes(-30).ToString("s") + " 4.5 5 -12.5"
             })[0];
             try
             {
+                logger.Ambient = 4.5;
+                logger.PressButton();
+                System.Threading.Thread.Sleep(1100);
+                logger.Ambient = 6;
+                logger.PressButton();
                 var device = (global::DorbeRio.Devices.MicroXDevice)Detect(logger).DeviceInfo;
                 MapView map = App.Field<MapView>("MapViewChildForm");
                 // Download shows on a USB logger in production mode only (as the device lists it): it starts from its handler.
                 App.Run(m => { map.ContextMenuOnDeviceInfo = device; return typeof(MapView).GetMethod("DownloadDataLoggerToolStripMenuItem_Click", Any).Invoke(map, new object[] { map, EventArgs.Empty }); });
-                AppSession.WaitFor(() => device.SensorInfoList[0].SampleValueArray.Count >= 3 && !device.Downloading);
-                Assert.Equal(new[] { 4.5f, 5f, -12.5f }, device.SensorInfoList[0].SampleValueArray.ToArray());
+                AppSession.WaitFor(() => device.SensorInfoList[0].SampleValueArray.Count >= 5 && device.SensorInfoList[0].TimeStampArray.Count >= 2 && !device.Downloading);
+                // A time stamp's reading is a sample too, at its time.
+                Assert.Equal(new[] { 4.5f, 5f, -12.5f, 4.5f, 6f }, device.SensorInfoList[0].SampleValueArray.ToArray());
+                var stamps = device.SensorInfoList[0].TimeStampArray;
+                Assert.Equal(new[] { 4.5f, 6f }, stamps.Select(t => t.Value));
+                Assert.Equal(logger.TimeStamps.Select(t => t.AddTicks(-(t.Ticks % TimeSpan.TicksPerSecond))), stamps.Select(t => t.Time));
             }
             finally { UsbBus.Unplug(logger.UID); }
         }
