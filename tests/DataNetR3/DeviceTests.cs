@@ -31,7 +31,8 @@ namespace Tests.DataNetR3Tests
 
         // B1: the detection form the start shows closes by itself; Device>Detect (its menu item, after the start's
         // delayed second detection) shows it again while it finds two loggers on the USB bus, puts their icons,
-        // labelled with their comments, on the map, and closes it by itself again.
+        // labelled with their comments, on the map, with every scanned module's name and bar readable, and closes it by
+        // itself again.
         [Fact]
         public void DetectPutsTheLoggersOnTheMapAndItsFormClosesByItself()
         {
@@ -50,6 +51,20 @@ namespace Tests.DataNetR3Tests
                 Func<string[]> labels = () => App.Run(m => map.Controls.OfType<DeviceBox>().Where(b => !b.DeviceInfo.Offline).Select(b => b.DeviceLabel.Text).ToArray());
                 AppSession.WaitFor(() => labels().Length == 2);
                 Assert.Equal(new[] { "Freezer", "Fridge" }, labels().OrderBy(l => l));
+                // Every scanned module's tile shows its whole name and its bar in the form, above the close button.
+                Form f = App.Field<Form>("myDeviceDetectionForm");
+                Func<Control, System.Drawing.Rectangle> onScreen = c => c.RectangleToScreen(c.ClientRectangle);
+                string[] unreadable = App.Run(m =>
+                {
+                    Control panel = f.Controls.Find("ModulesFlowLayoutPanel", true)[0];
+                    var view = System.Drawing.Rectangle.Intersect(onScreen(f), onScreen(panel));
+                    int closeTop = onScreen(f.Controls.Find("CloseButton", true)[0]).Top;
+                    if (panel.Controls.Count == 0) return new[] { "no module" };
+                    return panel.Controls.Cast<Control>().SelectMany(t => t.Controls.OfType<Control>()).Where(c => c is Label || c is ProgressBar)
+                        .Where(c => !view.Contains(onScreen(c)) || onScreen(c).Bottom > closeTop || (c is Label && c.Width < c.PreferredSize.Width))
+                        .Select(c => c.Parent.Name).ToArray();
+                });
+                Assert.Empty(unreadable);
                 Tests.DorbeRio.LoggerHost.WaitFor(() => !shown(), 40);
             }
             finally { foreach (var logger in loggers) UsbBus.Unplug(logger.UID); }
