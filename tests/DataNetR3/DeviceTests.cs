@@ -195,32 +195,47 @@ namespace Tests.DataNetR3Tests
         }
     
         // B6: the map menu's Download brings the samples the logger holds into the program, and the time stamps its
-        // button marked while no program watched it, with the readings taken then.
+        // button marked while no program watched it, with the readings taken then, in time order among the samples; the
+        // day data the timed save writes holds each sample once, in that order.
         [Fact]
         public void TheMapMenuDownloadsTheLoggersSamplesAndTimeStamps()
         {
+            DateTime start = DateTime.Now.AddMinutes(-30);
             var logger = (SimulatedPicoLite)SimulatedLoggers.Parse(new[]
             {
                 "logger map-3 PicoLite sn=10000303 interval=15 running=1",
-                "samples map-3 " + DateTime.Now.AddMinutes(-30).ToString("s") + " 4.5 5 -12.5"
+                "samples map-3 " + start.ToString("s") + " 4.5 5 -12.5"
             })[0];
             try
             {
+                // The button is pressed twice between the first and second samples (the logger's clock set back).
+                logger.Clock = start.AddMinutes(10);
                 logger.Ambient = 4.5;
                 logger.PressButton();
                 System.Threading.Thread.Sleep(1100);
                 logger.Ambient = 6;
                 logger.PressButton();
+                logger.Clock = DateTime.Now;
                 var device = (global::DorbeRio.Devices.MicroXDevice)Detect(logger).DeviceInfo;
                 MapView map = App.Field<MapView>("MapViewChildForm");
                 // Download shows on a USB logger in production mode only (as the device lists it): it starts from its handler.
                 App.Run(m => { map.ContextMenuOnDeviceInfo = device; return typeof(MapView).GetMethod("DownloadDataLoggerToolStripMenuItem_Click", Any).Invoke(map, new object[] { map, EventArgs.Empty }); });
-                AppSession.WaitFor(() => device.SensorInfoList[0].SampleValueArray.Count >= 5 && device.SensorInfoList[0].TimeStampArray.Count >= 2 && !device.Downloading);
+                var sensor = device.SensorInfoList[0];
+                AppSession.WaitFor(() => sensor.SampleValueArray.Count >= 5 && sensor.TimeStampArray.Count >= 2 && !device.Downloading);
                 // A time stamp's reading is a sample too, at its time.
-                Assert.Equal(new[] { 4.5f, 5f, -12.5f, 4.5f, 6f }, device.SensorInfoList[0].SampleValueArray.ToArray());
-                var stamps = device.SensorInfoList[0].TimeStampArray;
+                Assert.Equal(new[] { 4.5f, 4.5f, 6f, 5f, -12.5f }, sensor.SampleValueArray.ToArray());
+                Assert.Equal(sensor.SampleTimeArray.OrderBy(t => t), sensor.SampleTimeArray);
+                var stamps = sensor.TimeStampArray;
                 Assert.Equal(new[] { 4.5f, 6f }, stamps.Select(t => t.Value));
                 Assert.Equal(logger.TimeStamps.Select(t => t.AddTicks(-(t.Ticks % TimeSpan.TicksPerSecond))), stamps.Select(t => t.Time));
+                // The main window's timed save, twice, merges the day's samples with the file it wrote before; the day's
+                // text file has a row (date;time;value) per sample.
+                for (int i = 0; i < 2; i++)
+                    App.Click("SaveDataFilesTimerEventProcessor");
+                var rows = System.IO.Directory.GetFiles(global::IxtaVex.Settings.SettingsFile.BaseSettings.TextDataFilesFolderPath + logger.SerialNumber, "*.txt")
+                    .OrderBy(f => DateTime.Parse(System.IO.Path.GetFileNameWithoutExtension(f))).SelectMany(System.IO.File.ReadAllLines)
+                    .Where(l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^[\d/]+;[\d:]+;"));
+                Assert.Equal(sensor.SampleTimeArray, rows.Select(r => DateTime.Parse(r.Split(';')[0] + " " + r.Split(';')[1], System.Globalization.CultureInfo.InvariantCulture)));
             }
             finally { UsbBus.Unplug(logger.UID); }
         }

@@ -273,10 +273,14 @@ namespace IxtaVex.Sensors
             get { return CalibrationValueArray != null && CalibrationValueArray.Count > 0; }
         }
 
+        /// <summary>Adds a sample in time order: one older than the last goes in after the samples up to its time.</summary>
         public void Add(DateTime TimeStamp, float Reading)
         {
-            SampleTimeArray.Add(TimeStamp);
-            SampleValueArray.Add(Reading);
+            int Index = SampleTimeArray.Count;
+            while (Index > 0 && SampleTimeArray[Index - 1] > TimeStamp)
+                Index--;
+            SampleTimeArray.Insert(Index, TimeStamp);
+            SampleValueArray.Insert(Index, Reading);
         }
 
         public void AddInCalibrationMode(DateTime TimeStamp, float Reading)
