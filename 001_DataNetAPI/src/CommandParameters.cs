@@ -636,7 +636,7 @@ namespace DataNetAPI
                     }
 
                     if (this.InternalTemperatureActiveLowAlarm &&
-                        this.InternalTemperatureLowWarningValue <= this.InternalTemperatureLowAlarmValue)
+                        this.InternalTemperatureHighWarningValue <= this.InternalTemperatureLowAlarmValue)
                     {
                         return false;
                     }
@@ -683,7 +683,7 @@ namespace DataNetAPI
                     }
 
                     if (this.InternalHumidityActiveLowAlarm &&
-                        this.InternalHumidityLowWarningValue <= this.InternalHumidityLowAlarmValue)
+                        this.InternalHumidityHighWarningValue <= this.InternalHumidityLowAlarmValue)
                     {
                         return false;
                     }
@@ -804,7 +804,7 @@ namespace DataNetAPI
                     }
 
                     if (ValidateSensorInfo.ActiveLowAlarm &&
-                        ValidateSensorInfo.LowWarningValue <= ValidateSensorInfo.LowAlarmValue)
+                        ValidateSensorInfo.HighWarningValue <= ValidateSensorInfo.LowAlarmValue)
                     {
                         return false;
                     }

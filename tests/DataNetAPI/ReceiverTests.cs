@@ -72,7 +72,7 @@ namespace Tests.DataNetAPITests
         /// Sets a logger up the way the program does: its setup dialog (SetupForm) opens, the comment is typed,
         /// "Send setup" is pressed and the confirmation answered Yes. Returns the dialog's error, if any.
         /// </summary>
-        public Exception SetUpThroughForm(DataNetDevice Logger, string Comment)
+        public Exception SetUpThroughForm(DataNetDevice Logger, string Comment, Action<Form> Fill = null)
         {
             Exception error = null;
             Thread ui = new Thread(delegate ()
@@ -91,6 +91,7 @@ namespace Tests.DataNetAPITests
                             if (sent) continue;
                             sent = true;
                             form.Controls.Find("CommentTextBox", true)[0].Text = Comment;
+                            if (Fill != null) Fill(form);
                             Button send = (Button)form.Controls.Find("SendSetupButton", true)[0];
                             form.BeginInvoke((MethodInvoker)delegate { send.PerformClick(); });
                         }
@@ -155,6 +156,19 @@ namespace Tests.DataNetAPITests
             Assert.Null(f.SetUpThroughForm(logger, "Dairy"));
             Assert.True(ReceiverFixture.Wait(() => f.First.LastSetup != null && logger.Comment == "Dairy" && ReceiverFixture.Idle(logger), 30));
             Assert.Contains("Dairy", System.Text.Encoding.ASCII.GetString(f.First.LastSetup));
+
+            // A temperature high warning above the low alarm, the low warning off (its box still holding a lower value).
+            Action<Form, string, bool, string> limit = (form, name, on, value) =>
+            {
+                ((CheckBox)form.Controls.Find("Temperature" + name + "CheckBox", true)[0]).Checked = on;
+                form.Controls.Find("Temperature" + name + "TextBox", true)[0].Text = value;
+            };
+            Assert.Null(f.SetUpThroughForm(logger, "Cellar", form =>
+            {
+                ((CheckBox)form.Controls.Find("TemperatureCheckBox", true)[0]).Checked = true;
+                limit(form, "HighAlarm", false, "40"); limit(form, "HighWarning", true, "30"); limit(form, "LowWarning", false, "5"); limit(form, "LowAlarm", true, "10");
+            }));
+            Assert.True(ReceiverFixture.Wait(() => logger.Comment == "Cellar" && System.Text.Encoding.ASCII.GetString(f.First.LastSetup).Contains("Cellar"), 30));
         }
 
         [Fact]
@@ -166,6 +180,14 @@ namespace Tests.DataNetAPITests
             Assert.True(ReceiverFixture.Wait(() => !logger.UnknownDevice && ReceiverFixture.Idle(logger), 30));
             Assert.Equal(APIResult.Ok, logger.Run());
             Assert.True(ReceiverFixture.Wait(() => logger.StatusRun && f.Second.Running, 20));
+            Assert.Equal(APIResult.Ok, logger.Stop(false));
+            Assert.True(ReceiverFixture.Wait(() => !logger.StatusRun && !f.Second.Running, 20));
+
+            // A download queued behind the run and cancelled: the run still goes out.
+            Assert.Equal(APIResult.Ok, logger.Run());
+            Assert.Equal(APIResult.Ok, logger.DownloadAll());
+            Assert.Equal(APIResult.Ok, logger.CancelDownload());
+            Assert.True(ReceiverFixture.Wait(() => logger.StatusRun && f.Second.Running && ReceiverFixture.Idle(logger), 20));
             Assert.Equal(APIResult.Ok, logger.Stop(false));
             Assert.True(ReceiverFixture.Wait(() => !logger.StatusRun && !f.Second.Running, 20));
         }
