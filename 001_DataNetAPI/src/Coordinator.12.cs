@@ -352,10 +352,9 @@ namespace DataNetAPI
                 {
                     for (; i < ((GenericDevice)CommandP.DataNetDeviceInfo).Comment.Length; i++)
                     {
-                        // Convert.ToByte throws OverflowException for any character above 255.
-                        // Here that ends the send, because this loop has no substitution for such
-                        // characters.
-                        CommandByteList.Add(Convert.ToByte(((GenericDevice)CommandP.DataNetDeviceInfo).Comment[i]));
+                        // Characters above 255 would make Convert.ToByte throw, so they are sent
+                        // as 0x14 instead.
+                        CommandByteList.Add(((GenericDevice)CommandP.DataNetDeviceInfo).Comment[i] > 255 ? (byte)0x14 : Convert.ToByte(((GenericDevice)CommandP.DataNetDeviceInfo).Comment[i]));
                     }
                 }
 
@@ -684,7 +683,7 @@ namespace DataNetAPI
                 {
                     for (; i < CommandP.SensorInfo.SensorName.Length; i++)
                     {
-                        CommandByteList.Add(Convert.ToByte(CommandP.SensorInfo.SensorName[i]));
+                        CommandByteList.Add(CommandP.SensorInfo.SensorName[i] > 255 ? (byte)0x14 : Convert.ToByte(CommandP.SensorInfo.SensorName[i]));
                     }
                 }
                 for (; i < SensorInformation.SENSOR_NAME_SIZE; i++)
@@ -698,7 +697,7 @@ namespace DataNetAPI
                 {
                     for (; i < CommandP.SensorInfo.SensorUnit.Length; i++)
                     {
-                        CommandByteList.Add(Convert.ToByte(CommandP.SensorInfo.SensorUnit[i]));
+                        CommandByteList.Add(CommandP.SensorInfo.SensorUnit[i] > 255 ? (byte)0x14 : Convert.ToByte(CommandP.SensorInfo.SensorUnit[i]));
                     }
                 }
                 for (; i < 5; i++)
