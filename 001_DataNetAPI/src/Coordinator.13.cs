@@ -772,9 +772,8 @@ namespace DataNetAPI
             {
                 if (CP.ContactInfoList != null && i < CP.ContactInfoList.Count)
                 {
-                    // A contact whose phone number is empty adds no byte at all, unlike a missing
-                    // contact. The frame then carries one fewer slot than the receiver might
-                    // expect.
+                    // A contact whose phone number is empty is sent as a single zero length byte,
+                    // like a missing contact.
                     if (CP.ContactInfoList[i].PhoneNumber.Length > 0)
                     {
                         // A leading '+' is added when it is absent, and the length byte counts it.
@@ -792,6 +791,10 @@ namespace DataNetAPI
                         {
                             CommandByteList.Add((Byte)CP.ContactInfoList[i].PhoneNumber[j]);
                         }
+                    }
+                    else
+                    {
+                        CommandByteList.Add((Byte)0);
                     }
 
                 }
