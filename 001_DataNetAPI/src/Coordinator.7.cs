@@ -245,12 +245,19 @@ namespace DataNetAPI
                         String TempDeviceName = CurrentDataNetDeviceInfo.FirmwareDeviceName;
                         tempErrorCode = 163;
                         // The firmware lookup indexes the list by device name, so a name with no
-                        // entry throws and is logged by the catch below.
-                        if (CurrentDataNetDeviceInfo.FirmwareVersion < SettingsFile.BaseSettings.FirmwareWrapper.DeviceFirmwareList[TempDeviceName].FirmwareVersion)
+                        // entry throws; that is logged and discovery handling goes on.
+                        try
                         {
-                            tempErrorCode = 164;
-                            CurrentDataNetDeviceInfo.TargetVersion = SettingsFile.BaseSettings.FirmwareWrapper.DeviceFirmwareList[TempDeviceName].FirmwareVersion;
-                            tempErrorCode = 165;
+                            if (CurrentDataNetDeviceInfo.FirmwareVersion < SettingsFile.BaseSettings.FirmwareWrapper.DeviceFirmwareList[TempDeviceName].FirmwareVersion)
+                            {
+                                tempErrorCode = 164;
+                                CurrentDataNetDeviceInfo.TargetVersion = SettingsFile.BaseSettings.FirmwareWrapper.DeviceFirmwareList[TempDeviceName].FirmwareVersion;
+                                tempErrorCode = 165;
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            WriteToLog("ERROR " + tempErrorCode + " ZigBeeDeviceFoundFunc \n" + ex.Message + "\n");
                         }
                     }
                     tempErrorCode = 166;
