@@ -3473,6 +3473,11 @@ namespace DataNetAPI
         [Browsable(false)]
         public override APIResult Reset(bool DoOnlyIfLogger)
         {
+            if (MyCoordinator == null)
+            {
+                return APIResult.NoCommunication;
+            }
+
             // Reset is refused only when DoOnlyIfLogger is set and both tests hold. In every other
             // case the reset is forwarded to the coordinator.
             if (IsRepeaterOrCoordinator() && IsLoggerRepeater())
@@ -3490,6 +3495,11 @@ namespace DataNetAPI
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override APIResult TurnOff(bool DoOnlyIfLogger)
         {
+            if (MyCoordinator == null)
+            {
+                return APIResult.NoCommunication;
+            }
+
             // Turn-off is refused for repeaters and logger-repeaters only when DoOnlyIfLogger is
             // set.
             if (IsRepeater || IsLoggerRepeater())
