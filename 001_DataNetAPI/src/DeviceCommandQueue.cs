@@ -1694,9 +1694,9 @@ namespace DataNetAPI
         }
 
         /// <summary>
-        /// Skips a DownloadAll and then a DownloadUnsentData, but only by stepping the index
-        /// forward. A download is skipped only when it is the current command and still waiting; if
-        /// it sits further ahead, the index still moves past the current command.
+        /// Removes the first pending DownloadAll and then the first pending DownloadUnsentData from
+        /// the list. A download that is the current command is removed only while it is still
+        /// waiting.
         /// </summary>
         public void RemoveDownloadCommands()
         {
@@ -1728,7 +1728,7 @@ namespace DataNetAPI
                 InfoMessageEvent(this, new InfoMessageEventArgs(SettingsFile.BaseSettings.GetString("MSG773"), false));
             }
 
-            this.CurrentCommandIndex++;
+            this.CommandList.RemoveAt(DownloadIndex);
             if (this.CurrentCommandIndex >= this.CommandList.Count)
             {
                 return;
@@ -1752,7 +1752,7 @@ namespace DataNetAPI
                 InfoMessageEvent(this, new InfoMessageEventArgs(SettingsFile.BaseSettings.GetString("MSG774"), false));
             }
 
-            this.CurrentCommandIndex++;
+            this.CommandList.RemoveAt(DownloadIndex);
         }
         /// <summary>
         /// Cuts the range from the first upload packet to the last bootload command and resets the
@@ -1783,7 +1783,8 @@ namespace DataNetAPI
                 DataNetDeviceInfo.DeviceState = DeviceStateEnum.Normal;
             }
             // The range is searched over the whole list, including commands already completed.
-            // Removing items before the current index shifts the index onto a different command.
+            // The current index is adjusted after the removal so that it keeps pointing at the
+            // next pending command.
             int StartRemoveIndex = this.CommandList.FindIndex(
                 delegate(CommandParameters CurrentCommandParameters)
                 {
@@ -1803,6 +1804,15 @@ namespace DataNetAPI
                 return false;
             }
             this.CommandList.RemoveRange(StartRemoveIndex, EndRemoveIndex - StartRemoveIndex + 1);
+            if (this.CurrentCommandIndex > EndRemoveIndex)
+            {
+                this.CurrentCommandIndex -= EndRemoveIndex - StartRemoveIndex + 1;
+            }
+            else if (this.CurrentCommandIndex >= StartRemoveIndex)
+            {
+                this.CurrentCommandIndex = StartRemoveIndex;
+                this.QueueStatus = StartRemoveIndex < this.CommandList.Count ? CommandQueueStatusEnum.WaitingToBeSent : CommandQueueStatusEnum.QueueWasSent;
+            }
             if (DataNetDeviceInfo.DeviceState != DeviceStateEnum.DownloadUnsentDataBeforeFirmwareUpdate)
             {
                 InfoMessageEvent(this, new InfoMessageEventArgs("RemoveScheduledFirmwareUpdateCommands - " + DataNetDeviceInfo.GetLogInfoStampStr() + " - Normal", false));
