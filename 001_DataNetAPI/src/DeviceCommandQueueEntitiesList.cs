@@ -458,8 +458,7 @@ namespace DataNetAPI
             try
             {
                 // Guards against this method being entered again while it is still running. Every
-                // return sets infunc back to false, but the catch block does not, so an exception
-                // leaves the guard set and later calls return at once without doing anything.
+                // return and the catch block set infunc back to false.
                 if (infunc)
                 {
                     return;
@@ -894,6 +893,7 @@ namespace DataNetAPI
             }
             catch (Exception exc)
             {
+                infunc = false;
                 if (SettingsFile.BaseSettings.PrintDEBUGMessages)
                 {
                     InfoMessageEvent(this, new InfoMessageEventArgs("ERROR GetNextCommandInfo " + q.ToString() + "\r\n" + exc.Message + "\r\n"));
