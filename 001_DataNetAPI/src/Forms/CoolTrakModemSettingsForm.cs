@@ -111,6 +111,14 @@ namespace DataNetAPI.Forms
 
         private void OKButton_Click(object sender, EventArgs e)
         {
+            uint enteredPort;
+            if (GSMPortTextBox.Text != "" && !uint.TryParse(GSMPortTextBox.Text, out enteredPort))
+            {
+                MessageBox.Show(this, "The port must be a whole number.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                GSMPortTextBox.Focus();
+                return;
+            }
+
             // The new values are sent first and then requested back from the device.
             this.DataNetDeviceInfo.SetDNSAddressPort(this.GSMPort, this.GSMDNSAddress, this.GSMAPNAddress);
             this.DataNetDeviceInfo.RequestDNSAddressPort();
