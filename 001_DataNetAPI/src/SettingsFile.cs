@@ -22,8 +22,8 @@ namespace DataNetAPI
         public static SettingsFile DataNetAPISettings = new SettingsFile();
         public static bool IsDaqLink = false;
         /// <summary>
-        /// This is read once by the static FileIO initializer. Setting IsDaqLink after the type is
-        /// first used does not change which file is read or written.
+        /// This is read by the static FileIO initializer and again before each save or load, so
+        /// the current value of IsDaqLink decides which file is read or written.
         /// </summary>
         public static string APISettingsFileName
         {
@@ -37,8 +37,8 @@ namespace DataNetAPI
         }
 
         /// <summary>
-        /// The path is fixed when the type initializes, using whatever value IsDaqLink has at that
-        /// moment.
+        /// The path is set when the type initializes, and is replaced before a save or load if
+        /// IsDaqLink has changed it since.
         /// </summary>
         private static IO FileIO = new IO(APISettingsFileName); 
 
@@ -319,6 +319,7 @@ namespace DataNetAPI
             {
                 try
                 {
+                    if (FileIO.FileName != APISettingsFileName) FileIO = new IO(APISettingsFileName);
                     FileIO.EncryptAndSerialize<SettingsFile>(DataNetAPISettings);
                 }
                 catch (Exception ex)
@@ -338,6 +339,7 @@ namespace DataNetAPI
             {
                 lock (typeof(IxtaVex.Settings.SettingsFile))
                 {
+                    if (FileIO.FileName != APISettingsFileName) FileIO = new IO(APISettingsFileName);
                     if (FileIO.Valid)
                     {
                         // The instance that comes back has already gone through OnDeserialization,
