@@ -160,9 +160,13 @@ namespace DataNetAPI
 
             for (byte i = 0; i < 4; i++)
             {
-                // Each slot is read here and on the next check, so every slot must be non-null.
+                // A null slot is skipped. Every other slot is read here and on the next check.
                 // The first invalid slot stops validation, and the generic text replaces whatever
                 // ValidSensorSetupParameters wrote into ErrorString.
+                if (SensorInfoArray[i] == null)
+                {
+                    continue;
+                }
                 if (ValidSensorSetupParameters(SensorInfoArray[i], ref ErrorString) == false)
                 {
                     ErrorString = "ValidSensorSetupParameters is illegal";
@@ -333,9 +337,13 @@ namespace DataNetAPI
             // The sample interval and the samples-per-transmission count both reset to 1.
             TimeBetweenSamples = 1;
             NumberOfSamplesBetweenTransmissions = 1;
-            // Each of the four slots is dereferenced here, so none may be null.
+            // Each of the four slots that is not null is reset here.
             for (byte i = 0; i < 4; i++)
             {
+                if (SensorInfoArray[i] == null)
+                {
+                    continue;
+                }
                 // Only the enable flags are cleared. The alarm and warning threshold values stay
                 // as they were.
                 SensorInfoArray[i].ActiveHighAlarm = SensorInfoArray[i].ActiveHighWarning = SensorInfoArray[i].ActiveLowAlarm = SensorInfoArray[i].ActiveLowWarning = false;
