@@ -346,8 +346,8 @@ namespace DataNetAPI
                         )
                         {
                             // With ZallanexVersion only four user-defined types are added.
-                            // customSensorIndex still advances for filtered-out entries, so from
-                            // here on the saved index may no longer line up with the list.
+                            // Filtered-out entries are skipped before customSensorIndex advances,
+                            // so the saved index still lines up with the list.
                             if (SettingsFile.BaseSettings.ZallanexVersion)
                             {
                                 if (SettingsFile.BaseSettings.DefinedSensorList[i].SensorType == SensorTypeEnum.HumiditySensor ||
@@ -356,6 +356,10 @@ namespace DataNetAPI
                                     SettingsFile.BaseSettings.DefinedSensorList[i].SensorType == SensorTypeEnum.CO2)
                                 {
                                     definedSensorList.Add(SettingsFile.BaseSettings.DefinedSensorList[i]);
+                                }
+                                else
+                                {
+                                    continue;
                                 }
                             }
                             else
@@ -431,7 +435,7 @@ namespace DataNetAPI
                                 SensorHighWarningTextBox.Visible = true;
                                 SensorHighWarningCheckBox.Visible = SensorHighWarningCheckBox.Enabled = true;
                                 SensorLowWarningTextBox.Visible = SensorLowWarningTextBox.Enabled = true;
-                                SensorLowWarningCheckBox.Visible = true;
+                                SensorLowWarningCheckBox.Visible = SensorLowWarningCheckBox.Enabled = true;
                                 SensorLowAlarmTextBox.ReadOnly = false;
 
                                 SensorHighAlarmTextBox.Enabled = SensorHighAlarmCheckBox.Checked = SensorInfo.ActiveHighAlarm;
