@@ -41,6 +41,7 @@ namespace DataNetAPI
                 // of the quotient.
                 byte MaximumNumberOfSamplesBetweenTransmissions = (byte)(SettingsFile.DataNetAPISettings.MaximumNumberOfSamplesInDataPacket / NumberOfActiveSensors);
                 byte SelectedIndex = 0;
+                byte FirstNumberOfSamplesBetweenTransmissions = 1;
                 ArrayList TransmissionComboBoxList = new ArrayList();
                 // A DaqLink without GSM offers only two fixed choices: one sample per
                 // transmission, or the largest number that fits one packet.
@@ -77,6 +78,8 @@ namespace DataNetAPI
                             // just added.
                             if (LastNumberOfSamplesBetweenTransmissions == i)
                                 SelectedIndex = (byte)(TransmissionComboBoxList.Count - 1);
+                            if (TransmissionComboBoxList.Count == 1)
+                                FirstNumberOfSamplesBetweenTransmissions = i;
                         }
                         CurrentTimeBetweenTransmissions += TimeBetweenSamples;
                     }
@@ -84,7 +87,7 @@ namespace DataNetAPI
                 TimeBetweenTransmissionsComboBox.DataSource = TransmissionComboBoxList;
                 TimeBetweenTransmissionsComboBox.DisplayMember = "Name";
                 // An index of 0 and an index past the end are handled the same way. Both select
-                // the first entry and reset the stored count to 1.
+                // the first entry and set the stored count to that entry's count.
                 if (SelectedIndex < TimeBetweenTransmissionsComboBox.Items.Count && SelectedIndex > 0)
                 {
                     TimeBetweenTransmissionsComboBox.SelectedIndex = SelectedIndex;
@@ -92,7 +95,7 @@ namespace DataNetAPI
                 else
                 {
                     TimeBetweenTransmissionsComboBox.SelectedIndex = 0;
-                    LastNumberOfSamplesBetweenTransmissions = 1;
+                    LastNumberOfSamplesBetweenTransmissions = FirstNumberOfSamplesBetweenTransmissions;
                 }
             }
             else
