@@ -73,6 +73,8 @@ namespace Tests.AlarmsTests
                 BaseSettingsFile.BaseSettings.EmailSettings = LocalProfile();
                 Call("SensorAlarmStatusChangedEvent", logger.Device, SensorIndexEnum.Temperature, DateTime.Now, AlarmStatusEnum.InHighAlarm, 31.5f);
                 Assert.Contains("Dairy", WaitForMail(contact.Email));
+                // The logger's event list records the mail as sent to the contact.
+                Tests.DorbeRio.LoggerHost.WaitFor(() => logger.Device.EventList.OfType<EmailEventInformation>().Any(ev => ev.SuccessRecipientsString.Contains(contact.Email)));
             }
             finally { BaseSettingsFile.BaseSettings.EmailSettings = was; BaseSettingsFile.BaseSettings.ContactsInfoList.Remove(contact); }
         }

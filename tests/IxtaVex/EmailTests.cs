@@ -28,6 +28,8 @@ namespace Tests.IxtaVexTests
             Profile.From = "logger@localhost";
             Profile.Reload();
 
+            // A test mail to a mistyped address goes first: it must not hold up the queue.
+            Profile.SendTestEmail(new ContactInformation { Email = "ops.localhost" });
             Profile.SendTestEmail(new ContactInformation { Email = To });
 
             string Received = null;

@@ -22,9 +22,8 @@ namespace IxtaVex.Communication
         /// </summary>
         private List<EMailMessageInformation> EMailMessageInfoList = new List<EMailMessageInformation>();
         /// <summary>
-        /// Message being sent now. It is set by GetNexMessageInfo and cleared to null only in the
-        /// end-of-send handlers, so it can still hold an already removed entry after SendSmtpEmail
-        /// returns.
+        /// Message being sent now. It is set by GetNexMessageInfo and cleared to null once its
+        /// entry has been removed from the queue.
         /// </summary>
         private EMailMessageInformation CurrentEMailMessageInfo = null;
 
@@ -431,8 +430,8 @@ namespace IxtaVex.Communication
                     msg = new MessageStream();
                     foreach (ContactInformation ContactInfo in CurrentEMailMessageInfo.ContactList)
                     {
-                        // An invalid address throws here. The catch then resets the flag, but the
-                        // entry stays at the head of the queue and is retried on the next enqueue.
+                        // An invalid address throws here. The catch then resets the flag and
+                        // removes the entry from the queue.
                         msg.To.Add(new MailAddress(ContactInfo.Email));
                     }
                     msg.Charset = "UTF-8";
@@ -474,7 +473,17 @@ namespace IxtaVex.Communication
                     // entry is then removed below, whatever the result.
                     SendSmtpEmail();
 
-                    RemoveEMailMessageInfo(CurrentEMailMessageInfo);
+                    if (CurrentEMailMessageInfo != null)
+                    {
+                        RemoveEMailMessageInfo(CurrentEMailMessageInfo);
+                        CurrentEMailMessageInfo = null;
+                    }
+
+                    // Queued messages are sent in turn until the queue is empty.
+                    if (SendingEMails == false)
+                    {
+                        SendNextEMail(true);
+                    }
                 }
                 else
                 {
@@ -484,6 +493,11 @@ namespace IxtaVex.Communication
             catch (Exception ex)
             {
                 SendingEMails = false;
+                if (CurrentEMailMessageInfo != null)
+                {
+                    RemoveEMailMessageInfo(CurrentEMailMessageInfo);
+                    CurrentEMailMessageInfo = null;
+                }
                 if (SettingsFile.BaseSettings.PrintDEBUGMessages == true)
                 {
                     InfoMessageEvent(this, new InfoMessageEventArgs(SettingsFile.BaseSettings.GetString("MSG644") + ex.Message + " (" + ex.GetType().ToString() + ")\n", false));
@@ -547,30 +561,60 @@ namespace IxtaVex.Communication
             try
             {
                 smtp077.Send(msg077);
-                // The flag is reset only on success or in the general catch. After per-recipient
-                // failures, endEmailProcess resets it.
+                if (CurrentEMailMessageInfo.GenericDeviceInfo != null)
+                {
+                    String SuccessfullySentTo = "";
+                    foreach (MailAddress CurrentMailAddress in msg.To)
+                    {
+                        SuccessfullySentTo += CurrentMailAddress.Address + " ";
+                    }
+                    CurrentEMailMessageInfo.GenericDeviceInfo.EventList.Add(new EmailEventInformation(CurrentEMailMessageInfo.TextMessage, SuccessfullySentTo, ""));
+                    CurrentEMailMessageInfo.GenericDeviceInfo.NewDataWasAddedSinceLastSave = true;
+                }
+                // The flag is reset on success, after a busy retry or in the general catch. After
+                // per-recipient failures, endEmailProcess resets it.
                 SendingEMails = false;
             }
             catch (System.Net.Mail.SmtpFailedRecipientsException SmtpEx)
             {
+                String FailedRecipients = "";
+                String FailReasons = "";
+                List<String> BusyRecipients = new List<String>();
                 foreach (System.Net.Mail.SmtpFailedRecipientException RecEx in SmtpEx.InnerExceptions)
                 {
                     System.Net.Mail.SmtpStatusCode statusCode = RecEx.StatusCode;
                     if (statusCode == System.Net.Mail.SmtpStatusCode.MailboxBusy ||
                         statusCode == System.Net.Mail.SmtpStatusCode.MailboxUnavailable)
                     {
-                        // This blocks the calling thread for 5 seconds and then resends the whole
-                        // message to every recipient, once for each busy recipient. An exception
-                        // from this retry is not caught here.
-                        System.Threading.Thread.Sleep(5000);
-                        smtp077.Send(msg077);
+                        BusyRecipients.Add(RecEx.FailedRecipient);
                     }
                     else
                     {
-                        // Records the failure for one recipient and moves on to the next queued
-                        // message. This can run once per failed recipient.
-                        endEmailProcess(RecEx.FailedRecipient, RecEx.Message);
+                        FailedRecipients += ((FailedRecipients.Length > 0) ? "," : "") + RecEx.FailedRecipient;
+                        FailReasons += RecEx.Message + "\n";
                     }
+                }
+                if (BusyRecipients.Count > 0)
+                {
+                    // This blocks the calling thread for 5 seconds and then resends the message
+                    // once, only to the busy recipients. An exception from this retry is not
+                    // caught here.
+                    System.Threading.Thread.Sleep(5000);
+                    msg077.To.Clear();
+                    foreach (String BusyRecipient in BusyRecipients)
+                    {
+                        msg077.To.Add(BusyRecipient);
+                    }
+                    smtp077.Send(msg077);
+                }
+                if (FailedRecipients.Length > 0)
+                {
+                    // Records the failed recipients once and moves on to the next queued message.
+                    endEmailProcess(FailedRecipients, FailReasons);
+                }
+                else
+                {
+                    SendingEMails = false;
                 }
             }
             catch (Exception ex)
