@@ -235,7 +235,7 @@ namespace IxtaVex.Communication
                 Smtp.Server = Server;
                 Smtp.ServerPort = Port;
                 // A zero timeout is passed as is. Its meaning is decided by the Dart library.
-                Smtp.Timeout = 0;
+                Smtp.Timeout = TimeOut;
                 Smtp.Security = SSL ? Security.Auto : Dart.PowerTCP.Mail.Security.Never;
 
             }
