@@ -49,14 +49,14 @@ namespace IxtaVex.Communication
 
         public void SendEmail(EMailMessageInformation MsgInfo)
         {
-            if (!Active)
+            if (!Active || SelectedProfile == null)
                 return;
             this[SelectedIndex].SendEmail(MsgInfo);
         }
 
         public void SendEmail(GenericDevice DeviceInfo, string Subject, string TextMessage, List<BaseContactInformation> ContactList, List<string> Attachments, bool CheckIfContactWorks)
         {
-            if (!Active)
+            if (!Active || SelectedProfile == null)
                 return;
             this[SelectedIndex].SendEmail(DeviceInfo, Subject, TextMessage, ContactList, Attachments, CheckIfContactWorks);
         }
@@ -73,13 +73,13 @@ namespace IxtaVex.Communication
 
         private string GetBody(string comment, string sn)
         {
-            if (!Active)
+            if (!Active || SelectedProfile == null)
                 return string.Empty;
             return this[SelectedIndex].GetBody(new string[] { comment, sn });
         }
         private string GetSubject(string sn)
         {
-            if (!Active)
+            if (!Active || SelectedProfile == null)
                 return string.Empty;
             return this[SelectedIndex].GetSubject(new string[] { sn });
         }
@@ -218,6 +218,8 @@ namespace IxtaVex.Communication
         [System.Runtime.Serialization.OnDeserialized]
         public void OnDeserialization(System.Runtime.Serialization.StreamingContext ctxt)
         {
+            string selectedName = SelectedProfileName;
+
             // initialize all profiles
             foreach (EmailProfileInformation emailProfileInformation in this)
                 emailProfileInformation.Initialize();
@@ -228,6 +230,9 @@ namespace IxtaVex.Communication
             // add default accounts, replacing existing ones of the same name
             foreach (SMTPSettings smtpSettings in IxtaVex.Settings.SettingsFile.BaseSettings.SoftwareInfo.DefaultEmailAccounts)
                 ReplaceAdd(smtpSettings);
+
+            if (selectedName != null)
+                SelectedIndex = FindIndex(x => x.Name == selectedName);
         }
 
         #endregion
