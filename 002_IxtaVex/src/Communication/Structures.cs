@@ -451,9 +451,9 @@ namespace IxtaVex.Communication
 
         private void VerificationWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // A check that was cancelled and found nothing clears Address; assigning an empty
-            // string starts no new check.
-            if (e.Cancelled && !Verified)
+            // A check that was cancelled and found nothing clears Address when no newer address
+            // is waiting; assigning an empty string starts no new check.
+            if (e.Cancelled && !Verified && AddressesToVerify.Count == 0)
                 Address = string.Empty;
             if (AddressesToVerify.Count > 0)
                 VerificationWorker.RunWorkerAsync(AddressesToVerify.Dequeue());
