@@ -613,8 +613,9 @@ namespace IxtaVex.Communication
                     }
 
                
-                    // If all 25 receives were empty, ServerResponse is still Error and the loop
-                    // logs and tries again.
+                    // If all 25 receives were empty, the server has closed the connection and the
+                    // listener stops.
+                    if (TrimmedString == string.Empty) return;
                     switch (ServerResponse)
                     {
                         case ServerResponseEnum.Error:
@@ -701,7 +702,8 @@ namespace IxtaVex.Communication
                     PipeWorker.RunWorkerAsync(); //// start pipe worker
                     break;
                 case ServerResponseEnum.Reconnect:
-                    TryToReconnect();
+                    if (KeepConnectionAlive) TryToReconnect();
+                    else Connecting = false;
                     break;
                 default:
                     Connecting = false;
@@ -758,10 +760,10 @@ namespace IxtaVex.Communication
                         //// Blocking call, won't continue unless data received 
                         bytesRead = server.Receive(buffer);
                      
-                        // A zero-byte receive usually means the peer closed the socket; the loop
-                        // then retries until the worker is cancelled.
+                        // A zero-byte receive usually means the peer closed the socket; the pipe
+                        // then ends as a drop.
                         if (bytesRead == 0)
-                              continue;//So wait for the next command or for the port to be closed (device released)
+                              return;//The peer closed the connection
 
                         var Data = new byte[bytesRead];
                         Array.Copy(buffer, Data, bytesRead);
@@ -832,7 +834,7 @@ namespace IxtaVex.Communication
                     {
                         // A connect failure during cancellation leaves the worker immediately,
                         // skipping the retries.
-                        if (ConnectionWorker.CancellationPending) return;
+                        if (ConnectionWorker.CancellationPending) { Connecting = false; return; }
 
                         WriteToLog("@ConnectionWorker_DoWork " + wException1.Message);
                     }
@@ -845,7 +847,7 @@ namespace IxtaVex.Communication
                 //// Issent if finished on first try
                 if (server == null || server.Connected || retries <= 0) break;
 
-                if (ConnectionWorker.CancellationPending) return;
+                if (ConnectionWorker.CancellationPending) { Connecting = false; return; }
                 WriteToLog("Entering 5 sec sleep...");
 
                 System.Threading.Thread.Sleep(5000); //// 5 seconds
@@ -853,9 +855,9 @@ namespace IxtaVex.Communication
                 retries--;
             }
 
-            // Retries reaches 0 only when every pass failed; the message box blocks this
+            // Retries at 0 without a connection means every pass failed; the message box blocks this
             // background thread until it is dismissed, and then the exception ends the worker.
-            if (retries == 0)
+            if (retries == 0 && !server.Connected)
             {
                 Connecting = false;
                 var ErrorMSg = SettingsFile.BaseSettings.GetString("MSG1601") + Address + ":" + Port;
