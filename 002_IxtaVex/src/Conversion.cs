@@ -68,10 +68,10 @@ namespace IxtaVex
             Translations.Add("NodeInfoList", "DataNetDeviceInfoList");
             Translations.Add("Node", "Device");
             Translations.Add("TimeBetweenTransmissions", "NumberOfSamplesBetweenTransmissions");
+            Translations.Add("SensorUnit", "SensorUnit");
             Translations.Add("Unit", "Device");
             Translations.Add("Type", "DeviceType");
             Translations.Add("RunNodeAfterNodeIsFound", "RunDeviceWhenFound");
-            Translations.Add("SensorUnit", "SensorUnit");
             Translations.Add("SoundAlarmOnWarning", "IndicateAlarmOnPreAlarm");
 
             // upper case letters separate the words of a name
@@ -292,7 +292,13 @@ namespace IxtaVex
             TargetStr = TargetStr.Replace("_", "");
 
             foreach (KeyValuePair<string, string> Translation in Translations)
+            {
+                // An entry that maps a name to itself, such as "SensorUnit", keeps a name holding
+                // it from the entries after it, such as "Unit".
+                if (Translation.Key == Translation.Value && SourceStr.Contains(Translation.Key))
+                    break;
                 SourceStr = SourceStr.Replace(Translation.Key, Translation.Value);
+            }
 
             foreach (char c in Separators)
             {
@@ -378,7 +384,7 @@ namespace IxtaVex
                     {
                         try
                         {
-                            if (BestMatch != null)
+                            if (BestMark > BestMarkProp)
                                 DestinationType = BestMatch.FieldType;
                             else if (BestMatchProp != null)
                                 DestinationType = BestMatchProp.PropertyType;
