@@ -95,9 +95,9 @@ namespace IxtaVex
                 // placeholder plus 2 sensors (Count 3), the layout is date 0, time 1, sensors at 2
                 // to 5, and the comment at 2 + 2*2 = 6.
                 int iCommentCol = 2 + 2 * (PlotInfoArray.Count - 1);
-                // The comment column is only shown when timestamps are enabled and every sensor
-                // comes from the same logger object, which is compared by reference.
-                if (PlotInfoArray[1].LoggerInfo.TimeStampEnabled)
+                // The comment column is only shown outside bar graph mode, when timestamps are
+                // enabled and every sensor comes from the same logger object, which is compared by reference.
+                if (PlotInfoArray[1].LoggerInfo.TimeStampEnabled && !this.BarGraphMode)
                 {
                     ShowCommentColumn = true;
                     for (int i = 2; i < PlotInfoArray.Count; i++)
