@@ -97,7 +97,7 @@ namespace IxtaVex
                     // moves j on.
                     if (SourceSetupInfoList[i].SetupTime < DeviceSetupInfoList[j].SetupTime)
                     {
-                        DeviceSetupInfoList.Insert(j + 1, SourceSetupInfoList[i]);
+                        DeviceSetupInfoList.Insert(j, SourceSetupInfoList[i]);
 
                         i++;
                         j++;
@@ -234,7 +234,7 @@ namespace IxtaVex
                     // its settings differ.
                     if (SourceSetupInfoList[i].SetupTime < SensorSetupInfoList[j].SetupTime)
                     {
-                        SensorSetupInfoList.Insert(j + 1, SourceSetupInfoList[i]);
+                        SensorSetupInfoList.Insert(j, SourceSetupInfoList[i]);
 
                         i++;
                         j++;
