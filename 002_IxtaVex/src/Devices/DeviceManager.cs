@@ -169,9 +169,13 @@ namespace IxtaVex.Devices
         {
             get
             {
-                // DeviceCount assigns nothing to GetDeviceList here; it uses whatever list
-                // delegate the last Get or Find call cached, and throws if neither has run yet.
-                return GetDeviceList().Count;
+                // DeviceCount sums the lists of every subscribed module; with no subscribers it is
+                // zero.
+                int Total = 0;
+                if (GetDeviceListEvent != null)
+                    foreach (Delegate d in GetDeviceListEvent.GetInvocationList())
+                        Total += ((GetDeviceListDelegate)d)().Count;
+                return Total;
             }
         }
 
@@ -563,17 +567,17 @@ namespace IxtaVex.Devices
             // through to NotSupportedException. A null Parameter throws on GetType before any
             // check.
             if (Parameter.GetType() == typeof (UInt16))
-                return FindDevices<TType>((UInt16) Parameter)[0];
+                return FindDevices<TType>((UInt16) Parameter).FirstOrDefault();
             
             if (Parameter.GetType() == typeof (UInt64))
-                return FindDevices<TType>((UInt64) Parameter)[0];
+                return FindDevices<TType>((UInt64) Parameter).FirstOrDefault();
             
             if (Parameter is Enum)
-                return FindDevices<TType>((Enum) Parameter)[0];
+                return FindDevices<TType>((Enum) Parameter).FirstOrDefault();
 
             
             if (Parameter.GetType() == typeof(UInt32))
-                return FindDevices<TType>((UInt32)Parameter)[0];
+                return FindDevices<TType>((UInt32)Parameter).FirstOrDefault();
             throw new NotSupportedException("FindDevice");
         }
 
@@ -614,7 +618,7 @@ namespace IxtaVex.Devices
             }
 
             // When nothing matches, the result is a one-element array holding null rather than an
-            // empty array, so FindDevice's [0] indexing returns null instead of throwing. Callers
+            // empty array, so indexing [0] on it returns null instead of throwing. Callers
             // of Find must check the element, not the length.
             TType[] Result = TmpList.OfType<TType>().ToArray();
             if (Result.Length == 0)
