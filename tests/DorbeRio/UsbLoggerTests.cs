@@ -242,6 +242,11 @@ namespace Tests.DorbeRio
                     if (d.NewDataWasAddedSinceLastSave)
                         d.SaveDataFile();
                 Assert.True(File.Exists(stored));
+                // Run again that day and downloaded anew, the logger's samples join those the day's file holds (read back as File>Open does).
+                ((SimulatedPicoLite)logger).Load(first.AddMinutes(5), new[] { 1.5, 2.5, 3.5 });
+                device.DownloadAnew();
+                LoggerHost.WaitFor(() => device.SensorInfoList[0].SampleTimeArray.Contains(first.AddMinutes(35)) && !device.Downloading);
+                Assert.Equal(7, host.OnUi(() => device.LoadDataFromTo(first.AddHours(-1), first.AddHours(2))).SensorInfoList[0].SampleTimeArray.Count);
             }
             finally { UsbBus.Unplug(logger.UID); }
         }

@@ -1556,6 +1556,7 @@ namespace IxtaVex.Devices
               else
               {
                 ++FirstIndexToBeSerialized;
+                --i;
               }
             }
           }
@@ -1633,6 +1634,8 @@ namespace IxtaVex.Devices
               }
               else
               {
+                if (sensorItem.SerializedTimeStampArray[TimeStampToSerializeIndex].Time < SensorInfo.TimeStampArray[i].Time)
+                  --i;
                 ++TimeStampToSerializeIndex;
               }
             }
@@ -1771,7 +1774,7 @@ namespace IxtaVex.Devices
         }
         catch (Exception DataFileException)
         {
-          WriteToLog("Error on saving data file" + GetExceptionDetailedInformationString(DataFileException) + "\nInnerException: " + GetExceptionDetailedInformationString(DataFileException.InnerException));
+          WriteToLog("Error on saving data file" + GetExceptionDetailedInformationString(DataFileException) + "\nInnerException: " + (DataFileException.InnerException != null ? GetExceptionDetailedInformationString(DataFileException.InnerException) : ""));
           ErrorString = "ERROR SaveDataFile\n" + DataFileException.Message + "\n";
           return false;
         }
