@@ -114,9 +114,12 @@ namespace IxtaVex.Devices
          {
             Object matches = FindAll(delegate(T DeviceInfo)
             {
-               // This cast requires the property to be a string. For a numeric property it throws,
-               // and the method returns null instead of an array.
-               return Value == (string)typeof(GenericLogger).GetProperty(PropertyMatch.PropertyMatchStr[(int)MatchType]).GetValue(DeviceInfo, null);
+               // Non-logger devices never match. Property values are compared through their string
+               // form, so numeric properties compare via ToString.
+               if (!(DeviceInfo is GenericLogger))
+                  return false;
+               object AA = typeof(GenericLogger).GetProperty(PropertyMatch.PropertyMatchStr[(int)MatchType]).GetValue(DeviceInfo, null);
+               return Value == (AA == null ? null : AA.ToString());
             });
             return ((List<T>)matches).OfType<GenericLogger>().ToArray();
          }
