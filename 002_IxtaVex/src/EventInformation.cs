@@ -562,7 +562,7 @@ namespace IxtaVex
                     string EventsFileName = EventsPath + GetFileName(EventsDateTime);
                     using( IO eFile = new IO(EventsFileName, false))
                     {
-                        GeneralEventInformationList = eFile.DecryptAndDeserialize<EventInformationList>();
+                        SettingsFile.BaseSettings.GeneralEventInformationList = eFile.DecryptAndDeserialize<EventInformationList>();
                     }
                 }
             }
