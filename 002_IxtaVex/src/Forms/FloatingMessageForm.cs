@@ -90,7 +90,8 @@ namespace IxtaVex.Forms
                 // The "InvokeRequired" test checks if the called function was
                 //  called by the message loop.  If not, it calls this function
                 //  again the proper way.
-                if (MessageForm.InvokeRequired)
+                Control invoker = (MessageForm.IsHandleCreated || Application.OpenForms.Count == 0) ? (Control)MessageForm : Application.OpenForms[0];
+                if (invoker.InvokeRequired)
                 {
                     // If this process was called from any thread, other than the
                     //  form's thread (which is signified by checking
@@ -98,7 +99,7 @@ namespace IxtaVex.Forms
                     //  Note: ShowMessageCallback is a delegate, which calls the process again.
                     ShowMessageCallback slm = new ShowMessageCallback(ShowMessage);
                     // Invoke blocks the caller until the UI thread has shown the message.
-                    MessageForm.Invoke(slm, new object[] { MessageText, AutoCloseFormTimeout });
+                    invoker.Invoke(slm, new object[] { MessageText, AutoCloseFormTimeout });
                 }
                 else
                 {
