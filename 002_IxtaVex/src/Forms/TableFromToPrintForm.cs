@@ -74,6 +74,7 @@ namespace IxtaVex.Forms
             if (FromDateTimePicker.Value > ToDateTimePicker.Value)
             {
                 MessageBox.Show(SettingsFile.BaseSettings.GetString("MSG420"), SettingsFile.BaseSettings.ProductName);
+                DialogResult = DialogResult.None;
                 return;
             }
             DialogResult = DialogResult.OK;
