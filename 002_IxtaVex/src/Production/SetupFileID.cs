@@ -35,7 +35,7 @@ namespace IxtaVex.Production
         {
             if (DeviceTypeName.Contains("65535K"))
             {
-                return FirmwareVersion == other.FirmwareVersion && DeviceTypeName.Replace("65535K", "") == other.DeviceTypeName.Replace("32K", "").Replace("8K", "");
+                return FirmwareVersion == other.FirmwareVersion && DeviceTypeName.Replace("65535K", "") == other.DeviceTypeName.Replace("65535K", "").Replace("32K", "").Replace("8K", "");
             }
             else
             {
