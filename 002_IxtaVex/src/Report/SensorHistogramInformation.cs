@@ -37,10 +37,9 @@ namespace IxtaVex.Report
                 EndValue = SystemSensorInfo.SensorMaximum;
             }
             // The bin width is 5% of the sensor range, which gives 20 bins. It is computed from
-            // the Celsius limits even when the start and end values are converted to Fahrenheit,
-            // so in Fahrenheit mode the bins cover only 5/9 of the 5% span. For example, a range
+            // the start and end values, so it uses the same units as they do. For example, a range
             // of -40 to 85 gives a width of 6.25.
-            BinWidth = (float)(((SystemSensorInfo.SensorMaximum - SystemSensorInfo.SensorMinimum) * (0.05)));
+            BinWidth = (float)(((EndValue - StartValue) * (0.05)));
         }
     }
 }
