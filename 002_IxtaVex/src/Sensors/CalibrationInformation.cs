@@ -127,7 +127,7 @@ namespace IxtaVex.Sensors
             if (Parent.Supports3PointCalibration)
                 return SensorValue;
             else
-                return SensorValue;
+                return (SensorValue - Offset) / Gain;
         }
 
         /// <summary>
