@@ -901,10 +901,13 @@ namespace IxtaVex.Settings
                         // BeginInvoke runs the handlers asynchronously on a thread-pool thread,
                         // and its result is never collected with EndInvoke, so exceptions in the
                         // handlers are not seen here. Delegate BeginInvoke requires a single
-                        // target, so it throws if more than one handler is subscribed.
+                        // target, so each subscribed handler is started on its own.
                         if (this.ScanFor0xEA60Event != null)
                         {
-                            this.ScanFor0xEA60Event.BeginInvoke(null, null);
+                            foreach (ScanFor0xEA60Delegate handler in this.ScanFor0xEA60Event.GetInvocationList())
+                            {
+                                handler.BeginInvoke(null, null);
+                            }
                         }
                     }
 
@@ -1255,7 +1258,7 @@ namespace IxtaVex.Settings
 						// DateTimeFormat is rebuilt from DateFormat and TimeFormat, so the
 						// "DateTimeFormat" value read from the file is overwritten. For example
 						// "dd-MM-yy" and "HH:mm:ss" give "dd-MM-yy HH:mm:ss".
-						this.SetDateTimeFormat();
+						SettingsFile.BaseSettings.SetDateTimeFormat();
 
 						// The data folder is created only when PromptLocateFolder is set. Reading
 						// DataFilesFolderPath goes through GetFile, which may itself create the
@@ -1271,8 +1274,8 @@ namespace IxtaVex.Settings
 
 						// Contacts loaded with an ID below 1 get a new ID here, so that
 						// GetRealContactList can match them by ContactID.
-						this.InitializeContactsInfoList();
-						this.InitializeGroupContactsInfoList();
+						SettingsFile.BaseSettings.InitializeContactsInfoList();
+						SettingsFile.BaseSettings.InitializeGroupContactsInfoList();
                     }
 
 					/// <summary>
@@ -1325,9 +1328,8 @@ namespace IxtaVex.Settings
 
 							info.AddValue("BoomerangEnabled", this.BoomerangEnabled, typeof(bool));
 
-							// The value is written through the TimeZoneId getter, so when UTC0 is
-							// false the UTC zone id is saved instead of the selected zone.
-							info.AddValue("TimeZoneId", this.TimeZoneId, typeof(string));
+							// The selected zone is written from the field, whatever UTC0 holds.
+							info.AddValue("TimeZoneId", this._TimeZoneId, typeof(string));
 
 							// Reading these paths can open a folder dialog or create a directory
 							// while saving.
