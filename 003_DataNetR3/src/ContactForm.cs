@@ -125,6 +125,12 @@ namespace DataNetR3
                 return;
             }
 
+            if (this.VacationCheckBox.Checked && this.VacationFromDateTimePicker.Value > this.VacationToDateTimePicker.Value)
+            {
+                MessageBox.Show(SettingsFile.BaseSettings.GetString("MSG698"), SettingsFile.BaseSettings.ProductName);
+                return;
+            }
+
             ContactInfo.Name = NameTextBox.Text;
             ContactInfo.Title = this.TitleTextBox.Text;
             ContactInfo.PhoneNumber = PhoneNumberTextBox.Text;
@@ -133,8 +139,8 @@ namespace DataNetR3
             ContactInfo.StopWorkingTime = StopWorkingDateTimePicker.Value;
             if (this.VacationCheckBox.Checked)
             {
-                // Name, title, phone, e-mail and working hours are already copied into ContactInfo
-                // when this check returns early.
+                // The dates were checked before anything was copied into ContactInfo, so this
+                // check does not return early.
                 if (this.VacationFromDateTimePicker.Value > this.VacationToDateTimePicker.Value)
                 {
                     MessageBox.Show(SettingsFile.BaseSettings.GetString("MSG698"), SettingsFile.BaseSettings.ProductName);

@@ -34,7 +34,7 @@ namespace Tests.AlarmsTests
             return received;
         }
 
-        /// <summary>E1: a contact added through the contacts form is listed, an empty name is refused by the form's check, and the contact is deleted again.</summary>
+        /// <summary>E1: a contact added through the contacts form is listed, an empty name is refused by the form's check, a cancelled edit changes nothing, and the contact is deleted again.</summary>
         [Fact]
         public void ContactIsAddedAfterEmptyNameIsRefusedAndIsRemoved()
         {
@@ -59,6 +59,15 @@ namespace Tests.AlarmsTests
                     grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == name).Selected = true;
                     return 0;
                 });
+                // An edit refused for its vacation dates (from after to) and then cancelled leaves the contact as it was.
+                Click(form, "EditContactButton");
+                LoggerHost.WaitFor(() => (contact = host.OnUi(() => Application.OpenForms.OfType<ContactForm>().FirstOrDefault(c => c.Visible))) != null);
+                host.OnUi(() => { Find(contact, "NameTextBox").Text = "X" + name; ((CheckBox)Find(contact, "VacationCheckBox")).Checked = true; ((DateTimePicker)Find(contact, "VacationFromDateTimePicker")).Value = DateTime.Today.AddDays(1); return 0; });
+                Click(contact, "FormOKButton");
+                host.Answer(DialogResult.OK);
+                Click(contact, "FormCancelButton");
+                LoggerHost.WaitFor(() => !host.OnUi(() => contact.Visible));
+                Assert.Contains(BaseSettingsFile.BaseSettings.ContactsInfoList, c => c.Name == name);
                 Click(form, "RemoveContactButton");
                 host.Answer(DialogResult.Yes);
                 LoggerHost.WaitFor(() => !BaseSettingsFile.BaseSettings.ContactsInfoList.Any(c => c.Name == name));
