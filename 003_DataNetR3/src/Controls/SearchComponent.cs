@@ -124,7 +124,7 @@ namespace DataNetR3.Controls
                 // Clears the previous results before the new search so they do not mix with the
                 // new ones.
                 Results.Clear();
-                SettingsFile.BaseSettings.SearchMechanism.InvokeSearch(SearchString, CurrentSearchCode);
+                SettingsFile.BaseSettings.SearchMechanism.InvokeSearch(e.Argument as string, CurrentSearchCode);
             }
         }
         /// <summary>
@@ -274,7 +274,7 @@ namespace DataNetR3.Controls
             // The search runs off the UI thread so typing is not blocked while it starts.
             BackgroundWorker BW = new BackgroundWorker();
             BW.DoWork += InvokeSearchBW_DoWork;
-            BW.RunWorkerAsync();
+            BW.RunWorkerAsync(SearchString);
         }
 
 
