@@ -232,8 +232,13 @@ namespace DataNetR3
         /// <param name="e"></param>
         private void RestoreToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Restore asks only for the password before opening the dialog.
+            // Restore asks for the password and then also the privilege check. Either failure
+            // returns before the dialog opens.
             if (!CheckPassword())
+            {
+                return;
+            }
+            else if (!Privileges.CheckPrivileges(this, Restart, false))
             {
                 return;
             }
@@ -507,7 +512,7 @@ namespace DataNetR3
 
             if (checkedState)
             {
-                var value = this.Tag as AutosetupFileInfo;
+                var value = item.Tag as AutosetupFileInfo;
                 autosetupInfoWindow = new AutosetupInfoWindow(this, (value == null) ? string.Empty : value.ToString());
                 // Progress from AutosetupCheck goes to the newly created window, replacing the
                 // delegate that pointed at the closed one.
