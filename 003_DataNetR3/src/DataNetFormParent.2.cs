@@ -458,16 +458,16 @@ namespace DataNetR3
 					}
 					if (!DirectoryDestinationInfo.Exists)
 						DirectoryDestinationInfo.Create();
-					// Only files inside first-level subdirectories are copied. Files at the top of
-					// the source folder and deeper subdirectories are not copied, yet Delete(true)
-					// removes the whole source tree.
+					// The whole source tree, top-level files and nested subdirectories included, is
+					// copied before Delete(true) removes it.
+					foreach (FileInfo file in DirectoryToCopyInfo.GetFiles())
+					{
+						file.CopyTo(DirectoryDestinationInfo.FullName + "\\" + file.Name, true);
+					}
 					foreach (DirectoryInfo sourceSubdirectory in DirectoryToCopyInfo.GetDirectories())
 					{
 						DirectoryInfo destinationSubdirectory = DirectoryDestinationInfo.CreateSubdirectory(sourceSubdirectory.Name);
-						foreach (FileInfo file in sourceSubdirectory.GetFiles())
-						{
-							file.CopyTo(destinationSubdirectory.FullName + "\\" + file.Name, true);
-						}
+						CopyReportsDirectory(sourceSubdirectory, destinationSubdirectory);
 					}
 					// The stored path is switched before the source is deleted. If the delete
 					// fails, the catch sees the two paths as equal and shows MSG1222 without
@@ -489,6 +489,18 @@ namespace DataNetR3
 					ReportsInfoFile.DataNetReportsInfoFile.NewReportsFolderPath = ReportsInfoFile.DataNetReportsInfoFile.ReportsFolderPath;
 					MessageBox.Show(this, SettingsFile.BaseSettings.GetString("MSG1223") + error.Message, SettingsFile.BaseSettings.ProductName);
 				}
+			}
+		}
+
+		private void CopyReportsDirectory(DirectoryInfo source, DirectoryInfo destination)
+		{
+			foreach (FileInfo file in source.GetFiles())
+			{
+				file.CopyTo(destination.FullName + "\\" + file.Name, true);
+			}
+			foreach (DirectoryInfo sourceSubdirectory in source.GetDirectories())
+			{
+				CopyReportsDirectory(sourceSubdirectory, destination.CreateSubdirectory(sourceSubdirectory.Name));
 			}
 		}
 
