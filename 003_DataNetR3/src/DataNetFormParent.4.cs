@@ -383,7 +383,7 @@ namespace DataNetR3
 
                 // Redraw the sensors of every running logger now, since the sensor view may have
                 // been hidden while readings came in.
-                foreach (GenericLogger di in SettingsFile.BaseSettings.DeviceInfoList)
+                foreach (GenericLogger di in SettingsFile.BaseSettings.DeviceInfoList.Get<GenericLogger>())
                 {
                     if (di.StatusRun)
                     {
