@@ -816,9 +816,9 @@ namespace DataNetR3
                         if (Header.Type == IxtaVex.Communication.Structures.DeviceType.DBT_DEVTYP_PORT)
                         {
                             // The port name is a null-terminated UTF-16 string that starts right
-                            // after the fixed part of the port broadcast structure. Casting the
-                            // pointer to int truncates it in a 64-bit process.
-                            string PortName = Marshal.PtrToStringUni((System.IntPtr)((int)aMessage.LParam + Marshal.SizeOf(typeof(IxtaVex.Communication.Structures.DEV_BROADCAST_PORT_Fixed))));
+                            // after the fixed part of the port broadcast structure. The pointer
+                            // is offset as a 64-bit value so it stays whole in a 64-bit process.
+                            string PortName = Marshal.PtrToStringUni(new System.IntPtr(aMessage.LParam.ToInt64() + Marshal.SizeOf(typeof(IxtaVex.Communication.Structures.DEV_BROADCAST_PORT_Fixed))));
                             if (wParam == IxtaVex.Communication.Structures.DeviceEvent.DBT_DEVICEARRIVAL)
                             {
                                 // Port names are compared in lower case against "com" plus the
