@@ -96,6 +96,7 @@ namespace DataNetR3
                     WriteToLog("ERROR SaveProjectFile \n" + ex.Message + "\n");
                     MessageBox.Show("ERROR SaveProjectFile\n" + ex.Message, SettingsFile.BaseSettings.ProductName);
                 }
+                throw;
             }
         }
         /// <summary>
