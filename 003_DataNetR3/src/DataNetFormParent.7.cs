@@ -666,9 +666,7 @@ namespace DataNetR3
 			try
 			{
 				menuStrip.ResetText();
-				MessageBox.Show("");
 				menuStrip.Refresh();
-				MessageBox.Show("");
 				menuStrip.Refresh();
 			}
 			catch (Exception ex)
