@@ -593,7 +593,8 @@ namespace DataNetR3
 			else
 			{
 				UpdateMenuByOnlineDeviceCount();
-				SensorViewChildForm.UpdateButtonsMode();
+				if(SensorViewChildForm != null)
+					SensorViewChildForm.UpdateButtonsMode();
 			}
 
 		}
