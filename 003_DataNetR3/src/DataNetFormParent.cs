@@ -299,8 +299,8 @@ namespace DataNetR3
                 // The handlers are looked up by name among private instance methods. Renaming
                 // DeviceWasFound or RemoveDevice makes GetMethod return null. Changing their
                 // signature away from GenericDeviceMethodDelegate makes CreateDelegate throw.
-                // Either way the outer catch swallows it and the rest of the constructor never
-                // runs.
+                // Either way the outer catch shows it and ends the start, and the rest of the
+                // constructor never runs.
                 DeviceAddedMethod = typeof(DataNetFormParent).GetMethod("DeviceWasFound", BindingFlags.NonPublic | BindingFlags.Instance);
                 DeviceRemovedMethod = typeof(DataNetFormParent).GetMethod("RemoveDevice", BindingFlags.NonPublic | BindingFlags.Instance);
 
@@ -432,10 +432,8 @@ namespace DataNetR3
             }
             catch (Exception ex)
             {
-                if (SettingsFile.BaseSettings.PrintDEBUGMessages)
-                {
-                    MessageBox.Show("ERROR DataNetFormParent\n" + ex.Message, SettingsFile.BaseSettings.ProductName);
-                }
+                ExitNow = true;
+                MessageBox.Show("ERROR DataNetFormParent\n" + ex.Message, SettingsFile.BaseSettings.ProductName);
             }
         }
         /// <summary>
