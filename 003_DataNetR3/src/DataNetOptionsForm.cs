@@ -189,6 +189,7 @@ namespace DataNetR3
 
             this.InitializeSMSSettings();
             this.AutomaticDownloadCheckBox.Checked = SettingsFile.DataNetAPISettings.AutomaticDownloadOnStartup;
+            this.BoomerangCheckBox.Checked = SettingsFile.BaseSettings.BoomerangEnabled;
 
             if (SettingsFile.BaseSettings.ProductionMode)
             {
@@ -354,7 +355,7 @@ namespace DataNetR3
             {
                 foreach (SensorInformation SensorInfo in LoggerInfo.SensorInfoList)
                 {
-                    if (SensorInfo.SensorType == SensorType)
+                    if (SensorInfo != null && SensorInfo.SensorType == SensorType)
                     {
                         SensorInfo.FormatString = NewFormatString;
                     }
@@ -1200,6 +1201,7 @@ namespace DataNetR3
             if (EP.ShowDialog(this) == DialogResult.OK)
             {
                 SettingsFile.BaseSettings.EmailSettings.Update(EP.EmailProfiles, EP.SelectedProfile);
+                this.EMailSettingsWereChanged = true;
                 this.RefreshEmailComboBox();
             }
         }

@@ -11,13 +11,14 @@ namespace Tests.DataNetR3Tests
     {
         // A9: Tools>Options: the decimal places chosen for the sensor shown are used for that sensor's
         // values at once, saved with the settings, and read back and used when the settings are loaded again as at the start.
-        // The settings loaded first come from a run that knew fewer sensors.
+        // The settings loaded first come from a run that knew fewer sensors. The Boomerang setting, left alone, stays on.
         [Fact]
         public void OptionsDecimalPlacesAreUsedSavedAndReloaded()
         {
             App.Run(m =>
             {
                 SettingsFile.BaseSettings.SensorSettingsArray.RemoveRange(1, SettingsFile.BaseSettings.SensorSettingsArray.Count - 1);
+                SettingsFile.BaseSettings.BoomerangEnabled = true;
                 SettingsFile.BaseSettings.SaveSettings();
                 SettingsFile.BaseSettings.LoadSettings();
                 return 0;
@@ -33,6 +34,7 @@ namespace Tests.DataNetR3Tests
             });
             App.Click("optionsToolStripMenuItem_Click");
             Assert.NotNull(sensor);
+            Assert.True(SettingsFile.BaseSettings.BoomerangEnabled);
             Assert.Equal((12.34567).ToString("f" + chosen), (12.34567).ToString(SensorInformation.SystemSensorInfoList.Single(s => s.SensorType == sensor.SensorType).FormatString));
 
             // Saved as the save timer does, changed in memory, then loaded again from the file.
