@@ -493,9 +493,9 @@ namespace DataNetR3
             float Min = PlotInfo.SensorInfo.SampleValueArray.Min();
             float Max = PlotInfo.SensorInfo.SampleValueArray.Max();
             float Average = PlotInfo.SensorInfo.SampleValueArray.Average();
-            // A spike is any sample at or above twice the average. With a zero or negative average
-            // almost every sample counts. An empty list makes Min, Max and Average throw.
-            if (Max >= (Average * 2))
+            // A spike is any sample at or above twice the average. A zero or negative average
+            // removes nothing. An empty list makes Min, Max and Average throw.
+            if (Average > 0 && Max >= (Average * 2))
             {
                 List<int> IndexOfSpikeList = new List<int>();
                 for (int i = 0; i < PlotInfo.SensorInfo.SampleValueArray.Count; i++)
