@@ -443,10 +443,13 @@ namespace DataNetR3
             }
 
             // Process Samples
-            Int32 NumberDataPoints = FoundPlotInfo.SensorInfo.ProcessedSampleTimeArray.Count;
+            Int32 NumberDataPoints = (FoundPlotInfo.SensorInfo.SensorInput == (Int16)ChInputTypeEnum.HISTOGRAM &&
+                                      FoundPlotInfo.SensorInfo.HistogramInfo != null) ?
+               FoundPlotInfo.SensorInfo.HistogramInfo.SampleXArray.Count :
+               FoundPlotInfo.SensorInfo.ProcessedSampleTimeArray.Count;
             if (NumberDataPoints > 0)
             {
-               // The arrays are resized to the processed sample count first, so the plot does not
+               // The arrays are resized to the number of data points first, so the plot does not
                // keep values left from an earlier, longer data set.
                FoundPlotInfo.ResizeArrays(NumberDataPoints);
                FoundPlotInfo.MinimumSample = double.MaxValue;
