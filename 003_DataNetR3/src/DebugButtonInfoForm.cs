@@ -38,17 +38,20 @@ namespace DataNetR3
 
         private void FormOKButton_Click(object sender, EventArgs e)
         {
+            byte opCode;
             if (NameTextBox.Text == "")
                 MessageBox.Show(SettingsFile.BaseSettings.GetString("MSG622"), SettingsFile.BaseSettings.ProductName);
             else if (OpCodeTextBox.Text == "")
+                MessageBox.Show(SettingsFile.BaseSettings.GetString("MSG623"), SettingsFile.BaseSettings.ProductName);
+            else if (!byte.TryParse(OpCodeTextBox.Text, NumberStyles.HexNumber, null, out opCode))
                 MessageBox.Show(SettingsFile.BaseSettings.GetString("MSG623"), SettingsFile.BaseSettings.ProductName);
             else if (ParametersTextBox.Text.Length % 2 != 0)
                 MessageBox.Show(SettingsFile.BaseSettings.GetString("MSG624"), SettingsFile.BaseSettings.ProductName);
             else
             {
                 DebugButtonInfo.Name = NameTextBox.Text;
-                // Accepts 0 to FF. Non-hex text, or a value above FF, makes byte.Parse throw.
-                DebugButtonInfo.OPCode = byte.Parse(OpCodeTextBox.Text, NumberStyles.HexNumber);
+                // Accepts 0 to FF. Non-hex text, or a value above FF, is rejected above.
+                DebugButtonInfo.OPCode = opCode;
                 DebugButtonInfo.ParametersString = ParametersTextBox.Text;
                 this.DialogResult = DialogResult.OK;
                 this.Close();
