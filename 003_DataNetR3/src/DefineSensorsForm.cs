@@ -405,7 +405,7 @@
               // pending field values are stored before the new one is added.
               if (CurrentSelectedSensorIndex < 0)
                   CurrentSelectedSensorIndex = 0;
-              else
+              else if (!SaveButton.Enabled)
                   CalculateSensorStartStep(CurrentSelectedSensorIndex);
 
               NewSensorInfo = new SystemSensorInformation();
@@ -574,16 +574,22 @@
           // *************************************************************
           public void CalculateDecimalPointLocation(SensorInformation SensorInfo)
           {
-              // This indexes by the list box selection and not by the sensor passed in. The two
-              // agree only while the selected row is the sensor being calculated.
-              SensorInfo.DefinedSensorDecimalPointLocation = DefinedSensorList[DefinedSensorListBox.SelectedIndex].NumberOfDecimalPlaces;
+              // This indexes by the sensor passed in, and falls back to the list box selection
+              // when that sensor is not in the defined list.
+              int SensorIndex = DefinedSensorList.FindIndex(delegate(SystemSensorInformation CurrentSensorInfo)
+              {
+                  return (object)CurrentSensorInfo == (object)SensorInfo;
+              });
+              if (SensorIndex < 0)
+                  SensorIndex = DefinedSensorListBox.SelectedIndex;
+              SensorInfo.DefinedSensorDecimalPointLocation = DefinedSensorList[SensorIndex].NumberOfDecimalPlaces;
               SensorInfo.SortOutMinMax();
 
               // Base channels do not have predefined alarms
               if ((int)SensorInfo.SensorType > 15)
               {
-                  DefinedSensorList[DefinedSensorListBox.SelectedIndex].LowAlarmValue = SensorInfo.SensorMinimum;
-                  DefinedSensorList[DefinedSensorListBox.SelectedIndex].HighAlarmValue = SensorInfo.SensorMaximum;
+                  DefinedSensorList[SensorIndex].LowAlarmValue = SensorInfo.SensorMinimum;
+                  DefinedSensorList[SensorIndex].HighAlarmValue = SensorInfo.SensorMaximum;
               }
           }
 
