@@ -619,9 +619,9 @@ namespace DataNetR3.Dialogs
             RemoveUSBDriveControl();
 
             var Drive = (System.IO.DriveInfo)Item.Tag;
-            // After a pick from the drive list, backup and restore both use the backup folder on
-            // that drive, not its root as in the single-drive case.
-            string RestorePath = Drive.RootDirectory.FullName + IxtaVex.Settings.SettingsFile.BackupDestinationFolder;
+            // After a pick from the drive list, backup and restore both use the root of that
+            // drive, as in the single-drive case.
+            string RestorePath = Drive.RootDirectory.FullName;
             // Check Operation state (Restore or Backup)
             switch (BackupRestore)
             {
@@ -793,6 +793,12 @@ namespace DataNetR3.Dialogs
                 // First, handle the case where an exception was thrown.
                 if (e.Error != null)
                 {
+                    ToggleProcessingMode(ProgressState.Failed, e.Error.Message);
+                    return;
+                }
+                if (e.Result is bool && !(bool)e.Result)
+                {
+                    ToggleProcessingMode(ProgressState.Failed, SettingsFile.BaseSettings.GetString("MSG1964"));
                     return;
                 }
                 ToggleProcessingMode(ProgressState.Done);                
