@@ -133,7 +133,7 @@ namespace DataNetR3.Dialogs
             // adding produce no extra audit entries.
             bool profileAdded = CFRActionsInfoList.Where(ActionInfo => ((ActionInfo.Details == EDIT_PROFILE || ActionInfo.Details == ADD_PROFILE) && (ActionInfo.Tag as EmailProfileInformation).Equals(emailProfileInfo)))
                                                   .Count() > 0;
-            if (!profileAdded)
+            if (!profileAdded && emailProfileInfo != null)
             {
                 // CFR
                 ActionInformation actionInfo = new ActionInformation(this, DataBaseActions.AddEmailProfile);
