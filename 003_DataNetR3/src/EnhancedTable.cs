@@ -331,7 +331,12 @@ namespace DataNetR3
 
             if (ShowTimeStampsSamplesOnly == true)
             {
-                this.VerticalScrollBar.Maximum = MaximumNumberOfRows = ColumnInfoArray[0].SensorInfo.TimeStampArray.Count;
+                MaximumNumberOfRows = 0;
+                foreach (ColumnInformation tmpColumnInfo in ColumnInfoArray)
+                {
+                    MaximumNumberOfRows = Math.Max(MaximumNumberOfRows, tmpColumnInfo.SensorInfo.TimeStampArray.Count);
+                }
+                this.VerticalScrollBar.Maximum = MaximumNumberOfRows;
                 return;
             }
 
@@ -571,9 +576,9 @@ namespace DataNetR3
                                 NumberOfStampIndex = StartRowNumber + RowIndex;
                                 RowTime = tmpColumnInfo.SensorInfo.TimeStampArray[NumberOfStampIndex].Time;
                                 // In time-stamp mode, the sample value is looked up by the stamp's
-                                // time in the processed sample list. It stays -1 if no sample has
+                                // time in the sync time list. It stays -1 if no entry has
                                 // that exact time.
-                                SyncSampleIndex = tmpColumnInfo.SensorInfo.ProcessedSampleTimeArray.FindIndex((tmpSampleTime) => tmpSampleTime == RowTime);
+                                SyncSampleIndex = tmpColumnInfo.SyncSampleTimeArray.FindIndex((tmpSampleTime) => tmpSampleTime == RowTime);
                             }
                             //Row is not there, clear it out... (different logger has more time stamps)
                             else
@@ -904,7 +909,7 @@ namespace DataNetR3
         }
 
         /// <summary>
-        /// The edited row is found again by parsing its time text with the en-US culture and the
+        /// The edited row is found again by parsing its time text with the current culture and the
         /// display format. If parsing fails, the edit is dropped and StopTableRefresh stays set.
         /// The comment is written to every column with a stamp at that time.
         /// </summary>
@@ -918,7 +923,7 @@ namespace DataNetR3
                 {
                     CurrentCellTime = DateTime.ParseExact((String)(DataGrid.Rows[e.RowIndex].Cells[0].Value),
                                                       SettingsFile.BaseSettings.DateTimeFormat,
-                                                      new CultureInfo("en-US"));
+                                                      CultureInfo.CurrentCulture);
                 }
                 catch (Exception)
                 {
