@@ -171,7 +171,7 @@ namespace DataNetR3
                     tmpWidth = tmpSize.Width;
                     RowHeaderHeight = tmpSize.Height;
 
-                    for (int RowIndex = StartIndex; RowIndex < EndIndex; RowIndex++)
+                    for (int RowIndex = StartIndex; RowIndex <= EndIndex; RowIndex++)
                     {
                         // Every row gets the height of the same message text, so all rows are
                         // equally tall. The list gains one entry per row for each column, and only

@@ -73,6 +73,16 @@ namespace Tests.ReportsTests
             finally { UsbBus.Unplug("print-3"); }
         }
 
+        /// <summary>A table of a single sample prints that sample.</summary>
+        [Fact]
+        public void PrintTheTableOfOneSample()
+        {
+            DateTime start = new DateTime(2024, 6, 6, 8, 0, 0);
+            MicroXDevice device = ReportTests.Downloaded("print-4", 10012304, start, 5.5);
+            try { Assert.Contains("5.5", PdfFile.Text(Print(OfflineViewTests.OpenRange(device, start.AddHours(-1), start.AddHours(1)), "TableTabPage", "TableToolStripPrintButton_Click"))); }
+            finally { UsbBus.Unplug("print-4"); }
+        }
+
         /// <summary>The statistics' Print button prints each sensor's minimum, maximum and average.</summary>
         [Fact]
         public void PrintTheStatistics()
