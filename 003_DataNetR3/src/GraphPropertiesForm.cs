@@ -38,6 +38,10 @@ namespace DataNetR3
         private double MaximumX;
         private DeviceIconBox.GroupByDeviceInfo CurrentGroupByDeviceInfo;
         private int SelectedIndex;
+        /// <summary>
+        /// In ungrouped mode, the plot index for each entry of the axes combo. Entry 0 is the time axis.
+        /// </summary>
+        private List<int> AxisPlotIndexes = new List<int> { 0 };
 
         #endregion Privates
 
@@ -182,12 +186,16 @@ namespace DataNetR3
 
             // X values are stored as doubles. NationalInstruments.DataConverter turns them into
             // DateTime for the pickers.
-            MinimumDateTimePicker.MinDate = (DateTime)NationalInstruments.DataConverter.Convert(MinimumX, typeof(DateTime));
-            MinimumDateTimePicker.MaxDate = (DateTime)NationalInstruments.DataConverter.Convert(MaximumX, typeof(DateTime));
+            // With no samples at all, the pickers keep their previous range.
+            if (MinimumX <= MaximumX)
+            {
+                MinimumDateTimePicker.MinDate = (DateTime)NationalInstruments.DataConverter.Convert(MinimumX, typeof(DateTime));
+                MinimumDateTimePicker.MaxDate = (DateTime)NationalInstruments.DataConverter.Convert(MaximumX, typeof(DateTime));
+                MaximumDateTimePicker.MinDate = (DateTime)NationalInstruments.DataConverter.Convert(MinimumX, typeof(DateTime));
+                MaximumDateTimePicker.MaxDate = (DateTime)NationalInstruments.DataConverter.Convert(MaximumX, typeof(DateTime));
+            }
             MinimumDateTimePicker.Format = DateTimePickerFormat.Custom;
             MinimumDateTimePicker.CustomFormat = SettingsFile.BaseSettings.DateTimeFormat;
-            MaximumDateTimePicker.MinDate = (DateTime)NationalInstruments.DataConverter.Convert(MinimumX, typeof(DateTime));
-            MaximumDateTimePicker.MaxDate = (DateTime)NationalInstruments.DataConverter.Convert(MaximumX, typeof(DateTime));
             MaximumDateTimePicker.CustomFormat = SettingsFile.BaseSettings.DateTimeFormat;
             MaximumDateTimePicker.Format = DateTimePickerFormat.Custom;
         }
@@ -283,6 +291,7 @@ namespace DataNetR3
         private void InitScalingUngroupedAxes(int SelectedPlotIndex)
         {
             this.AxesComboBox.Items.Clear();
+            AxisPlotIndexes = new List<int> { 0 };
             InitDateTimeAxis();
             for (int i = 1; i < PlotInfoArray.Count; ++i)
             {
@@ -291,9 +300,10 @@ namespace DataNetR3
                     PlotInfoArray[i].SensorInfo.SensorType != Sensors.SensorTypeEnum.DigitalOutput)
                 {
                     this.AxesComboBox.Items.Add(PlotInfoArray[i].SensorInfo.SensorName);
+                    AxisPlotIndexes.Add(i);
                 }
             }
-            AxesComboBox.SelectedIndex = SelectedPlotIndex;
+            AxesComboBox.SelectedIndex = Math.Max(0, AxisPlotIndexes.IndexOf(SelectedPlotIndex));
             UpdateMinMax();
         }
 
@@ -363,7 +373,7 @@ namespace DataNetR3
                 }
                 // Autoscale is disabled in grouped mode, so grouped axes always show editable
                 // limits.
-                if (PlotInfoArray[AxesComboBox.SelectedIndex].Autoscale && AutoscaleCheckBox.Enabled)
+                if (PlotInfoArray[AxisPlotIndex()].Autoscale && AutoscaleCheckBox.Enabled)
                 {
                     AutoscaleCheckBox.Checked = true;
                     MinimumTextBox.Enabled = false;
@@ -385,10 +395,18 @@ namespace DataNetR3
                 }
                 else
                 {
-                    MinimumTextBox.Text = PlotInfoArray[AxesComboBox.SelectedIndex].ScaleMinimum.ToString(PlotInfoArray[AxesComboBox.SelectedIndex].SensorInfo.FormatString);
-                    MaximumTextBox.Text = PlotInfoArray[AxesComboBox.SelectedIndex].ScaleMaximum.ToString(PlotInfoArray[AxesComboBox.SelectedIndex].SensorInfo.FormatString);
+                    MinimumTextBox.Text = PlotInfoArray[AxisPlotIndex()].ScaleMinimum.ToString(PlotInfoArray[AxisPlotIndex()].SensorInfo.FormatString);
+                    MaximumTextBox.Text = PlotInfoArray[AxisPlotIndex()].ScaleMaximum.ToString(PlotInfoArray[AxisPlotIndex()].SensorInfo.FormatString);
                 }
             }
+        }
+
+        /// <summary>
+        /// Plot index for the selected entry of the axes combo. Grouped mode returns the combo index.
+        /// </summary>
+        private int AxisPlotIndex()
+        {
+            return GroupByDeviceCheckBox.Checked ? AxesComboBox.SelectedIndex : AxisPlotIndexes[AxesComboBox.SelectedIndex];
         }
 
         #endregion void UpdateMinMax()
@@ -413,7 +431,10 @@ namespace DataNetR3
         /// </summary>
         private void AutoscaleCheckBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            PlotInfoArray[AxesComboBox.SelectedIndex].Autoscale = AutoscaleCheckBox.Checked;
+            if (!GroupByDeviceCheckBox.Checked || AxesComboBox.SelectedIndex == 0)
+            {
+                PlotInfoArray[AxisPlotIndex()].Autoscale = AutoscaleCheckBox.Checked;
+            }
             UpdateMinMax();
         }
 
@@ -463,7 +484,7 @@ namespace DataNetR3
             }
             else
             {
-                PlotInfoArray[AxesComboBox.SelectedIndex].ScaleMinimum = UpdateTextBoxValue(MinimumTextBox);
+                PlotInfoArray[AxisPlotIndex()].ScaleMinimum = UpdateTextBoxValue(MinimumTextBox);
             }
         }
 
@@ -479,7 +500,7 @@ namespace DataNetR3
             }
             else
             {
-                PlotInfoArray[AxesComboBox.SelectedIndex].ScaleMaximum = UpdateTextBoxValue(MaximumTextBox);
+                PlotInfoArray[AxisPlotIndex()].ScaleMaximum = UpdateTextBoxValue(MaximumTextBox);
             }
         }
 
