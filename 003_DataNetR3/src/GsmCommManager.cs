@@ -313,8 +313,10 @@ namespace DataNetR3 {
         /// </summary>
         public void SendSMS (SMSMessageInformation SMSMessageInfo) {
             if (SMSMessageInfo.SMSContactList.Count > 0) {
-                CancelOldMessages(SMSMessageInfo.MessageType);
-                SMSMessageInfoList.Add(SMSMessageInfo);
+                lock (SMSMessageInfoList) {
+                    CancelOldMessages(SMSMessageInfo.MessageType);
+                    SMSMessageInfoList.Add(SMSMessageInfo);
+                }
                 if (SendSMSTimer == null){
                     // The timer fires at once (due time 0), and the interval is reset to the
                     // normal 250 ms whenever the timer is newly created.
@@ -330,7 +332,9 @@ namespace DataNetR3 {
             MessageText = string.Format(SettingsFile.BaseSettings.GetString("MSG778"), SettingsFile.BaseSettings.ProductName) + " " + DateTime.Now.ToString(SettingsFile.BaseSettings.DateTimeFormat);
             // Test messages skip CancelOldMessages, so a test never stops pending alarm resends.
             SMSMessageInformation SMSMessageInfo = new SMSMessageInformation(SpecificContactList, MessageText, (byte) MessageTypeEnum.TestMessageRegular);
-            SMSMessageInfoList.Add(SMSMessageInfo);
+            lock (SMSMessageInfoList) {
+                SMSMessageInfoList.Add(SMSMessageInfo);
+            }
             if (SendSMSTimer == null) {
                 SendSMSTimer = new System.Threading.Timer(new System.Threading.TimerCallback(SendSMSTimerEventProcessor), null, 0, CurrentSendSMSInterval = SendSMSInterval);
             }
@@ -370,6 +374,7 @@ namespace DataNetR3 {
                 NextContactInfo = null;
                 MessageText = "";
                 step = 1;
+                lock (SMSMessageInfoList) {
                 while (SMSMessageInfoList.Count > 0) {
                     // A message that was cancelled after being sent at least once is dropped here
                     // and never sent again. One that was cancelled before its first pass (Resends
@@ -415,6 +420,7 @@ namespace DataNetR3 {
                             return SMSMessageInfoList[0];
                         }
                     }
+                }
                 }
                 NextContactInfo = null;
                 return null;
@@ -479,6 +485,9 @@ namespace DataNetR3 {
                 }
                 ContactInformation ContactInfo = null;
                 string MessageText = "";
+                if (CurrentSendSMSInterval != SendSMSInterval) {
+                    SendSMSTimer.Change(SendSMSInterval, CurrentSendSMSInterval = SendSMSInterval);
+                }
                 SMSMessageInfo = GetNexMessageInfo(ref ContactInfo, ref MessageText, LastMessageWasSentSuccessfully);
                 // When no message is sendable, nothing is sent, but execution still reaches the
                 // event-log line below with ContactInfo null. The catch block then resets the
@@ -512,6 +521,7 @@ namespace DataNetR3 {
             try {
                 if (GSMCommunicator == null) {
                     GSMCommunicator = new mCore.SMS();
+                    InitializeGSM();
                     InitializeGSM(GSMInfo);
                 } else {
                     Busy = true;
@@ -593,6 +603,7 @@ namespace DataNetR3 {
         if (ResendMessageInfoList.Count == 0) {
           KillTimer(ref ResendsTimer);
         }
+        lock (SMSMessageInfoList) {
         for (int i = ResendMessageInfoList.Count - 1; i >= 0; i--) {
           if (DateTime.Now > ResendMessageInfoList[i].NextSendingTime) {
             // The prefix is added only once, so repeated resends do not stack "Resend: " on the
@@ -603,6 +614,7 @@ namespace DataNetR3 {
             SMSMessageInfoList.Add(ResendMessageInfoList[i]);
             ResendMessageInfoList.RemoveAt(i);
           }
+        }
         }
         // The send timer disposes itself when the queue empties, so it has to be recreated here at
         // the normal 250 ms pace for the moved messages to go out.
@@ -621,6 +633,7 @@ namespace DataNetR3 {
     /// </summary>
     private void RemoveResends (ContactInformation ContactInfo) {
       try {
+        lock (SMSMessageInfoList) {
         for (int i = ResendMessageInfoList.Count - 1; i >= 0; i--) { 
           ResendMessageInfoList[i].RemoveFromResends(ContactInfo);
           if (!ResendMessageInfoList[i].AnyMoreResends()) {
@@ -636,6 +649,7 @@ namespace DataNetR3 {
               RemoveSMSMessageInfo(SMSMessageInfoList, SMSMessageInfoList[i]);
             }
           }
+        }
         }
         if (ResendMessageInfoList.Count == 0) {
           KillTimer(ref ResendsTimer);
