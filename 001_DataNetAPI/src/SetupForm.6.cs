@@ -157,7 +157,7 @@ namespace DataNetAPI
                 // Empty text, or text that does not convert, leaves the result at 0, which the
                 // caller reads as no serial number.
                 if (SerialNumberTextBox.Text != "")
-                    SerialNumber = (uint)Convert.ToInt32(SerialNumberTextBox.Text);
+                    SerialNumber = Convert.ToUInt32(SerialNumberTextBox.Text);
             }
             catch
             {}

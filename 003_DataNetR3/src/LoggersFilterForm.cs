@@ -54,6 +54,7 @@ namespace DataNetR3
             if (LoggersFilterList == null) {
                 // An empty list lets Contains, Add and Remove below run without null checks.
                 LoggersFilterList = new List<uint>();
+                DataNetReceiverDeviceInfo.FilterDeviceList = LoggersFilterList;
             }
             //Display the filtered serial numbers
             foreach (var entry in LoggersFilterList) {
@@ -78,10 +79,10 @@ namespace DataNetR3
             //Convert to numeric
             try {
                 if (SerialNumberTextBox.Text != "") {
-                    // Digits above Int32.MaxValue, such as 4294967295, throw here. The empty catch
+                    // Digits above UInt32.MaxValue, such as 4294967296, throw here. The empty catch
                     // leaves serialNumber at 0, and 0 then goes through the duplicate check like
                     // any other number.
-                    serialNumber = (uint)(Convert.ToInt32(SerialNumberTextBox.Text));
+                    serialNumber = Convert.ToUInt32(SerialNumberTextBox.Text);
                 }
             }
             catch {
@@ -121,7 +122,7 @@ namespace DataNetR3
                 SerialNumberListView.Items.Remove(entry);
                 // Item text came from uint.ToString, so converting it back finds the matching list
                 // entry.
-                LoggersFilterList.Remove((uint)(Convert.ToInt32(entry.Text)));
+                LoggersFilterList.Remove(Convert.ToUInt32(entry.Text));
             }
         }
 

@@ -1347,7 +1347,7 @@ namespace DataNetR3
             // With MultiSelect off and full-row selection, SelectedRows[0] is the single selected
             // row. Its position cell minus 1 is that unit's index in UnitList.
             int SelectedIndex = Convert.ToInt32(LoggersDataGridView.Rows[LoggersDataGridView.SelectedRows[0].Index].Cells[0].Value) - 1;
-            uint SelectedSerialNumber = (uint)Convert.ToInt32(LoggersDataGridView.Rows[LoggersDataGridView.SelectedRows[0].Index].Cells[2].Value);
+            uint SelectedSerialNumber = Convert.ToUInt32(LoggersDataGridView.Rows[LoggersDataGridView.SelectedRows[0].Index].Cells[2].Value);
 
             // The first unit, at index 0, cannot move up.
             if (SelectedIndex > 0)
@@ -1386,7 +1386,7 @@ namespace DataNetR3
             // Same lookup as in the move-up handler: the position cell minus 1 gives the UnitList
             // index.
             int SelectedIndex = Convert.ToInt32(LoggersDataGridView.Rows[LoggersDataGridView.SelectedRows[0].Index].Cells[0].Value) - 1;
-            uint SelectedSerialNumber = (uint)Convert.ToInt32(LoggersDataGridView.Rows[LoggersDataGridView.SelectedRows[0].Index].Cells[2].Value);
+            uint SelectedSerialNumber = Convert.ToUInt32(LoggersDataGridView.Rows[LoggersDataGridView.SelectedRows[0].Index].Cells[2].Value);
 
             // The last unit cannot move down.
             if (SelectedIndex < (UnitList.Count - 1))
