@@ -2525,8 +2525,8 @@ namespace DataNetR3
         private void BackgroundpictureBox_Click(object sender, EventArgs e)
         {
             // Ctrl+click selects the selectable icon under the cursor and deselects all the
-            // others. MousePosition is in screen coordinates while icon locations are client
-            // coordinates, so the hit test depends on how the form sits on screen.
+            // others. MousePosition is in screen coordinates, so it is converted to client
+            // coordinates before it is tested against the icon locations.
             if (Control.ModifierKeys == Keys.Control)
             {
                 DeviceManager deviceList = IxtaVex.Settings.SettingsFile.BaseSettings.DeviceInfoList;
@@ -2537,7 +2537,7 @@ namespace DataNetR3
                     {
                         Rectangle r = new Rectangle(device.DeviceIconBox.Location, device.DeviceIconBox.Size);
 
-                        Boolean IconIsUnderMouse = r.Contains(MousePosition);
+                        Boolean IconIsUnderMouse = r.Contains(this.PointToClient(MousePosition));
 
                         device.DeviceIconBox.Select(IconIsUnderMouse);
                     } 
