@@ -321,16 +321,16 @@ namespace DataNetR3
 
 		private void EMailTabBatteryAlarmCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			// The logger setting is written as soon as the box changes, not at save time. The
+			// The logger setting is written at save time, not when the box changes. The
 			// contacts button is enabled only while the alarm is checked.
-			SelectedLoggerInfo.EMailBatteryAlarm = (EMailTabBatteryContactsButton.Enabled = EMailTabBatteryAlarmCheckBox.Checked);
+			EMailTabBatteryContactsButton.Enabled = EMailTabBatteryAlarmCheckBox.Checked;
 		}
 
 		private void EMailTabConnectivityAlarmCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			// Same rule as the battery alarm: the setting is written immediately, and the contacts
+			// Same rule as the battery alarm: the setting is written at save time, and the contacts
 			// button follows the checkbox.
-			SelectedLoggerInfo.EMailConnectivityAlarm = (EMailTabConnectivityReceptionContactsButton.Enabled = EMailTabConnectivityAlarmCheckBox.Checked);
+			EMailTabConnectivityReceptionContactsButton.Enabled = EMailTabConnectivityAlarmCheckBox.Checked;
 		}
 
 		private void EMailTabUpdateGeneralContactsButton(object sender, EventArgs e)

@@ -250,12 +250,12 @@ namespace DataNetR3
 
 		private void SMSTabBatteryAlarmCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			SelectedLoggerInfo.SMSBatteryAlarm = (SMSTabBatteryContactsButton.Enabled = SMSTabBatteryAlarmCheckBox.Checked);
+			SMSTabBatteryContactsButton.Enabled = SMSTabBatteryAlarmCheckBox.Checked;
 		}
 
 		private void SMSTabConnectivityAlarmCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			SelectedLoggerInfo.SMSConnectivityAlarm = (SMSTabConnectivityReceptionContactsButton.Enabled = SMSTabConnectivityAlarmCheckBox.Checked);
+			SMSTabConnectivityReceptionContactsButton.Enabled = SMSTabConnectivityAlarmCheckBox.Checked;
 		}
 
 		private void SMSTabUpdateGeneralContactsButton(object sender, EventArgs e)
