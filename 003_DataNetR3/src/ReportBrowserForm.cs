@@ -73,6 +73,9 @@ namespace DataNetR3
         {
             for(int Index = ReportsInfoFile.DataNetReportsInfoFile.ReportProfileList.Count - 1; Index >= 0; Index--)
             {
+                if(Index >= ReportsInfoFile.DataNetReportsInfoFile.ReportProfileList.Count)
+                    continue;
+
                 ReportProfileInformation ReportProfileInfo = ReportsInfoFile.DataNetReportsInfoFile.ReportProfileList[Index];
 
                 if(ReportProfileInfo.ShouldBeDeletedonFirstChance)
@@ -82,12 +85,12 @@ namespace DataNetR3
 
         public void UpdateProfileList()
         {
-            ReportsProfilesTreeView.Nodes.Clear();
-
             // Runs before the node rebuild so that profiles marked for removal never get a node.
             // DeleteReportProfilePermanetly calls UpdateProfileList again, so this re-enters, but
             // each pass removes the profile before recursing.
             DeleteOldProfiles();
+
+            ReportsProfilesTreeView.Nodes.Clear();
 
             foreach(ReportProfileInformation ReportProfileInfo in ReportsInfoFile.DataNetReportsInfoFile.ReportProfileList)
             {
