@@ -557,7 +557,7 @@ namespace DataNetR3
                                 LoggerInfo.SensorInfoList = null;
                             }                           
                         }
-                        if (ReportProfile.Excel)
+                        if (ReportProfile.Excel && ReportFile != null)
                         {
                             ReportFile.WriteLine(SettingsFile.BaseSettings.GetString("MSG991"));
                             ReportFile.WriteLine("");
@@ -2603,6 +2603,9 @@ namespace DataNetR3
                             SetupList.Add(LoggerInfo.SensorsSetupInfoList[SensorIndex].SensorSetupInfoList[LoggerInfo.SensorsSetupInfoList[SensorIndex].SensorSetupInfoList.Count - 1]);
                         }
                     }
+
+                    // One device setup plus up to six sensor setups may be listed here.
+                    setups = new BasicSetupInformation[Math.Max(6, SetupList.Count)];
 
                     int i = 0;
                     foreach (BasicSetupInformation setup in SetupList)
