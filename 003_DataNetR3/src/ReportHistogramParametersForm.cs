@@ -40,9 +40,10 @@ namespace DataNetR3
                     if (SensorHistogramInfo.SensorInfo != null)
                         SensorHistogramDataGridView.Rows[RowIndex].Cells[0].Value = SensorHistogramInfo.SensorInfo.SensorName;
 
-                    SensorHistogramDataGridView.Rows[RowIndex].Cells[1].Value = SensorHistogramInfo.StartValue.ToString(SensorHistogramInfo.SensorInfo.FormatString);
-                    SensorHistogramDataGridView.Rows[RowIndex].Cells[2].Value = SensorHistogramInfo.BinWidth.ToString(SensorHistogramInfo.SensorInfo.FormatString);
-                    SensorHistogramDataGridView.Rows[RowIndex].Cells[3].Value = SensorHistogramInfo.EndValue.ToString(SensorHistogramInfo.SensorInfo.FormatString);
+                    string FormatString = SensorHistogramInfo.SensorInfo != null ? SensorHistogramInfo.SensorInfo.FormatString : "";
+                    SensorHistogramDataGridView.Rows[RowIndex].Cells[1].Value = SensorHistogramInfo.StartValue.ToString(FormatString);
+                    SensorHistogramDataGridView.Rows[RowIndex].Cells[2].Value = SensorHistogramInfo.BinWidth.ToString(FormatString);
+                    SensorHistogramDataGridView.Rows[RowIndex].Cells[3].Value = SensorHistogramInfo.EndValue.ToString(FormatString);
 
                     RowIndex++;
                 }
