@@ -98,12 +98,7 @@ namespace DataNetR3
 		{
 			get
 			{
-				// The UTC0 setting overrides any stored zone. An unset zone falls back to the
-				// local zone.
-				if (SettingsFile.BaseSettings.UTC0)
-				{
-					return TimeZoneInfo.Utc.Id;
-				}
+				// An unset zone falls back to the local zone.
 				if (_TimeZoneId == null)
 				{
 					return TimeZoneInfo.Local.Id;
@@ -235,7 +230,11 @@ namespace DataNetR3
 			SafeFolderName = SafeFolderName.Replace('*', ' ');
 			SafeFolderName = SafeFolderName.Replace('&', ' ');
 			SafeFolderName = SafeFolderName.Replace('@', ' ');
-			SafeFolderName = SafeFolderName.Replace('&', ' ');
+			SafeFolderName = SafeFolderName.Replace('?', ' ');
+			SafeFolderName = SafeFolderName.Replace('|', ' ');
+			SafeFolderName = SafeFolderName.Replace('<', ' ');
+			SafeFolderName = SafeFolderName.Replace('>', ' ');
+			SafeFolderName = SafeFolderName.Replace('"', ' ');
 
 			// ReportsFolderPath is expected to end with a separator.
 			string FolderPath = ReportsInfoFile.DataNetReportsInfoFile.ReportsFolderPath + SafeFolderName + "\\";
