@@ -88,13 +88,13 @@ namespace DataNetR3
                 ReportsProfilesTreeView.SelectedNode = ReportsProfilesTreeView.Nodes[0];
             }
 
+            WeekDayComboBox.Items.Add(SettingsFile.BaseSettings.GetString("MSG465"));
             WeekDayComboBox.Items.Add(SettingsFile.BaseSettings.GetString("MSG466"));
             WeekDayComboBox.Items.Add(SettingsFile.BaseSettings.GetString("MSG467"));
             WeekDayComboBox.Items.Add(SettingsFile.BaseSettings.GetString("MSG468"));
             WeekDayComboBox.Items.Add(SettingsFile.BaseSettings.GetString("MSG469"));
             WeekDayComboBox.Items.Add(SettingsFile.BaseSettings.GetString("MSG470"));
             WeekDayComboBox.Items.Add(SettingsFile.BaseSettings.GetString("MSG471"));
-            WeekDayComboBox.Items.Add(SettingsFile.BaseSettings.GetString("MSG465"));
 
             foreach (GenericLogger g_in in SettingsFile.BaseSettings.DeviceInfoList)
             {				
@@ -1548,9 +1548,9 @@ namespace DataNetR3
                                 return;
                             }
                             SettingsFile.CFRDB.AddActionToDataBase(  DataBaseActions.DeletedReportProfile, RF.GetReason(),
-                                                                      -1, "", SettingsFile.BaseSettings.GetString("MSG1809") + " " + SelectedReportProfile.Name);
+                                                                      -1, "", SettingsFile.BaseSettings.GetString("MSG1809") + " " + DeleteProfileInfo.Name);
                         }
-                        SelectedReportProfile.RemovedProfile = true;
+                        DeleteProfileInfo.RemovedProfile = true;
 
                         // The profile stays in the shared list, marked as removed. Only its tree
                         // node is taken away, and InitializeReportProfileTree skips removed
@@ -1800,6 +1800,8 @@ namespace DataNetR3
                 if (e.CloseReason == CloseReason.UserClosing)
                     if (CheckIfProfileWasChangeAndSave())
                         DialogResult = DialogResult.Cancel;
+                    else
+                        e.Cancel = true;
         }
 
         /// <summary>
