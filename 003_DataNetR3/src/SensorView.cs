@@ -287,6 +287,13 @@ namespace DataNetR3
                 // The occupant is looked up before the moved tile takes the cell, so that it can
                 // be swapped back into the moved tile's old cell.
                 SecondSensorButton = ButtonInThisLocation(NewLocation);
+                if (SecondSensorButton == MovedSensorButton)
+                {
+                    // The moved tile sits exactly on the cell, so it is put back on its old cell
+                    // for the lookup.
+                    MovedSensorButton.Location = SensorButtonControl.BeforeMoveLocation;
+                    SecondSensorButton = ButtonInThisLocation(NewLocation);
+                }
                 UpdateNewLocation(MovedSensorButton, NewLocation);
 
                 if (SecondSensorButton != null)
