@@ -1264,8 +1264,8 @@ namespace DataNetR3
 						{
 							// Replaces the static DataNetSettings with the decrypted instance. The
 							// members read after this line (DataWasNotSavedBeforeExit, for
-							// example) belong to the instance LoadSettings was called on, not to
-							// the one just loaded.
+							// example) are read through DataNetSettings, so they belong to the
+							// instance just loaded.
 							SettingsFile.DataNetSettings = FileIO.DecryptAndDeserialize<SettingsFile>();
 							// If the settings file was written in the other mode (USB versus
 							// network, as recorded in USBDataNetFile), every setting is reset to
@@ -1278,7 +1278,7 @@ namespace DataNetR3
 							// The flag is saved as true while the program runs. Finding it still
 							// true on load means the previous run ended without a normal save, so
 							// each device gets to handle the crash.
-							if (DataWasNotSavedBeforeExit)
+							if (SettingsFile.DataNetSettings.DataWasNotSavedBeforeExit)
 							{
 								foreach (GenericDevice DataNetDeviceInfo in BaseSettings.DeviceInfoList)
 								{
@@ -1287,7 +1287,7 @@ namespace DataNetR3
 							}
 							// Set before any later save, so an abnormal exit from this session is
 							// detected on the next load.
-							DataWasNotSavedBeforeExit = true;
+							SettingsFile.DataNetSettings.DataWasNotSavedBeforeExit = true;
 							ReportsInfoFile.LoadDataNetReportsInfoFile(SettingsFile.BaseSettings.ContactsInfoList, SettingsFile.BaseSettings.GroupContactsInfoList);
 						}
 						catch (Exception)

@@ -43,6 +43,8 @@ namespace Tests.DataNetR3Tests
             App.Run(m => { SettingsFile.DataNetSettings.LoadSettings(); return 0; });
             Assert.Equal(chosen, SettingsFile.BaseSettings.SensorSettingsArray.Single(s => s.SensorType == sensor.SensorType).DecimalPlaces);
             Assert.Equal("f" + chosen, SensorInformation.SystemSensorInfoList.Single(s => s.SensorType == sensor.SensorType).FormatString);
+            // As at the start, the settings loaded mark the run, so that a crash before the next save is found.
+            Assert.True(SettingsFile.DataNetSettings.DataWasNotSavedBeforeExit);
         }
     }
 }
