@@ -42,7 +42,7 @@ namespace DataNetR3
             // is built.
             if (LoadedDeviceList == null || LoadedDeviceList.Count < 1)
             {
-                FormCancelButton.PerformClick();
+                Shown += (sender, e) => FormCancelButton.PerformClick();
                 return;
             }
 
@@ -90,7 +90,7 @@ namespace DataNetR3
 
                 if (!FoundRateInserted)
                 {
-                    if (FoundRate < RateList[Index])
+                    if (FoundRate > TimeSpan.Zero && FoundRate < RateList[Index])
                         RateList.Insert(Index, FoundRate);
                     // Set even when the found rate equals this entry, so it is never added twice.
                     FoundRateInserted = true;
