@@ -368,7 +368,7 @@ namespace DataNetR3
             bool CheckBoxValue = (bool)DeviceDataGridView[e.ColumnIndex, e.RowIndex].EditedFormattedValue;
 
             DeviceUpdateEnum DeviceUpdate = getUpdatedDevice(DeviceInfo);
-            if (DeviceUpdate == DeviceUpdateEnum.NoUpdateDevice)
+            if (DeviceUpdate == DeviceUpdateEnum.NoUpdateDevice && !CheckBoxValue)
                 return;
 
             // Nothing is changed yet. The flag asks CellValueChanged to restore the old value once
