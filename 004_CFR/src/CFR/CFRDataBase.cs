@@ -10,6 +10,7 @@ using System.Threading;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.Collections;
+using System.Globalization;
 
 namespace CFR
 {
@@ -364,9 +365,9 @@ namespace CFR
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                MessageBox.Show(e.Message, ProductName);
             }
         }
 
@@ -1154,7 +1155,7 @@ namespace CFR
             sSQL += ")  ";
             sSQL += "VALUES( ";
             sSQL += UserIndex.ToString() + ", ";
-            sSQL += "'" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss") + "', ";
+            sSQL += "'" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture) + "', ";
             sSQL += ((int)DataBaseAction).ToString() + ", ";
             sSQL += ApplicationIndex.ToString();
             if (Comment != "")
@@ -1781,7 +1782,7 @@ namespace CFR
                 }
 
                 VersionDate = new DateTime(2011, 9, 1);
-                OdbcCommandString = "Update VersionInfo Set [Date] = '" + VersionDate.ToString("yyyy/MM/dd HH:mm:ss") + "' Where Version = 1";
+                OdbcCommandString = "Update VersionInfo Set [Date] = '" + VersionDate.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture) + "' Where Version = 1";
                 myOdbcCommand2 = new OdbcCommand(OdbcCommandString, DataBaseConnection);
                 myOdbcCommand2.ExecuteNonQuery();
             }
@@ -1815,7 +1816,7 @@ namespace CFR
 
                 VersionDate = new DateTime(2011, 9, 2);
                 OdbcCommand VersionCommand = new OdbcCommand("Update VersionInfo Set [Date] = ? Where Version = 1", DataBaseConnection);
-                VersionCommand.Parameters.AddWithValue("@p0", VersionDate.ToString("yyyy/MM/dd HH:mm:ss"));
+                VersionCommand.Parameters.AddWithValue("@p0", VersionDate.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture));
                 VersionCommand.ExecuteNonQuery();
             }
         }
