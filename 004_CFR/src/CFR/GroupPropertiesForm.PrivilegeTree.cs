@@ -13,7 +13,7 @@ namespace CFR
 //---------------------------------------------------------------------------------------------------
         private void LoadGroupTable()
         {
-            // Errors are swallowed. If the first call fails, GroupTable can stay null, so
+            // Errors are shown to the user. If a call fails, GroupTable is set to null, so
             // everything that reads it must cope with null or catch the failure.
             try
             {
@@ -34,8 +34,10 @@ namespace CFR
                     GroupTableDataAdapter.Fill(GroupTable);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                GroupTable = null;
+                MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
   //---------------------------------------------------------------------------------------------------
@@ -62,9 +64,14 @@ namespace CFR
         private void GroupPropertiesForm_Load(object sender, EventArgs e)
         {
             // The table must be loaded before the tree is built, because InitializePrivilegesTree
-            // looks up the existing group's row in it. If loading fails, no row is found and every
-            // box starts unticked.
+            // looks up the existing group's row in it. If loading fails for an existing group, the
+            // form closes so its stored rights cannot be overwritten.
             LoadGroupTable();
+            if ((AddNewGroup == false) && (GroupTable == null))
+            {
+                Close();
+                return;
+            }
             InitializePrivilegesTree();
         }
 //----------------------------------------------------------
