@@ -87,7 +87,7 @@ namespace CFR
                   GroupTableDataAdapter.UpdateCommand = GroupTablebuilder.GetUpdateCommand();
                   GroupTableDataAdapter.Update(GroupTable);
                   // The audit entry is written only after Update returns. If Update throws, the
-                  // catch swallows it, no entry is written and the form stays open.
+                  // catch reports it, no entry is written and the form stays open.
                   CFRDB.AddActionToDataBase(DataBaseActions.ActionDatPassAddGroup, "", -1, "", "Group name: " + GroupNameTextBox.Text);
               }
               else // an existing Group
@@ -116,8 +116,11 @@ namespace CFR
               DialogResult = DialogResult.OK;
               Close();
           }
-          catch (Exception)
+          catch (Exception Ex)
           {
+              if (GroupTable != null)
+                  GroupTable.RejectChanges();
+              MessageBox.Show(Ex.Message, CFRSettingsFile.ProductName);
           }
       }
 //------------------------------------------------------------------------------------------------------
