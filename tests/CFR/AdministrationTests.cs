@@ -26,6 +26,7 @@ namespace Tests.CFRTests
             using (var session = new CfrSession(Administrator))
             {
                 string moveDatabase = CFRSettingsFile.DatPassSettings.GetString("MSG1698");
+                bool propertiesAfterClear = true;
                 session.Login("admin", "secret1")
                        .Then("GroupAdministrationForm", f => CfrSession.Click(f, "AddGroupButton"))
                        .Then("GroupPropertiesForm", f =>
@@ -45,7 +46,14 @@ namespace Tests.CFRTests
                        })
                        .Then("UserAdministrationForm", f => { Select(f, "oper"); CfrSession.Click(f, "PropertiesButton"); })
                        .Then("UserPropertiesForm", f => { CfrSession.Get<ComboBox>(f, "InactivityTimeoutComboBox").SelectedIndex = 2; CfrSession.Click(f, "OKFormButton"); })
-                       .Then("UserAdministrationForm", f => CfrSession.Click(f, "CloseFormButton"))
+                       .Then("UserAdministrationForm", f =>
+                       {
+                           // A selection cleared leaves nothing for Properties to open.
+                           Select(f, "oper");
+                           CfrSession.Get<ListView>(f, "UsersListView").SelectedItems.Clear();
+                           propertiesAfterClear = CfrSession.Get<Button>(f, "PropertiesButton").Enabled;
+                           CfrSession.Click(f, "CloseFormButton");
+                       })
                        .NewUser("oper1", "pass11")
                        .Login("admin", "secret1")
                        .Then("UserAdministrationForm", f => { Select(f, "oper"); CfrSession.Click(f, "DeactivateButton"); CfrSession.Click(f, "CloseFormButton"); })
@@ -66,6 +74,7 @@ namespace Tests.CFRTests
                 });
 
                 Assert.Equal(new[] { true, true, false }, operPrivileges);
+                Assert.False(propertiesAfterClear);
                 Assert.Equal(15, session.Scalar("SELECT InactivityTimeout FROM UsersTable WHERE UserName = 'oper'"));
                 Assert.Equal(false, session.Scalar("SELECT IsActive FROM UsersTable WHERE UserName = 'oper'"));
                 Assert.Equal("User was Deactivated", session.Scalar("SELECT Reason FROM AuditTrailTable WHERE ActionIndex = 6"));

@@ -84,8 +84,14 @@ namespace DatPass
 			{
 				int UserIndex;
 			
-				// SelectedItems[0] throws when the selection is cleared; the catch then leaves the
-				// buttons in their last state.
+				// With no selection every button is disabled, since each handler reads
+				// SelectedItems[0].
+				if (UsersListView.SelectedItems.Count == 0)
+				{
+					PropertiesButton.Enabled = DeactivateButton.Enabled = RenewPasswordButton.Enabled = false;
+					return;
+				}
+
 				if (UsersListView.SelectedItems[0].SubItems[2].Text == "Administrator")
 				{
 					// An Administrator row can never be deactivated, and its properties and
