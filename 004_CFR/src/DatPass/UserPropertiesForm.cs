@@ -359,9 +359,9 @@ namespace DatPass
 		return;
 	    }
 
-	    int NewGroupIndex = GetGroupIndex(GroupComboBox.SelectedItem.ToString());
+	    int NewGroupIndex = GetGroupIndex(Convert.ToString(GroupComboBox.SelectedItem));
 
-	    if (AddNewUser)
+	    if (AddNewUser || (UserDataRow == null))
 	    {
 		NewUserNameString = UserNameTextBox.Text;
 		FindUser(NewUserNameString);
