@@ -307,7 +307,7 @@ namespace UptodataClient
         {
             preStatusLabel.Visible = statusLabelUpdate.Visible = true;
             progressBar.Visible = true;
-            progressBar.Value = 0;
+            Progress = 0;
             ComponentTreeView.Visible = true;
             ComponentTreeView.CheckBoxes = false;
             StatusTopLabel.Text = SettingsFile.GetString("MSG867");
