@@ -207,7 +207,9 @@ namespace DorbeRio.Communication
 
         public void ScanForDevices(DoneScanDevicesDelegate FinishedScanningForDevices)
         {
+            this.FinishedScanningForDevices = FinishedScanningForDevices;
             ClosePorts();
+            TryConnect();
         }
         
         private void UpdateComPortSearchList()
