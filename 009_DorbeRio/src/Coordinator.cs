@@ -413,14 +413,16 @@ namespace DorbeRio
         public void SortOutNewDevice(MicroXDevice deviceInfo)
         {
             MicroXDevice.WriteToLog(String.Format("Sorting out new device {0}: [ {1} ]", deviceInfo.UID, deviceInfo.ToString()));
+            // Every identified device leaves TempDevices here, whether it is merged, rejected
+            // or added, so Remove no longer finds it there.
+            lock (ProcessingDeviceLock)
+            {
+                if (TempDevices.Contains(deviceInfo))
+                    TempDevices.Remove(deviceInfo);
+            }
             lock (SortingOutDeviceLock)
             {
                 MicroXDevice SubDevice = null;
-
-                // Every identified device leaves TempDevices here, whether it is merged, rejected
-                // or added, so Remove no longer finds it there.
-                if (TempDevices.Contains(deviceInfo))
-                    TempDevices.Remove(deviceInfo);
 
                 MicroXDevice[] FoundDevices = this.Devices.FindDevices(deviceInfo.SerialNumber);
                 if (FoundDevices.Count() > 0)
