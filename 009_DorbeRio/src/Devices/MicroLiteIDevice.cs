@@ -460,6 +460,7 @@ namespace DorbeRio.Devices
             {
                 if (DataArrivedListener != null)
                 {
+                    DataArrivedListener.CancelAsync();
                     DataArrivedListener.Dispose();
                 }
 
@@ -1128,7 +1129,7 @@ namespace DorbeRio.Devices
         /// </summary>
         private void DataArrivedListener_DoWork(object sender, DoWorkEventArgs e)
         {
-            while (!Offline && SerialConnection != null && !DataArrivedListener.CancellationPending)
+            while (!Offline && SerialConnection != null && !((BackgroundWorker)sender).CancellationPending)
             {
                 try
                 {
