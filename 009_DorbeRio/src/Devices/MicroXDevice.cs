@@ -2886,9 +2886,8 @@ namespace DorbeRio.Devices
 
         protected virtual void CheckForDownloadAlarm()
         {
-            // The loop runs up to ActiveSensorCount, not up to the list size. Active sensors at
-            // higher slots are not checked.
-            for (int i = 0; i < ActiveSensorCount; i++)
+            // The loop covers every basic sensor slot and checks only the active ones.
+            for (int i = 0; i < NumberOfBasicSensors; i++)
             {
                 if (SensorInfoList[i].ActiveSensor)
                 {
@@ -3812,6 +3811,9 @@ namespace DorbeRio.Devices
                     this);
 
             SetupStatusEnum setupStatus = LoadSetup(setupPath, this as MicroXDevice, out tempOpCodes);
+
+            if (setupStatus != SetupStatusEnum.Valid)
+                return false;
 
             tempOpCodes.SetSN.SerialNumber = serialNumber;
 
