@@ -141,6 +141,7 @@ namespace DorbeRio.Forms.Common.Calibration
 			{
 				Point1LoggerTextBox.Text = Point1RefTextBox.Text = TemperatureConverter.CelsiusToFahrenheit(Point1RefTextBox.Text).ToString();
 				Point2LoggerTextBox.Text = Point2RefTextBox.Text = TemperatureConverter.CelsiusToFahrenheit(Point2RefTextBox.Text).ToString();
+				Point3LoggerTextBox.Text = Point3RefTextBox.Text = TemperatureConverter.CelsiusToFahrenheit(Point3RefTextBox.Text).ToString();
 			}
 			UpdateTextBoxValue(Point1RefTextBox, ComboSensorInfo);
 			UpdateTextBoxValue(Point2RefTextBox, ComboSensorInfo);
@@ -218,7 +219,7 @@ namespace DorbeRio.Forms.Common.Calibration
 			decimal val = 0;
 			try
 			{
-				if (myTextBox.Text != "") val = decimal.Parse(myTextBox.Text);
+				if (myTextBox.Text != "") val = AuxiliaryLibrary.Tools.Transformation.ConvertFromExponentialNotationToDecimal(myTextBox.Text);
 			}
 			catch
 			{
@@ -483,7 +484,10 @@ namespace DorbeRio.Forms.Common.Calibration
 				{
 					ReasonForm reasonForm = new ReasonForm();
 					if (reasonForm.ShowDialog(this) == DialogResult.Cancel)
+					{
+						ProcessingCalibration(CalibrationModeEnum.DONE);
 						return;
+					}
 
 					reasonText = reasonForm.GetReason();
 				}
@@ -504,6 +508,10 @@ namespace DorbeRio.Forms.Common.Calibration
 		{
 			ProcessingCalibration(CalibrationModeEnum.PROCESSING);
 			ResetCalibration();
+
+			// A cancelled reset re-enables the form, so there is nothing to wait for.
+			if (Enabled)
+				return;
 
 			// Re-runs setup after the reset so the logger reflects the restored calibration.
 			SetupButton_Click(null, null);
