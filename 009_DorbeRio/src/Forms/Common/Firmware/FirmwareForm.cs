@@ -47,6 +47,8 @@ namespace DorbeRio.Forms.Common.Firmware
 
 		private object ProcessingLock = new object();
 
+		private bool uploadStarted;
+
 		public FirmwareForm(MicroXDevice deviceInfo)
 		{
 			this.InitializeComponent();
@@ -226,7 +228,7 @@ namespace DorbeRio.Forms.Common.Firmware
 			{
 				if (this.statusText.InvokeRequired)
 				{
-					this.Invoke(new SetStatusDeleg(SetStatus), new object[] { status, progressBarActive, Progress });
+					this.BeginInvoke(new SetStatusDeleg(SetStatus), new object[] { status, progressBarActive, Progress });
 				}
 				else
 				{
@@ -264,7 +266,7 @@ namespace DorbeRio.Forms.Common.Firmware
 			if (this.InvokeRequired)
 			{
 				CallbackFunction callback = new CallbackFunction(ShowPane);
-				this.Invoke(callback, new object[] { panel });
+				this.BeginInvoke(callback, new object[] { panel });
 				return;
 			}
 
@@ -347,6 +349,8 @@ namespace DorbeRio.Forms.Common.Firmware
             this.ShowPane(Panels.Second);
 			// The first segment is sent right after step 2 is shown; later segments are sent from
 			// PacketReceivedByDevice.
+			if (this.uploadStarted) return;
+			this.uploadStarted = true;
 			this.ProcessBootFile();
 		}
 
