@@ -447,7 +447,9 @@ namespace DorbeRio.Forms.Common.Setup
 					      && CRadioButton.Checked == deviceInfo.OpCodes.GetBoomerang.ShowTemperatureInCelsius
 					      && FRadioButton.Checked == !deviceInfo.OpCodes.GetBoomerang.ShowTemperatureInCelsius
 					      && Comment == deviceInfo.OpCodes.GetBoomerang.Comment
-					      && Author == deviceInfo.OpCodes.GetBoomerang.Author;
+					      && Author == deviceInfo.OpCodes.GetBoomerang.Author
+					      && DisplayAlarmLevels == deviceInfo.OpCodes.GetBoomerang.DisplayAlarmLevels
+					      && PredefinedTimeZoneEnabled == deviceInfo.OpCodes.GetBoomerang.PredefinedTimeZone;
                   
 				      try
 				      {
