@@ -174,7 +174,8 @@ namespace DorbeRio.Forms.Common.Setup {
 
             foreach (MicroXDevice xDevice in Devices)
             {
-                DeviceGridInfo info = Info[xDevice.UID];
+                DeviceGridInfo info;
+                Info.TryGetValue(xDevice.UID, out info);
                 if (info != null)
                     xDevice.PopulateSetupDetails(info.SerialNumber,
                         info.Comment);
