@@ -488,13 +488,14 @@ namespace DorbeRio.Forms.Common.Setup
         
         /// <summary>
         /// EnableSetupAndRun is null when the page is built with the two-argument constructor, so
-        /// Invoke then throws.
+        /// it is then skipped.
         /// </summary>
         public override void RefreshControls()
         {
             // Setup and run are only enabled when no delayed start, whether timer or push-to-run,
             // is chosen.
-            EnableSetupAndRun.Invoke(!TimerRun && !PushToRun && !PushToRunDelay);
+            if (EnableSetupAndRun != null)
+                EnableSetupAndRun.Invoke(!TimerRun && !PushToRun && !PushToRunDelay);
             // Timer run and push-to-run exclude each other. Turning one on disables the other and
             // clears its check.
             EnablePushToRun(!TimerRun);
