@@ -405,6 +405,8 @@ namespace DorbeRio.Forms.Common.Setup
         private void ValidateKey(ref KeyPressEventArgs e)
         {
             string character = e.KeyChar.ToString();
+            if (character == NumberFormatInfo.InvariantInfo.NumberDecimalSeparator)
+                e.KeyChar = NumberFormatInfo.CurrentInfo.NumberDecimalSeparator[0];
             // Lets through the minus sign, the current and invariant decimal separators, Escape
             // and Return. Every other key is passed to Validation.ValidateKey, and the keypress is
             // swallowed if that rejects it. The byte cast truncates characters above 255.
