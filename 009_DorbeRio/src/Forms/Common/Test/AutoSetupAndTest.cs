@@ -112,7 +112,7 @@ namespace DorbeRio.Forms.Common.Test {
 			showInstructions(initialInstructions);
 
 			onChangedReferenceDeviceStateCallback = new OnChangedReferenceDeviceStateDelegate(MicroXDevice_OnChangedReferenceDeviceStateEvent);
-			// This is a static event; it is removed in IDisposable.Dispose so it stops calling
+			// This is a static event; it is removed when the form closes so it stops calling
 			// into this form.
 			MicroXDevice.OnChangedReferenceDeviceStateEvent += onChangedReferenceDeviceStateCallback;
 
@@ -166,6 +166,9 @@ namespace DorbeRio.Forms.Common.Test {
 					} : mi);
 					testItems[i].Start();
 					showInstructions(blankInstructions);
+				}
+				if (CancelationPending) {
+					return;
 				}
 				Running = false;
 				CancelationPending = false;
@@ -302,6 +305,11 @@ namespace DorbeRio.Forms.Common.Test {
 			return true;
 		}
 
+
+		protected override void OnFormClosed(FormClosedEventArgs e) {
+			MicroXDevice.OnChangedReferenceDeviceStateEvent -= onChangedReferenceDeviceStateCallback;
+			base.OnFormClosed(e);
+		}
 
 		void IDisposable.Dispose() {
 			MicroXDevice.OnChangedReferenceDeviceStateEvent -= onChangedReferenceDeviceStateCallback;
