@@ -72,8 +72,8 @@ namespace DorbeRio.Forms.Common.Test {
 		private Control[] createReportViewItems(TreeNode treeNode) {
 			List<Control> retList = new List<Control>();
 
-			// Every node was built from an entry in Testers, so First finds a match.
-			var tester = this.Testers.First(x => x.Description.Name == treeNode.Name);
+			// Every node was built from an entry in Testers, so Last finds a match.
+			var tester = this.Testers.Last(x => x.Description.Name == treeNode.Name);
 			retList.Add(new ReportViewItem(tester.Description));
 			foreach (var item in tester.GetTesters()) {
 				retList.Add(new ReportViewItem(item));
