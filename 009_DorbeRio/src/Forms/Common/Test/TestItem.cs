@@ -35,6 +35,11 @@ namespace DorbeRio.Forms.Common.Test
             get { return _testStatus; }
             set
             {
+                if (statusImage.InvokeRequired)
+                {
+                    statusImage.Invoke((MethodInvoker)delegate { testStatus = value; });
+                    return;
+                }
                 _testStatus = value;
                 try
                 {
