@@ -14,6 +14,7 @@ namespace DorbeRio.Forms.EC8xx {
 
 	public partial class SetupWrapper : GenericSetup {
 		private GenericSetup[] multiSetupWrappers;
+		private bool propertiesFailed;
 		protected bool isMultiSetupWrappers {
 			get {
 				return this.multiSetupWrappers != null;
@@ -58,6 +59,10 @@ namespace DorbeRio.Forms.EC8xx {
 
 			// The device setup is written only after every page has been copied into the opcodes,
 			// and boomerang info only after that, when it is active.
+			if (this.propertiesFailed) {
+				this.deviceInfo.RunAfterSetup = false;
+				return;
+			}
 			this.deviceInfo.Setup();
 			if (this.supportsBoomerang && this.BoomerangTabPage.BoomerangActive) {
 				this.deviceInfo.SetBoomerangInfo();
@@ -76,6 +81,7 @@ namespace DorbeRio.Forms.EC8xx {
 		}
 
 		protected override void PopulateProperties(Properties PropertiesTabPage) {
+			this.propertiesFailed = false;
 			try {
 				this.OpCodex.Setup.CyclicMode = PropertiesTabPage.CyclicRun;
 				this.OpCodex.Setup.PushRun = PropertiesTabPage.PushToRun;
@@ -104,6 +110,7 @@ namespace DorbeRio.Forms.EC8xx {
 
 				(this.OpCodex.SetMemorySize as SetMemorySize).MemorySize = PropertiesTabPage.SelectedMemorySize.Type;
 			} catch (Exception ex) {
+				this.propertiesFailed = true;
 				// Any failure inside the Interval setter is reported as a bad interval; other
 				// failures show the raw message. Settings after the failing one are not applied.
 				if (ex.TargetSite.Name == "Interval") {
@@ -329,7 +336,9 @@ namespace DorbeRio.Forms.EC8xx {
                 // set after the setup is written.
                 this.PopulateSerialNumber();
                 this.PopulateSetup();
-                this.PopulateTimerRun();
+                if (!this.propertiesFailed) {
+                    this.PopulateTimerRun();
+                }
             }
         }
 
