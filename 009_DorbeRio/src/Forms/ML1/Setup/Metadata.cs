@@ -163,12 +163,13 @@ namespace DorbeRio.Forms.ML1.Setup
 		}
 
 		/// <summary>
-		/// Convert.ToUInt16 throws on empty, non-numeric or out-of-range text (over 65535) instead
-		/// of returning false.
+		/// Empty, non-numeric or out-of-range text (over 65535) is rejected like an interval
+		/// below 1.
 		/// </summary>
 		protected override bool ValidateInterval()
 		{
-			if (Convert.ToUInt16(Interval) < 1)
+			ushort interval;
+			if (!UInt16.TryParse(Interval, out interval) || interval < 1)
 			{
 				SetupView.Show(this);
 				ToolTipInfo.Show(SettingsFile.BaseSettings.GetString("MSG1350"), IntervalTimeBox, 2000);
