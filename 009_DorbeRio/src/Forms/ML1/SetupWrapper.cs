@@ -29,6 +29,8 @@ namespace DorbeRio.Forms.ML1
 
         private Button RestoreDefaultsButton;
 
+        private bool propertiesFailed;
+
         #endregion
 
         #region Constructors
@@ -55,6 +57,12 @@ namespace DorbeRio.Forms.ML1
             // Properties must be copied before sensors, because the temperature and dew point
             // alarms read the Fahrenheit choice from the same page chosen here.
             PopulateProperties(isMultiSetup ? MultiPropertiesTabPage : PropertiesTabPage);
+            if (propertiesFailed)
+            {
+                deviceInfo.SetupInProcess = false;
+                deviceInfo.RunAfterSetup = false;
+                return;
+            }
             PopulateSensors();
             // All fields are staged on the shared OpCodex.Setup command first, then sent in one
             // call, so every field must be set before this line.
@@ -82,6 +90,7 @@ namespace DorbeRio.Forms.ML1
         /// <param name="PropertiesTabPage">The properties tab page.</param>
         protected override void PopulateProperties(Forms.Common.Setup.Properties PropertiesTabPage)
         {
+            propertiesFailed = false;
             try
             {
                 OpCodex.Setup.CyclicMode = PropertiesTabPage.CyclicRun;
@@ -109,6 +118,7 @@ namespace DorbeRio.Forms.ML1
             }
             catch (Exception e)
             {
+                propertiesFailed = true;
                 // The interval message is picked by the name of the method that threw, so it
                 // depends on the failing call being named Interval.
                 if (e.TargetSite.Name == "Interval") MessageBox.Show(SettingsFile.BaseSettings.GetString("MSG1302") + PropertiesTabPage.Interval);
