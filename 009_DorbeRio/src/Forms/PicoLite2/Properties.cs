@@ -39,9 +39,9 @@ namespace DorbeRio.Forms.PicoLite2 {
 		}
 
 		public override void Initialize(MicroXDevice deviceInfo, OpCodeList OpCodes) {
-			// Passes deviceInfo.OpCodes rather than the OpCodes argument, so the base always reads
-			// the device's own list; only the lines below use the argument.
-			base.Initialize(deviceInfo, deviceInfo.OpCodes);
+			// Passes the OpCodes argument to the base, so every field reads the same list as the
+			// lines below.
+			base.Initialize(deviceInfo, OpCodes);
 			this.PushToRun = false;
 			this.PushToRunDelay = OpCodes.Status.PushRun;
 			// The cast requires the status opcode to be the PicoLite2 Status type, otherwise this
