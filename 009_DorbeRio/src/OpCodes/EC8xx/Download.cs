@@ -36,9 +36,9 @@ namespace DorbeRio.OpCodes.EC8xx
 			if (VerifyAck(ref Index))
 			{
 				PopulateMessageType(ref Index);
-                if ((MessageType == MessageTypeEnum.EndOfPackets) || (MessageType == MessageTypeEnum.MemoryFull))
+                if ((MessageType == MessageTypeEnum.NumberOfPackets) || (MessageType == MessageTypeEnum.EndOfPackets) || (MessageType == MessageTypeEnum.MemoryFull))
                 {
-				    // The packet count is present only in end-of-packets and memory-full replies.
+				    // The packet count is present in number-of-packets, end-of-packets and memory-full replies.
 				    PopulateDownloadInfo(ref Index);
                 }
 			}
