@@ -41,7 +41,7 @@ namespace DorbeRio.OpCodes.Generic
 
         /// <summary>
         /// Reads one sample set in order: internal temperature, humidity, derived dew point, then
-        /// external, two big-endian bytes each. Each sensor needs at least three bytes left from
+        /// external, two big-endian bytes each. Each sensor needs at least two bytes left from
         /// Index, so its value is skipped when fewer remain.
         /// </summary>
         protected virtual void ParseDataAux(ref Int32 Index, Time StampTime, TimeStampStateEnum TimeStampState)
@@ -59,7 +59,7 @@ namespace DorbeRio.OpCodes.Generic
                            SensorHumidity = new SensorData(),
                            SensorExternal = new SensorData();
 
-                if (Index + 2 < this.InReport.Length && this.deviceInfo.OpCodes.Status.InternalTemperatureSensorActive)
+                if (Index + 1 < this.InReport.Length && this.deviceInfo.OpCodes.Status.InternalTemperatureSensorActive)
                 {
                     SensorTemperature.SensorType = SensorTypeEnum.Internal;
                     // High byte first; bytes 0x01, 0x2C give raw value 300.
@@ -74,7 +74,7 @@ namespace DorbeRio.OpCodes.Generic
                     AddSensorReading(SensorIndexEnum.Internal, SensorTemperature.CustomRealValue, StampTime.ToDateTime());
                     if (TimeStampState != TimeStampStateEnum.NoTimeStamp) AddTimeStamp(SensorIndexEnum.Internal, new AnnotatedTimeStamp(StampTime.ToDateTime(), SensorTemperature.CustomRealValue));
                 }
-                if (Index + 2 < this.InReport.Length && this.deviceInfo.OpCodes.Status.InternalHumiditySensorActive)
+                if (Index + 1 < this.InReport.Length && this.deviceInfo.OpCodes.Status.InternalHumiditySensorActive)
                 {
                     SensorHumidity.SensorType = SensorTypeEnum.Humidity;
                     SensorHumidity.SensorValue = (UInt16)(this.InReport[Index++] << 8);
@@ -100,7 +100,7 @@ namespace DorbeRio.OpCodes.Generic
                     if (TimeStampState != TimeStampStateEnum.NoTimeStamp) AddTimeStamp(SensorIndexEnum.DewPoint, new AnnotatedTimeStamp(StampTime.ToDateTime(), DewPoint.Value));
                 }
 
-                if (Index + 2 < this.InReport.Length && this.deviceInfo.OpCodes.Status.ExternalSensorActive)
+                if (Index + 1 < this.InReport.Length && this.deviceInfo.OpCodes.Status.ExternalSensorActive)
                 {
                     // In ignore mode the two external bytes are stepped over so later offsets stay
                     // aligned, and no reading is added.
