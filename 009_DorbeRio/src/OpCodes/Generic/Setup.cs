@@ -466,12 +466,12 @@ namespace DorbeRio.OpCodes.Generic
         #region Event Handlers
 
         /// <summary>
-        /// The ReceivedStatus argument is not used. The event is invoked with no null check, so it
-        /// throws if nobody is subscribed.
+        /// The ReceivedStatus argument is not used. The event is invoked only when a handler is
+        /// subscribed.
         /// </summary>
         protected void OnStatusArrived(Setup ReceivedStatus)
         {
-            OnStatusArrivedEvent();
+            OnStatusArrivedEvent?.Invoke();
         }
         #endregion
 
