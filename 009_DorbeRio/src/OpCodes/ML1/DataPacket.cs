@@ -233,7 +233,7 @@ namespace DorbeRio.OpCodes.ML1
                     byte OldFlag = Convert.ToByte(Math.Pow(2, (7 - (i * 2))) + Math.Pow(2, (6 - (i * 2))));
 
                     SensorIndexEnum index = SensorIndexEnum.Temperature;
-                    data.CustomRealValue = Conversions.ConvertMicroLiteSampleToTrueValue(deviceInfo.OpCodes.Status as Status, (InReport[Index] & OldFlag) * (int)Math.Pow(4, i + 1) + InReport[Index + i + 1]);
+                    data.CustomRealValue = Conversions.ConvertMicroLiteSampleToTrueValue(deviceInfo.OpCodes.Status as Status, (InReport[Index - i] & OldFlag) * (int)Math.Pow(4, i + 1) + InReport[Index + 1]);
                   
                     AddSensorReading(index, data.CustomRealValue, StampTime.ToDateTime());
                     //Increase the timestamp
