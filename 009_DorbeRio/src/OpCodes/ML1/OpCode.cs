@@ -105,7 +105,7 @@ namespace DorbeRio.OpCodes.ML1
                 throw new Exception("Temperature value (" + Temperature + ") exceeds byte size");
             }
 
-            Report[Index++] = Convert.ToByte(TemperatureValue.IntegerPart);
+            Report[Index++] = Convert.ToByte(Math.Abs(TemperatureValue.IntegerPart));
             Report[Index] = Convert.ToByte(TemperatureValue.FractionalPartBaseMinus2);
             // Bit 7 of the fraction byte carries the sign, so the fraction is masked to seven bits
             // first.
@@ -117,13 +117,14 @@ namespace DorbeRio.OpCodes.ML1
         public static Single BytesToTemperature(ref int Index, ref byte[] Temperature)
         {
             IntegerFraction TemperatureValue = new IntegerFraction();
-            // Reverses TemperatureToBytes: the sign bit in the second byte negates the integer
-            // part.
-            TemperatureValue.IntegerPart = Convert.ToInt16(Temperature[Index] * ((Temperature[Index + 1] & 128) == 0 ? 1 : -1));
+            // Reverses TemperatureToBytes: the sign bit in the second byte negates the whole
+            // value.
+            bool Negative = (Temperature[Index + 1] & 128) != 0;
+            TemperatureValue.IntegerPart = Convert.ToInt16(Temperature[Index]);
             TemperatureValue.FractionalPartBaseMinus2 = Convert.ToUInt16(Temperature[Index + 1] & 127);
             Index += 2;
 
-            return (Single)TemperatureValue.Number;
+            return (Single)(Negative ? -TemperatureValue.Number : TemperatureValue.Number);
         }
         public static Single DecodeMicroLiteValue(ref int Index, byte[] InReport)
         {
