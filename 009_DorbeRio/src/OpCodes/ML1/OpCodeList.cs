@@ -158,6 +158,8 @@ namespace DorbeRio.OpCodes.ML1
 
                     // Get Index
                     int index = HexData.IndexOf(HexOpCode);
+                    while (index > 0 && index % 2 != 0)
+                        index = HexData.IndexOf(HexOpCode, index + 1);
                     if (index == -1)
                         continue;
 
@@ -219,8 +221,8 @@ namespace DorbeRio.OpCodes.ML1
         {
             // Asumed analysis return code
             errorCode = ErrorCodeEnum.None;
-            // Only the result of the last analyzed packet is returned; an earlier
-            // FinishedDownloading is replaced by a later None.
+            // The last result other than None is returned, so a FinishedDownloading is not
+            // replaced by a later None.
             AnalysisResultEnum analysisResult = AnalysisResultEnum.None;
 
             // execute thread
@@ -231,7 +233,11 @@ namespace DorbeRio.OpCodes.ML1
 
                 // Execute queue
                 while (this.DataQueue.Count > 0)
-                    analysisResult = this.Analyze();
+                {
+                    AnalysisResultEnum packetResult = this.Analyze();
+                    if (packetResult != AnalysisResultEnum.None)
+                        analysisResult = packetResult;
+                }
 
                 // Return value
                 return analysisResult;
@@ -248,22 +254,25 @@ namespace DorbeRio.OpCodes.ML1
             if (genericOpCode != GenericOpCodeEnum.DownloadNext)
                 ((GenericDevice)this.deviceInfo).Log(">> Adding command [" + genericOpCode + "] to queue...");
 
-            // Check if wakeup exists in list
-            if (this.OpCodeQueue.Contains(genericOpCode))
-                return APIResult.OK;
+            lock (this.OpCodeQueue)
+            {
+                // Check if wakeup exists in list
+                if (this.OpCodeQueue.Contains(genericOpCode))
+                    return APIResult.OK;
 
-            // Keep a copy of the queue
-            GenericOpCodeEnum[] Backup = this.OpCodeQueue.ToArray();
+                // Keep a copy of the queue
+                GenericOpCodeEnum[] Backup = this.OpCodeQueue.ToArray();
 
-            // Clear queue
-            this.OpCodeQueue.Clear();
+                // Clear queue
+                this.OpCodeQueue.Clear();
 
-            // Add command to queue
-            this.OpCodeQueue.Enqueue(genericOpCode);
+                // Add command to queue
+                this.OpCodeQueue.Enqueue(genericOpCode);
 
-            // Add old queue back
-            foreach (GenericOpCodeEnum genericOpCode2 in Backup)
-                this.OpCodeQueue.Enqueue(genericOpCode2);
+                // Add old queue back
+                foreach (GenericOpCodeEnum genericOpCode2 in Backup)
+                    this.OpCodeQueue.Enqueue(genericOpCode2);
+            }
 
             // Return OK
             return APIResult.OK;
