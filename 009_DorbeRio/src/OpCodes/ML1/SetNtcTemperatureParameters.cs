@@ -69,12 +69,12 @@ namespace DorbeRio.OpCodes.ML1
 
         /// <summary>
         /// ReceivedStatus must be a Status instance, or the cast throws. The packet is refused
-        /// unless RunMode is true.
+        /// while RunMode is true.
         /// </summary>
         protected override void CheckPrerequisites(OpCode ReceivedStatus)
         {
             // Check prerequisites
-            if (!((Status)ReceivedStatus).RunMode)
+            if (((Status)ReceivedStatus).RunMode)
                 throw new Exception("Logger must be in stop mode in order to set serial number.");
         }
 
