@@ -44,7 +44,7 @@ namespace DorbeRio.OpCodes.ML1
         /// </summary>
         protected override void InitializeOpCodeAck()
         {
-            this.OpCodeSend = OpCodes.Ack.ErrorWrongData;
+            this.OpCodeAck = OpCodes.Ack.ErrorWrongData;
         }
 
         /// <summary>
