@@ -246,7 +246,9 @@ namespace DorbeRio.OpCodes
                         // be lost between sending and closing the gate below.
                         lock (InvokeOpCodeLock)
                         {
-                            var opcode = OpCodeQueue.Dequeue();
+                            GenericOpCodeEnum opcode;
+                            lock (OpCodeQueue)
+                                opcode = OpCodeQueue.Dequeue();
                             
                             // DownloadNext is queued once per packet, so it is not logged to keep
                             // the log small.
@@ -321,8 +323,11 @@ namespace DorbeRio.OpCodes
             if (genericOpCode != GenericOpCodeEnum.DownloadNext)
                 deviceInfo.Log(">> Adding command [" + genericOpCode + "] to queue...");
 
-            if (genericOpCode != GenericOpCodeEnum.Download || !OpCodeQueue.Contains(genericOpCode))
-                OpCodeQueue.Enqueue(genericOpCode);
+            lock (OpCodeQueue)
+            {
+                if (genericOpCode != GenericOpCodeEnum.Download || !OpCodeQueue.Contains(genericOpCode))
+                    OpCodeQueue.Enqueue(genericOpCode);
+            }
 
             return APIResult.Success;
         }
