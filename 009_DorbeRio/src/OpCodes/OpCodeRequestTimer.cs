@@ -189,6 +189,8 @@ namespace DorbeRio.OpCodes
                     }
                 }
             }
+
+            e.Cancel = this.OpCodeWorker.CancellationPending && !this.deviceInfo.Offline;
         }
         private void OpCodeWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
