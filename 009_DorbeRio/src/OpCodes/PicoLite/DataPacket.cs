@@ -124,9 +124,14 @@ namespace DorbeRio.OpCodes.PicoLite
                     }
                     else if (InReport[Index] > MAXIMUM_DIGITAL_VALUE)
                     {
-                        // Too-large values are skipped with neither Index nor the address
-                        // advanced, so the same byte is read again on each remaining pass until
-                        // the 61-pass limit is reached.
+                        // Too-large values are skipped: their byte is passed over, the address
+                        // advances and the clock does not.
+                        Index++;
+                        if (this.CurrentAddress + 1 == this.deviceInfo.OpCodes.Download.EndAddress && this.deviceInfo.OpCodes.Status.MemoryFull)
+                        {
+                            this.DecreaseCurrentTimeByCycleStartTime();
+                        }
+                        this.CurrentAddress += 1;
                         continue;
                     }
 
