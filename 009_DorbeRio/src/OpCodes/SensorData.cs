@@ -36,7 +36,7 @@ namespace DorbeRio.OpCodes
                 }
             }
             /// <summary>
-            /// Fraction digits are divided by 10 until at most 1, then added: 25 and 5 give 25.5,
+            /// Fraction digits are divided by 10 until below 1, then added: 25 and 5 give 25.5,
             /// 25 and 25 give 25.25.
             /// </summary>
             public Single RealValue
@@ -44,7 +44,7 @@ namespace DorbeRio.OpCodes
                 get
                 {
                     Single localFraction = (Single)Fraction;                    
-                    while (localFraction > (Single)1)
+                    while (localFraction >= (Single)1)
                     {
                         localFraction /= 10;
                     }
