@@ -113,13 +113,13 @@ namespace DorbeRio.Settings
         /// </summary>
         ~SettingsFile()
         {
-            if (Debugger != null)
+            if (Debugger != null && Debugger.IsHandleCreated)
             {
-                Debugger.Dispose();
+                Debugger.BeginInvoke(new MethodInvoker(Debugger.Dispose));
             }
-            if (RawDebugger != null)
+            if (RawDebugger != null && RawDebugger.IsHandleCreated)
             {
-                RawDebugger.Dispose();
+                RawDebugger.BeginInvoke(new MethodInvoker(RawDebugger.Dispose));
             }
         }
 
@@ -321,7 +321,8 @@ namespace DorbeRio.Settings
         }
 
         /// <summary>
-        /// A missing or mistyped entry yields a new instance of the type, e.g. 0 for uint.
+        /// A missing or mistyped entry yields a new instance of the type, e.g. 0 for uint, or null
+        /// for a string.
         /// </summary>
         private Object GetSerializationValue(ref SerializationInfo info, String Name, Type type)
         {
@@ -331,7 +332,7 @@ namespace DorbeRio.Settings
             }
             catch (Exception)
             {
-                return Activator.CreateInstance(type);
+                return type == typeof(String) ? null : Activator.CreateInstance(type);
             }
         }
 
