@@ -204,8 +204,8 @@ namespace DorbeRio.Testers.Generic
             // it back; subclasses define it.
             info.AddValue("RequiresUserInterference", RequiresUserInterference, typeof(bool));
             info.AddValue("setupFilePath", setupFilePath, typeof(string));
-            info.AddValue("savedResolution", savedResolution, typeof(float));
-            info.AddValue("savedMinBatteryVoltage", savedMinBatteryVoltage, typeof(float));
+            info.AddValue("resolution", parentTester != null ? resolution : savedResolution, typeof(float));
+            info.AddValue("minBatteryVoltage", parentTester != null ? minBatteryVoltage : savedMinBatteryVoltage, typeof(float));
             info.AddValue("details", details, typeof(string));
         }
 
