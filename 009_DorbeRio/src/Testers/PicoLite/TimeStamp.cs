@@ -43,6 +43,7 @@ namespace DorbeRio.Testers.PicoLite
 			if (!deviceInfo.Running)
 				deviceInfo.Run();
 			// Subscribed before the prompt is shown, so a quick button press is caught.
+			mreStatusReceived.Reset();
 			deviceInfo.SubscribeToTimeStampReceivedEvent(timeStampReceivedHandler, true);
 			instructions = new string[] { "Press the head button to create a time stamp..." };
 			showInstructions(instructions);
@@ -104,7 +105,7 @@ namespace DorbeRio.Testers.PicoLite
 		public TimeStamp(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext ctxt)
 			: base(info, ctxt)
 		{
-
+			timeStampReceivedHandler = new OnItemAddedToListDelegate(deviceInfo_TimeStampReceivedEvent);
 		}
 		public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info,
 											System.Runtime.Serialization.StreamingContext ctxt)
