@@ -279,8 +279,9 @@ namespace UptodataRootSpace
                     if (CopyDirectory(DownloadedComponentsFolder, ComponentContainer.ShutDown))
                     {
                         if (ComponentContainer.ShutDown) Exit();
+                        return true;
                     }
-                    return true;
+                    return false;
                 }
                 return false;
             }
@@ -362,7 +363,7 @@ namespace UptodataRootSpace
                         this.UploadDefaultClientFiles(FileOrFolder);
                     }
             }
-            catch (Exception ex) { MessageBox.Show(ex.Message); }
+            catch (Exception) { throw; }
         }
 
         public void SetTransferSize(double TotalSize) { FtpConnection.TotalSize = TotalSize; FtpConnection.Transfered = 0; }
