@@ -1,5 +1,5 @@
 // Stands in for LanguageForm of the LocalizationLibrary (not in the tree): the Help>Language dialog of
-// DataNetFormParent.11.cs. The user picks a UI language; on OK the caller stores CultureInfo.LCID and restarts.
+// DataNetFormParent.CallbacksAndLanguage.cs. The user picks a UI language; on OK the caller stores CultureInfo.LCID and restarts.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
