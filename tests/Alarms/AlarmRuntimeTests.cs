@@ -53,7 +53,7 @@ namespace Tests.AlarmsTests
         }
 
         /// <summary>
-        /// E2: in the e-mail notification form (the Tools menu's handler) a DataNet logger's temperature high alarm is
+        /// In the e-mail notification form (the Tools menu's handler) a DataNet logger's temperature high alarm is
         /// ticked and a contact chosen for it; closing stores both on the logger, and its next high alarm mails that contact.
         /// </summary>
         [Fact]
@@ -80,7 +80,7 @@ namespace Tests.AlarmsTests
         }
 
         /// <summary>
-        /// E3: the SMS notification form (hidden in this edition; its handler) ticks the logger's temperature high alarm
+        /// The SMS notification form (hidden in this edition; its handler) ticks the logger's temperature high alarm
         /// and a contact for it; closing stores both, and the next high alarm texts that contact through the modem.
         /// </summary>
         [Fact]
@@ -132,7 +132,7 @@ namespace Tests.AlarmsTests
         }
 
         /// <summary>
-        /// E6/E7 as the program raises them: a PicoLite set up from its map menu with alarm limits 2 to 8 °C and run. A reading it
+        /// A logger's alarms as the program raises them: a PicoLite set up from its map menu with alarm limits 2 to 8 °C and run. A reading it
         /// sends while the program watches it (its button) above the high limit brings, through the logger's alarm check and
         /// its delay worker, the sensor's and the logger's alarm, kept in AlarmDB, and the alarm sound (the program's
         /// siren1.wav). The tool bar's mute (CFR off) stops the sound while the alarm holds, and un-muting plays it again. A

@@ -34,7 +34,7 @@ namespace Tests.AlarmsTests
             return received;
         }
 
-        /// <summary>E1: a contact added through the contacts form is listed, an empty name is refused by the form's check, a cancelled edit changes nothing, and the contact is deleted again.</summary>
+        /// <summary>A contact added through the contacts form is listed, an empty name is refused by the form's check, a cancelled edit changes nothing, and the contact is deleted again.</summary>
         [Fact]
         public void ContactIsAddedAfterEmptyNameIsRefusedAndIsRemoved()
         {
@@ -75,7 +75,7 @@ namespace Tests.AlarmsTests
             finally { host.OnUi(() => { form.Close(); return 0; }); }
         }
 
-        /// <summary>E4: the e-mail profile control's test button sends a test e-mail that the local SMTP server receives.</summary>
+        /// <summary>The e-mail profile control's test button sends a test e-mail that the local SMTP server receives.</summary>
         [Fact]
         public void ProfileTestEmailReachesTheSmtpServer()
         {
@@ -104,7 +104,7 @@ namespace Tests.AlarmsTests
             finally { host.OnUi(() => { window.Close(); return 0; }); }
         }
 
-        /// <summary>E5: a test SMS goes out through the modem on the configured port.</summary>
+        /// <summary>A test SMS goes out through the modem on the configured port.</summary>
         [Fact]
         public void TestSmsIsSentThroughTheModem()
         {
@@ -128,7 +128,7 @@ namespace Tests.AlarmsTests
             finally { BaseSettingsFile.BaseSettings.GSMInfo = was; gsm.CloseGSM(); mCore.SimulatedModem.Unplug("COM57"); }
         }
 
-        /// <summary>E6: an alarm whose e-mail is still pending is kept in the alarm store and read back at the next start, message and all.</summary>
+        /// <summary>An alarm whose e-mail is still pending is kept in the alarm store and read back at the next start, message and all.</summary>
         [Fact]
         public void PendingAlarmEmailIsKeptInTheAlarmStore()
         {

@@ -29,7 +29,7 @@ namespace Tests.DataNetR3Tests
             return box;
         }
 
-        // B1: the detection form the start shows closes by itself; Device>Detect (its menu item, after the start's
+        // The detection form the start shows closes by itself; Device>Detect (its menu item, after the start's
         // delayed second detection) shows it again while it finds two loggers on the USB bus, puts their icons,
         // labelled with their comments, on the map, with every scanned module's name and bar readable, and closes it by
         // itself again.
@@ -70,7 +70,7 @@ namespace Tests.DataNetR3Tests
             finally { foreach (var logger in loggers) UsbBus.Unplug(logger.UID); }
         }
 
-        // B5, B7: the logger's map menu runs it; unplugged (offline), its map menu takes it off the map. A PicoLite lists
+        // The logger's map menu runs it; unplugged (offline), its map menu takes it off the map. A PicoLite lists
         // no Stop (Stop all stops it), and no device lists a capability for Mark time stamp, so neither item shows.
         [Fact]
         public void TheMapMenuRunsTheLoggerAndRemovesItOnceOffline()
@@ -91,7 +91,7 @@ namespace Tests.DataNetR3Tests
             finally { UsbBus.Unplug(logger.UID); }
         }
 
-        // B5: with loggers online, Run all and Stop all are enabled in the Device menu and the tool bar; Device>Run all
+        // With loggers online, Run all and Stop all are enabled in the Device menu and the tool bar; Device>Run all
         // runs every logger, the tool bar's Stop all stops them (each behind the password).
         [Fact]
         public void RunAllAndStopAllReachTheOnlineLoggers()
@@ -134,7 +134,7 @@ namespace Tests.DataNetR3Tests
             return boxes;
         }
 
-        // B2: Setup from the logger's map menu: the alarm limits typed in the sensor page's boxes, which show inside its
+        // Setup from the logger's map menu: the alarm limits typed in the sensor page's boxes, which show inside its
         // sensor panel, are written to the logger; the form opened again shows them read back.
         [Fact]
         public void SetupFromTheMapMenuWritesTheAlarmLimits()
@@ -165,7 +165,7 @@ namespace Tests.DataNetR3Tests
             finally { UsbBus.Unplug(logger.UID); }
         }
 
-        // B8: Calibration>Calibrate from the logger's map menu (behind the password) opens the calibration form; the two
+        // Calibration>Calibrate from the logger's map menu (behind the password) opens the calibration form; the two
         // points typed there give the logger the gain and offset of the line through them.
         [Fact]
         public void CalibrationFromTheMapMenuCalibratesTheLogger()
@@ -194,7 +194,7 @@ namespace Tests.DataNetR3Tests
             finally { UsbBus.Unplug(logger.UID); }
         }
     
-        // B6: the map menu's Download brings the samples the logger holds into the program, and the time stamps its
+        // The map menu's Download brings the samples the logger holds into the program, and the time stamps its
         // button marked while no program watched it, with the readings taken then, in time order among the samples; the
         // day data the timed save writes holds each sample once, in that order.
         [Fact]
@@ -240,7 +240,7 @@ namespace Tests.DataNetR3Tests
             finally { UsbBus.Unplug(logger.UID); }
         }
     
-        // C11: typing in the tool bar's search box lists the logger whose comment matches.
+        // Typing in the tool bar's search box lists the logger whose comment matches.
         [Fact]
         public void TheSearchBoxFindsTheLoggerByItsComment()
         {

@@ -33,7 +33,7 @@ namespace Tests.DataNetR3Tests
             App.Run(m => { menuItem.PerformClick(); return 0; });
         }
 
-        // C6: data opened with File>Open is saved as a project (File>Save asks for its name), opened again with File>Open
+        // Data opened with File>Open is saved as a project (File>Save asks for its name), opened again with File>Open
         // project, which shows its samples, and saved under another name with File>Save project as.
         [Fact]
         public void AProjectIsSavedOpenedAndSavedAs()
@@ -78,7 +78,7 @@ namespace Tests.DataNetR3Tests
             finally { App.Click("MainToolStripMapViewButton_Click"); UsbBus.Unplug(logger.UID); File.Delete(first); File.Delete(second); }
         }
 
-        // B9: a DataNet logger's calibration, saved to a file from its map menu (behind the password), is sent back to
+        // A DataNet logger's calibration, saved to a file from its map menu (behind the password), is sent back to
         // the logger by Load calibration after Reset calibration has given it the factory values.
         [Fact]
         public void ACalibrationSavedToAFileIsLoadedBack()
@@ -119,7 +119,7 @@ namespace Tests.DataNetR3Tests
             finally { File.Delete(file); }
         }
 
-        // C1: the map menu's Load wallpaper shows the picture picked in its dialog and keeps it for the next start; with
+        // The map menu's Load wallpaper shows the picture picked in its dialog and keeps it for the next start; with
         // the dialog cancelled the map keeps its background.
         [Fact]
         public void LoadWallpaperShowsThePicturePicked()
@@ -144,7 +144,7 @@ namespace Tests.DataNetR3Tests
             finally { menu("ResetWallpaperMapViewToolStripMenuItem"); File.Delete(picture); }
         }
 
-        // D1: Report>Profile setup: a new profile given a logo picked in its dialog keeps the picture, and its report,
+        // Report>Profile setup: a new profile given a logo picked in its dialog keeps the picture, and its report,
         // generated now as a PDF, has a header picture.
         [Fact]
         public void AReportProfileGivenALogoHasAHeaderPictureInItsPdf()

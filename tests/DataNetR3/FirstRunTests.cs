@@ -12,7 +12,7 @@ namespace Tests.DataNetR3Tests
     [Collection("DataNetR3 wizard")]
     public class FirstRunTests
     {
-        // A1: the first-run wizard lists the licensed modules; ticking one and starting its trial starts
+        // The first-run wizard lists the licensed modules; ticking one and starting its trial starts
         // the 30-day trial, and the wizard then goes on past the user-account page to finish with OK.
         [Fact]
         public void TheWizardStartsAModuleTrialAndFinishes()
@@ -66,7 +66,7 @@ namespace Tests.DataNetR3Tests
             }
         }
 
-        // A8: a restore the Restore dialog left pending is copied over the data folder by Program.Main at
+        // A restore the Restore dialog left pending is copied over the data folder by Program.Main at
         // the next start, before anything else, and the pending flag and unpacked copy are cleared.
         [Fact]
         public void APendingRestoreIsAppliedAtTheNextStart()

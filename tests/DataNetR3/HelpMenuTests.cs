@@ -13,7 +13,7 @@ namespace Tests.DataNetR3Tests
 {
     public partial class MainWindowTests
     {
-        // A5: Help>Language stores the language picked for the next start and restarts the program through
+        // Help>Language stores the language picked for the next start and restarts the program through
         // the restart utility beside the program. Beside the test host there is none, so the start fails
         // with the file not found, which shows the restart was asked for without a second program running.
         [Fact]
@@ -46,7 +46,7 @@ namespace Tests.DataNetR3Tests
             }
         }
 
-        // A10: the Help menu item of a module with a user guide opens the guide; with the guide missing beside
+        // The Help menu item of a module with a user guide opens the guide; with the guide missing beside
         // the program (as beside the test host) the reader dialog says so. No module of this edition names a
         // guide, so the item is made as the main window's Load makes it for a module that does.
         [Fact]

@@ -27,7 +27,7 @@ namespace Tests.DataNetR3Tests
         private readonly AppSession App;
         public MainWindowTests(MainWindowFixture fixture) { App = fixture.App; }
 
-        // C1/C2: the main window opens on the map view; the tool bar switches to the sensor view and back,
+        // The main window opens on the map view; the tool bar switches to the sensor view and back,
         // the view in use taking the whole view area and the other shrunk to nothing.
         [Fact]
         public void TheMapAndSensorViewsTakeTurnsInTheViewArea()
@@ -47,7 +47,7 @@ namespace Tests.DataNetR3Tests
             Assert.True(App.Run(m => sensors.Width * sensors.Height) < 10);
         }
 
-        // C10: the unit buttons switch between Celsius and Fahrenheit and always show the unit in use.
+        // The unit buttons switch between Celsius and Fahrenheit and always show the unit in use.
         [Fact]
         public void TheUnitButtonsSwitchBetweenCelsiusAndFahrenheit()
         {
@@ -60,7 +60,7 @@ namespace Tests.DataNetR3Tests
             Assert.Equal(before, SettingsFile.BaseSettings.CelsiusMode);
         }
 
-        // A11: the about box turns support mode on for ten minutes.
+        // The about box turns support mode on for ten minutes.
         [Fact]
         public void TheAboutBoxTurnsSupportModeOnForTenMinutes()
         {
@@ -75,7 +75,7 @@ namespace Tests.DataNetR3Tests
             Assert.InRange(left.TotalMinutes, 9, 10);
         }
 
-        // A13: with Options' minimize to tray on, the minimized window leaves the taskbar (its tray icon stays), and a double-click
+        // With Options' minimize to tray on, the minimized window leaves the taskbar (its tray icon stays), and a double-click
         // on the tray icon brings it back. Mono minimizes through the window manager, so one (openbox) runs for this test.
         [Fact]
         public void MinimizedToTheTrayAndRestoredByItsIcon()
@@ -104,7 +104,7 @@ namespace Tests.DataNetR3Tests
             }
         }
 
-        // A12: File>Exit asks, then shuts down safely: the settings are written and the window closes.
+        // File>Exit asks, then shuts down safely: the settings are written and the window closes.
         // Runs last (see ExitLast): it ends the shared main window.
         [Fact]
         public void ExitSavesTheSettingsAndCloses()

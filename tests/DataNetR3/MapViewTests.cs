@@ -25,7 +25,7 @@ namespace Tests.DataNetR3Tests
 
         private PictureBox Wallpaper(MapView map) { return (PictureBox)map.Controls.Find("BackgroundpictureBox", true)[0]; }
 
-        // C1: the wallpaper kept in the settings folder is the map's background at the next start (LoadBackgroundImage, as
+        // The wallpaper kept in the settings folder is the map's background at the next start (LoadBackgroundImage, as
         // MapView's constructor calls it); the map menu's Reset wallpaper deletes it and shows the built-in background.
         [Fact]
         public void TheMapShowsItsStoredWallpaperUntilReset()
@@ -43,7 +43,7 @@ namespace Tests.DataNetR3Tests
             Assert.Equal(builtIn, App.Run(m => Wallpaper(map).Image.Size));
         }
 
-        // C1: the map menu's Display device name shows or hides the loggers' names on the map, and the choice is kept in
+        // The map menu's Display device name shows or hides the loggers' names on the map, and the choice is kept in
         // the settings file (saved as on exit, read back as at start).
         [Fact]
         public void DisplayDeviceNameShowsTheNamesAndIsKept()
@@ -69,7 +69,7 @@ namespace Tests.DataNetR3Tests
             finally { UsbBus.Unplug(logger.UID); }
         }
 
-        // C1: Tools>Lock map (on at start) keeps the icons where they are; unlocked, an icon is dragged with the mouse.
+        // Tools>Lock map (on at start) keeps the icons where they are; unlocked, an icon is dragged with the mouse.
         [Fact]
         public void LockMapKeepsTheIconsInPlace()
         {
@@ -96,7 +96,7 @@ namespace Tests.DataNetR3Tests
             finally { UsbBus.Unplug(logger.UID); }
         }
 
-        // C1: File>Print prints the map to the default printer, the local CUPS file printer (.ci/setup-print.sh): one page
+        // File>Print prints the map to the default printer, the local CUPS file printer (.ci/setup-print.sh): one page
         // holding the picture of the map under a heading (whose text Mono's print scaling may cut at the page's edge).
         [Fact]
         public void FilePrintPrintsTheMap()

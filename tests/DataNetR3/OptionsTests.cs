@@ -9,7 +9,7 @@ namespace Tests.DataNetR3Tests
 {
     public partial class MainWindowTests
     {
-        // A9: Tools>Options: the decimal places chosen for the sensor shown are used for that sensor's
+        // Tools>Options: the decimal places chosen for the sensor shown are used for that sensor's
         // values at once, saved with the settings, and read back and used when the settings are loaded again as at the start.
         // The settings loaded first come from a run that knew fewer sensors. The Boomerang setting, left alone, stays on.
         [Fact]

@@ -35,7 +35,7 @@ namespace Tests.DataNetR3Tests
             f.GetType().GetMethod(method, Private).Invoke(f, new object[] { folder });
         }
 
-        // A7: File>Backup, behind the password, packs the program's data folder into a .BackUp file in the
+        // File>Backup, behind the password, packs the program's data folder into a .BackUp file in the
         // folder chosen, which unpacks to the data folder's files.
         [Fact]
         public void BackupPacksTheDataFolderIntoTheChosenFolder()
@@ -55,7 +55,7 @@ namespace Tests.DataNetR3Tests
             finally { File.Delete(marker); if (Directory.Exists(folder)) Directory.Delete(folder, true); }
         }
 
-        // A8: File>Restore lists the backups found in the folder chosen; the one picked is unpacked under the
+        // File>Restore lists the backups found in the folder chosen; the one picked is unpacked under the
         // data folder and left pending, for Program.Main to copy over the data folder at the next start
         // (FirstRunTests.APendingRestoreIsAppliedAtTheNextStart). The restart it offers is answered Yes; it
         // can't start the restart utility, which is not beside the test host, so the test goes on.

@@ -12,7 +12,7 @@ using BaseSettingsFile = IxtaVex.Settings.SettingsFile;
 
 namespace Tests.HiddenTests
 {
-    /// <summary>B13: a CoolTrak device added in Device>CoolTrak connects over TCP to a relay server (here a listener on 127.0.0.1).</summary>
+    /// <summary>A CoolTrak device added in Device>CoolTrak connects over TCP to a relay server (here a listener on 127.0.0.1).</summary>
     [Collection("Hidden jobs")]
     public class CoolTrakTests
     {
@@ -32,7 +32,7 @@ namespace Tests.HiddenTests
         }
 
         [Fact]
-        public void B13_CoolTrakDeviceConnectsThroughTheRelayServer()
+        public void CoolTrakDeviceConnectsThroughTheRelayServer()
         {
             TcpListener relay = new TcpListener(IPAddress.Loopback, 0);
             relay.Start();

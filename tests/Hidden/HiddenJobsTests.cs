@@ -29,7 +29,7 @@ namespace Tests.HiddenTests
         }
 
         [Fact]
-        public void F1_DebugButtonsAreSavedAndShownInTheMapDebugMenu()
+        public void DebugButtonsAreSavedAndShownInTheMapDebugMenu()
         {
             Session.OnUi(() =>
             {
@@ -67,7 +67,7 @@ namespace Tests.HiddenTests
         }
 
         [Fact]
-        public void F2_FirmwareWrapperIsBuiltFromHexAndStackFiles()
+        public void FirmwareWrapperIsBuiltFromHexAndStackFiles()
         {
             Session.OnUi(() =>
             {
@@ -113,7 +113,7 @@ namespace Tests.HiddenTests
         }
 
         [Fact]
-        public void F3_ResistorValueConverterShowsCountAndTemperature()
+        public void ResistorValueConverterShowsCountAndTemperature()
         {
             Session.OnUi(() =>
             {
@@ -132,7 +132,7 @@ namespace Tests.HiddenTests
         }
 
         [Fact]
-        public void F4_SerialNumberGeneratorSavesARunTheCoordinatorReads()
+        public void SerialNumberGeneratorSavesARunTheCoordinatorReads()
         {
             Session.OnUi(() =>
             {
@@ -155,7 +155,7 @@ namespace Tests.HiddenTests
         }
 
         [Fact]
-        public void F5_AutocorrectSampleTimeToggleSetsTheSetting()
+        public void AutocorrectSampleTimeToggleSetsTheSetting()
         {
             Session.OnUi(() =>
             {
@@ -169,7 +169,7 @@ namespace Tests.HiddenTests
         }
 
         [Fact]
-        public void F6_TestFormSetsTheCommandQueueLimits()
+        public void TestFormSetsTheCommandQueueLimits()
         {
             Session.OnUi(() =>
             {
@@ -191,9 +191,9 @@ namespace Tests.HiddenTests
             });
         }
 
-        /// <summary>C7: the F0 parameters set and read back in Celsius and in Fahrenheit, always stored in Celsius.</summary>
+        /// <summary>The F0 parameters set and read back in Celsius and in Fahrenheit, always stored in Celsius.</summary>
         [Fact]
-        public void C7_F0ParametersAreStored()
+        public void F0ParametersAreStored()
         {
             Session.OnUi(() =>
             {
@@ -232,7 +232,7 @@ namespace Tests.HiddenTests
         }
 
         [Fact]
-        public void C12_TimeZoneComboSetsTheZone()
+        public void TimeZoneComboSetsTheZone()
         {
             Session.OnUi(() =>
             {
@@ -255,7 +255,7 @@ namespace Tests.HiddenTests
         }
 
         [Fact]
-        public void B14_DefineSensorAddsACustomSensor()
+        public void DefineSensorAddsACustomSensor()
         {
             Session.OnUi(() =>
             {

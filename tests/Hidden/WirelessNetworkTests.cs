@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests.HiddenTests
 {
     /// <summary>
-    /// B12, B13: the receiver context menu's jobs, sent through the program's own menu dispatcher to a simulated
+    /// The receiver context menu's jobs, sent through the program's own menu dispatcher to a simulated
     /// receiver that the program found on a pseudo-terminal, as on a port's arrival.
     /// </summary>
     [Collection("Hidden jobs")]
@@ -71,9 +71,9 @@ namespace Tests.HiddenTests
         }
 
         [Fact]
-        public void B12_NetworkJobsReachTheReceiver()
+        public void NetworkJobsReachTheReceiver()
         {
-            // The logger's data files that earlier runs left double in size at each run (see the issue 14 note); loading
+            // The logger's data files that earlier runs left double in size at each run; loading
             // them when the logger joins would outlast the wait below.
             string files = (IxtaVex.Settings.SettingsFile.AllUsersPath + "/Data Files/10000091").Replace('\\', '/');
             if (System.IO.Directory.Exists(files)) System.IO.Directory.Delete(files, true);
@@ -124,10 +124,10 @@ namespace Tests.HiddenTests
             }, new SimulatedLogger(0x0013A20040009001, 0x9001, 10000091) { Comment = "Dairy" });
         }
 
-        // B13: a CoolTrak receiver's modem settings (its map menu) show the relay server its entry in the CoolTrak
+        // A CoolTrak receiver's modem settings (its map menu) show the relay server its entry in the CoolTrak
         // device list holds, send what is typed to the receiver and read back what the receiver then reports.
         [Fact]
-        public void B13_CoolTrakModemSettingsAreSentToTheReceiver()
+        public void CoolTrakModemSettingsAreSentToTheReceiver()
         {
             TcpListener relay = new TcpListener(System.Net.IPAddress.Loopback, 0);
             relay.Start();

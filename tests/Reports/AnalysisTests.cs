@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests.ReportsTests
 {
     /// <summary>
-    /// C7 and D2 in the running program (its main window, in a test process of its own: tests/run), on a try's input: two PicoLite
+    /// The graph's analysis tools and reports in the running program (its main window, in a test process of its own: tests/run), on a try's input: two PicoLite
     /// loggers that recorded every 5 minutes from 08:00 to 23:55 yesterday, detected and downloaded from the map, opened in the offline
     /// view through File>Open, with the cursors at samples 95 (15:55) and 135 (19:15) of the first logger's plot.
     /// </summary>
@@ -127,7 +127,7 @@ namespace Tests.ReportsTests
             return view;
         }
 
-        /// <summary>C7: Analysis>Histogram from 0 to 10 by 2 adds the histogram of the 41 samples from cursor to cursor, each bin their percentage.</summary>
+        /// <summary>Analysis>Histogram from 0 to 10 by 2 adds the histogram of the 41 samples from cursor to cursor, each bin their percentage.</summary>
         [Fact]
         public void HistogramOfTheSamplesBetweenTheCursors()
         {
@@ -147,7 +147,7 @@ namespace Tests.ReportsTests
             Assert.Equal(new[] { bins[0] }.Concat(bins).Select(b => Math.Round(b, 3)), shown.Select(b => Math.Round(b, 3)));
         }
 
-        /// <summary>C7: Analysis>MKT between the cursors takes the 41 samples from 15:55 to 19:15.</summary>
+        /// <summary>Analysis>MKT between the cursors takes the 41 samples from 15:55 to 19:15.</summary>
         [Fact]
         public void MktOfTheSamplesBetweenTheCursors()
         {
@@ -167,7 +167,7 @@ namespace Tests.ReportsTests
         }
 
         /// <summary>
-        /// D2: a manual profile (the profile manager gives it no next time: DateTime.MaxValue) and, after it, a daily one, both made in
+        /// A manual profile (the profile manager gives it no next time: DateTime.MaxValue) and, after it, a daily one, both made in
         /// Report>Profile setup; once the daily one's time has come, the running program's report timer makes its report and mails it to
         /// the profile's contact, no click needed.
         /// </summary>

@@ -21,7 +21,7 @@ namespace Tests.ReportsTests
         public BoomerangTests(MainWindowFixture fixture) { App = fixture.App; }
 
         /// <summary>
-        /// D4 as a user runs it: the map's Setup, the Boomerang page with the report mailed to an address, Setup &amp; Run. The logger travels
+        /// The Boomerang report as a user runs it: the map's Setup, the Boomerang page with the report mailed to an address, Setup &amp; Run. The logger travels
         /// (unplugged, it records a sample a minute); plugged in where the report is wanted, it is downloaded from the map's menu, and the
         /// PDF of its samples is mailed to the boomerang's address through e-mail profile 0, the suite's default account (this machine's
         /// SMTP server). The boomerang is not mailed on the connection that wrote it: that connection marks it as handled.

@@ -48,7 +48,7 @@ namespace Tests.ReportsTests
                     foreach (var logger in loggers)
                     {
                         MicroXDevice device = Listed(app, map, logger);
-                        // B6: the map menu's Download (shown in production mode only) from its handler, twice.
+                        // The map menu's Download (shown in production mode only) from its handler, twice.
                         for (int i = 0; download && i < 2; i++)
                         {
                             app.Run(m => { map.ContextMenuOnDeviceInfo = device; return typeof(MapView).GetMethod("DownloadDataLoggerToolStripMenuItem_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(map, new object[] { map, EventArgs.Empty }); });
@@ -57,14 +57,14 @@ namespace Tests.ReportsTests
                     }
                     if (!download)
                     {
-                        // C2: the sensor view shows one tile per running logger.
+                        // The sensor view shows one tile per running logger.
                         ToolStripButton sensorView = app.Field<ToolStripButton>("MainToolStripSensorViewButton");
                         app.Run(m => { sensorView.PerformClick(); return 0; });
                         Form sensors = app.Field<Form>("SensorViewChildForm");
                         int tiles = 0;
                         AppSession.WaitFor(() => (tiles = app.Run(m => sensors.Controls.OfType<SensorButtonControl>().Count(b => b.Visible))) == 2);
                         seen.Add("tiles " + tiles);
-                        // C4: File>Open, both loggers, the two days.
+                        // File>Open, both loggers, the two days.
                         app.Then("OpenDataFileForm", f =>
                         {
                             var list = f.Controls.OfType<CheckedListBox>().Single();
@@ -77,7 +77,7 @@ namespace Tests.ReportsTests
                         }).Then("SyncLoadedDataDialog", f => AppSession.Click(f, "FormOKButton"));
                         ToolStripMenuItem open = app.Field<ToolStripMenuItem>("OpenToolStripMenuItem");
                         seen.Add("open " + app.Run(m => { bool shown = open.Available && open.Enabled; open.PerformClick(); return shown; }));
-                        // C5: the offline graph's plots and the statistics table's rows.
+                        // The offline graph's plots and the statistics table's rows.
                         DataViewForm view = app.Field<DataViewForm>("OfflineViewChildForm");
                         seen.AddRange(app.Run(m => ((ScatterGraph)view.Controls.Find("scatterGraph1", true)[0]).Plots.Cast<NationalInstruments.UI.ScatterPlot>()
                             .Where(p => p.Visible).Select(p => "plot " + string.Join(" ", p.GetYData())).OrderBy(p => p).ToList()));
@@ -113,7 +113,7 @@ namespace Tests.ReportsTests
         }
 
         /// <summary>
-        /// B6, C2, C4, C5: two running loggers with samples over two days, each downloaded twice from the map; after a restart
+        /// Two running loggers with samples over two days, each downloaded twice from the map; after a restart
         /// no error box came up, the sensor view shows a tile per logger, and File>Open for the two days shows each logger's
         /// series once, with all its samples, on the offline graph and in the statistics table.
         /// </summary>

@@ -55,7 +55,7 @@ namespace Tests.ReportsTests
             return host.OnUi(() => ((ScatterGraph)LoggerHost.Find(view, "scatterGraph1")).Plots.Cast<NationalInstruments.UI.ScatterPlot>().Where(p => p.Visible).Select(p => p.GetYData()).LastOrDefault() ?? new double[0]);
         }
 
-        /// <summary>C7: Analysis>Histogram with bins from 0 to 10 by 5 gives each bin the percentage of the samples in it.</summary>
+        /// <summary>Analysis>Histogram with bins from 0 to 10 by 5 gives each bin the percentage of the samples in it.</summary>
         [Fact]
         public void HistogramGivesThePercentageOfSamplesPerBin()
         {
@@ -84,7 +84,7 @@ namespace Tests.ReportsTests
             finally { UsbBus.Unplug("histogram-1"); }
         }
 
-        /// <summary>C7: Analysis>Dew point of the logger's temperature and a humidity series at the same times.</summary>
+        /// <summary>Analysis>Dew point of the logger's temperature and a humidity series at the same times.</summary>
         [Fact]
         public void DewPointOfTemperatureAndHumidity()
         {
@@ -125,7 +125,7 @@ namespace Tests.ReportsTests
         private static void Press(DataViewForm view, string button) { ((System.Windows.Forms.ToolStripButton)typeof(DataViewForm).GetField(button, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view)).PerformClick(); }
         private static void On(System.Windows.Forms.Control c, string handler, EventArgs e) { typeof(System.Windows.Forms.Control).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { e }); }
 
-        /// <summary>C5: a zoom dragged across the offline graph narrows its time axis to the span dragged; two cursors, the first moved two samples on with the arrow key, show the values they sit on and their difference.</summary>
+        /// <summary>A zoom dragged across the offline graph narrows its time axis to the span dragged; two cursors, the first moved two samples on with the arrow key, show the values they sit on and their difference.</summary>
         [Fact]
         public void ZoomAndCursorsOnTheOfflineGraph()
         {
@@ -167,7 +167,7 @@ namespace Tests.ReportsTests
             finally { UsbBus.Unplug("graph-1"); }
         }
 
-        /// <summary>C5: with two cursors on the graph the statistics tab gives the minimum, maximum, mean and count of the samples between them.</summary>
+        /// <summary>With two cursors on the graph the statistics tab gives the minimum, maximum, mean and count of the samples between them.</summary>
         [Fact]
         public void StatisticsCoverTheSamplesBetweenTheCursors()
         {

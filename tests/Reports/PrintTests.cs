@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests.ReportsTests
 {
-    /// <summary>C5: the offline view's print buttons print to the default printer, the local CUPS file printer
+    /// <summary>The offline view's print buttons print to the default printer, the local CUPS file printer
     /// (.ci/setup-print.sh), which writes each job as a PDF in /var/spool/cups-pdf/&lt;user&gt;.</summary>
     public class PrintTests
     {

@@ -149,7 +149,7 @@ namespace Tests.ReportsTests
         }
 
         /// <summary>
-        /// D3 in CFR mode (the CFR module's trial, a CFR database whose first user logs in): the report browser reviews, then approves,
+        /// Report approval in CFR mode (the CFR module's trial, a CFR database whose first user logs in): the report browser reviews, then approves,
         /// the report picked; each stamps the signing user and comment on a new copy of the PDF.
         /// </summary>
         [Fact]

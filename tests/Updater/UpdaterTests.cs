@@ -16,7 +16,7 @@ using Xunit;
 namespace Tests.Updater
 {
     /// <summary>
-    /// A6 (hidden in this edition): the main window's Check for updates handler, against the FTP server that
+    /// Hidden in this edition: the main window's Check for updates handler, against the FTP server that
     /// .ci/setup-ftp.sh runs on 127.0.0.1, with the update settings' own account.
     /// </summary>
     [Collection("Hidden jobs")]
