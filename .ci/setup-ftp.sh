@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# FTP server for the updater (006_UptodataClient / 013_UptodataRootSpace): vsftpd on 127.0.0.1:21 with the local
+# FTP server for the updater (UptodataClient / UptodataRootSpace): vsftpd on 127.0.0.1:21 with the local
 # test account uptodata/uptodata, chrooted to /srv/uptodata-ftp. Safe to run again: each step checks first.
 set -euo pipefail
 ROOT=/srv/uptodata-ftp

@@ -1,9 +1,9 @@
 #!/usr/bin/env bash
-# ODBC for CFR (004_CFR): CFRDataBase opens Current.mdb through System.Data.Odbc with the driver
+# ODBC for CFR (CFR): CFRDataBase opens Current.mdb through System.Data.Odbc with the driver
 # "Microsoft Access Driver (*.mdb)". Here that name is registered in unixODBC for a small stand-in
-# library (004_CFR/odbc/accessdriver.c) that hands everything to the SQLite ODBC driver, turning the
+# library (CFR/odbc/accessdriver.c) that hands everything to the SQLite ODBC driver, turning the
 # connection string's Dbq= into the Database= SQLite reads. Also builds CFR's user32 stand-in
-# (004_CFR/native/user32.c, mapped by 004_CFR/CFR.dll.config). Needs (.ci/packages): unixodbc,
+# (CFR/native/user32.c, mapped by CFR/CFR.dll.config). Needs (.ci/packages): unixodbc,
 # unixodbc-dev, libsqliteodbc, gcc, sqlite3, libx11-dev, libxss-dev. Run as root; safe to run again.
 set -euo pipefail
 cd "$(dirname "$0")/.."
@@ -14,13 +14,13 @@ libdir=/usr/local/lib/datanet-cfr
 mkdir -p "$libdir"
 
 # The stand-in driver, linked to the SQLite driver so that every other ODBC call resolves there.
-gcc -shared -fPIC -O2 -Wall -o "$libdir/libaccessdriver.so.new" 004_CFR/odbc/accessdriver.c \
+gcc -shared -fPIC -O2 -Wall -o "$libdir/libaccessdriver.so.new" CFR/odbc/accessdriver.c \
     -DSQLITE_ODBC_DRIVER="\"$sqlite_driver\"" \
     -Wl,--no-as-needed "$sqlite_driver" -Wl,-rpath,"$(dirname "$sqlite_driver")" -ldl
 mv -f "$libdir/libaccessdriver.so.new" "$libdir/libaccessdriver.so"
 
 # CFR's user32 calls (GetLastInputInfo for the inactivity log-off, SendMessage).
-gcc -shared -fPIC -O2 -Wall -o "$libdir/libuser32.so.new" 004_CFR/native/user32.c -lXss -lX11
+gcc -shared -fPIC -O2 -Wall -o "$libdir/libuser32.so.new" CFR/native/user32.c -lXss -lX11
 mv -f "$libdir/libuser32.so.new" "$libdir/libuser32.so"
 
 # The driver entry under the name the code uses (odbcinst replaces the keys of an existing entry).
@@ -38,7 +38,7 @@ rm -f "$entry"
 dbdir="${XDG_DATA_HOME:-${HOME:-/root}/.local/share}/melvetia/DatPass"
 if [ ! -e "$dbdir/Current.mdb" ]; then
     mkdir -p "$dbdir"
-    sqlite3 "$dbdir/Current.mdb" < 004_CFR/odbc/Current.sql
+    sqlite3 "$dbdir/Current.mdb" < CFR/odbc/Current.sql
 fi
 
 # Mono's System.Data.Odbc loads odbc32.dll as libodbc.so.2 (dllmap in /etc/mono/config).

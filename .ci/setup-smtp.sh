@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Local SMTP server for the e-mail tests (part 002_IxtaVex): Debian's python3-aiosmtpd on
+# Local SMTP server for the e-mail tests (part IxtaVex): Debian's python3-aiosmtpd on
 # 127.0.0.1:587 with STARTTLS (EMailManager always sends with SSL on port 587), accepting any
 # login after STARTTLS and storing each message in the Maildir /var/mail/ixtavex-smtp.
 # Its certificate is signed by a local CA that is added to the system and Mono trust stores.

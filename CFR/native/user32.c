@@ -1,6 +1,6 @@
 /*
  * Stands in for the two user32.dll functions CFR calls, which Mono on Linux lacks (mapped by
- * 004_CFR/CFR.dll.config; built by .ci/setup-odbc.sh):
+ * CFR/CFR.dll.config; built by .ci/setup-odbc.sh):
  * - GetLastInputInfo: the tick (Environment.TickCount's clock) of the last keyboard or mouse input,
  *   from the X server's idle time (MIT-SCREEN-SAVER extension); FALSE without a display.
  * - SendMessage: the tree view message that hides a node's check box has no Mono counterpart; it

@@ -3,7 +3,7 @@
 -- adds the later actions, the internal users ('Invalid user', ' '), the applications from
 -- 'MicroLab Lite' on and the privileges of groups 1 to 3, then marks the file 2011/09/02.
 -- The first administrator waits as a pending account ("NewNewNew" + name), set up from the login form.
--- Put in place with: sqlite3 <folder>/Current.mdb < 004_CFR/odbc/Current.sql
+-- Put in place with: sqlite3 <folder>/Current.mdb < CFR/odbc/Current.sql
 
 CREATE TABLE VersionInfo (
     Version INTEGER PRIMARY KEY,
