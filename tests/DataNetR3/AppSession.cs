@@ -25,6 +25,9 @@ namespace Tests.DataNetR3Tests
         private readonly Thread UI;
         private readonly ManualResetEvent Loaded = new ManualResetEvent(false);
         private Exception Error;
+        /// <summary>Exceptions the UI thread left unhandled in the program's or a step's code, for the next Run to throw.</summary>
+        private readonly List<Exception> Unhandled = new List<Exception>();
+        private bool Exiting;
         /// <summary>When the main window was first shown (its Load has run).</summary>
         internal DateTime Started;
 
@@ -54,6 +57,20 @@ namespace Tests.DataNetR3Tests
                     else if (!Modals.Contains(top.GetType().Name))
                         Modals.Add(top.GetType().Name);
                 };
+                // Program.Main leaves the UI thread's unhandled exceptions to the framework (UnhandledExceptionMode.CatchException):
+                // .NET shows its error dialog and the program goes on, while Mono, with no interactive user, writes the error
+                // and exits the program (its "are you sure" answered, all later tests would find no window). The session goes
+                // on as on .NET: an exception from the program's or a step's code fails the Run it came in, one from Mono's
+                // window system alone (its double-buffered painting) is only written out. Exit keeps Mono's way.
+                ThreadExceptionEventHandler unhandled = (s, e) =>
+                {
+                    Console.WriteLine(e.Exception);
+                    if (Exiting)
+                        Application.Exit();
+                    else if (new StackTrace(e.Exception).GetFrames()?.Any(f => f.GetMethod()?.DeclaringType?.Assembly.GlobalAssemblyCache == false) == true)
+                        lock (Unhandled) Unhandled.Add(e.Exception);
+                };
+                Application.ThreadException += unhandled;
                 try
                 {
                     Main = new DataNetFormParent();
@@ -62,7 +79,7 @@ namespace Tests.DataNetR3Tests
                     Application.Run(Main);
                 }
                 catch (Exception x) { Error = x; Loaded.Set(); }
-                finally { timer.Stop(); }
+                finally { timer.Stop(); Application.ThreadException -= unhandled; }
             });
             UI.SetApartmentState(ApartmentState.STA);
             UI.Start();
@@ -96,7 +113,15 @@ namespace Tests.DataNetR3Tests
             IAsyncResult call = Main.BeginInvoke(job, Main);
             if (!call.AsyncWaitHandle.WaitOne(90000))
                 throw new TimeoutException("UI steps left: " + string.Join(", ", Steps.Select(s => s.Key)) + "; messages: " + string.Join(" | ", MessageBoxes));
-            return (T)Main.EndInvoke(call);
+            T result = (T)Main.EndInvoke(call);
+            lock (Unhandled)
+                if (Unhandled.Count > 0)
+                {
+                    Exception first = Unhandled[0];
+                    Unhandled.Clear();
+                    throw new Exception("Unhandled on the UI thread: " + first.Message, first);
+                }
+            return result;
         }
 
         /// <summary>Calls a handler of the main window (a menu item's or button's Click) as the control would.</summary>
@@ -165,6 +190,7 @@ namespace Tests.DataNetR3Tests
         {
             if (!UI.IsAlive)
                 return true;
+            Exiting = true;
             Main.BeginInvoke((MethodInvoker)(() => Main.Close()));
             return UI.Join(90000);
         }

@@ -42,6 +42,9 @@ namespace Tests.DataNetR3Tests
             Assert.True(App.Run(m => map.Width * map.Height) < 10);
             Assert.True(App.Field<ToolStripButton>("MainToolStripSensorViewButton").Checked);
 
+            // A user's next click comes after the window system's own events for the switch (Mono's X11 focus events
+            // come a moment later; one for the sensor view handled after the map's click would switch the views back).
+            System.Threading.Thread.Sleep(500);
             App.Click("MainToolStripMapViewButton_Click");
             Assert.Equal(view, App.Run(m => map.Size));
             Assert.True(App.Run(m => sensors.Width * sensors.Height) < 10);
