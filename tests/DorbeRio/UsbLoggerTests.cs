@@ -250,6 +250,28 @@ namespace Tests.DorbeRio
             }
             finally { UsbBus.Unplug(logger.UID); }
         }
+        /// <summary>A time stamp the button marked in a decade's first year comes with its year (the logger sends its last digit alone).</summary>
+        [Fact]
+        public void TimeStampMarkedInTheNextDecadeIsDownloadedWithItsYear()
+        {
+            SimulatedPicoLite logger = (SimulatedPicoLite)SimulatedLoggers.Parse(new[]
+            {
+                "logger download-2 PicoLite sn=10000602 interval=1 running=1",
+                "samples download-2 2029-12-31T23:58:00 4.5 5"
+            })[0];
+            logger.Clock = new DateTime(2030, 1, 1, 0, 0, 30);
+            logger.PressButton();
+            logger.Clock = DateTime.Now;
+            UsbBus.Plug(logger);
+            try
+            {
+                MicroXDevice device = host.WaitForDevice(10000602);
+                device.DownloadAnew();
+                LoggerHost.WaitFor(() => device.SensorInfoList[0].TimeStampArray.Count >= 1 && !device.Downloading);
+                Assert.Equal(new DateTime(2030, 1, 1, 0, 0, 30), device.SensorInfoList[0].TimeStampArray[0].Time);
+            }
+            finally { UsbBus.Unplug(logger.UID); }
+        }
         /// <summary>A time stamp marked is taken by the logger; a reset (once confirmed) stops it and clears its memory.</summary>
         [Fact]
         public void MarkTimeStampAndResetReachTheLogger()

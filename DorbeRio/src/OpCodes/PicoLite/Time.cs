@@ -111,17 +111,17 @@ namespace DorbeRio.OpCodes.PicoLite
 
 		private void FindCorrectYear(DorbeRio.OpCodes.Time StartingTime)
 		{
-			// Matching digits keep the starting year; a lower digit means the year after and a
-			// higher one the year before. For example, start year 19 with digit 0 gives 20, and
-			// start 20 with digit 9 gives 19. This only holds for timestamps within a year of the
-			// start.
+			// Matching digits keep the starting year; the digit one below the start's (9 below 0
+			// across a decade) means the year before, and any other the year after. For example,
+			// start year 19 with digit 0 gives 20, and start 20 with digit 9 gives 19. This only
+			// holds for timestamps within a year of the start.
 			int startingYearDigit = StartingTime.Year % 10;
-			if (startingYearDigit > Year)
+			if ((startingYearDigit + 9) % 10 == Year)
 			{
 				Year = Convert.ToByte(StartingTime.Year - 1);
 				return;
 			}
-			if (startingYearDigit < Year)
+			if (startingYearDigit != Year)
 			{
 				Year = Convert.ToByte(StartingTime.Year + 1);
 				return;
