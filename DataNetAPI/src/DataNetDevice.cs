@@ -2715,7 +2715,11 @@ namespace DataNetAPI
         [Browsable(false)]
         public override bool LoadCalibration(CalibrationParameterList CalibrationParametersArray)
         {
-            // MyCoordinator is not null-checked here, unlike the command methods below.
+            if (MyCoordinator == null)
+            {
+                return false;
+            }
+
             return MyCoordinator.CalibrateLogger(this, CalibrationParametersArray);
         }
 

@@ -112,8 +112,9 @@ namespace DataNetR3
 
                  
 
-                    // Resets the close button caption, removing any countdown suffix left from a
-                    // previous run.
+                    // Stops a countdown left from a previous scan and resets the close button
+                    // caption, removing its suffix.
+                    AutoCloseFormTimer.Stop();
                     CloseButton.Text = SettingsFile.BaseSettings.GetString("MSG072");
 
                     // An already visible form is left as is; show = false prepares the tiles

@@ -309,13 +309,14 @@ namespace DataNetR3
             {
                 // In audit mode a reason is required, and cancelling it returns false so that the
                 // click handler reverts the check box.
+                string Reason = "";
                 if (SettingsFile.BaseSettings.CFRMode)
                 {
                     ReasonForm ReasonForm = new ReasonForm();
                     if (ReasonForm.ShowDialog(this) == DialogResult.Cancel)
                         return false;
 
-                    ReasonForm.GetReason();
+                    Reason = ReasonForm.GetReason();
                 }
 
                 // The change is logged only when the device accepts it. The row is refreshed
@@ -325,9 +326,9 @@ namespace DataNetR3
                     if (SettingsFile.BaseSettings.CFRMode)
                     {
                         if (AddUpdate)
-                            SettingsFile.CFRDB.AddActionToDataBase(DataBaseActions.AddFirmwareUpdate, "", (long)DeviceInfo.SerialNumber, "", DeviceInfo.DeviceNameInformationStringForDB);
+                            SettingsFile.CFRDB.AddActionToDataBase(DataBaseActions.AddFirmwareUpdate, Reason, (long)DeviceInfo.SerialNumber, "", DeviceInfo.DeviceNameInformationStringForDB);
                         else
-                            SettingsFile.CFRDB.AddActionToDataBase(DataBaseActions.CancelFirmwareUpdate, "", (long)DeviceInfo.SerialNumber, "", DeviceInfo.DeviceNameInformationStringForDB);
+                            SettingsFile.CFRDB.AddActionToDataBase(DataBaseActions.CancelFirmwareUpdate, Reason, (long)DeviceInfo.SerialNumber, "", DeviceInfo.DeviceNameInformationStringForDB);
                     }
                 }
                 UpdateDevicesTable(DeviceInfo, true);

@@ -198,10 +198,10 @@ namespace Registration
         /// </summary>
         private void LoadLicenseInfo()
         {
-                // The stored values are used as indices into the sorted lists. An index of -1
-                // clears the selection, and an index past the item count throws.
+                // The stored industry is an index into the sorted list: -1 clears the selection,
+                // and an index past the item count throws. The country is found by the name stored.
                 IndustryCombo.SelectedIndex = Module.Validata.UserInfo.IndustryIndex;
-                CountryCombo.SelectedIndex = Module.Validata.UserInfo.CountryCode;
+                CountryCombo.SelectedIndex = CountryCombo.Items.IndexOf(Module.Validata.UserInfo.Country);
                 NameTextBox.Text = Module.Validata.UserInfo.Name;
                 CompanyTextBox.Text = Module.Validata.UserInfo.Company;
                 // Both e-mail boxes get the stored value, so a returning user passes the match

@@ -5,8 +5,8 @@ using DorbeRio.Settings;
 namespace DorbeRio.OpCodes.PicoLite2
 {
     /// <summary>
-    /// Sends a signed 32-bit time offset to the device; it has no acknowledgement of its own, so
-    /// ParseAck and VerifyAck throw.
+    /// Sends a signed 32-bit time offset to the device. Its 0x19 acknowledgement carries nothing
+    /// more, so ParseAck only takes the reply in; VerifyAck throws.
     /// </summary>
     [Serializable]
     public class SetTimeDifference : OpCode
@@ -28,7 +28,7 @@ namespace DorbeRio.OpCodes.PicoLite2
 
         public override bool ParseAck(ref byte[] data)
         {
-            throw new NotSupportedException();
+            return base.ParseAck(ref data);
         }
         
         protected override bool VerifyAck(ref int Index)
