@@ -1,13 +1,14 @@
 #!/usr/bin/env bash
-# Local SMTP server for the e-mail tests (part IxtaVex): Debian's python3-aiosmtpd on
-# 127.0.0.1:587 with STARTTLS (EMailManager always sends with SSL on port 587), accepting any
-# login after STARTTLS and storing each message in the Maildir /var/mail/ixtavex-smtp.
+# Local SMTP servers for the e-mail tests (part IxtaVex): Debian's python3-aiosmtpd on
+# 127.0.0.1:587 with STARTTLS, accepting any login after STARTTLS, and on 127.0.0.1:2525 without
+# SSL or login (a profile's port and SSL choice), storing each message in the Maildir /var/mail/ixtavex-smtp
+# (the second one's in /var/mail/ixtavex-smtp-2525).
 # Its certificate is signed by a local CA that is added to the system and Mono trust stores.
 # Idempotent: keys, trust and the server are made only when missing.
 set -euo pipefail
 dir=/var/lib/ixtavex-smtp
 mail=/var/mail/ixtavex-smtp
-mkdir -p "$dir" "$mail/tmp" "$mail/new" "$mail/cur"
+mkdir -p "$dir" "$mail/tmp" "$mail/new" "$mail/cur" "$mail-2525/tmp" "$mail-2525/new" "$mail-2525/cur"
 dpkg -s python3-aiosmtpd >/dev/null 2>&1 || { apt-get update -qq; DEBIAN_FRONTEND=noninteractive apt-get install -y -qq python3-aiosmtpd >/dev/null; }
 
 if [ ! -s "$dir/server.crt" ]; then
@@ -42,6 +43,7 @@ controller = Controller(Mailbox('/var/mail/ixtavex-smtp'), hostname='127.0.0.1',
                         authenticator=lambda server, session, envelope, mechanism, auth_data: AuthResult(success=True),
                         auth_required=False, auth_require_tls=True)
 controller.start()
+Controller(Mailbox('/var/mail/ixtavex-smtp-2525'), hostname='127.0.0.1', port=2525).start()
 while True:
     time.sleep(3600)
 PY

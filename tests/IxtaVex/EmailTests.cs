@@ -9,19 +9,22 @@ using Xunit;
 namespace Tests.IxtaVexTests
 {
     /// <summary>
-    /// Needs the SMTP server that .ci/setup-smtp.sh starts on 127.0.0.1:587 (STARTTLS), which
-    /// stores what it receives in the Maildir /var/mail/ixtavex-smtp.
+    /// Needs the SMTP servers that .ci/setup-smtp.sh starts on 127.0.0.1:587 (STARTTLS) and
+    /// 127.0.0.1:2525 (no SSL), which store what they receive in the Maildirs /var/mail/ixtavex-smtp
+    /// and /var/mail/ixtavex-smtp-2525.
     /// </summary>
     public class EmailTests
     {
-        [Fact]
-        public void TestEmailOfAProfileReachesTheSmtpServer()
+        [Theory]
+        [InlineData(587, true)]
+        [InlineData(2525, false)]
+        public void TestEmailOfAProfileReachesTheSmtpServer(int Port, bool SSL)
         {
             string To = "ops-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@localhost";
             EmailProfileInformation Profile = new EmailProfileInformation("local");
             Profile.Server = "127.0.0.1";
-            Profile.Port = 587;
-            Profile.SSL = true;
+            Profile.Port = Port;
+            Profile.SSL = SSL;
             Profile.RequiresAuthentication = true;
             Profile.Username = "logger";
             Profile.Password = "secret";
@@ -35,7 +38,7 @@ namespace Tests.IxtaVexTests
             string Received = null;
             for (int i = 0; i < 50 && Received == null; i++)
             {
-                Received = Directory.GetFiles("/var/mail/ixtavex-smtp/new").Select(File.ReadAllText)
+                Received = Directory.GetFiles(Port == 587 ? "/var/mail/ixtavex-smtp/new" : "/var/mail/ixtavex-smtp-2525/new").Select(File.ReadAllText)
                     .FirstOrDefault(m => m.Contains(To));
                 if (Received == null)
                     System.Threading.Thread.Sleep(100);

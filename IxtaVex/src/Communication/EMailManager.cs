@@ -555,8 +555,8 @@ namespace IxtaVex.Communication
             System.Net.Mail.SmtpClient smtp077 = new System.Net.Mail.SmtpClient();
             smtp077.Host = EmailProfile.SmtpServer.Server;
             smtp077.Credentials = credentials;
-            smtp077.EnableSsl = true;
-            smtp077.Port = 587;
+            smtp077.EnableSsl = EmailProfile.SSL;
+            smtp077.Port = EmailProfile.Port;
 
             try
             {
