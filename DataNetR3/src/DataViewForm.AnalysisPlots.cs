@@ -482,11 +482,14 @@ namespace DataNetR3
                 {
                     FOMaximumSensorInfo.SampleTimeArray.Add(PlotInfo.SensorInfo.ProcessedSampleTimeArray[i]);
                     // This is a running sum of 10^((T - reference) / TemperatureOfBacteriumDeath),
-                    // one term per sample, with no time factor. Example: reference 70 and
-                    // parameter 10 make a sample at 80 add 10 and a sample at 70 add 1. Values are
-                    // read from SampleValueArray while times come from ProcessedSampleTimeArray,
+                    // each term times the minutes from the sample before (the first sample's, to
+                    // the next). Example: reference 70 and parameter 10 make a sample at 80 one
+                    // minute after the last add 10, and one at 70 five minutes after add 5. Values
+                    // are read from SampleValueArray while times come from ProcessedSampleTimeArray,
                     // so both must share the same indexing.
-                    _fo += (float)Math.Pow(10, (PlotInfo.SensorInfo.SampleValueArray[i] - SettingsFile.DataNetSettings.FunctionsParameters.ReferenceTemperature) / SettingsFile.DataNetSettings.FunctionsParameters.TemperatureOfBacteriumDeath);
+                    int Previous = i > 0 ? i - 1 : Math.Min(1, PlotInfo.SensorInfo.ProcessedSampleTimeArray.Count - 1);
+                    double Minutes = Math.Abs((PlotInfo.SensorInfo.ProcessedSampleTimeArray[i] - PlotInfo.SensorInfo.ProcessedSampleTimeArray[Previous]).TotalMinutes);
+                    _fo += (float)(Minutes * Math.Pow(10, (PlotInfo.SensorInfo.SampleValueArray[i] - SettingsFile.DataNetSettings.FunctionsParameters.ReferenceTemperature) / SettingsFile.DataNetSettings.FunctionsParameters.TemperatureOfBacteriumDeath));
                     
                     // Sums below 0.01 are stored as 0, so the lethality curve stays at zero until
                     // the sum starts to matter. The running sum itself is not reset.

@@ -167,6 +167,27 @@ namespace Tests.ReportsTests
         }
 
         /// <summary>
+        /// F0 between the cursors (its menu hidden in this edition: from its handlers), with the parameters set in their form: each
+        /// sample's lethality counts for the 5 minutes since the sample before it.
+        /// </summary>
+        [Fact]
+        public void F0OfTheSamplesBetweenTheCursorsCountsTheirMinutes()
+        {
+            DataViewForm view = OfflineViewWithCursors();
+            App.Then("FunctionsParametersForm", f =>
+            {
+                AppSession.Get<TextBox>(f, "ReferenceTemperatureTextBox").Text = "5";
+                AppSession.Get<TextBox>(f, "TemperatureOfBacteriumDeathTextBox").Text = "10";
+                AppSession.Click(f, "FormOKButton");
+            });
+            App.Click("functionsParametersToolStripMenuItem_Click");
+            App.Click("FOPasteurizationToolStripMenuItem_Click");
+            double[] shown = App.Run(m => Field<ScatterGraph>(view, "scatterGraph1").Plots.Cast<NationalInstruments.UI.ScatterPlot>().Where(p => p.Visible).Select(p => p.GetYData()).Last());
+            double f0 = First.Skip(95).Take(41).Sum(t => 5 * Math.Pow(10, (t - 5) / 10));
+            Assert.InRange(shown.Last(), f0 - 0.01, f0 + 0.01);
+        }
+
+        /// <summary>
         /// A manual profile (the profile manager gives it no next time: DateTime.MaxValue) and, after it, a daily one, both made in
         /// Report>Profile setup; once the daily one's time has come, the running program's report timer makes its report and mails it to
         /// the profile's contact, no click needed.
