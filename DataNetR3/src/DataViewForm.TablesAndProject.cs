@@ -719,6 +719,7 @@ namespace DataNetR3
                     return;
 
                 BinaryFormatter MyBinaryFormatter = new BinaryFormatter();
+                MyBinaryFormatter.Binder = new SavedFileBinder(null);
                 Stream MyStream = MyFileInfo.OpenRead();
                 if (MyStream.Length > 0)
                     MyDataViewForm = (DataViewForm)MyBinaryFormatter.Deserialize(MyStream);

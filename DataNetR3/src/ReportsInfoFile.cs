@@ -57,7 +57,7 @@ namespace DataNetR3
                 if (DataNetReportsInfoFileInfo.Exists)
                 {
                     BinaryFormatter formatter = new BinaryFormatter();
-                    formatter.Binder = new AllowAllAssemblyVersionsDeserializationBinder(Assembly.GetExecutingAssembly(), "DataNet", "DataNetR3");
+                    formatter.Binder = new SavedFileBinder(new AllowAllAssemblyVersionsDeserializationBinder(Assembly.GetExecutingAssembly(), "DataNet", "DataNetR3"));
                     Stream stream = DataNetReportsInfoFileInfo.OpenRead();
                     DataNetReportsInfoFile = (ReportsInfoFile)formatter.Deserialize(stream);
                     stream.Close();

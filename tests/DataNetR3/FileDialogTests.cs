@@ -43,7 +43,7 @@ namespace Tests.DataNetR3Tests
                 "logger project-1 PicoLite sn=10000311 interval=15",
                 "samples project-1 " + DateTime.Today.AddHours(-2).ToString("s") + " 3.5 -1 7"
             })[0];
-            string first = Path.Combine(DataFolder, Guid.NewGuid().ToString("N") + ".dnp"), second = Path.ChangeExtension(first, ".2.dnp");
+            string first = Path.Combine(DataFolder, Guid.NewGuid().ToString("N") + ".dnp"), second = Path.ChangeExtension(first, ".2.dnp"), other = Path.ChangeExtension(first, ".3.dnp");
             DataViewForm offline = App.Field<DataViewForm>("OfflineViewChildForm");
             Func<double[]> shown = () => App.Run(m => ((ScatterGraph)offline.Controls.Find("scatterGraph1", true)[0]).Plots.Cast<NationalInstruments.UI.ScatterPlot>().Where(p => p.Visible).SelectMany(p => p.GetYData()).ToArray());
             try
@@ -74,8 +74,25 @@ namespace Tests.DataNetR3Tests
                 Menu("SaveProjectAsToolStripMenuItem");
                 Assert.Equal(File.ReadAllBytes(first).Length, File.ReadAllBytes(second).Length);
                 Assert.Equal(second, App.Field<string>("CurrentProjectFileName"));
+
+                // A project file that holds a type the program never saves is not read: the type is not made, and no project is open.
+                using (FileStream stream = File.Create(other))
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, new NotInAProject());
+                App.Then("DialogForm", FileName(other));
+                Menu("OpenProjectToolStripMenuItem");
+                Assert.False(NotInAProject.Made);
+                Assert.Equal("", App.Field<string>("CurrentProjectFileName"));
             }
-            finally { App.Click("MainToolStripMapViewButton_Click"); UsbBus.Unplug(logger.UID); File.Delete(first); File.Delete(second); }
+            finally { App.Click("MainToolStripMapViewButton_Click"); UsbBus.Unplug(logger.UID); File.Delete(first); File.Delete(second); File.Delete(other); }
+        }
+
+        [Serializable]
+        private class NotInAProject : System.Runtime.Serialization.ISerializable
+        {
+            internal static bool Made;
+            public NotInAProject() { }
+            protected NotInAProject(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) { Made = true; }
+            public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) { }
         }
 
         // A DataNet logger's calibration, saved to a file from its map menu (behind the password), is sent back to
