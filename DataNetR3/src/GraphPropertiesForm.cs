@@ -229,8 +229,9 @@ namespace DataNetR3
                 {
                     var axisExists = this.AxesComboBox.FindStringExact(CurrentUnit) >= 0;
 
-                    // Looks for saved limits for this unit. A unit seen for the first time gets a
-                    // new group, seeded from the sensor's own minimum and maximum.
+                    // Looks for saved limits for this unit, kept in that unit (a Fahrenheit group's
+                    // already converted). A unit seen for the first time gets a new group, seeded
+                    // from the sensor's own minimum and maximum.
                     CurrentGroupByDeviceInfo = GroupByDeviceInfoList.Find(delegate(DeviceIconBox.GroupByDeviceInfo GroupInfo)
                     {
                         return (GroupInfo.UnitString == CurrentUnit);
@@ -261,11 +262,6 @@ namespace DataNetR3
                             CurrentGroupByDeviceInfo.Minimum = PlotInfoArray[i].SensorInfo.SensorMinimum;
                             CurrentGroupByDeviceInfo.Maximum = PlotInfoArray[i].SensorInfo.SensorMaximum;
                         }
-                    }
-                    else if(CurrentUnit == SettingsFile.BaseSettings.GetString("MSG114"))
-                    {
-                        CurrentGroupByDeviceInfo.Minimum = TemperatureConverter.CelsiusToFahrenheit(CurrentGroupByDeviceInfo.Minimum);
-                        CurrentGroupByDeviceInfo.Maximum = TemperatureConverter.CelsiusToFahrenheit(CurrentGroupByDeviceInfo.Maximum);
                     }
 
                     // Adds the group only once per unit, which keeps this list the same length and

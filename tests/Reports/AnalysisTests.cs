@@ -188,6 +188,41 @@ namespace Tests.ReportsTests
         }
 
         /// <summary>
+        /// In Fahrenheit (the tool bar's button), the graph properties grouped by unit give the two loggers' sensors one Fahrenheit
+        /// axis, its limits the first sensor's converted once, and the same when opened again after OK.
+        /// </summary>
+        [Fact]
+        public void GroupedFahrenheitAxisKeepsItsLimits()
+        {
+            DataViewForm view = OfflineViewWithCursors();
+            string[] shown = new string[2];
+            Click("MainToolStripFahrenheitButton");
+            try
+            {
+                for (int i = 0; i < shown.Length; i++)
+                {
+                    int opened = i;
+                    App.Then("GraphPropertiesForm", f =>
+                    {
+                        AppSession.Get<CheckBox>(f, "GroupByDeviceCheckBox").Checked = true;
+                        AppSession.Get<ComboBox>(f, "AxesComboBox").SelectedIndex = 1;
+                        shown[opened] = AppSession.Get<TextBox>(f, "MinimumTextBox").Text + " " + AppSession.Get<TextBox>(f, "MaximumTextBox").Text;
+                        AppSession.Click(f, "FormOKButton");
+                    });
+                    App.Run(m => { Field<ToolStripButton>(view, "GraphToolStripPropertiesButton").PerformClick(); return 0; });
+                }
+                var sensor = App.Run(m => Field<System.Collections.Generic.List<PlotInformation>>(view, "PlotInfoArray")[1].SensorInfo);
+                string limits = (sensor.SensorMinimum * 9 / 5 + 32).ToString("f2") + " " + (sensor.SensorMaximum * 9 / 5 + 32).ToString("f2");
+                Assert.Equal(new[] { limits, limits }, shown);
+            }
+            finally
+            {
+                Click("MainToolStripCelsiusButton");
+                DataNetR3.SettingsFile.DataNetSettings.UseGroupByDevice = false;
+            }
+        }
+
+        /// <summary>
         /// A manual profile (the profile manager gives it no next time: DateTime.MaxValue) and, after it, a daily one, both made in
         /// Report>Profile setup; once the daily one's time has come, the running program's report timer makes its report and mails it to
         /// the profile's contact, no click needed.
