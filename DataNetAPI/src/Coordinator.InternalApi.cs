@@ -54,15 +54,15 @@ namespace DataNetAPI
         [Browsable(false)]
         public APIResult ToggleLoggerRepeaterMode(DataNetDevice DataNetDeviceInfo)
         {
-            // Repeaters, backup receivers and coordinators are rejected up front, so the toggle
-            // below only ever acts on a plain logger.
+            // Repeater units, backup receivers and coordinators are rejected up front, so the
+            // toggle below only acts on a logger, in repeater mode or not.
             if (DataNetDeviceInfo == null || DataNetDeviceInfo.IsRepeater || DataNetDeviceInfo.DeviceType == DeviceTypeEnum.SubstituteReceiver ||
                 DataNetDeviceInfo.DeviceType == DeviceTypeEnum.ZigBeeCoordinator || DataNetDeviceInfo.Offline)
                 return APIResult.Error;
 
-            // A running logger is stopped and its unsent data is fetched before router mode is
-            // enabled, so no readings are lost by the switch. A stopped logger gets the disable
-            // command instead.
+            // The router mode command toggles the logger's mode; its flag only says whether the
+            // logger runs again after the reset. A running logger is stopped and its unsent data
+            // is fetched first, so no readings are lost by the switch; a stopped one stays stopped.
             if (DataNetDeviceInfo.StatusRun)
             {
                 AddCommandToQueue(CreateStopLoggerCommand(DataNetDeviceInfo));
