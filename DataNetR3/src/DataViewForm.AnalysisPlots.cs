@@ -480,7 +480,7 @@ namespace DataNetR3
                 // loop relies on that.
                 for (int i = StartIndex; i < EndIndex; i++)
                 {
-                    FOMaximumSensorInfo.SampleTimeArray.Add(PlotInfo.SensorInfo.ProcessedSampleTimeArray[i]);
+                    FOMaximumSensorInfo.SampleTimeArray.Add(PlotInfo.SensorInfo.SampleTimeArray[i]);
                     // This is a running sum of 10^((T - reference) / TemperatureOfBacteriumDeath),
                     // each term times the minutes from the sample before (the first sample's, to
                     // the next). Example: reference 70 and parameter 10 make a sample at 80 one

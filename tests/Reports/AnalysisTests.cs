@@ -168,7 +168,8 @@ namespace Tests.ReportsTests
 
         /// <summary>
         /// F0 between the cursors (its menu hidden in this edition: from its handlers), with the parameters set in their form: each
-        /// sample's lethality counts for the 5 minutes since the sample before it.
+        /// sample's lethality counts for the 5 minutes since the sample before it. Its samples keep their sensor's times, also when
+        /// the times are shown in a zone 2 hours east of UTC (UTC0 on).
         /// </summary>
         [Fact]
         public void F0OfTheSamplesBetweenTheCursorsCountsTheirMinutes()
@@ -181,10 +182,15 @@ namespace Tests.ReportsTests
                 AppSession.Click(f, "FormOKButton");
             });
             App.Click("functionsParametersToolStripMenuItem_Click");
-            App.Click("FOPasteurizationToolStripMenuItem_Click");
+            SettingsFile.BaseSettings.UTC0 = true;
+            SettingsFile.BaseSettings.TimeZoneId = "Etc/GMT-2";
+            try { App.Click("FOPasteurizationToolStripMenuItem_Click"); }
+            finally { SettingsFile.BaseSettings.UTC0 = false; SettingsFile.BaseSettings.TimeZoneId = TimeZoneInfo.Local.Id; }
             double[] shown = App.Run(m => Field<ScatterGraph>(view, "scatterGraph1").Plots.Cast<NationalInstruments.UI.ScatterPlot>().Where(p => p.Visible).Select(p => p.GetYData()).Last());
             double f0 = First.Skip(95).Take(41).Sum(t => 5 * Math.Pow(10, (t - 5) / 10));
             Assert.InRange(shown.Last(), f0 - 0.01, f0 + 0.01);
+            var plots = App.Run(m => Field<System.Collections.Generic.List<PlotInformation>>(view, "PlotInfoArray"));
+            Assert.Equal(plots[1].SensorInfo.SampleTimeArray.Skip(95).Take(41), plots.Last().SensorInfo.SampleTimeArray);
         }
 
         /// <summary>
