@@ -11,7 +11,8 @@ namespace Tests.CFRTests
     {
         /// <summary>
         /// Alarms go to the audit trail and its view; unexplained ones are found and explained; a new
-        /// database is refused while one is unexplained, then made after a backup; the database moves.
+        /// database is refused while one is unexplained, then made after a backup; a move to a folder that isn't
+        /// there is refused and the database stays open where it was; the database moves.
         /// </summary>
         [Fact]
         public void AlarmsAreExplainedThenTheDatabaseIsRenewedAndMoved()
@@ -21,6 +22,7 @@ namespace Tests.CFRTests
                 string moved = Path.Combine(session.Folder, "moved");
                 Directory.CreateDirectory(moved);
                 session.Login("admin", "secret1")
+                       .Then("CFRDBPathForm", f => { CfrSession.Set(f, "DBPathTextBox", Path.Combine(session.Folder, "missing") + "\\"); CfrSession.Click(f, "FormOKButton"); })
                        .Then("CFRDBPathForm", f => { CfrSession.Set(f, "DBPathTextBox", moved + "\\"); CfrSession.Click(f, "FormOKButton"); });
                 int alarmEvents = 0, unexplained = 0, shown = 0;
                 List<string> beforeRenewal = null;
@@ -48,6 +50,8 @@ namespace Tests.CFRTests
 
                     session.Db.CreateNewDatabase();
                     session.Db.MoveDatabase();
+                    add(DataBaseActions.EnableAutoFirmwareUpdate, "", -1, "", "");
+                    session.Db.MoveDatabase();
                     return true;
                 });
 
@@ -58,8 +62,8 @@ namespace Tests.CFRTests
                 Assert.Single(Directory.GetFiles(session.Folder, "DatPass *.mdb"));
                 Assert.True(File.Exists(Path.Combine(moved, "Current.mdb")));
                 Assert.False(File.Exists(Path.Combine(session.Folder, "Current.mdb")));
-                Assert.Equal(new[] { "Maintenance", "Move database" }, session.AuditActions());
-                Assert.Equal(2, session.MessageBoxes.Count);           // the refusal, and the notice before the move
+                Assert.Equal(new[] { "Maintenance", "EnableAutoFirmwareUpdate", "Move database" }, session.AuditActions());
+                Assert.Equal(4, session.MessageBoxes.Count);           // the refusal, and the notice and the error of the failed move, and the notice before the move
             }
         }
     }

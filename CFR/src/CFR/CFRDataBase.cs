@@ -368,6 +368,9 @@ namespace CFR
             catch (Exception e)
             {
                 MessageBox.Show(e.Message, ProductName);
+                // A move that failed leaves the database where it was: it is opened there again.
+                if (DataBaseConnection == null || DataBaseConnection.State != ConnectionState.Open)
+                    OpenDBConnection();
             }
         }
 
