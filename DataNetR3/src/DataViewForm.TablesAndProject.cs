@@ -228,9 +228,12 @@ namespace DataNetR3
                     // Clear list
                     lst.Clear();
                     
-                    // Calculate plot statistics
-                    DateTime tMinTime = MinTime;
-                    DateTime tMaxTime = MaxTime;
+                    // Calculate plot statistics. The graph shows the samples' times moved by the
+                    // zone's offset; the samples keep their own, so the span is moved back for the
+                    // count and the times found are shown moved again.
+                    double Offset = SensorInformation.GetUTCOffsetTotalMinutes();
+                    DateTime tMinTime = MinTime.AddMinutes(-Offset);
+                    DateTime tMaxTime = MaxTime.AddMinutes(-Offset);
                     if (MyPlotInfo.SensorInfo.CalculateStatistics(ref tMinTime, ref tMaxTime, ref SamplesCount, ref MinimumValue, ref MaximumValue, ref AverageValue) == true)
                     {
                         lst.Add(MyPlotInfo.LoggerInfo.SerialNumber.ToString());
@@ -256,8 +259,8 @@ namespace DataNetR3
                             lst.Add(MaximumValue.ToString(MyPlotInfo.SensorInfo.FormatString) + MyPlotInfo.SensorInfo.SensorUnitString(CelsiusMode));
                             lst.Add(AverageValue.ToString(MyPlotInfo.SensorInfo.FormatString) + MyPlotInfo.SensorInfo.SensorUnitString(CelsiusMode));
                         }
-                        lst.Add(tMinTime.ToString(SettingsFile.BaseSettings.DateTimeFormat));
-                        lst.Add(tMaxTime.ToString(SettingsFile.BaseSettings.DateTimeFormat));
+                        lst.Add(tMinTime.AddMinutes(Offset).ToString(SettingsFile.BaseSettings.DateTimeFormat));
+                        lst.Add(tMaxTime.AddMinutes(Offset).ToString(SettingsFile.BaseSettings.DateTimeFormat));
                         lst.Add(SamplesCount.ToString("D"));
 
                         StatisticsTable.Rows.Add(lst.ToArray());

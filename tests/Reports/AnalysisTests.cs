@@ -229,6 +229,35 @@ namespace Tests.ReportsTests
         }
 
         /// <summary>
+        /// With the times shown in a zone 2 hours east of UTC (UTC0 on), the Statistics tab takes the first logger's 41 samples
+        /// from cursor to cursor and shows their times in that zone.
+        /// </summary>
+        [Fact]
+        public void StatisticsBetweenTheCursorsInAZoneEastOfUtc()
+        {
+            Downloaded();
+            SettingsFile.BaseSettings.UTC0 = true;
+            SettingsFile.BaseSettings.TimeZoneId = "Etc/GMT-2";
+            try
+            {
+                DataViewForm view = OfflineViewWithCursors();
+                string[] row = App.Run(m =>
+                {
+                    var tabs = (TabControl)view.Controls.Find("DeviceDataViewTabs", true)[0];
+                    tabs.SelectedIndex = tabs.TabPages.Count - 1;
+                    return ((DataGridView)view.Controls.Find("StatisticsTable", true)[0]).Rows.Cast<DataGridViewRow>()
+                        .Where(r => !r.IsNewRow && (string)r.Cells[0].Value == Serials[0]).Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => (string)c.Value).ToArray()).Single();
+                });
+                double[] span = First.Skip(95).Take(41).ToArray();
+                string unit = row[3].TrimStart('-', '0', '1', '2', '3', '4', '5', '6', '7', '8', '9', '.');
+                Assert.Equal(new[] { span.Min().ToString("0.0") + unit, span.Max().ToString("0.0") + unit, span.Average().ToString("0.0") + unit,
+                    Start.AddMinutes(5 * 95 + 120).ToString(SettingsFile.BaseSettings.DateTimeFormat), Start.AddMinutes(5 * 135 + 120).ToString(SettingsFile.BaseSettings.DateTimeFormat), "41" },
+                    row.Skip(3));
+            }
+            finally { SettingsFile.BaseSettings.UTC0 = false; SettingsFile.BaseSettings.TimeZoneId = TimeZoneInfo.Local.Id; }
+        }
+
+        /// <summary>
         /// A manual profile (the profile manager gives it no next time: DateTime.MaxValue) and, after it, a daily one, both made in
         /// Report>Profile setup; once the daily one's time has come, the running program's report timer makes its report and mails it to
         /// the profile's contact, no click needed.
