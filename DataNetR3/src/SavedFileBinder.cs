@@ -10,8 +10,9 @@ namespace DataNetR3
     /// Reads back only the types a file this program saved holds, so a project or reports file
     /// from elsewhere can make no other object: those of the program and of the unsigned libraries
     /// it references, directly or through another, and the framework's plain values, versions,
-    /// enums, generic collections and drawing types, with their arrays and generic forms. A delegate is
-    /// never read. The types are resolved by the given binder, or as recorded when it is null.
+    /// enums, generic collections and drawing types, with their arrays and generic forms. A
+    /// delegate is never read. The types are resolved by the given binder, or as recorded when it
+    /// is null.
     /// </summary>
     internal sealed class SavedFileBinder : SerializationBinder
     {

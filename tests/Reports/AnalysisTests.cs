@@ -113,14 +113,15 @@ namespace Tests.ReportsTests
             }).Then("SyncLoadedDataDialog", f => AppSession.Click(f, "FormOKButton"));
             Click("OpenToolStripMenuItem");
             // The first cursor button puts cursor 1 in the middle of the first plot (sample 95), the arrow keys move it to 135, and the
-            // second button puts cursor 2 in the middle again.
+            // second button puts cursor 2 in the middle again. A cursor the view still shows from before is not clicked off.
             int[] at = App.Run(m =>
             {
                 ScatterGraph graph = Field<ScatterGraph>(view, "scatterGraph1");
-                Field<ToolStripButton>(view, "GraphToolStripCursorButton").PerformClick();
+                ToolStripButton first = Field<ToolStripButton>(view, "GraphToolStripCursorButton"), second = Field<ToolStripButton>(view, "GraphToolStripCursor2Button");
+                if (!first.Checked) first.PerformClick();
                 for (int i = graph.Cursors[0].GetCurrentIndex(); i < 135; i++)
                     typeof(Control).GetMethod("OnKeyDown", Any).Invoke(graph, new object[] { new KeyEventArgs(Keys.Right) });
-                Field<ToolStripButton>(view, "GraphToolStripCursor2Button").PerformClick();
+                if (!second.Checked) second.PerformClick();
                 return new[] { graph.Cursors[0].GetCurrentIndex(), graph.Cursors[1].GetCurrentIndex(), graph.Cursors[0].Plot == graph.Plots[1] && graph.Cursors[1].Plot == graph.Plots[1] ? 1 : 0 };
             });
             Assert.Equal(new[] { 135, 95, 1 }, at);
